@@ -1,0 +1,10 @@
+using Autodesk.SOLLETRO.Utilities.Serialization;
+
+namespace Autodesk.SOLLETRO.SSA.Data.Quality
+{
+    public struct TREATMENT_POLLUTANT_DATA
+    {
+        public long PollutantHandle;
+        public string Expression;
+    }
+}

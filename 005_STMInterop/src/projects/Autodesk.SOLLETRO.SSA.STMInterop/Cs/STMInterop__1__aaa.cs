@@ -1,0 +1,514 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Autodesk.SOLLETRO.Data;
+using Autodesk.SOLLETRO.SSA.Data;
+using Autodesk.SOLLETRO.Utils;
+using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
+using Autodesk.SOLLETRO.ElementUtils;
+using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
+using Autodesk.SOLLETRO.SSA.XMLMapping;
+using UnitMapperLib;
+
+
+namespace Autodesk.SOLLETRO.SSA.STMInterop
+{
+    public partial class STMInterop
+    {
+        private static void UpdateNodeRefrences(SSADocument Document, Node NewInlet)
+        {
+            foreach (Link LoopLink in Document.Links)
+            {
+                if (LoopLink.FromNode != null)
+                {
+                    if (LoopLink.FromNode.Label == NewInlet.Label)
+                    {
+                        if (LoopLink.FromNode != NewInlet)
+                        {
+                            LoopLink.FromNode = NewInlet;
+                        }
+                    }
+                }
+                if (LoopLink.ToNode != null)
+                {
+                    if (LoopLink.ToNode.Label == NewInlet.Label)
+                    {
+                        if (LoopLink.ToNode != NewInlet)
+                        {
+                            LoopLink.ToNode = NewInlet;
+                        }
+                    }
+                }
+            }
+            foreach (ControlNode LoopControl in Document.ControlNodes)
+            {
+                if (LoopControl.FromNode != null)
+                {
+                    if (LoopControl.FromNode.Label == NewInlet.Label)
+                    {
+                        if (LoopControl.FromNode != NewInlet)
+                        {
+                            LoopControl.FromNode = NewInlet;
+                        }
+                    }
+                }
+                if (LoopControl.ToNode != null)
+                {
+                    if (LoopControl.ToNode.Label == NewInlet.Label)
+                    {
+                        if (LoopControl.ToNode != NewInlet)
+                        {
+                            LoopControl.ToNode = NewInlet;
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Set all the data (e.g. capacity, shape,depths, etc) from the model Inlet to the SOLLETRO Inlet
+        /// </summary>
+        /// <param name="IsGUID">if True update the data based on entered GUID</param>
+        private void SetInletData(SSADocument Document, Hashtable CurrLine, Inlet CurrInlet, Entity CurrPipe, bool IsGUID, InletInfo NewInletInfo)
+        {
+            double ConvFactorFeetToInch = 1;
+            double ConvFactorFeetToMeter = 1;
+            double ConvFactorCFSToCMS = 1;
+            UnitMapperLib.UnitLookupClass ObjectUnitLookup = new UnitMapperLib.UnitLookupClass();
+            var _with1 = CurrInlet;
+            var GrateProps = new GRATEPROPERTIES();
+            var CurbProps = new CURB_SLOTTED_DRAIN_PROERTIES();
+            var CurrInletPhysicalProp = _with1.PhysicalProps;
+            var CurrInletRoadwayGutterProp = _with1.RoadwayGutterProps;
+            var CurrInletMedianDitchProp = _with1.MedianDitchProps;
+            if (!(_with1.NumberOfInlets > 1))
+            {
+                _with1.NumberOfInlets = 1;
+            }
+            if (_with1.PondedArea <= 0)
+            {
+                _with1.PondedArea = 10;
+            }
+            if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CFS)
+            {
+                ConvFactorCFSToCMS = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM.SYSTEM_US, (short)UnitMapperLib.UNIT_TYPE.UNIT_FLOWS, (short)UnitMapperLib.UNIT_SUBTYPE.FLOW_CUBFT_SEC];
+                ConvFactorFeetToInch = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM.SYSTEM_US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_INCH];
+                ConvFactorFeetToMeter = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM.SYSTEM_US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_FT];
+
+            }
+            else
+            {
+                ConvFactorFeetToMeter = 1;
+                ConvFactorFeetToInch = 1;
+                ConvFactorCFSToCMS = 1;
+            }
+
+            var _with2 = CurrInlet;
+            if (_with2.Manufacturer == INLET_MANUFACTURE.GENERIC_ONGRADE_INLET)
+            {
+                if (IsGUID == false)
+                {
+                    _with2.InletSpecification = new CutoffInlet();
+                }
+                if (((String)CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).ToDoubleDef(0) > 0.0)
+                {
+                    (_with2.InletSpecification as CutoffInlet).MaxCutoffFlow = Convert.ToString(CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).IfZeroDef(2.0);
+                }
+            }
+            else
+            {
+                if (IsGUID == true)
+                {
+                    switch (_with2.Manufacturer)
+                    {
+                        case INLET_MANUFACTURE.CALTRANS:
+                            {
+                                var _with3 = CurrInlet.InletSpecification as CaltransInlet;
+                                GrateProps = _with3.GrateProps;
+                                CurbProps = _with3.CurbProps;
+                                break;
+                            }
+                        case INLET_MANUFACTURE.NEENAH_CATALOG:
+                            {
+                                GrateProps = (CurrInlet.InletSpecification as NeenahInlet).GrateProps;
+                                break;
+                            }
+                        case INLET_MANUFACTURE.FDOT_INLET:
+                            {
+                                CurbProps = (CurrInlet.InletSpecification as FDOTInlet).CurbProps;
+                                break;
+                            }
+                        case INLET_MANUFACTURE.FHWA_GENERIC_INLET:
+                            {
+                                var _with4 = CurrInlet.InletSpecification as FHWAGenericInlet;
+                                GrateProps = _with4.GrateProps;
+                                CurbProps = _with4.CurbProps;
+                                break;
+                            }
+                        case INLET_MANUFACTURE.INAP:
+                            {
+                                break;
+                            }
+                        case INLET_MANUFACTURE.NYSDOT_INLET:
+                            {
+                                break;
+                            }
+                    }
+                }
+                else
+                {
+                    var GenericInlet = new FHWAGenericInlet();
+                    CurrInlet.InletSpecification = GenericInlet;
+                    var _with6 = GenericInlet;
+                    GrateProps = _with6.GrateProps;
+                    CurbProps = _with6.CurbProps;
+                }
+
+                if (CurrInlet.Manufacturer != INLET_MANUFACTURE.NYSDOT_INLET)
+                {
+                    if (((String)CurrLine[LINE_FIELDS.INLET_LENGTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        CurbProps.OpeningLength = Convert.ToString(CurrLine[LINE_FIELDS.INLET_LENGTH]).IfZeroDef(4) * ConvFactorFeetToMeter;
+                    }
+                    if (((String)CurrLine[LINE_FIELDS.INLET_THROAT_HEIGHT]).ToDoubleDef(0) > 0.0)
+                    {
+                        CurbProps.OpeningHeight = Convert.ToString(CurrLine[LINE_FIELDS.INLET_THROAT_HEIGHT]).IfZeroDef(4) * ConvFactorFeetToInch / 12;
+                    }
+                    CurbProps.IsCloggingFactor = false;
+                }
+                if (CurrInlet.Manufacturer == INLET_MANUFACTURE.FDOT_INLET)
+                {
+                    if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        (CurrInlet.InletSpecification as FDOTInlet).GrateWidth = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                    }
+                    if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        (CurrInlet.InletSpecification as FDOTInlet).GrateLength = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                    }
+                    if (((String)CurrLine[LINE_FIELDS.STRUCTURE_LENGTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        (CurrInlet.InletSpecification as FDOTInlet).StructureLength = Convert.ToString(CurrLine[LINE_FIELDS.STRUCTURE_LENGTH]).IfZeroDef(4) * ConvFactorFeetToMeter;
+                    }
+                    if (((String)CurrLine[LINE_FIELDS.STRUCTURE_WIDTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        (CurrInlet.InletSpecification as FDOTInlet).StructureWidth = Convert.ToString(CurrLine[LINE_FIELDS.STRUCTURE_WIDTH]).IfZeroDef(4) * ConvFactorFeetToMeter;
+                    }
+                }
+                else if (CurrInlet.Manufacturer == INLET_MANUFACTURE.CALTRANS)
+                {
+                    if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        var _with3 = new GRATEPROPERTIES();
+                        _with3.GrateLength = GrateProps.GrateLength;
+                        _with3.GrateWidthDia = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                        _with3.GrateType = GrateProps.GrateType;
+                        GrateProps = _with3;
+
+                    }
+                    if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        var _with4 = new GRATEPROPERTIES();
+                        _with4.GrateLength = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                        _with4.GrateWidthDia = GrateProps.GrateWidthDia;
+                        _with4.GrateType = GrateProps.GrateType;
+                        GrateProps = _with4;
+                    }
+                    if (((String)CurrLine[LINE_FIELDS.STRUCTURE_LENGTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        (CurrInlet.InletSpecification as CaltransInlet).StructureLength = Convert.ToString(CurrLine[LINE_FIELDS.STRUCTURE_LENGTH]).IfZeroDef(4) * ConvFactorFeetToMeter;
+                    }
+                    if (((String)CurrLine[LINE_FIELDS.STRUCTURE_WIDTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        (CurrInlet.InletSpecification as CaltransInlet).StructureWidth = Convert.ToString(CurrLine[LINE_FIELDS.STRUCTURE_WIDTH]).IfZeroDef(4) * ConvFactorFeetToMeter;
+                    }
+                }
+                else
+                {
+                    if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        GrateProps.GrateWidthDia = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                    }
+
+                    if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).ToDoubleDef(0) > 0.0)
+                    {
+                        GrateProps.GrateLength = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                    }
+                }
+                //Fix: SPR#2202 HY7 Import Nodes - Curb Opening Type assigned to 'Separate Curb and Grate" 
+                if (CurrInlet.Type == INLET_TYPE.SAG_INLET)
+                {
+                    if (!(CurbProps.OpeningLength == GrateProps.GrateLength))
+                    {
+                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.SEPARATE_CURB_AND_GRATE;
+                    }
+                    else
+                    {
+                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.COMBINED_CURB_AND_GRATE;
+                    }
+                }
+            }
+            //"{HEC-22 Chapter (5,6), 2009}"
+            if (((String)CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).ToDoubleDef(0) > 0.0)
+            {
+                CurrInletRoadwayGutterProp.GutterWidth = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).IfZeroDef(2);
+                CurrInletMedianDitchProp.ChannelBottomWidth = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).IfZeroDef(2);
+            }
+            if (((String)CurrLine[LINE_FIELDS.GUTTER_SLOPE]).ToDoubleDef(0) > 0.0)
+            {
+                CurrInletRoadwayGutterProp.RoadwaySlope = Convert.ToString(CurrLine[LINE_FIELDS.GUTTER_SLOPE]).IfZeroDef(0.02);
+            }
+            if (((String)CurrLine[LINE_FIELDS.INLET_CROSS_SLOPE_SW]).ToDoubleDef(0) > 0.0)
+            {
+                CurrInletRoadwayGutterProp.GutterCrossSlope = Convert.ToString(CurrLine[LINE_FIELDS.INLET_CROSS_SLOPE_SW]).IfZeroDef(0.062);
+            }
+            else
+            {
+                CurrInletRoadwayGutterProp.GutterCrossSlope = 0.062;
+            }
+            if (((String)CurrLine[LINE_FIELDS.INLET_CROSS_SLOPE_SX]).ToDoubleDef(0) > 0.0)
+            {
+                CurrInletRoadwayGutterProp.RodwayCrossSlope = Convert.ToString(CurrLine[LINE_FIELDS.INLET_CROSS_SLOPE_SX]).IfZeroDef(0.05);
+            }
+            else
+            {
+                CurrInletRoadwayGutterProp.RodwayCrossSlope = 0.05;
+            }
+            if (((String)CurrLine[LINE_FIELDS.GUTTER_N_VALUE]).ToDoubleDef(0) > 0.0)
+            {
+                CurrInletRoadwayGutterProp.ManningRoughness = Convert.ToString(CurrLine[LINE_FIELDS.GUTTER_N_VALUE]).IfZeroDef(0.013);
+                CurrInletMedianDitchProp.ManningRoughness = Convert.ToString(CurrLine[LINE_FIELDS.GUTTER_N_VALUE]).IfZeroDef(0.013);
+            }
+            else
+            {
+                CurrInletRoadwayGutterProp.ManningRoughness = 0.013;
+                CurrInletMedianDitchProp.ManningRoughness = 0.013;
+            }
+            if (((String)CurrLine[LINE_FIELDS.LOCAL_INLET_DEPRESSION]).ToDoubleDef(0) > 0.0)
+            {
+                CurrInletRoadwayGutterProp.GutterDepression = Convert.ToString(CurrLine[LINE_FIELDS.LOCAL_INLET_DEPRESSION]).ToDoubleDef(4) * ConvFactorFeetToInch / 12;
+                //SPR#2178 Inlet-HY7 import local depression
+            }
+            else
+            {
+                CurrInletRoadwayGutterProp.GutterDepression = 4 * ConvFactorFeetToInch / 12;
+            }
+            if (((String)CurrLine[LINE_FIELDS.GUTTER_SLOPE]).ToDoubleDef(0) > 0.0)
+            {
+                CurrInletMedianDitchProp.ChannelSlope = Convert.ToString(CurrLine[LINE_FIELDS.GUTTER_SLOPE]).IfZeroDef(0.02);
+            }
+            CurrInlet.PhysicalProps = CurrInletPhysicalProp;
+            CurrInlet.RoadwayGutterProps = CurrInletRoadwayGutterProp;
+            CurrInlet.MedianDitchProps = CurrInletMedianDitchProp;
+            switch (CurrInlet.Manufacturer)
+            {
+                case INLET_MANUFACTURE.CALTRANS:
+                    {
+                        (CurrInlet.InletSpecification as CaltransInlet).GrateProps = GrateProps;
+                        (CurrInlet.InletSpecification as CaltransInlet).CurbProps = CurbProps;
+                        break;
+                    }
+                case INLET_MANUFACTURE.FHWA_GENERIC_INLET:
+                    {
+                        var _with5 = CurrInlet.InletSpecification as FHWAGenericInlet;
+                        _with5.GrateProps = GrateProps;
+                        _with5.CurbProps = CurbProps;
+                        break;
+                    }
+                case INLET_MANUFACTURE.NEENAH_CATALOG:
+                    {
+                        (CurrInlet.InletSpecification as NeenahInlet).GrateProps = GrateProps;
+                        break;
+                    }
+                case INLET_MANUFACTURE.FDOT_INLET:
+                    {
+                        (CurrInlet.InletSpecification as FDOTInlet).CurbProps = CurbProps;
+                        break;
+                    }
+            }
+            _with2.Location = Convert.ToString(CurrLine[LINE_FIELDS.INLET_SAG]).ToIntDef(1) == 1 ? INLET_LOCATION.INLET_SAG : INLET_LOCATION.INLET_STAGE;
+            if (_with2.Type == INLET_TYPE.SWALE_DITCH || _with2.Manufacturer == INLET_MANUFACTURE.GENERIC_ONGRADE_INLET)
+            {
+                _with2.Location = INLET_LOCATION.INLET_STAGE;
+                if (_with2.Type == INLET_TYPE.SWALE_DITCH)
+                {
+                    NewInletInfo.IsMedian_Sag = true;
+                }
+                if (_with2.Manufacturer == INLET_MANUFACTURE.GENERIC_ONGRADE_INLET)
+                {
+                    NewInletInfo.IsCapture_Sag = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Creates the Bypass links that run from on-grade inlets to offsite nodes or to the assigned downstream inlet
+        /// </summary>
+        private void CreateBypassLink(SSADocument Document, bool IsUpdateDoc)
+        {
+            Entity InLet = null;
+            Inlet PhysicalInlet = null;
+            try
+            {
+                for (int LineIndex = 0; LineIndex < TotalLinks; LineIndex++)
+                {
+                    var CurrLine = System.Linq.Enumerable.ElementAt(LineCollection, LineIndex);
+                    Int64 BypassStnTo;
+                    BypassStnTo = ((String)CurrLine[LINE_FIELDS.DOWNSTREAM_INLET_NO]).ToIntDef(-1);
+                    InLet = Document.GetLink(LINK_SEARCH_ON.LINK_ID, CurrLine[LINE_FIELDS.LINE_NO].ToString().Replace(' ', (char)160));
+                    if (InLet == null)
+                    {
+                        InLet = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROLNODE_ID, CurrLine[LINE_FIELDS.LINE_NO].ToString().Replace(' ', (char)160));
+                        if (InLet == null)
+                        {
+                            continue;
+                            // Not bypass link when upstream node is not found
+                        }
+                    }
+                    if (ElementUtils.ElementUtils.GetNodeByPosition(InLet, NODEPOSITION.UPSTREAM).NodeType == NODE_TYPE.INLET)
+                    {
+                        PhysicalInlet = ElementUtils.ElementUtils.GetNodeByPosition(InLet, NODEPOSITION.UPSTREAM) as Inlet;
+                    }
+                    else
+                    {
+                        continue;
+                        // Not bypass link when upstream node is not inlet
+                    }
+                    //Fix: SPR#1712 - HY7 import doesnt creates offsite connecting link
+                    if (PhysicalInlet.Location == INLET_LOCATION.INLET_STAGE)
+                    {
+                        //Create a bypass link to the offsite node only if BypassStnTo is 0, otherwise consider BypassStnTo as downstream node
+                        if (!(BypassStnTo > 0L))
+                        {
+                            //connect to offsite node
+                            CreateOffsiteLink(Document, CurrLine, PhysicalInlet, InLet, IsUpdateDoc);
+                        }
+                        else
+                        {
+                            //create bypass link to BypassStnTo
+                            //connect to stnTo node instead of offsite node
+                            CreateAssignedLink(BypassStnTo, Document, InLet, IsUpdateDoc);
+                        }
+                    }
+                }
+            }
+            catch
+            {
+                throw;
+            }
+        }
+        /// <summary>
+        /// Create an Offsite type Link that connects the Inlet with an OffSite Outfall
+        /// </summary>
+        private void CreateOffsiteLink(SSADocument Document, Hashtable CurrLine, Inlet CurrInlet, Entity NewPipe, bool IsUpdateDoc)
+        {
+            OpenChannel BypassLink = new OpenChannel();
+            int OffsiteOutfallNo = 1;
+
+            BypassLink.Label = "L-" + NewPipe.Label;
+            Link BypassLinkFound = Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, CurrInlet.PhysicalProps.ByPassLinkHandle);
+            if ((BypassLinkFound) != null)
+            {
+                return;
+            }
+            while ((Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, BypassLink.Label) != null))
+            {
+                BypassLinkFound = Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, CurrInlet.PhysicalProps.ByPassLinkHandle);
+                if ((BypassLinkFound) != null)
+                {
+                    RemoveOrphanOutfall(Document, (SSALink)BypassLinkFound);
+                    var NewOutfall = new Outfall();
+                    NewOutfall.NodeType = NODE_TYPE.PHYSICAL_NODE;
+                    var OffsiteOutfall = NewOutfall;
+                    OffsiteOutfall.EntityHandle = Document.GetNextHandle();
+                    OffsiteOutfall.InsertPoint.XCoor = MISSING;
+                    OffsiteOutfall.InsertPoint.YCoor = MISSING;
+                    OffsiteOutfall.OutfallType = OUTFALL_TYPE.OFFSITE;
+                    OffsiteOutfall.InvertElevation = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM).InvertElevation - 10;
+                    OffsiteOutfall.Label = "OFFSITE-" + OffsiteOutfallNo;
+                    OffsiteOutfallNo = 1;
+                    while ((Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, OffsiteOutfall.Label) != null))
+                    {
+                        OffsiteOutfall.Label = "OFFSITE-" + Convert.ToString(OffsiteOutfallNo);
+                        OffsiteOutfallNo += 1;
+                    }
+                    Document.Nodes.Add(OffsiteOutfall);
+                    BypassLinkFound.ToNode = OffsiteOutfall;
+                    return;
+                }
+                else
+                {
+                    BypassLink.Label = "L-" + BypassLink.Label;
+                }
+            }
+            BypassLink.EntityHandle = Document.GetNextHandle();
+            while ((Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, BypassLink.EntityHandle) != null))
+            {
+                BypassLink.EntityHandle = Document.GetNextHandle();
+            }
+            {
+                var _with6 = CurrInlet.PhysicalProps;
+                _with6.ByPassLinkHandle = BypassLink.EntityHandle;
+                CurrInlet.PhysicalProps = _with6;
+            }
+            {
+                //Outfall
+                var NewOutfall = new Outfall();
+                NewOutfall.NodeType = NODE_TYPE.PHYSICAL_NODE;
+                var OffsiteOutfall = NewOutfall;
+                OffsiteOutfall.EntityHandle = Document.GetNextHandle();
+                OffsiteOutfall.InsertPoint.XCoor = MISSING;
+                OffsiteOutfall.InsertPoint.YCoor = MISSING;
+                OffsiteOutfall.OutfallType = OUTFALL_TYPE.OFFSITE;
+                OffsiteOutfall.InvertElevation = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM).InvertElevation - 10;
+                OffsiteOutfall.Label = "OFFSITE-" + OffsiteOutfallNo;
+                OffsiteOutfallNo = 1;
+                while ((Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, OffsiteOutfall.Label) != null))
+                {
+                    OffsiteOutfall.Label = "OFFSITE-" + Convert.ToString(OffsiteOutfallNo);
+                    OffsiteOutfallNo += 1;
+                }
+                Document.Nodes.Add(OffsiteOutfall);
+                BypassLink.ToNode = OffsiteOutfall;
+            }
+            //Link
+            BypassLink.FromNode = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM);
+            {
+                var _with7 = BypassLink.PhysicalProps;
+                _with7.Length = MISSING;
+                _with7.ManningRoughness = 0.015;
+                _with7.InletInvertElevation = (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM) as SSANode).RimElevation;
+                _with7.OutletInvertElevation = BypassLink.ToNode.InvertElevation;
+                BypassLink.PhysicalProps = _with7;
+            }
+            //'xsect
+            CreateIrregularXSection(Document, BypassLink, NewPipe);
+            double[] BypassParam = new double[1];
+            BypassLink.GetShapeParam(OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_XSECT, BypassParam);
+            var BypassXSect = Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.XSECT_HANDLE, Convert.ToInt64(BypassParam[0]));
+            if ((BypassXSect) != null)
+            {
+                STMInteropLog.AddByPassLink(BypassLink.Label, BypassLink.FromNode.Label, BypassXSect.Label);
+            }
+            else
+            {
+                STMInteropLog.AddByPassLink(BypassLink.Label, BypassLink.FromNode.Label, string.Empty);
+            }
+            Document.Links.Add(BypassLink);
+        }
+        private void RemoveOrphanOutfall(SSADocument Document, SSALink BypassLink)
+        {
+            Node ToNode = null;
+            ToNode = BypassLink.ToNode;
+            if ((ToNode) == null)
+            {
+                return;
+            }
+            if (ToNode.ConnectingLinks.Count > 1)
+            {
+                return;
+            }
+            Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.NODE_HANDLE, ToNode.EntityHandle));
+        }
+    }
+}
