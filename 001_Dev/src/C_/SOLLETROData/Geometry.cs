@@ -443,8 +443,8 @@ namespace Autodesk.SOLLETRO.Algorithms
                     double yintersect = CurrentPoint.YCoor - (slopetwo * CurrentPoint.XCoor);
                     if ((slopeone - slopetwo) == 0)
                     {
-                        xint = pone.XCoor;
-                        yint = (slopeone * xint) + yintersect;
+                        xint = (ptwo.XCoor == pone.XCoor) ? pone.XCoor : CurrentPoint.XCoor;
+                        yint = (ptwo.XCoor == pone.XCoor) ? (slopeone * xint) + yintersect : pone.YCoor;
                     }
                     else
                     {
@@ -509,11 +509,12 @@ namespace Autodesk.SOLLETRO.Algorithms
             if (LstPolygonVertex == null)
                 return 0;
 
-            for (counter = 0; counter < LstPolygonVertex.Count - 1; counter++)
+            for (counter = 0; counter < LstPolygonVertex.Count; counter++)
             {
-                PolygonArea += ((LstPolygonVertex[counter + 1].XCoor) - (LstPolygonVertex[counter].XCoor)) * (LstPolygonVertex[counter + 1].YCoor + (LstPolygonVertex[counter].YCoor)) / 2;
+                int next = (counter + 1) % LstPolygonVertex.Count;
+                PolygonArea += ((LstPolygonVertex[next].XCoor) - (LstPolygonVertex[counter].XCoor)) * (LstPolygonVertex[next].YCoor + (LstPolygonVertex[counter].YCoor)) / 2;
             }
-            return PolygonArea;
+            return Math.Abs(PolygonArea);
         }
 
     }

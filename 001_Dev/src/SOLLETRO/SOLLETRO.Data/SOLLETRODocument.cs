@@ -153,19 +153,19 @@ namespace Autodesk.SOLLETRO.Data
                 pEntSet.AddRange(pNodes.Cast<Entity>(). ToList());
             }
 
-            pCNodes = m_ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_VERTEX_INRECT, wRect, SelAlgo);
+            pCNodes = m_ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_LINK_INRECT, wRect, SelAlgo);
             if (pCNodes != null)
             {
                 pEntSet.AddRange(pCNodes.Cast<Entity>().ToList());
             }
 
-            pLinks = m_Links.SearchLinks(LINK_SEARCH_ON.ON_LINK_VERTEX_INRECT, wRect, SelAlgo);
+            pLinks = m_Links.SearchLinks(LINK_SEARCH_ON.ON_LINK_INRECT, wRect, SelAlgo);
             if (pLinks != null)
             {
                 pEntSet.AddRange(pLinks.Cast<Entity>().ToList());
             }
 
-            pAreas = m_Areas.SearchAreas(AREA_SEARCH_ON.ON_SUBBASIN_VERTEX_INRECT, wRect, SelAlgo);
+            pAreas = m_Areas.SearchAreas(AREA_SEARCH_ON.ON_RECT_INAREA, wRect, SelAlgo);
             if (pAreas != null)
             {
                 pEntSet.AddRange(pAreas.Cast<Entity>().ToList());
@@ -394,6 +394,7 @@ namespace Autodesk.SOLLETRO.Data
                             foreach (Area hArea in hoverAreas)
                             {
                                 int CurrVertexIndex = hArea.ListVertices.IndexOf(MinPt);
+                                if (CurrVertexIndex < 0) continue;
                                 int PrevIndex = CurrVertexIndex - 1;
                                 int NextIndex = CurrVertexIndex + 1;
                                 if (CurrVertexIndex == (hArea.ListVertices.Count - 1))
@@ -435,7 +436,7 @@ namespace Autodesk.SOLLETRO.Data
                                                   CurrPoint.YCoor + SnapTolerance,
                                                   CurrPoint.XCoor + SnapTolerance,
                                                   CurrPoint.YCoor - SnapTolerance);
-            Links pHoverLinks = m_Links.SearchLinks(LINK_SEARCH_ON.ON_LINK_VERTEX_INRECT, pLinkWorldRect, SELECTION_ALGO.SA_INTERSECTION);
+            Links pHoverLinks = m_Links.SearchLinks(LINK_SEARCH_ON.ON_LINK_INRECT, pLinkWorldRect, SELECTION_ALGO.SA_INTERSECTION);
             if (pHoverLinks.Count > 0)
             {
                 WithinToleranceResults = pHoverLinks.ElementAt<Link>(0).GetLinkVertices().ToDoubleArray();
@@ -451,7 +452,7 @@ namespace Autodesk.SOLLETRO.Data
                 }
             }
             
-            ControlNodes pHoverCNodes = m_ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_VERTEX_INRECT, pLinkWorldRect, SELECTION_ALGO.SA_INTERSECTION);
+            ControlNodes pHoverCNodes = m_ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_LINK_INRECT, pLinkWorldRect, SELECTION_ALGO.SA_INTERSECTION);
             if (pHoverCNodes.Count > 0)
             {
                 WithinToleranceResults = pHoverCNodes.ElementAt<ControlNode>(0).GetControlNodeVertices().ToDoubleArray();
@@ -604,7 +605,7 @@ namespace Autodesk.SOLLETRO.Data
             foreach (Area ar in this.Areas)
             {
                 pArea = GetSubbasin(AREA_SEARCH_ON.ON_LABEL,ar.Label);
-                if (pArea.ListVertices != null)
+                if (ar.ListVertices != null)
                 {
                     listItr = new VertexIterator(ar.ListVertices);
                     ar.ListVertices = new VertexIterator();
