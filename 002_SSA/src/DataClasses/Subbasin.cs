@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WELLETOR.DataObjects;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Hydrology

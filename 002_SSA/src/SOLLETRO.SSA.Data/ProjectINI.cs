@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.SOLLETRO.SSA.Data.Others;
-using Autodesk.SOLLETRO.Utils.ExtensionMethods;
+using Autodesk.SOLLETRO.Utils;
 
 namespace Autodesk.SOLLETRO.SSA.Data
 {

@@ -41,7 +41,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes
             this.m_ShutoffDepth = ObjToCopy.ShutoffDepth;
             this.m_PumpCurveHandle = ObjToCopy.PumpCurveHandle;
             base.IconID = ObjToCopy.IconID;
-            base.ControlNodeType = CONTROL_NODE_TYPE.Ignore;
+            base.ControlNodeType = CONTROL_NODE_TYPE.PUMP;
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes
             m_StartupDepth = 0;
             m_ShutoffDepth = 0;
             m_PumpCurveHandle = -1;
-            base.ControlNodeType = CONTROL_NODE_TYPE.Ignore;
+            base.ControlNodeType = CONTROL_NODE_TYPE.PUMP;
             base.IconID = 227/*Pump Icon*/;
         }
         #endregion

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Autodesk.SOLLETRO.Data;
-using Autodesk.SOLLETRO.Utils.ExtensionMethods;
+using Autodesk.SOLLETRO.Utils;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Quality
 {

@@ -1,8 +1,5 @@
 using Autodesk.SOLLETRO.Data;
 using System;
-using Autodesk.SOLLETRO.Diagnostics;
-using Autodesk.SOLLETRO.Utilities.Globalization;
-using Autodesk.SOLLETRO.Utility;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
 {

@@ -1,5 +1,4 @@
 using System;
-using Autodesk.SOLLETRO.Utilities.Serialization;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Others
 {

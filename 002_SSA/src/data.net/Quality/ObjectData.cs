@@ -1,4 +1,3 @@
-using Autodesk.SOLLETRO.Utilities.Serialization;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Quality
 {

@@ -1,6 +1,5 @@
 using System;
 using Autodesk.SOLLETRO.Data;
-using Autodesk.SOLLETRO.SSA.Data.Enums;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Others
 {

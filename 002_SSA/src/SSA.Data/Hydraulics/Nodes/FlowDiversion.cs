@@ -140,8 +140,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes
             m_CutoffFlow = ObjToCopy.CutoffFlow;
             m_DiversionCurveHandle = ObjToCopy.DiversionCurveHandle;
             m_DividerWeirProperties = ObjToCopy.DividerWeirProperties;
-            IconID = (short)(SSA_ICON_ID.DIVIDER_BOX);
-            NodeType = NODE_TYPE.ICD;
+            IconID = (short)(ELEMENT_ICONS_ID.FLOW_DIVERSION_IMG_ID);
+            NodeType = NODE_TYPE.FLOW_DIVERSION;
         }
 
         public FlowDiversion(SSANode ObjToCopy)
@@ -267,8 +267,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes
             m_CutoffFlow = 0.0;
             m_DiversionCurveHandle = -1;
             m_DividerWeirProperties = new DIVIDER_WEIR_PROPERTIES();
-            NodeType = NODE_TYPE.ICD;
-            IconID = (short)(SSA_ICON_ID.DIVIDER_BOX);
+            NodeType = NODE_TYPE.FLOW_DIVERSION;
+            IconID = (short)(ELEMENT_ICONS_ID.FLOW_DIVERSION_IMG_ID);
             m_DividerWeirProperties.InitDefaults();
         }
 

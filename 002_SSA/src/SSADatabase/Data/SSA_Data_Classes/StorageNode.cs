@@ -62,7 +62,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes
             this.m_StorageFuncProprties = ObjToCopy.StorageFuncProprties;
 
             this.IconID = ObjToCopy.IconID;
-            this.NodeType = Autodesk.SOLLETRO.Data.NODE_TYPE.LPS_STORAGE_NODE;
+            this.NodeType = Autodesk.SOLLETRO.Data.NODE_TYPE.STORAGE;
         }        
         
         public StorageNode(SSANode ObjToCopy)
@@ -139,7 +139,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes
             this.m_ExfilrationAboveElevation = 0.0;            
             this.m_StorageCurveHandle = -1;
             this.m_StorageFuncProprties = new STORAGE_FUNCTIONAL_PROPS();
-            this.NodeType = Autodesk.SOLLETRO.Data.NODE_TYPE.LPS_STORAGE_NODE;
+            this.NodeType = Autodesk.SOLLETRO.Data.NODE_TYPE.STORAGE;
             this.IconID = (short)228;
 
             m_ExfiltrationRate.InitDefaults();

@@ -505,7 +505,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             Nodes _nodeColl = this.Nodes;
             if (_nodeColl.Count > 0)
             {
-                Nodes _matNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.TYPE, NODE_TYPE.JUNCTION);                
+                Nodes _matNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.JUNCTION);                
                 return _matNodes.Cast<Hydraulics.Nodes.Junction>().ToList();
             }
             return null;
@@ -539,7 +539,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
                             return new Hydraulics.Nodes.FlowDiversion((EntityToDUplicate as Hydraulics.Nodes.FlowDiversion));
                     }
                     break;
-                case ENTITY_TYPE.CONTROLNODE:
+                case ENTITY_TYPE.CONTROL_NODE:
                     switch ((EntityToDUplicate as ControlNode).ControlNodeType)
                     {
                         case CONTROL_NODE_TYPE.PUMP:
@@ -576,7 +576,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             Nodes _nodeColl = this.Nodes;
             if (_nodeColl.Count > 0)
             {
-                Nodes _stoNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.TYPE, NODE_TYPE.STORAGE);                               
+                Nodes _stoNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.STORAGE);                               
                 return  (_stoNodes.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.StorageNode>()).ToList();                
             }
             return null;
@@ -587,7 +587,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             Nodes _nodeColl = this.Nodes;
             if (_nodeColl.Count > 0)
             {
-                Nodes _inNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.TYPE, NODE_TYPE.INLET);                               
+                Nodes _inNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.INLET);                               
                 return  (_inNodes.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Inlet>()).ToList();                
             }
             return null;
@@ -599,7 +599,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             Nodes _nodeColl = this.Nodes;
             if (_nodeColl.Count > 0)
             {
-                Nodes  _stoNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.TYPE, NODE_TYPE.FLOW_DIVERSION);                               
+                Nodes  _stoNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.FLOW_DIVERSION);                               
                 return (_stoNodes.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FlowDiversion>()).ToList();                
             }
             return null;
@@ -611,7 +611,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             Nodes _nodeColl = this.Nodes;
             if (_nodeColl.Count > 0)
             {
-                Nodes _outNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.TYPE, NODE_TYPE.OUTFALL);                                           
+                Nodes _outNodes = _nodeColl.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.OUTFALL);                                           
                 return  (_outNodes.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Outfall>()).ToList();
             }
             return null;
@@ -622,7 +622,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             Nodes _nodeColl = this.Nodes;
             if (_nodeColl.Count > 0)
             {
-                Nodes _nodesToFind = _nodeColl.SearchNodes(NODE_SEARCH_ON.TYPE, NodeType);
+                Nodes _nodesToFind = _nodeColl.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NodeType);
                 return _nodesToFind;
             }
             return null;
@@ -633,7 +633,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             ControlNodes _nodeColl = this.ControlNodes;
             if (_nodeColl.Count > 0)
             {
-                ControlNodes _nodesToFind = _nodeColl.SearchNodes(CONTROL_NODE_SEARCH_ON.TYPE, NodeType);
+                ControlNodes _nodesToFind = _nodeColl.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE, NodeType);
                 return _nodesToFind;
             }
             return null;

@@ -67,7 +67,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Others
         #endregion
     }
 
-    public class TimeSeries : SOLLETROObject
+    public class TimeSeries : SOLLETROObject, ICloneable
     {
         #region Local Data Members
 

@@ -2,7 +2,6 @@ using System;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data.Shapes;
 using Autodesk.SOLLETRO.SSA.Data.Properties;
-using Autodesk.SOLLETRO.SSA.Data.Enums;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links
 {
@@ -144,7 +143,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links
         {
             m_ShapeType = PIPE_SHAPE_TYPE.CIRCULAR;
             m_ShapeProps = new Circular();
-            this.LinkType = LINK_TYPE.CONDUIT;
+            this.LinkType = LINK_TYPE.CONVEYANCE_LINK;
             this.Type = CONVEYANCE_TYPE.PIPE;
             m_IsComputedDiaApplied = false;
             m_ComputedDiameter = 0;

@@ -86,7 +86,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links
             m_ShapeType = CULVERT_SHAPE_TYPE.CIRCULAR;
             m_ShapeProps = new Circular();
             m_CulvertCode = 0;
-            LinkType = LINK_TYPE.EXTERNAL;
+            LinkType = LINK_TYPE.CONVEYANCE_LINK;
             Type = CONVEYANCE_TYPE.CULVERT;
         }
 

@@ -1,6 +1,4 @@
-using Autodesk.SOLLETRO.SSA.Data.Ordinates;
 using Autodesk.SOLLETRO.SSA.Data.Shapes;
-using Autodesk.SOLLETRO.SSA.Data.Groups;
 namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
 {
 	public struct USERDEFINED_UH
