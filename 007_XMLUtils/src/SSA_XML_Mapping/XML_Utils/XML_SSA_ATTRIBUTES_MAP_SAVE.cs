@@ -1,11 +1,9 @@
-using SOLLETRO.Utils;
-using SOLLETRO.Data;
-
-namespace SOLLETRO.SSA.XMLMapping
+namespace Autodesk.SOLLETRO.SSA.XMLMapping
 {
     public enum XML_SSA_PIPE_ATTRIBUTE
     {
-        SHAPE
+        SHAPE,
+        ss_name
     }
 
     public enum XML_SSA_CULVERT_ATTRIBUTE
@@ -13,12 +11,16 @@ namespace SOLLETRO.SSA.XMLMapping
         SHAPE,
         TYPE,
         ENTRANCE,
-        CODE
+        CODE,
+        ss_name,
+        ss_rise,
+        ss_span
     }
 
     public enum XML_SSA_OPEN_CHANNEL_ATTRIBUTE
     {
-        SHAPE
+        SHAPE,
+        ss_name
     }
 
     public enum XML_SSA_INLET_ATTRIBUTE
@@ -45,36 +47,45 @@ namespace SOLLETRO.SSA.XMLMapping
         OPENING_AREA,
         WEIR_PERIMETER,
         CAPTURE_CURVE,
-        MAX_CUTOFF_FLOW
+        MAX_CUTOFF_FLOW,
+        ss_subType,
+        ss_name,
+        ss_location
     }
 
     public enum XML_SSA_PUMP_ATTRIBUTE
     {
-        TYPE
+        TYPE,
+        ss_name
     }
 
     public enum XML_SSA_ORIFICE_ATTRIBUTE
     {
-        TYPE
+        TYPE,
+        ss_name
     }
 
     public enum XML_SSA_WEIR_ATTRIBUTE
     {
-        TYPE
+        TYPE,
+        ss_name
     }
 
     public enum XML_SSA_STORAGE_ATTRIBUTE
     {
-        TYPE
+        TYPE,
+        ss_name
     }
 
     public enum XML_SSA_OUTFALL_ATTRIBUTE
     {
-        TYPE
+        TYPE,
+        ss_name
     }
 
     public enum XML_SSA_FLOW_DIVERSION_ATTRIBUTE
     {
-        TYPE
+        TYPE,
+        ss_name
     }
 }
