@@ -51,7 +51,7 @@ namespace Autodesk.SOLLETRO.Tests
         {
             XMLMapping map = new XMLMapping();
             Assert.False(map.LoadMappingDefinitions(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml")));
-            Assert.Equal(0, map.m_MapCivilToSSAType.Count);
+            Assert.Empty(map.m_MapCivilToSSAType);
 
             map.LoadMappingDefinitions(ShippedMappingFile("Civil"));
             Pipe ellipse = new Pipe();
