@@ -42,8 +42,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                         return true;
                     break;
 
-                case ENTITY_TYPE.OUTFALL:
-                    if (Entity2.EntityType == ENTITY_TYPE.OUTFALL)
+                case ENTITY_TYPE.AREA:
+                    if (Entity2.EntityType == ENTITY_TYPE.AREA)
                         if (Entity1.Label == Entity2.Label)
                             return true;
                     break;

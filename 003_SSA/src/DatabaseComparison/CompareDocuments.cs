@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-using Autodesk.SOLLETRO.Data.DataExchanges;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
-using Autodesk.SOLLETRO.Utils.LogFile;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
 using Autodesk.SOLLETRO.Utils;
 
@@ -44,7 +42,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				objectData.EntityHandle = v.CurrWeir.EntityHandle;
 				objectData.EntityLabel = v.CurrWeir.Label;
 				objectData.EntityType = COMPARABLE_ENTITY_TYPE.WEIR;
-				objectData.AttributeType = (int)ATTRIBUTE_TYPE.WEIR_FROM_NODE;
+				objectData.AttributeType = (int)WEIR_ATTRIBUTES.FROM_NODE;
 				objectData.FinalValue = v.CurrWeir.FromNode.Label;
 				objectData.InitialValue = v.PrevWeir.FromNode.Label;
 				objectData.ExistingObject = v.CurrWeir;
@@ -71,7 +69,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				objectData.EntityHandle = v.CurrWeir.EntityHandle;
 				objectData.EntityLabel = v.CurrWeir.Label;
 				objectData.EntityType = COMPARABLE_ENTITY_TYPE.WEIR;
-				objectData.AttributeType = (int)ATTRIBUTE_TYPE.WEIR_TO_NODE;
+				objectData.AttributeType = (int)WEIR_ATTRIBUTES.TO_NODE;
 				objectData.FinalValue = v.CurrWeir.ToNode.Label;
 				objectData.InitialValue = v.PrevWeir.ToNode.Label;
 				objectData.ExistingObject = v.CurrWeir;
@@ -98,7 +96,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				objectData.EntityHandle = v.CurrWeir.EntityHandle;
 				objectData.EntityLabel = v.CurrWeir.Label;
 				objectData.EntityType = COMPARABLE_ENTITY_TYPE.WEIR;
-				objectData.AttributeType = (int)ATTRIBUTE_TYPE.DESCRIPTION;
+				objectData.AttributeType = (int)WEIR_ATTRIBUTES.DESCRIPTION;
 				objectData.FinalValue = v.CurrWeir.Description;
 				objectData.InitialValue = v.PrevWeir.Description;
 				objectData.ExistingObject = v.CurrWeir;
@@ -119,7 +117,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 					EntityHandle = CurrWeir.EntityHandle,
 					EntityLabel = CurrWeir.Label,
 					EntityType = COMPARABLE_ENTITY_TYPE.WEIR,
-					AttributeType = (int)ATTRIBUTE_TYPE.WEIR_CREST_INVERT_ELEVATION,
+					AttributeType = (int)WEIR_ATTRIBUTES.CREST_ELEVATION,
 					FinalValue = CurrWeir.CrestInvertElevation.ToString(),
 					InitialValue = PrevWeir.CrestInvertElevation.ToString(),
 					ExistingObject = CurrWeir,
@@ -140,7 +138,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 					EntityHandle = CurrWeir.EntityHandle,
 					EntityLabel = CurrWeir.Label,
 					EntityType = COMPARABLE_ENTITY_TYPE.WEIR,
-					AttributeType = (int)ATTRIBUTE_TYPE.WEIR_CREST_HEIGHT_ELEVATION,
+					AttributeType = (int)WEIR_ATTRIBUTES.CREST_INLET_OFFSET,
 					FinalValue = (CurrWeir.CrestInvertElevation - CurrWeir.FromNode.InvertElevation).ToString(),
 					InitialValue = (PrevWeir.CrestInvertElevation - PrevWeir.FromNode.InvertElevation).ToString(),
 					ExistingObject = CurrWeir,
@@ -168,7 +166,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				objectData.EntityHandle = v.CurrWeir.EntityHandle;
 				objectData.EntityLabel = v.CurrWeir.Label;
 				objectData.EntityType = COMPARABLE_ENTITY_TYPE.WEIR;
-				objectData.AttributeType = (int)ATTRIBUTE_TYPE.WEIR_TYPE;
+				objectData.AttributeType = (int)WEIR_ATTRIBUTES.TYPE;
 				objectData.FinalValue = v.CurrWeir.Type.ToString().Replace( "_", " " ).ToTitleCase();
 				objectData.InitialValue = v.PrevWeir.Type.ToString().Replace( "_", " " ).ToTitleCase();
 				objectData.ExistingObject = v.CurrWeir;
@@ -195,7 +193,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				objectData.EntityHandle = v.CurrWeir.EntityHandle;
 				objectData.EntityLabel = v.CurrWeir.Label;
 				objectData.EntityType = COMPARABLE_ENTITY_TYPE.WEIR;
-				objectData.AttributeType = (int)ATTRIBUTE_TYPE.WEIR_SHAPE;
+				objectData.AttributeType = (int)WEIR_ATTRIBUTES.SHAPE_PROPERTIES;
 				objectData.FinalValue = v.CurrWeir.ShapeProps.ToString();
 				objectData.InitialValue = v.PrevWeir.ShapeProps.ToString();
 				objectData.ExistingObject = v.CurrWeir;

@@ -18,7 +18,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				changedData.EntityHandle = item.CurrOrifice.EntityHandle;
 				changedData.EntityLabel = item.CurrOrifice.Label;
 				changedData.EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE;
-				changedData.AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.FROM_NODE;
+				changedData.AttributeType = (short)ORIFICE_ATTRIBUTES.FROM_NODE;
 				changedData.FinalValue = item.CurrOrifice.FromNode.Label;
 				changedData.InitialValue = item.PrevOrifice.FromNode.Label;
 				changedData.ExistingObject = item.CurrOrifice;
@@ -33,7 +33,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				changedData2.EntityHandle = item2.CurrOrifice.EntityHandle;
 				changedData2.EntityLabel = item2.CurrOrifice.Label;
 				changedData2.EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE;
-				changedData2.AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.TO_NODE;
+				changedData2.AttributeType = (short)ORIFICE_ATTRIBUTES.TO_NODE;
 				changedData2.FinalValue = item2.CurrOrifice.ToNode.Label;
 				changedData2.InitialValue = item2.PrevOrifice.ToNode.Label;
 				changedData2.ExistingObject = item2.CurrOrifice;
@@ -47,7 +47,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				changedData3.EntityHandle = item3.CurrOrifice.EntityHandle;
 				changedData3.EntityLabel = item3.CurrOrifice.Label;
 				changedData3.EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE;
-				changedData3.AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.DESCRIPTION;
+				changedData3.AttributeType = (short)ORIFICE_ATTRIBUTES.DESCRIPTION;
 				changedData3.FinalValue = item3.CurrOrifice.Description;
 				changedData3.InitialValue = item3.PrevOrifice.Description;
 				changedData3.ExistingObject = item3.CurrOrifice;
@@ -64,7 +64,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 					EntityHandle = pair.CurrOrifice.EntityHandle,
 					EntityLabel = pair.CurrOrifice.Label,
 					EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE,
-					AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.CREST_ELEVATION,
+					AttributeType = (short)ORIFICE_ATTRIBUTES.CREST_ELEVATION,
 					FinalValue = pair.CurrOrifice.CrestElevation.ToString(),
 					InitialValue = pair.PrevOrifice.CrestElevation.ToString(),
 					ExistingObject = pair.CurrOrifice,
@@ -81,7 +81,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 					EntityHandle = pair.CurrOrifice.EntityHandle,
 					EntityLabel = pair.CurrOrifice.Label,
 					EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE,
-					AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.CREST_DEPTH,
+					AttributeType = (short)ORIFICE_ATTRIBUTES.CREST_HEIGHT,
 					FinalValue = (pair.CurrOrifice.CrestElevation - pair.CurrOrifice.FromNode.InvertElevation).ToString(),
 					InitialValue = (pair.PrevOrifice.CrestElevation - pair.PrevOrifice.FromNode.InvertElevation).ToString(),
 					ExistingObject = pair.CurrOrifice,
@@ -99,7 +99,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				changedData4.EntityHandle = item4.CurrOrifice.EntityHandle;
 				changedData4.EntityLabel = item4.CurrOrifice.Label;
 				changedData4.EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE;
-				changedData4.AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.ORIFICE_TYPE;
+				changedData4.AttributeType = (short)ORIFICE_ATTRIBUTES.TYPE;
 				changedData4.FinalValue = item4.CurrOrifice.Type.ToString();
 				changedData4.InitialValue = item4.PrevOrifice.Type.ToString();
 				changedData4.ExistingObject = item4.CurrOrifice;
@@ -114,7 +114,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				changedData5.EntityHandle = item5.CurrOrifice.EntityHandle;
 				changedData5.EntityLabel = item5.CurrOrifice.Label;
 				changedData5.EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE;
-				changedData5.AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.ORIFICE_SHAPE;
+				changedData5.AttributeType = (short)ORIFICE_ATTRIBUTES.Shape_TYPE;
 				changedData5.FinalValue = item5.CurrOrifice.ShapeType.ToString();
 				changedData5.InitialValue = item5.PrevOrifice.ShapeType.ToString();
 				changedData5.ExistingObject = item5.CurrOrifice;
@@ -129,7 +129,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				changedData6.EntityHandle = item6.CurrOrifice.EntityHandle;
 				changedData6.EntityLabel = item6.CurrOrifice.Label;
 				changedData6.EntityType = COMPARABLE_ENTITY_TYPE.ORIFICE;
-				changedData6.AttributeType = COMPARABLE_ENTITY_ATTRIBUTE.DISCHARGE_COEFFICIENT;
+				changedData6.AttributeType = (short)ORIFICE_ATTRIBUTES.SHAPE_PROPERTIES;
 				changedData6.FinalValue = item6.CurrOrifice.ShapeProperties.ToString();
 				changedData6.InitialValue = item6.PrevOrifice.ShapeProperties.ToString();
 				changedData6.ExistingObject = item6.CurrOrifice;

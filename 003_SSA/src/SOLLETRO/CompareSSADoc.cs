@@ -1,23 +1,9 @@
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.SOLLETRO.SSA.Data.Serialization;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Networks;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Junctions;
-using Autodesk.SOLLETRO.Utilities.Utils;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.LinkShapes;
-using Autodesk.SOLLETRO.Utilities.Structures;
-using Autodesk.SOLLETRO.SSA.Data.GraphicsInfo;
-using Autodesk.SOLLETRO.SSA.Data.GraphicsInfo.Interfaces;
-using Autodesk.SOLLETRO.SSA.Data.GraphicsInfo.LabelStyle;
-using Autodesk.SOLLETRO.SSA.Data.GraphicsInfo.ArrowStyle;
-using Autodesk.SOLLETRO.SSA.Data.GraphicsInfo.LinkStyle;
-using Autodesk.SOLLETRO.SSA.Data.GraphicsInfo.NodeStyle;
-using Autodesk.SOLLETRO.SSA.Data.GraphicsInfo.Shared;
-using Autodesk.SOLLETRO.SSA.Data.Spatial;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Compare
 {
@@ -37,7 +23,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = instance.CurrOutfall.EntityHandle;
                 changedData.EntityLabel = instance.CurrOutfall.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.OUTFALL;
-                changedData.AttributeType = ATTRIBUTE_TYPE.ELEVATION;
+                changedData.AttributeType = (short)OUTFALL_ATTRIBUTES.INVERT_ELEVATION;
                 changedData.FinalValue = instance.CurrOutfall.InvertElevation.ToString();
                 changedData.InitialValue = instance.PrevOutfall.InvertElevation.ToString();
                 changedData.ExistingObject = instance.CurrOutfall;
@@ -55,7 +41,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                                              EntityHandle = CurrOutfall.EntityHandle,
                                              EntityLabel = CurrOutfall.Label,
                                              EntityType = COMPARABLE_ENTITY_TYPE.OUTFALL,
-                                             AttributeType = ATTRIBUTE_TYPE.HGLELEVATION,
+                                             AttributeType = (short)OUTFALL_ATTRIBUTES.WATER_SURFACE_ELEVATION,
                                              FinalValue = CurrOutfall.WaterElevation.ToString(),
                                              InitialValue = PrevOutfall.WaterElevation.ToString(),
                                              ExistingObject = CurrOutfall,
@@ -74,7 +60,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                                                   EntityHandle = CurrOutfall.EntityHandle,
                                                   EntityLabel = CurrOutfall.Label,
                                                   EntityType = COMPARABLE_ENTITY_TYPE.OUTFALL,
-                                                  AttributeType = ATTRIBUTE_TYPE.HGLELEVATIONDEPTH,
+                                                  AttributeType = (short)OUTFALL_ATTRIBUTES.WATER_DEPTH,
                                                   FinalValue = (CurrOutfall.WaterElevation - CurrOutfall.InvertElevation).ToString(),
                                                   InitialValue = (PrevOutfall.WaterElevation - PrevOutfall.InvertElevation).ToString(),
                                                   ExistingObject = CurrOutfall,
@@ -95,7 +81,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = instance.CurrOutfall.EntityHandle;
                 changedData.EntityLabel = instance.CurrOutfall.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.OUTFALL;
-                changedData.AttributeType = ATTRIBUTE_TYPE.DESC;
+                changedData.AttributeType = (short)OUTFALL_ATTRIBUTES.DESCRIPTION;
                 changedData.FinalValue = instance.CurrOutfall.Description;
                 changedData.InitialValue = instance.PrevOutfall.Description;
                 changedData.ExistingObject = instance.CurrOutfall;
@@ -114,7 +100,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = instance.CurrOutfall.EntityHandle;
                 changedData.EntityLabel = instance.CurrOutfall.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.OUTFALL;
-                changedData.AttributeType = ATTRIBUTE_TYPE.LOCATION;
+                changedData.AttributeType = (short)OUTFALL_ATTRIBUTES.INSERTION_POINT;
                 changedData.FinalValue = instance.CurrOutfall.InsertPoint.ToString();
                 changedData.InitialValue = instance.PrevOutfall.InsertPoint.ToString();
                 changedData.ExistingObject = instance.CurrOutfall;
@@ -131,7 +117,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                                             EntityHandle = CurrOutfall.EntityHandle,
                                             EntityLabel = CurrOutfall.Label,
                                             EntityType = COMPARABLE_ENTITY_TYPE.OUTFALL,
-                                            AttributeType = ATTRIBUTE_TYPE.OUTFALLTYPE,
+                                            AttributeType = (short)OUTFALL_ATTRIBUTES.TYPE,
                                             FinalValue = CurrOutfall.OutfallType.ToString(),
                                             InitialValue = PrevOutfall.OutfallType.ToString(),
                                             ExistingObject = CurrOutfall,

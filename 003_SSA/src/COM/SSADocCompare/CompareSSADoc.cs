@@ -1,26 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.SOLLETRO.Data;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Junctions;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Outfalls;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Storages;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Channels;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Hy8;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Stormwater;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Rules;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Hydrology;
-using Autodesk.SOLLETRO.SSA.Data.Surface.ModelElements;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Interface;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Stormwater.RainGages;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Rules.Operations;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Stormwater.RunoffLids;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Stormwater.Pollutants;
-using Autodesk.SOLLETRO.SSA.Data.SewerNetwork.Stormwater.LandUses;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.RoadwayProfiles;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Compare
 {
@@ -57,7 +40,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                 changedData.EntityLabel = lnkChanged.CurrLink.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.ENTITY_FROM_NODE; //FromNode
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.FROM_NODE; //FromNode
                 changedData.FinalValue = lnkChanged.CurrLink.FromNode.Label;
                 changedData.InitialValue = lnkChanged.PrevLink.FromNode.Label;
                 changedData.ExistingObject = lnkChanged.CurrLink;
@@ -82,7 +65,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                 changedData.EntityLabel = lnkChanged.CurrLink.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.ENTITY_TO_NODE; //ToNode
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.TO_NODE; //ToNode
                 changedData.FinalValue = lnkChanged.CurrLink.ToNode.Label;
                 changedData.InitialValue = lnkChanged.PrevLink.ToNode.Label;
                 changedData.ExistingObject = lnkChanged.CurrLink;
@@ -107,7 +90,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                 changedData.EntityLabel = lnkChanged.CurrLink.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.ENTITY_DESCRIPTION; //Description
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.DESCRIPTION; //Description
                 changedData.FinalValue = lnkChanged.CurrLink.Description;
                 changedData.InitialValue = lnkChanged.PrevLink.Description;
                 changedData.ExistingObject = lnkChanged.CurrLink;
@@ -131,7 +114,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                 changedData.EntityLabel = lnkChanged.CurrLink.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_LENGTH; //Length
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.LENGTH; //Length
                 changedData.FinalValue = lnkChanged.CurrLink.PhysicalProps.Length.ToString();
                 changedData.InitialValue = lnkChanged.PrevLink.PhysicalProps.Length.ToString();
                 changedData.ExistingObject = lnkChanged.CurrLink;
@@ -156,7 +139,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                     changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                     changedData.EntityLabel = lnkChanged.CurrLink.Label;
                     changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                    changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_INLET_INVERTELEVATION; //InletInvertElevation
+                    changedData.AttributeType = (int)LINKS_ATTRIBUTES.INLET_INVERT_ELEVATION; //InletInvertElevation
                     changedData.FinalValue = lnkChanged.CurrLink.PhysicalProps.InletInvertElevation.ToString();
                     changedData.InitialValue = lnkChanged.PrevLink.PhysicalProps.InletInvertElevation.ToString();
                     changedData.ExistingObject = lnkChanged.CurrLink;
@@ -166,7 +149,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 
                 m_UpdatedData.AddRange(invertInletData);
             }
-            else if (m_ProjectMode == PROJECT_MODE.OFFSET)
+            else if (m_ProjectMode == PROJECT_MODE.DEPTH)
             {
                 var InletOffsetData = from CURRLink in ExistingDocListLinks
                                       join PREVLink in PreviousDocListLinks
@@ -183,7 +166,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                         EntityHandle = lnkChanged.CurrLink.EntityHandle,
                         EntityLabel = lnkChanged.CurrLink.Label,
                         EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK,
-                        AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_INLET_OFFSET, //InletOffset
+                        AttributeType = (int)LINKS_ATTRIBUTES.INLET_INVERT_OFFSET, //InletOffset
                         FinalValue = (lnkChanged.CurrLink.PhysicalProps.InletInvertElevation - lnkChanged.CurrLink.FromNode.InvertElevation).ToString(),
                         InitialValue = (lnkChanged.PrevLink.PhysicalProps.InletInvertElevation - lnkChanged.PrevLink.FromNode.InvertElevation).ToString(),
                         ExistingObject = lnkChanged.CurrLink,
@@ -213,7 +196,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                     changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                     changedData.EntityLabel = lnkChanged.CurrLink.Label;
                     changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                    changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_OUTLET_INVERTELEVATION; //OutletInvertElevation
+                    changedData.AttributeType = (int)LINKS_ATTRIBUTES.OUTLET_INVERT_ELEVATION; //OutletInvertElevation
                     changedData.FinalValue = lnkChanged.CurrLink.PhysicalProps.OutletInvertElevation.ToString();
                     changedData.InitialValue = lnkChanged.PrevLink.PhysicalProps.OutletInvertElevation.ToString();
                     changedData.ExistingObject = lnkChanged.CurrLink;
@@ -223,7 +206,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 
                 m_UpdatedData.AddRange(invertOutLetData);
             }
-            else if (m_ProjectMode == PROJECT_MODE.OFFSET)
+            else if (m_ProjectMode == PROJECT_MODE.DEPTH)
             {
                 var OutletOffsetData = from CURRLink in ExistingDocListLinks
                                        join PREVLink in PreviousDocListLinks
@@ -240,7 +223,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                         EntityHandle = lnkChanged.CurrLink.EntityHandle,
                         EntityLabel = lnkChanged.CurrLink.Label,
                         EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK,
-                        AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_OUTLET_OFFSET, //OutletOffset
+                        AttributeType = (int)LINKS_ATTRIBUTES.OUTLET_INVERT_OFFSET, //OutletOffset
                         FinalValue = (lnkChanged.CurrLink.PhysicalProps.OutletInvertElevation - lnkChanged.CurrLink.ToNode.InvertElevation).ToString(),
                         InitialValue = (lnkChanged.PrevLink.PhysicalProps.OutletInvertElevation - lnkChanged.PrevLink.ToNode.InvertElevation).ToString(),
                         ExistingObject = lnkChanged.CurrLink,
@@ -267,7 +250,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                 changedData.EntityLabel = lnkChanged.CurrLink.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_MANNINGCOEFF; //ManningCoefficient
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.ROUGHNESS; //ManningCoefficient
                 changedData.FinalValue = lnkChanged.CurrLink.PhysicalProps.ManningRoughness.ToString();
                 changedData.InitialValue = lnkChanged.PrevLink.PhysicalProps.ManningRoughness.ToString();
                 changedData.ExistingObject = lnkChanged.CurrLink;
@@ -291,7 +274,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = lnkChanged.CurrLink.EntityHandle;
                 changedData.EntityLabel = lnkChanged.CurrLink.Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_TYPE; //Section Type
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.TYPE; //Section Type
                 changedData.FinalValue = lnkChanged.CurrLink.Type.ToString();
                 changedData.InitialValue = lnkChanged.PrevLink.Type.ToString();
                 changedData.ExistingObject = lnkChanged.CurrLink;
@@ -317,7 +300,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = (lnkChanged.CurrLink as Pipe).EntityHandle;
                 changedData.EntityLabel = (lnkChanged.CurrLink as Pipe).Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_SHAPE_TYPE; //ShapeType
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.SHAPE_TYPE; //ShapeType
 
                 changedData.FinalValue = (lnkChanged.CurrLink as Pipe).ShapeType.ToString();
                 changedData.InitialValue = (lnkChanged.PrevLink as Pipe).ShapeType.ToString();
@@ -345,7 +328,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = (lnkChanged.CurrLink as Culvert).EntityHandle;
                 changedData.EntityLabel = (lnkChanged.CurrLink as Culvert).Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_SHAPE_TYPE; //ShapeType
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.SHAPE_TYPE; //ShapeType
 
                 changedData.FinalValue = (lnkChanged.CurrLink as Culvert).ShapeType.ToString();
                 changedData.InitialValue = (lnkChanged.PrevLink as Culvert).ShapeType.ToString();
@@ -357,8 +340,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
             #endregion
             #region Verify Links(Existing) open channel shape type is modified or not
 
-            links = ExistingDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPENCHANNEL);
-            PrevLinks = PreviousDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPENCHANNEL);
+            links = ExistingDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPEN_CHANNEL);
+            PrevLinks = PreviousDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPEN_CHANNEL);
             ShapeTypeData = from CURRLink in links
                             join PREVLink in PrevLinks
                             on CURRLink.Label equals PREVLink.Label
@@ -373,7 +356,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = (lnkChanged.CurrLink as OpenChannel).EntityHandle;
                 changedData.EntityLabel = (lnkChanged.CurrLink as OpenChannel).Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_SHAPE_TYPE; 
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.SHAPE_TYPE; 
                 changedData.FinalValue = (lnkChanged.CurrLink as OpenChannel).ShapeType.ToString();
                 changedData.InitialValue = (lnkChanged.PrevLink as OpenChannel).ShapeType.ToString();
                 changedData.ExistingObject = lnkChanged.CurrLink as OpenChannel;
@@ -399,7 +382,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = (lnkChanged.CurrLink as Pipe).EntityHandle;
                 changedData.EntityLabel = (lnkChanged.CurrLink as Pipe).Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_DIMENSION; //ShapeProps
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.SHAPE_PROPERTIES; //ShapeProps
                 changedData.FinalValue = (lnkChanged.CurrLink as Pipe).ShapeProps.ToString();
                 changedData.InitialValue = (lnkChanged.PrevLink as Pipe).ShapeProps.ToString();
                 changedData.ExistingObject = lnkChanged.CurrLink as Pipe;
@@ -425,7 +408,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = (lnkChanged.CurrLink as Culvert).EntityHandle;
                 changedData.EntityLabel = (lnkChanged.CurrLink as Culvert).Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_DIMENSION; //ShapeProps
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.SHAPE_PROPERTIES; //ShapeProps
                 changedData.FinalValue = (lnkChanged.CurrLink as Culvert).ShapeProps.ToString();
                 changedData.InitialValue = (lnkChanged.PrevLink as Culvert).ShapeProps.ToString();
                 changedData.ExistingObject = lnkChanged.CurrLink as Culvert;
@@ -435,8 +418,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
             #endregion
             #region Verify Links(Existing) OpenChannel ShapeProps is modified or not
 
-            links = ExistingDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPENCHANNEL);
-            PrevLinks = PreviousDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPENCHANNEL);
+            links = ExistingDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPEN_CHANNEL);
+            PrevLinks = PreviousDocListLinks.Where(lnk => lnk.Type == CONVEYANCE_TYPE.OPEN_CHANNEL);
             ShapePropertiesData = from CURRLink in links
                                   join PREVLink in PrevLinks
                                   on CURRLink.Label equals PREVLink.Label
@@ -451,7 +434,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 changedData.EntityHandle = (lnkChanged.CurrLink as OpenChannel).EntityHandle;
                 changedData.EntityLabel = (lnkChanged.CurrLink as OpenChannel).Label;
                 changedData.EntityType = COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
-                changedData.AttributeType = (int)CONVEYANCE_ATTRIBUTES.LINK_DIMENSION; //ShapeProps
+                changedData.AttributeType = (int)LINKS_ATTRIBUTES.SHAPE_PROPERTIES; //ShapeProps
                 changedData.FinalValue = GetOpenChannelShapeString(lnkChanged.CurrLink as OpenChannel, m_ExistingDocument);
                 changedData.InitialValue = GetOpenChannelShapeString(lnkChanged.PrevLink as OpenChannel, m_PreviousDocument);
 

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.SOLLETRO.Data;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.BaseObject;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.IO.Constants;
 using Autodesk.SOLLETRO.Utils;
-using Facility = Autodesk.SOLLETRO.SSA.Data.Structures.Facility;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Compare
 {

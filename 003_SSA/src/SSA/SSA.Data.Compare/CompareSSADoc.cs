@@ -24,7 +24,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				chdata.EntityHandle = OutData.CurrOutlet.EntityHandle;
 				chdata.EntityLabel = OutData.CurrOutlet.Label;
 				chdata.EntityType = COMPARABLE_ENTITY_TYPE.OUTLET;
-				chdata.AttributeType = (int)OUTLET_ATTRIBUTE_TYPE.FROM_NODE;
+				chdata.AttributeType = (int)OUTLET_ATTRIBUTES.FROM_NODE;
 				chdata.FinalValue = OutData.CurrOutlet.FromNode.Label;
 				chdata.InitialValue = OutData.PrevOutlet.FromNode.Label;
 				chdata.ExistingObject = OutData.CurrOutlet;
@@ -44,7 +44,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				chdata.EntityHandle = OutData.CurrOutlet.EntityHandle;
 				chdata.EntityLabel = OutData.CurrOutlet.Label;
 				chdata.EntityType = COMPARABLE_ENTITY_TYPE.OUTLET;
-				chdata.AttributeType = (int)OUTLET_ATTRIBUTE_TYPE.TO_NODE;
+				chdata.AttributeType = (int)OUTLET_ATTRIBUTES.TO_NODE;
 				chdata.FinalValue = OutData.CurrOutlet.ToNode.Label;
 				chdata.InitialValue = OutData.PrevOutlet.ToNode.Label;
 				chdata.ExistingObject = OutData.CurrOutlet;
@@ -63,7 +63,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				chdata.EntityHandle = OutData.CurrOutlet.EntityHandle;
 				chdata.EntityLabel = OutData.CurrOutlet.Label;
 				chdata.EntityType = COMPARABLE_ENTITY_TYPE.OUTLET;
-				chdata.AttributeType = (int)OUTLET_ATTRIBUTE_TYPE.DESC;
+				chdata.AttributeType = (int)OUTLET_ATTRIBUTES.DESCRIPTION;
 				chdata.FinalValue = OutData.CurrOutlet.Description;
 				chdata.InitialValue = OutData.PrevOutlet.Description;
 				chdata.ExistingObject = OutData.CurrOutlet;
@@ -83,7 +83,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				chdata.EntityHandle = OutData.CurrOutlet.EntityHandle;
 				chdata.EntityLabel = OutData.CurrOutlet.Label;
 				chdata.EntityType = COMPARABLE_ENTITY_TYPE.OUTLET;
-				chdata.AttributeType = (int)OUTLET_ATTRIBUTE_TYPE.INVERT_ELEVATION;
+				chdata.AttributeType = (int)OUTLET_ATTRIBUTES.INVERT_ELEVATION;
 				chdata.FinalValue = OutData.CurrOutlet.InvertElevation.ToString();
 				chdata.InitialValue = OutData.PrevOutlet.InvertElevation.ToString();
 				chdata.ExistingObject = OutData.CurrOutlet;

@@ -4,7 +4,6 @@ using System.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
-using Autodesk.SOLLETRO.SSA.Data.Components;
 using Autodesk.SOLLETRO.SSA.Data.Quality;
 using Autodesk.SOLLETRO.SSA.Data.Others;
 
@@ -19,7 +18,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
         {
             IrregularXSect XSect = null;
 
-            if (ComparedOpenChannel.ShapeType == OPEN_CHANNEL_SHAPE_TYPE.irregular)
+            if (ComparedOpenChannel.ShapeType == OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION)
             {
                 XSect = ContainingDoc.IrregularXSectList.FirstOrDefault(Ir => Ir.EntityHandle == (ComparedOpenChannel.ShapeProps as Shapes.IrregularCrossSection).IrregularCurveHandle);
 

@@ -5,7 +5,6 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
     using Autodesk.SOLLETRO.Data;
     using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
     using System.Collections.Generic;
-    using Autodesk.SOLLETRO.SSA.IO.Core;
 
     /// <summary>
     /// Base class to compare two hydraulics Modeler documents 
@@ -33,7 +32,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objUpdate.EntityHandle = dividerData.CurrDivider.EntityHandle;
                 objUpdate.EntityLabel = dividerData.CurrDivider.Label;
                 objUpdate.EntityType = COMPARABLE_ENTITY_TYPE.FLOWDIVERSION;
-                objUpdate.AttributeType = Convert.ToInt32(DataComparerFlowDiversionAttributeColumns.Invert_Elev);
+                objUpdate.AttributeType = Convert.ToInt16(FLOW_DIVERSION_ATTRIBUTES.INVERT_ELEVATION);
                 objUpdate.FinalValue = Convert.ToString(dividerData.CurrDivider.InvertElevation);
                 objUpdate.InitialValue = Convert.ToString(dividerData.PrevDivider.InvertElevation);
                 objUpdate.ExistingObject = dividerData.CurrDivider;
@@ -58,7 +57,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                                                EntityHandle = rim.CurrDivider.EntityHandle,
                                                EntityLabel = rim.CurrDivider.Label,
                                                EntityType = COMPARABLE_ENTITY_TYPE.FLOWDIVERSION,
-                                               AttributeType = Convert.ToInt32(DataComparerFlowDiversionAttributeColumns.Rim_Elev),
+                                               AttributeType = Convert.ToInt16(FLOW_DIVERSION_ATTRIBUTES.RIM_ELEVATION),
                                                FinalValue = Convert.ToString(rim.CurrDivider.RimElevation),
                                                InitialValue = Convert.ToString(rim.PrevDivider.RimElevation),
                                                ExistingObject = rim.CurrDivider,
@@ -78,7 +77,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                                                EntityHandle = rim.CurrDivider.EntityHandle,
                                                EntityLabel = rim.CurrDivider.Label,
                                                EntityType = COMPARABLE_ENTITY_TYPE.FLOWDIVERSION,
-                                               AttributeType = Convert.ToInt32(DataComparerFlowDiversionAttributeColumns.Rim_Depth),
+                                               AttributeType = Convert.ToInt16(FLOW_DIVERSION_ATTRIBUTES.MAX_DEPTH),
                                                FinalValue = Convert.ToString(rim.CurrDivider.RimElevation - rim.CurrDivider.InvertElevation),
                                                InitialValue = Convert.ToString(rim.PrevDivider.RimElevation - rim.PrevDivider.InvertElevation),
                                                ExistingObject = rim.CurrDivider,
@@ -99,7 +98,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objUpdate.EntityHandle = dividerData.CurrDivider.EntityHandle;
                 objUpdate.EntityLabel = dividerData.CurrDivider.Label;
                 objUpdate.EntityType = COMPARABLE_ENTITY_TYPE.FLOWDIVERSION;
-                objUpdate.AttributeType = Convert.ToInt32(DataComparerFlowDiversionAttributeColumns.Description);
+                objUpdate.AttributeType = Convert.ToInt16(FLOW_DIVERSION_ATTRIBUTES.DESCRIPTION);
                 objUpdate.FinalValue = Convert.ToString(dividerData.CurrDivider.Description);
                 objUpdate.InitialValue = Convert.ToString(dividerData.PrevDivider.Description);
                 objUpdate.ExistingObject = dividerData.CurrDivider;
@@ -119,7 +118,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objUpdate.EntityHandle = dividerData.CurrDivider.EntityHandle;
                 objUpdate.EntityLabel = dividerData.CurrDivider.Label;
                 objUpdate.EntityType = COMPARABLE_ENTITY_TYPE.FLOWDIVERSION;
-                objUpdate.AttributeType = Convert.ToInt32(DataComparerFlowDiversionAttributeColumns.Flow_Div_Type);
+                objUpdate.AttributeType = Convert.ToInt16(FLOW_DIVERSION_ATTRIBUTES.TYPE);
                 objUpdate.FinalValue = Convert.ToString(dividerData.CurrDivider.FlowDiversionType);
                 objUpdate.InitialValue = Convert.ToString(dividerData.PrevDivider.FlowDiversionType);
                 objUpdate.ExistingObject = dividerData.CurrDivider;
@@ -139,8 +138,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objUpdateDiv.EntityHandle = dividerData.CurrDivider.EntityHandle;
                 objUpdateDiv.EntityLabel = dividerData.CurrDivider.Label;
                 objUpdateDiv.EntityType = COMPARABLE_ENTITY_TYPE.FLOWDIVERSION;
-                objUpdateDiv.AttributeType = Convert.ToInt32(DataComparerFlowDiversionAttributeColumns.DivertedTo);
-                objLink = m_ExistingDocument.GetLink(LINK_SEARCH_ON.Entity_Handle, dividerData.CurrDivider.DivertedLinkHandle);
+                objUpdateDiv.AttributeType = Convert.ToInt16(FLOW_DIVERSION_ATTRIBUTES.DIVERTED_LINK);
+                objLink = m_ExistingDocument.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, dividerData.CurrDivider.DivertedLinkHandle);
                 if (objLink != null)
                 {
                     objUpdateDiv.FinalValue = objLink.Label;
@@ -150,7 +149,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                     objUpdateDiv.FinalValue = "*";
                 }
                 objLink = null;
-                objLink = m_ExistingDocument.GetLink(LINK_SEARCH_ON.Entity_Handle, dividerData.PrevDivider.DivertedLinkHandle);
+                objLink = m_PreviousDocument.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, dividerData.PrevDivider.DivertedLinkHandle);
                 if (objLink != null)
                 {
                     objUpdateDiv.InitialValue = objLink.Label;
@@ -175,7 +174,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objUpdateMoveIn.EntityHandle = dividerData.CurrDivider.EntityHandle;
                 objUpdateMoveIn.EntityLabel = dividerData.CurrDivider.Label;
                 objUpdateMoveIn.EntityType = COMPARABLE_ENTITY_TYPE.FLOWDIVERSION;
-                objUpdateMoveIn.AttributeType = Convert.ToInt32(DataComparerFlowDiversionAttributeColumns.Move_In_Point);
+                objUpdateMoveIn.AttributeType = Convert.ToInt16(FLOW_DIVERSION_ATTRIBUTES.INSERTION_POINT);
                 objUpdateMoveIn.FinalValue = Convert.ToString(dividerData.CurrDivider.InsertPoint);
                 objUpdateMoveIn.InitialValue = Convert.ToString(dividerData.PrevDivider.InsertPoint);
                 objUpdateMoveIn.ExistingObject = dividerData.CurrDivider;

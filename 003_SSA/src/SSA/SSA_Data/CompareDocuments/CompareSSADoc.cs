@@ -4,7 +4,9 @@ using System.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
+#if SPF_ACCESS
 using Autodesk.SOLLETRO.SSA.IO;
+#endif
 
 namespace Autodesk.SOLLETRO.SSA.Data.Compare
 {
@@ -107,6 +109,10 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
         /// <param name="ProjectMode">Mode of the projects</param>
         public bool Compare(string PreviousSpfPath, string ExistingSpfPath, string TempPath, PROJECT_MODE ProjectMode)
         {
+#if !SPF_ACCESS
+            // part 004's SpfAccess is not in the build yet (see the 003 project file): no .spf file can be read
+            return false;
+#else
             SpfAccess objSpfAccess = null;
             try
             {
@@ -136,10 +142,12 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 System.IO.Directory.CreateDirectory(ExistingDocPath);
                 objSpfAccess = new SpfAccess();
                 m_PreviousDocument = new SSADocument();
-                objSpfAccess.ReadSpfFile(m_PreviousDocument, PreviousSpfPath);
+                if (SPF_READ_ERROR_CODES.SUCCESS != objSpfAccess.ReadSpfFile(m_PreviousDocument, PreviousSpfPath))
+                    return false;
                 objSpfAccess = new SpfAccess();
                 m_ExistingDocument = new SSADocument();
-                objSpfAccess.ReadSpfFile(m_ExistingDocument, ExistingSpfPath);
+                if (SPF_READ_ERROR_CODES.SUCCESS != objSpfAccess.ReadSpfFile(m_ExistingDocument, ExistingSpfPath))
+                    return false;
                 m_ProjectMode = ProjectMode;
                 this.Compare(m_PreviousDocument, m_ExistingDocument, COMPARE_MODE.COMPARE);
                 objSpfAccess = null;
@@ -151,6 +159,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
             {
             }
             return false;
+#endif
         }
 
         #region Private Methods
@@ -193,13 +202,13 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
             (
                 delegate(Entity CurrEntity)
                 {
-                    return (CurrEntity.EntityType == ENTITY_TYPE.CONTROLNODE);
+                    return (CurrEntity.EntityType == ENTITY_TYPE.CONTROL_NODE);
                 }
             );
             PreviousControlNodesForCheck = objEnumPreviousNodes.Where(
                 delegate(Entity CurrEntity)
                 {
-                    return (CurrEntity.EntityType == ENTITY_TYPE.CONTROLNODE);
+                    return (CurrEntity.EntityType == ENTITY_TYPE.CONTROL_NODE);
                 }
             );
             //Check Control nodes for any modification
@@ -321,14 +330,14 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
             (
                 delegate(Autodesk.SOLLETRO.Data.Node CurrNode)
                 {
-                    return (CurrNode.NodeType == NODE_TYPE.STORAGE_NODE);
+                    return (CurrNode.NodeType == NODE_TYPE.STORAGE);
                 }
             );
             PreviousDocListStorageNodes = PreviousDocListNodes.Where
             (
                 delegate(Autodesk.SOLLETRO.Data.Node CurrNode)
                 {
-                    return (CurrNode.NodeType == NODE_TYPE.STORAGE_NODE);
+                    return (CurrNode.NodeType == NODE_TYPE.STORAGE);
                 }
             );
             CheckStorageNodeForModification(ExistingDocListStorageNodes.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.StorageNode>(), PreviousDocListStorageNodes.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.StorageNode>());

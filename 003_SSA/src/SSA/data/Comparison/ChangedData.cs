@@ -129,16 +129,16 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
         {
             switch (DocEntity.EntityType)
             {
-                case ENTITY_TYPE.SUBBASIN:
+                case ENTITY_TYPE.AREA:
                     return COMPARABLE_ENTITY_TYPE.SUBBASIN;
-                case ENTITY_TYPE.CONVEYANCE_LINK:
+                case ENTITY_TYPE.LINK:
                     return COMPARABLE_ENTITY_TYPE.CONVEYANCE_LINK;
                 case ENTITY_TYPE.NODE:
                     switch ((DocEntity as Node).NodeType)
                     {
                         case NODE_TYPE.JUNCTION:
                             return COMPARABLE_ENTITY_TYPE.JUNCTION;
-                        case NODE_TYPE.FLOWDIVERSION:
+                        case NODE_TYPE.FLOW_DIVERSION:
                             return COMPARABLE_ENTITY_TYPE.FLOWDIVERSION;
                         case NODE_TYPE.INLET:
                             return COMPARABLE_ENTITY_TYPE.INLET;
@@ -149,7 +149,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                         default:
                             return COMPARABLE_ENTITY_TYPE.JUNCTION;
                     }
-                case ENTITY_TYPE.CONTROLNODE:
+                case ENTITY_TYPE.CONTROL_NODE:
                     switch ((DocEntity as ControlNode).ControlNodeType)
                     {
                         case CONTROL_NODE_TYPE.ORIFICE:

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Network;
-using Autodesk.SOLLETRO.SSA.Data.Assets;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Spatial;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 
 namespace Autodesk.SOLLETRO.SSA.Data.Compare
@@ -25,7 +22,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objChangedData.EntityHandle = itemStnode.CurrStorage.EntityHandle;
                 objChangedData.EntityLabel = itemStnode.CurrStorage.Label;
                 objChangedData.EntityType = COMPARABLE_ENTITY_TYPE.STORAGE;
-                objChangedData.AttributeType = ATTRIBUTE_TYPE.INV_ELEVATION;
+                objChangedData.AttributeType = (short)STORAGE_ATTRIBUTES.INVERT_ELEVATION;
                 objChangedData.FinalValue = itemStnode.CurrStorage.InvertElevation.ToString();//Updated Value
                 objChangedData.InitialValue = itemStnode.PrevStorage.InvertElevation.ToString();//Old Value
                 objChangedData.ExistingObject = itemStnode.CurrStorage;
@@ -52,7 +49,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                         EntityHandle = item.CurrStorage.EntityHandle,
                         EntityLabel = item.CurrStorage.Label,
                         EntityType = COMPARABLE_ENTITY_TYPE.STORAGE,
-                        AttributeType = ATTRIBUTE_TYPE.RIM_ELEVATION,
+                        AttributeType = (short)STORAGE_ATTRIBUTES.MAX_ELEVATION,
                         FinalValue = item.CurrStorage.RimElevation.ToString(),
                         InitialValue = item.PrevStorage.RimElevation.ToString(),
                         ExistingObject = item.CurrStorage,
@@ -61,7 +58,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 
                     m_UpdatedData.AddRange(RimElevationNodes);
                     break;
-                case PROJECT_MODE.ELEVATION_DROP:
+                case PROJECT_MODE.DEPTH:
                     var joinElevDropInvert = from CurrStorage in ExistingDocListStorage
                                              join PrevStorage in PreviousDocListStorage on CurrStorage.Label equals PrevStorage.Label
                                              where CurrStorage.RimElevation - CurrStorage.InvertElevation != PrevStorage.RimElevation - PrevStorage.InvertElevation
@@ -77,7 +74,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                         EntityHandle = item.CurrStorage.EntityHandle,
                         EntityLabel = item.CurrStorage.Label,
                         EntityType = COMPARABLE_ENTITY_TYPE.STORAGE,
-                        AttributeType = ATTRIBUTE_TYPE.ELEVATION_DROP,
+                        AttributeType = (short)STORAGE_ATTRIBUTES.MAX_DEPTH,
                         FinalValue = (item.CurrStorage.RimElevation - item.CurrStorage.InvertElevation).ToString(),
                         InitialValue = (item.PrevStorage.RimElevation - item.PrevStorage.InvertElevation).ToString(),
                         ExistingObject = item.CurrStorage,
@@ -105,7 +102,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objChangedData.EntityHandle = item.CurrStorage.EntityHandle;
                 objChangedData.EntityLabel = item.CurrStorage.Label;
                 objChangedData.EntityType = COMPARABLE_ENTITY_TYPE.STORAGE;
-                objChangedData.AttributeType = ATTRIBUTE_TYPE.DESCRIPTION;
+                objChangedData.AttributeType = (short)STORAGE_ATTRIBUTES.DESCRIPTION;
                 objChangedData.FinalValue = item.CurrStorage.Description;//Updated Value
                 objChangedData.InitialValue = item.PrevStorage.Description;//Old Value
                 objChangedData.ExistingObject = item.CurrStorage;
@@ -127,7 +124,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objChangedData.EntityHandle = item.CurrStorage.EntityHandle;
                 objChangedData.EntityLabel = item.CurrStorage.Label;
                 objChangedData.EntityType = COMPARABLE_ENTITY_TYPE.STORAGE;
-                objChangedData.AttributeType = ATTRIBUTE_TYPE.SHAPE;
+                objChangedData.AttributeType = (short)STORAGE_ATTRIBUTES.TYPE;
                 objChangedData.FinalValue = item.CurrStorage.StorageType.ToString();//Updated Value
                 objChangedData.InitialValue = item.PrevStorage.StorageType.ToString();//Old Value
                 objChangedData.ExistingObject = item.CurrStorage;
@@ -149,7 +146,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 objChangedData.EntityHandle = item.CurrStorage.EntityHandle;
                 objChangedData.EntityLabel = item.CurrStorage.Label;
                 objChangedData.EntityType = COMPARABLE_ENTITY_TYPE.STORAGE;
-                objChangedData.AttributeType = ATTRIBUTE_TYPE.INSET;
+                objChangedData.AttributeType = (short)STORAGE_ATTRIBUTES.INSERTION_POINT;
                 objChangedData.FinalValue = item.CurrStorage.InsertPoint.ToString();//Updated Value
                 objChangedData.InitialValue = item.PrevStorage.InsertPoint.ToString();//Old Value
                 objChangedData.ExistingObject = item.CurrStorage;

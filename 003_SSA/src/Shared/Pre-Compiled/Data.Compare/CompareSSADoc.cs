@@ -325,8 +325,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 
 		private bool IsByPassLinkEquals(long ExistingDocLinkHandle, long PrevDocLinkHandle)
 		{
-			Link ExistingDocLink = m_ExistingDocument.GetLink(LINK_SEARCH_ON.LINK_HANDLE, ExistingDocLinkHandle);
-			Link PrevDocLink = m_PreviousDocument.GetLink(LINK_SEARCH_ON.LINK_HANDLE, PrevDocLinkHandle);
+			Link ExistingDocLink = m_ExistingDocument.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, ExistingDocLinkHandle);
+			Link PrevDocLink = m_PreviousDocument.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, PrevDocLinkHandle);
 
 			if (ExistingDocLink != null && PrevDocLink != null)
 			{
@@ -367,6 +367,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 		{
 			StringBuilder report = new StringBuilder();
 
+			if (null == m_UpdatedData)
+				return report.ToString();
 			if (m_UpdatedData.Count > 0)
 			{
 				report.Append(ReportAddedElement());

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.ElementUtils;
-using Autodesk.SOLLETRO.Project;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ChannelSections;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Joints;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.IO.InfoWorksGP;
 using Autodesk.SOLLETRO.Utils;
 namespace Autodesk.SOLLETRO.SSA.Data.Compare
 {
@@ -35,7 +31,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				data.PreviousObject = inlets.PrevInlet;
 				this.m_UpdatedData.Add(data);
 			}
-			if (this.m_ProjectMode == Autodesk.SOLLETRO.Data.PROJECT_MODE.ELEVATION)
+			if (this.m_ProjectMode == PROJECT_MODE.ELEVATION)
 			{
 				var inletsThatHaveSameRim =
 					from currInlet in ExistingDocListInlet
@@ -205,7 +201,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 					{
 						data.InitialValue += ", ";
 					}
-					data.InitialValue += this.m_ExistingDocument.Links.Cast<SOLLETROObject>().GetLabelDef(roadwayLinkHandle, string.Empty);
+					data.InitialValue += this.m_PreviousDocument.Links.Cast<SOLLETROObject>().GetLabelDef(roadwayLinkHandle, string.Empty);
 				}
 				data.ExistingObject = inlets.CurrInlet;
 				data.PreviousObject = inlets.PrevInlet;
@@ -226,7 +222,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 				data.EntityType = COMPARABLE_ENTITY_TYPE.INLET;
 				data.AttributeType = 7;
 				Link link = null;
-				link = this.m_ExistingDocument.GetLink(Autodesk.SOLLETRO.Data.LINK_SEARCH_ON.INDEX, inlets.CurrInlet.PhysicalProps.ByPassLinkHandle);
+				link = this.m_ExistingDocument.GetLink(Autodesk.SOLLETRO.Data.LINK_SEARCH_ON.ON_ENTITY_HANDLE, inlets.CurrInlet.PhysicalProps.ByPassLinkHandle);
 				if (link != null)
 				{
 					data.FinalValue = link.Label;
@@ -236,7 +232,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
 					data.FinalValue = "*";
 				}
 				link = null;
-				link = this.m_ExistingDocument.GetLink(Autodesk.SOLLETRO.Data.LINK_SEARCH_ON.INDEX, inlets.PrevInlet.PhysicalProps.ByPassLinkHandle);
+				link = this.m_PreviousDocument.GetLink(Autodesk.SOLLETRO.Data.LINK_SEARCH_ON.ON_ENTITY_HANDLE, inlets.PrevInlet.PhysicalProps.ByPassLinkHandle);
 				if (link != null)
 				{
 					data.InitialValue = link.Label;

@@ -7,9 +7,6 @@ using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
 
 using Autodesk.SOLLETRO.Utils;
 using Autodesk.SOLLETRO.Data;
-using Autodesk.SOLLETRO.Data.Data;
-using Autodesk.SOLLETRO.Data.Utils;
-using Autodesk.SOLLETRO.Data.Changes;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 
@@ -72,8 +69,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
             CheckPumpForModification(existPumpNode.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Pump>(), prevPumpNode.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Pump>());
 
 
-            IEnumerable<Autodesk.SOLLETRO.Data.ControlNode> existoutLetNode = ExistDocControlNodes.Where(CurrNode => CurrNode.ControlNodeType == CONTROL_NODE_TYPE.CHANNEL_OUTLET);
-            IEnumerable<Autodesk.SOLLETRO.Data.ControlNode> prevoutLetNode = PreviousDocControlNode.Where(CurrNode => CurrNode.ControlNodeType == CONTROL_NODE_TYPE.CHANNEL_OUTLET);
+            IEnumerable<Autodesk.SOLLETRO.Data.ControlNode> existoutLetNode = ExistDocControlNodes.Where(CurrNode => CurrNode.ControlNodeType == CONTROL_NODE_TYPE.OUTLET);
+            IEnumerable<Autodesk.SOLLETRO.Data.ControlNode> prevoutLetNode = PreviousDocControlNode.Where(CurrNode => CurrNode.ControlNodeType == CONTROL_NODE_TYPE.OUTLET);
             CheckOutletForModification(existoutLetNode.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet>(), prevoutLetNode.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet>());
 
 
@@ -106,7 +103,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 oUpdatedData.EntityHandle = differedPump.CurrPump.EntityHandle;
                 oUpdatedData.EntityLabel = differedPump.CurrPump.Label;
                 oUpdatedData.EntityType = COMPARABLE_ENTITY_TYPE.PUMP;
-                oUpdatedData.AttributeType = UPDATE_ATTRIBUTE.CONTROL_NODE_FROM_NODE_ADDEDD;
+                oUpdatedData.AttributeType = (short)PUMP_ATTRIBUTES.FROM_NODE;
                 oUpdatedData.FinalValue = differedPump.CurrPump.FromNode.Label;
                 oUpdatedData.InitialValue = differedPump.PrevPump.FromNode.Label;
                 oUpdatedData.ExistingObject = differedPump.CurrPump;
@@ -125,7 +122,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 oUpdatedData.EntityHandle = differedPump.CurrPump.EntityHandle;
                 oUpdatedData.EntityLabel = differedPump.CurrPump.Label;
                 oUpdatedData.EntityType = COMPARABLE_ENTITY_TYPE.PUMP;
-                oUpdatedData.AttributeType = UPDATE_ATTRIBUTE.CONTROL_NODE_TO_NODE_ADDEDD;
+                oUpdatedData.AttributeType = (short)PUMP_ATTRIBUTES.TO_NODE;
                 oUpdatedData.FinalValue = differedPump.CurrPump.ToNode.Label;
                 oUpdatedData.InitialValue = differedPump.PrevPump.ToNode.Label;
                 oUpdatedData.ExistingObject = differedPump.CurrPump;
@@ -145,7 +142,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                 oUpdatedData.EntityHandle = differedPump.CurrPump.EntityHandle;
                 oUpdatedData.EntityLabel = differedPump.CurrPump.Label;
                 oUpdatedData.EntityType = COMPARABLE_ENTITY_TYPE.PUMP;
-                oUpdatedData.AttributeType = UPDATE_ATTRIBUTE.CONTROL_NODE_DESCRIPTION_ADDEDD;
+                oUpdatedData.AttributeType = (short)PUMP_ATTRIBUTES.DESCRIPTION;
                 oUpdatedData.FinalValue = differedPump.CurrPump.Description;
                 oUpdatedData.InitialValue = differedPump.PrevPump.Description;
                 oUpdatedData.ExistingObject = differedPump.CurrPump;

@@ -25,6 +25,6 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
         //Información del fichero con el que se ha de comparar
 		private SSADocument m_ExistingDocument;
 
-		private PROJECT_MODE m_ProjectMode = PROJECT_MODE.MIXTO;
+		private PROJECT_MODE m_ProjectMode = PROJECT_MODE.ELEVATION;
 	}
 }
