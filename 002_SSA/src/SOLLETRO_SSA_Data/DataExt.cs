@@ -871,7 +871,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
             m_HecUnitHydrograph = HEC1_UNIT_HYDROGRAPH.CLARK;
             m_LossMethod = HEC1_LOSS_METHOD.UNIFORM;
             m_ForceMainEquation = ProjectINI.ForceMainEquation;
-            m_IDLabelData = ProjectINI.IDLabelData;
+            m_IDLabelData = new Dictionary<int, ID_LABELS>(ProjectINI.IDLabelData);
             m_MinConduitSlope = ProjectINI.MinConduitSlope;
             m_StormDuration = ProjectINI.StormDuration;
             m_AscendingLimb = ProjectINI.AscendingLimb;
@@ -919,6 +919,12 @@ namespace Autodesk.SOLLETRO.SSA.Data
             this.m_IsSkipSteadyState = ObjToCopy.IsSkipSteadyState;
             this.m_IsIncInputInOutputInOutRep = ObjToCopy.IsIncInputInOutputInOutRep;
             this.m_IsIncControlActionInOutRep = ObjToCopy.IsIncControlActionInOutRep;
+            this.m_UnitSystem = ObjToCopy.UnitSystem;
+            this.m_FlowUnit = ObjToCopy.FlowUnit;
+            this.m_SCSTR55Method = ObjToCopy.SCSTR55Method;
+            this.m_MinAllowableTOC = ObjToCopy.MinAllowableTOC;
+            this.m_DirectIntensity = ObjToCopy.DirectIntensity;
+            this.m_IsComputeWhileDigitizing = ObjToCopy.IsComputeWhileDigitizing;
 
             //######Defaults#######
             this.m_NodeDefaults = new NODE_DEFAULTS();

@@ -121,7 +121,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
                 lv_strReader = new StreamReader(FilePath, System.Text.Encoding.Default);
                 lv_strLine = lv_strReader.ReadLine().Trim();
 
-                while (lv_strReader.EndOfStream == false)
+                while (lv_strLine != null)
                 {
                     if (lv_strLine != string.Empty)
                     {
@@ -137,7 +137,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
 
                     if (lv_strLine == string.Empty || (Convert.ToUInt32(lv_strLine[0]) < 48 || Convert.ToUInt32(lv_strLine[0]) > 57))
                     {
-                        lv_strLine = lv_strReader.ReadLine().Trim();
+                        lv_strLine = lv_strReader.ReadLine()?.Trim();
                     }
                     else
                     {
@@ -162,7 +162,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
                                 lv_DHPnt.DPoint = Convert.ToDouble(lv_strDUH[3]);
                             }
                             DUHGraph.DHPoints.Add(lv_DHPnt); 
-                            lv_strLine = lv_strReader.ReadLine().Trim();
+                            lv_strLine = lv_strReader.ReadLine()?.Trim();
                         }
                     }
                 }

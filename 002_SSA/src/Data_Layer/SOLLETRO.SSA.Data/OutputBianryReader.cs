@@ -9,8 +9,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Output
     {
         private const int RECORD_SIZE = 4;                          // Bytes per integer or float
         private const int MAGIC_NUMBER = 516114522;                // first and last integer of binary output file
-        private const float SINGLE_MIN_VAL = -1.0E-45F;
-        private const float SINGLE_MAX_VAL = 1.0E-45F;
+        private const float SINGLE_MIN_VAL = float.MinValue;
+        private const float SINGLE_MAX_VAL = float.MaxValue;
         private const int VERSION1 = 50001;
         private const int VERSION2 = 50006;
 

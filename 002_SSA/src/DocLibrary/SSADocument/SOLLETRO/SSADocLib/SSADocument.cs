@@ -666,6 +666,12 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 switch (ElementType)
                 {
                     case ELEMENT_TYPE.SUBBASIN:
+                        if ((from area in this.Areas where ((area.Label == NextLabelID) && (area.EntityHandle != EntityHandle)) select area).Count() > 0)
+                        {
+                            return true;
+                        }
+                        return false;
+
                     case ELEMENT_TYPE.JUNCTION:
                     case ELEMENT_TYPE.OUTFALL:
                     case ELEMENT_TYPE.FLOW_DIVERSION:
@@ -681,11 +687,17 @@ namespace Autodesk.SOLLETRO.SSA.Data
                         break;
 
                     case ELEMENT_TYPE.CONVEYANCE_LINK:
+                        if ((from link in this.Links where ((link.Label == NextLabelID) && (link.EntityHandle != EntityHandle)) select link).Count() > 0)
+                        {
+                            return true;
+                        }
+                        return false;
+
                     case ELEMENT_TYPE.PUMP:
                     case ELEMENT_TYPE.WEIR:
                     case ELEMENT_TYPE.ORIFICE:
                     case ELEMENT_TYPE.OUTLET:
-                        if ((from link in this.Links where ((link.Label == NextLabelID) && (link.EntityHandle != EntityHandle)) select link).Count() > 0)
+                        if ((from cnode in this.ControlNodes where ((cnode.Label == NextLabelID) && (cnode.EntityHandle != EntityHandle)) select cnode).Count() > 0)
                         {
                             return true;
                         }

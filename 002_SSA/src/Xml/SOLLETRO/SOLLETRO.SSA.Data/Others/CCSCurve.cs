@@ -140,7 +140,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Others
                 {
                     string Line = (CurrReader.ReadLine() ?? string.Empty).Trim();
 
-                    while (!CurrReader.EndOfStream)
+                    while (Line != null)
                     {
 
                         if (Line != string.Empty)
@@ -157,19 +157,10 @@ namespace Autodesk.SOLLETRO.SSA.Data.Others
 
                                 // Add tp Curve
                                 CurrVertexIterator.Add(CurrVertex);
-
-                                // Get the next line
-                                Line = CurrReader.ReadLine().Trim();
-                            }
-                            else
-                            {
-                                Line = CurrReader.ReadLine().Trim();
-                                continue;
                             }
                         }
 
-                        if (!CurrReader.EndOfStream)
-                            Line = CurrReader.ReadLine().Trim();
+                        Line = CurrReader.ReadLine()?.Trim();
 
                     } // end of file
                 }
