@@ -119,6 +119,7 @@ namespace Autodesk.SOLLETRO.Tests
 
             // a copy keeps the element kinds and options and changes apart from the original
             doc.ProjectOptions.FlowUnit = FLOW_UNITS.LPS;
+            doc.Curves.Add(new StorageCurve { Label = "SC1", EntityHandle = doc.GetNextHandle() });
             Entity dup = SSADocument.Duplicate(doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "IN1"));
             Assert.IsType<Inlet>(dup);
             SSADocument copy = new SSADocument(doc);
@@ -131,6 +132,7 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal("J2", doc.GetNextID(ELEMENT_TYPE.JUNCTION));
             Assert.Equal(4, copy.ControlNodes.Count);
             Assert.IsType<OpenChannel>(copy.GetLink(LINK_SEARCH_ON.ON_LABEL, "OC-1"));
+            Assert.NotSame(doc.Curves.Single(), Assert.IsType<StorageCurve>(copy.Curves.Single()));
         }
 
         [Fact]
@@ -263,6 +265,7 @@ namespace Autodesk.SOLLETRO.Tests
             curve.ImportUserDefinedUHData(ref read, uh);
             Assert.Equal(new[] { 0.0, 1, 2, 3, 4, 5 }, read.Select(p => p.XCoor));
             Assert.Equal(1.25, read.Last().YCoor);
+            Assert.Equal(6, new CCSCurve(curve).CurveData.Count);
         }
 
         [Fact]

@@ -27,6 +27,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Others
         }
 
         public CCSCurve(CCSCurve ObjToCopy)
+            : base(ObjToCopy)
         {
             m_Length = ObjToCopy.Length;
             m_Slope = ObjToCopy.Slope;

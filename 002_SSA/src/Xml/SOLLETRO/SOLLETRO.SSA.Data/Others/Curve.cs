@@ -90,7 +90,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Others
 
         public object Clone()
         {
-            Curve cPtr = new Curve();
+            Curve cPtr = (Curve)this.MemberwiseClone();
 
             //make sure to copy all of the properties
             cPtr.CopyProperties(this);
