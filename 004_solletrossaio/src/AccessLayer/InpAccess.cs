@@ -207,7 +207,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             try
             {
-                NodeDividers = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.BY_NODE_TYPE, NODE_TYPE.FLOW_DIVERSION);
+                NodeDividers = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.FLOW_DIVERSION);
                 if (NodeDividers != null && NodeDividers.Count > 0)
                 {
                     sbToInp = new StringBuilder();
@@ -253,7 +253,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         sbToInp.AppendFormat(" {0, -10}", Convert.ToString(oFlowDivider.FlowDiversionType));
 
-                        if (oFlowDivider.FlowDiversionType == DIVIDER_TYPE.PUMPED)
+                        if (oFlowDivider.FlowDiversionType == DIVIDER_TYPE.TABULAR)
                         {
                             sbToInp.AppendFormat(" {0, -16}", CurrDoc.Curves.Cast<SOLLETROObject>().GetLabelDef(oFlowDivider.DiversionCurveHandle, string.Empty));
                             sbToInp.AppendFormat(" {0, -10}", Convert.ToString(oFlowDivider.RimElevation - oFlowDivider.InvertElevation));
@@ -315,7 +315,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             try
             {
-                NodeInlets = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.BY_NODE_TYPE, NODE_TYPE.INLET);
+                NodeInlets = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.INLET);
                 if (NodeInlets != null && NodeInlets.Count > 0)
                 {
                     sbToInp = new StringBuilder();
@@ -348,7 +348,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         sbToInp.AppendFormat(" {0,-10}", Convert.ToString(oInlet.PondedArea));
                         sbToInp.AppendFormat(" {0,-16}", Convert.ToString(oInlet.IntialWSEL));
                         sbToInp.AppendFormat(" {0,-19}", oInlet.IsSelected ? "YES" : "NO");
-                        if (CurrDoc.GetLink(LINK_SEARCH_ON.BY_LINK_HANDLE, oInlet.PhysicalProps.ByPassLinkHandle) != null)
+                        if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, oInlet.PhysicalProps.ByPassLinkHandle) != null)
                         {
                             sbToInp.AppendFormat(" {0,-12}", CurrDoc.Links.Cast<SOLLETROObject>().GetLabelDef(oInlet.PhysicalProps.ByPassLinkHandle, "*"));
                         }

@@ -38,9 +38,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (arrValue.Length > 0)
                     {
                         linkLabel = Convert.ToString(arrValue[(int)(INP_ROADLINK_PROPERTIES.LINK_LABEL)]);
-                        currLink = CurrDoc.GetLink(LINK_SEARCH_ON.LABEL, linkLabel);
+                        currLink = CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, linkLabel);
                         nodeLabel = Convert.ToString(arrValue[(int)(INP_ROADLINK_PROPERTIES.INLET_LABEL)]);
-                        currNode = CurrDoc.GetNode(NODE_SEARCH_ON.LABEL, nodeLabel);
+                        currNode = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeLabel);
 
                         if (currNode != null)
                         {
@@ -71,12 +71,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (arrValue.Length > 0)
                     {
                         areaLabel = Convert.ToString(arrValue[(int)(INP_COVERAGES_PROPERTIES.SUBBASIN_LABEL)]);
-                        currArea = (Hydrology.Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, areaLabel);
+                        currArea = (Hydrology.Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, areaLabel);
                         if (currArea == null) { continue; }
                         landUseLabel = Convert.ToString(arrValue[(int)(INP_COVERAGES_PROPERTIES.LANDUSE_LABEL)]);
-                        if (CurrDoc.PollutantLandTypes.GetPollutantLandType(Data.POLLUTANTLAND_TYPE_SEARCH_ON.LABEL, landUseLabel) != null)
+                        if (CurrDoc.PollutantLandTypes.GetPollutantLandType(Data.POLLUTANTLAND_TYPE_SEARCH_ON.ON_LABEL, landUseLabel) != null)
                         {
-                            currLandType = CurrDoc.PollutantLandTypes.GetPollutantLandType(Data.POLLUTANTLAND_TYPE_SEARCH_ON.LABEL, landUseLabel);
+                            currLandType = CurrDoc.PollutantLandTypes.GetPollutantLandType(Data.POLLUTANTLAND_TYPE_SEARCH_ON.ON_LABEL, landUseLabel);
                             Hydrology.EPA_SWMM TabEPASWMM = currArea.Epaswmm;
                             Hydrology.EPA_SWMM.SUB_LAND_TYPES LandTypes = new Hydrology.EPA_SWMM.SUB_LAND_TYPES();
 
@@ -109,15 +109,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (arrValue.Length > 0)
                     {
                         areaLabel = Convert.ToString(arrValue[(int)(INP_LOADINGS_PROPERTIES.SUBBASIN_LABEL)]);
-                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, areaLabel) != null)
+                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, areaLabel) != null)
                         {
-                            currArea = (Hydrology.Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, areaLabel);
+                            currArea = (Hydrology.Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, areaLabel);
                         }
 
                         pollutantLabel = Convert.ToString(arrValue[(int)(INP_LOADINGS_PROPERTIES.POLLUTANT_LABEL)]);
-                        if (CurrDoc.Pollutants.GetPollutant(Data.POLLUTANT_SEARCH_ON.LABEL, pollutantLabel) != null)
+                        if (CurrDoc.Pollutants.GetPollutant(Data.POLLUTANT_SEARCH_ON.ON_LABEL, pollutantLabel) != null)
                         {
-                            currPollutant = CurrDoc.Pollutants.GetPollutant(Data.POLLUTANT_SEARCH_ON.LABEL, pollutantLabel);
+                            currPollutant = CurrDoc.Pollutants.GetPollutant(Data.POLLUTANT_SEARCH_ON.ON_LABEL, pollutantLabel);
                         }
 
                         if (currArea != null)
@@ -175,7 +175,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     strCoors = CurrData.Line.Split(splitCoors, StringSplitOptions.RemoveEmptyEntries);
                     if (strCoors.Length > 0)
                     {
-                        currNode = Document.GetNode(NODE_SEARCH_ON.LABEL, strCoors[(int)(INP_COORDINATE.LABEL)].Trim());
+                        currNode = Document.GetNode(NODE_SEARCH_ON.ON_LABEL, strCoors[(int)(INP_COORDINATE.LABEL)].Trim());
                         if (currNode != null)
                         {
                             currNode.InsertPoint = new Point3d();
@@ -202,7 +202,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     arrValue = data.Line.Split(arrSplit, StringSplitOptions.RemoveEmptyEntries);
                     if (arrValue.Length > 0)
                     {
-                        Link currLink = CurrDoc.GetLink(LINK_SEARCH_ON.LABEL, arrValue[(int)(INP_COORDINATE.LABEL)].Trim());
+                        Link currLink = CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, arrValue[(int)(INP_COORDINATE.LABEL)].Trim());
                         if (currLink != null)
                         {
                             coordinates = new Point3d();
@@ -216,7 +216,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else
                         {
-                            ControlNode currContrlNODE = CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, arrValue[(int)(INP_COORDINATE.LABEL)].Trim());
+                            ControlNode currContrlNODE = CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, arrValue[(int)(INP_COORDINATE.LABEL)].Trim());
                             if (currContrlNODE != null)
                             {
                                 coordinates = new Point3d();
@@ -253,7 +253,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     {
                         if (arrValue[0] != CurrSubLabel)
                         {
-                            currArea = CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, arrValue[(int)(INP_COORDINATE.LABEL)].Trim()) as Autodesk.SOLLETRO.Data.Area;
+                            currArea = CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, arrValue[(int)(INP_COORDINATE.LABEL)].Trim()) as Autodesk.SOLLETRO.Data.Area;
                             if (currArea == null) { continue; }
                             collVertices = new VertexIterator();
                             CurrSubLabel = currArea.Label;
@@ -300,7 +300,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             currShape = (INP_CONVEYANCE_SHAPES)Enum.Parse(typeof(INP_CONVEYANCE_SHAPES), arrValue[1].ToUpper());
             if (arrValue.Length > 7)
             {
-                return CONVEYANCE_TYPE.CUSTOM;
+                return CONVEYANCE_TYPE.CULVERT;
             }
             else
             {
@@ -324,18 +324,18 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 case INP_CONVEYANCE_SHAPES.RECT_TRIANGULAR:
                 case INP_CONVEYANCE_SHAPES.FORCE_MAIN:
                 case INP_CONVEYANCE_SHAPES.CUSTOM:
-                        return CONVEYANCE_TYPE.CIRCULAR;
+                        return CONVEYANCE_TYPE.PIPE;
                 case INP_CONVEYANCE_SHAPES.DUMMY:
-                        return CONVEYANCE_TYPE.DUMMY;
+                        return CONVEYANCE_TYPE.DIRECT;
                 case INP_CONVEYANCE_SHAPES.TRAPEZOIDAL:
                 case INP_CONVEYANCE_SHAPES.POWER:
                 case INP_CONVEYANCE_SHAPES.TRIANGULAR:
                 case INP_CONVEYANCE_SHAPES.RECT_OPEN:
                 case INP_CONVEYANCE_SHAPES.PARABOLIC:
                 case INP_CONVEYANCE_SHAPES.IRREGULAR:
-                        return CONVEYANCE_TYPE.NATURAL;
+                        return CONVEYANCE_TYPE.OPEN_CHANNEL;
                 default:
-                        return CONVEYANCE_TYPE.CIRCULAR;
+                        return CONVEYANCE_TYPE.PIPE;
             }
             }
         }
@@ -355,8 +355,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (arrValue.Length > 0)
                     {
                         linkLabel = Convert.ToString(arrValue[(int)(0)]);
-                        currLink = CurrDoc.GetLink(LINK_SEARCH_ON.LABEL, linkLabel) as Hydraulics.Links.SSALink;
-                        currConNode = CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, linkLabel);
+                        currLink = CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, linkLabel) as Hydraulics.Links.SSALink;
+                        currConNode = CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, linkLabel);
                         if ((currLink != null) && (arrValue.Count() >= 7))//CUSTOM SHAPE
                         {
                             GetLinkShapeProps(CurrDoc, currLink, arrValue);

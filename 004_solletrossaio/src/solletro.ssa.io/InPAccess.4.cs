@@ -3,13 +3,8 @@ using System.Text;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.UDM.Electrics;
-using Autodesk.SOLLETRO.SSA.Data.UDM.Links;
-using Autodesk.SOLLETRO.SSA.Data.UDM.Nodes;
 using Autodesk.SOLLETRO.Data;
-using Autodesk.SOLLETRO.Data.Collections;
 using System.Linq;
-using Autodesk.SOLLETRO.SSA.Utils;
 using Autodesk.SOLLETRO.SSA.IO.INP;
 using System.IO;
 
@@ -270,7 +265,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     CurrDoc.ProjectOptions.IsSkipSteadyState ? "YES" : "NO");
                 strReadLine.AppendLine();
                 if (Convert.ToString(CurrDoc.ProjectOptions.ForceMainEquation) 
-                    == FORCE_MAINEQ_TYPES.Hazen_Williams.ToString())
+                    == FORCE_MAINEQ_TYPES.HAZEN_WILLIAMS.ToString())
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.FORCE_MAIN_EQUATION.ToString(), "H-W");

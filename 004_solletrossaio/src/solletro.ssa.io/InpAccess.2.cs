@@ -45,10 +45,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         StorageType = (int)Enum.Parse(typeof(INP_STORAGENODE_TYPE), Linedata[(int)INP_STORAGENODE_PROPERTIES.SHAPE_CURVE].ToString());
                         StorangeNode.StorageType = (Autodesk.SOLLETRO.SSA.Data.STORAGENODE_TYPE)Enum.Parse(typeof(SOLLETRO.SSA.Data.STORAGENODE_TYPE), StorageType.ToString());
                         
-                        if (StorangeNode.StorageType.ToString() == SOLLETRO.SSA.Data.STORAGENODE_TYPE.CURVE.ToString())
+                        if (StorangeNode.StorageType.ToString() == SOLLETRO.SSA.Data.STORAGENODE_TYPE.STORAGE_CURVE.ToString())
                         {
                             ShapeCurveHandle = Convert.ToString(Linedata[(int)INP_STORAGENODE_PROPERTIES.SHAPE_PARAMETER]);
-                            ShapeCurve = CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.LABEL, ShapeCurveHandle) as SOLLETRO.SSA.Data.Others.Curve;
+                            ShapeCurve = CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.ON_LABEL, ShapeCurveHandle) as SOLLETRO.SSA.Data.Others.Curve;
                             
                             if (ShapeCurve != null)
                             {
@@ -147,20 +147,20 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         PumpCNode.Label = Convert.ToString(Linedata[(int)INP_PUMP_PROPERTIES.LABEL]);
 
                         Node = Convert.ToString(Linedata[(int)INP_PUMP_PROPERTIES.INLET_NODE]);
-                        PumpCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        PumpCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         Node =  Convert.ToString(Linedata[(int)INP_PUMP_PROPERTIES.OUTLET_NODE]);
-                        PumpCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        PumpCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         PumpCNode.IntialStatus = (SOLLETRO.SSA.Data.PUMP_INTIAL_STATUS)Enum.Parse(typeof(PUMP_INTIAL_STATUS), Linedata[(int)INP_PUMP_PROPERTIES.INITIAL_STATUS]);
 
                         if (Linedata[(int)INP_PUMP_PROPERTIES.PUMP_CURVE] != "*")
                         {
                             Pump_Curve = Convert.ToString(Linedata[(int)INP_PUMP_PROPERTIES.PUMP_CURVE]);
-                            PumpCurve = CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.LABEL, Pump_Curve) as SOLLETRO.SSA.Data.Others.Curve;
+                            PumpCurve = CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.ON_LABEL, Pump_Curve) as SOLLETRO.SSA.Data.Others.Curve;
                             if (PumpCurve != null)
                             {
-                                PumpCNode.PumpCurveHandle = (CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.LABEL, Pump_Curve) as Autodesk.SOLLETRO.Data.SOLLETROObject).EntityHandle;
+                                PumpCNode.PumpCurveHandle = (CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.ON_LABEL, Pump_Curve) as Autodesk.SOLLETRO.Data.SOLLETROObject).EntityHandle;
                             }
                             else
                             {
@@ -212,10 +212,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         OrificeCNode.Label = Convert.ToString(Linedata[(int)INP_ORIFICE_PROPERTIES.LABEL]);
 
                         Node = Convert.ToString(Linedata[(int)INP_ORIFICE_PROPERTIES.INLET_NODE]);
-                        OrificeCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        OrificeCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         Node = Convert.ToString(Linedata[(int)INP_ORIFICE_PROPERTIES.OUTLET_NODE]);
-                        OrificeCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        OrificeCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         (OrificeCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Orifice).Type = (SOLLETRO.SSA.Data.ORIFICE_TYPE)Enum.Parse(typeof(SOLLETRO.SSA.Data.ORIFICE_TYPE), Linedata[(int)INP_ORIFICE_PROPERTIES.TYPE].ToString().ToUpper());
 
@@ -266,10 +266,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         WeirCNode.Label = Convert.ToString(Linedata[(int)INP_WEIR_PROPERTIES.LABEL]);
 
                         Node = Convert.ToString(Linedata[(int)INP_WEIR_PROPERTIES.INLET_NODE]);
-                        WeirCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        WeirCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         Node = Convert.ToString(Linedata[(int)INP_WEIR_PROPERTIES.OUTLET_NODE]);
-                        WeirCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        WeirCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         if (Linedata[(int)INP_WEIR_PROPERTIES.TYPE].Trim().ToUpper() == "V-NOTCH".ToUpper())
                         {
@@ -331,10 +331,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         OutletCNode.Label = Convert.ToString(Linedata[(int)INP_OUTLET_PROPERTIES.LABEL]);
 
                         Node = Convert.ToString(Linedata[(int)INP_OUTLET_PROPERTIES.INLET_NODE]);
-                        OutletCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        OutletCNode.FromNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         Node = Convert.ToString(Linedata[(int)INP_OUTLET_PROPERTIES.OUTLET_NODE]);
-                        OutletCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.LABEL, Node);
+                        OutletCNode.ToNode = CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_LABEL, Node);
 
                         (OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).InvertElevation = OutletCNode.FromNode.InvertElevation + Linedata[(int)INP_OUTLET_PROPERTIES.OUTFLOW_HEIGHT].ToDoubleDef(0);
 
@@ -348,10 +348,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         (OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).Reference = (Autodesk.SOLLETRO.SSA.Data.OUTLET_REFERENCE)Enum.Parse(typeof(SOLLETRO.SSA.Data.OUTLET_REFERENCE), TypeValue.ToString());
 
-                        if ((OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).Type.ToString() == SOLLETRO.SSA.Data.OUTLET_TYPE.TABULAR.ToString())
+                        if ((OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).Type.ToString() == SOLLETRO.SSA.Data.OUTLET_TYPE.RATING_CURVE_TABLE.ToString())
                         {
                             PumpCurve = Convert.ToString(Linedata[(int)INP_OUTLET_PROPERTIES.QCOEFFICIENT]);
-                            RatingCurve = CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.LABEL, PumpCurve) as SOLLETRO.SSA.Data.Others.Curve;
+                            RatingCurve = CurrDoc.Curves.GetCurve(Autodesk.SOLLETRO.SSA.Data.CURVE_SEARCH_ON.ON_LABEL, PumpCurve) as SOLLETRO.SSA.Data.Others.Curve;
 
                             if (RatingCurve != null)
                             {
@@ -364,7 +364,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                             OutletCNode.IsFlapGate = (Linedata[(int)INP_OUTLET_PROPERTIES.QEXPONENTIAL] == "YES" ? true : false);
                         }
-                        else if ((OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).Type.ToString() == SOLLETRO.SSA.Data.OUTLET_TYPE.Functional.ToString())
+                        else if ((OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).Type.ToString() == SOLLETRO.SSA.Data.OUTLET_TYPE.DISCHARGE_FUNCTION.ToString())
                         {
                             DiscProp = (OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).DischargeProps;
                             DiscProp.Cofficent = Linedata[(int)INP_OUTLET_PROPERTIES.QCOEFFICIENT].ToDoubleDef(0);

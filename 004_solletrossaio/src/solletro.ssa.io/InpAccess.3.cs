@@ -8,7 +8,6 @@ using Autodesk.SOLLETRO.Utils;
 using Autodesk.SOLLETRO.SSA.IO.INP;
 using ICSharpCode.SharpZipLib.Core;
 
-using Autodesk.SOLLETRO.SSA.STMInterop;
 using UnitMapperLib;
 using System.Diagnostics.CodeAnalysis;
 using Hydrology = Autodesk.SOLLETRO.SSA.Data.Hydrology;
@@ -66,19 +65,19 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         NewSubbasin.Description = Rd.Description;
                         NewSubbasin.Label =
                             Convert.ToString(
-                            SplitBuff[(int)InpAccess.INP_SUBBASIN_PROPERTIES.LABEL]).Trim();
+                            SplitBuff[(int)INP_SUBBASIN_PROPERTIES.LABEL]).Trim();
 
                         //Get the Rain gage handle
                         subbasinLabel =
-                            Convert.ToString(SplitBuff[(int)InpAccess.INP_SUBBASIN_PROPERTIES.RAINGAGE]).Trim();
-                        if (CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.LABEL, subbasinLabel) != null)
+                            Convert.ToString(SplitBuff[(int)INP_SUBBASIN_PROPERTIES.RAINGAGE]).Trim();
+                        if (CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.ON_LABEL, subbasinLabel) != null)
                         {
                             NewSubbasin.RainGageHandle =
-                                CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.LABEL, subbasinLabel).EntityHandle;
+                                CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.ON_LABEL, subbasinLabel).EntityHandle;
                         }
 
                         //Total area
-                        NewSubbasin.AreaMeasured = SplitBuff[(int)InpAccess.INP_SUBBASIN_PROPERTIES.TOTAL_AREA].ToDoubleDef();
+                        NewSubbasin.AreaMeasured = SplitBuff[(int)INP_SUBBASIN_PROPERTIES.TOTAL_AREA].ToDoubleDef();
 
                         Hydrology.SUBAREA SubArea = NewSubbasin.SubArea;
                         Hydrology.IMPERVIOUS_AREA SubareaImpervious = NewSubbasin.SubArea.ImperviousArea;
@@ -97,10 +96,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             snowPackLabel =
                                 Convert.ToString(SplitBuff[(int)INP_SUBBASIN_PROPERTIES.SNOW_PACK]).Trim();
-                            if (CurrDoc.SnowPacks.GetSnowpack(SNOWPACK_SEARCH_ON.LABEL, snowPackLabel) != null)
+                            if (CurrDoc.SnowPacks.GetSnowpack(SNOWPACK_SEARCH_ON.ON_LABEL, snowPackLabel) != null)
                             {
                                 SubareaEPASWMM.SnowPackHandle =
-                                    CurrDoc.SnowPacks.GetSnowpack(SNOWPACK_SEARCH_ON.LABEL, snowPackLabel).EntityHandle;
+                                    CurrDoc.SnowPacks.GetSnowpack(SNOWPACK_SEARCH_ON.ON_LABEL, snowPackLabel).EntityHandle;
                             }
                         }
 
@@ -108,12 +107,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         // Equivalent width based on flow length and channel length in export inp, that conversion is done
                         // while importing also 
                         double Aval = 0, Wval = 0, C1 = 0;
-                        if (CurrDoc.ProjectOptions.HydrologyMethod != HYDROLOGY_METHOD.EquivalentWidth)
+                        if (CurrDoc.ProjectOptions.HydrologyMethod != HYDROLOGY_METHOD.EPA_SWMM)
                         {//Regular
-                            if (CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.Segmental_Flow_Method
-                                || CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.Segmental_Velocity_Method
-                                || CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.FAA_Method
-                                || CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.Manning_Method)
+                            if (CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.TR55
+                                || CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.TR55
+                                || CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.FAA
+                                || CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.TR55)
                             {
                                 if (CurrDoc.BuildVersion.ToDoubleDef() < 6.0)
                                 {
@@ -129,7 +128,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                                 (short)UNIT_TYPE.AREA_UNITS,
                                                 (short)AREA_UNITS.ACRES, (short)AREA_UNITS.SQUAREFEET);
                                             break;
-                                        case UNIT_SYSTEM.SI:
+                                        case UNIT_SYSTEM.METRIC:
                                             Aval = uLookupX.get_ConvertedValue(Aval,
                                                 (short)UNIT_TYPE.AREA_UNITS,
                                                 (short)AREA_UNITS.HECTARES, (short)AREA_UNITS.SQUAREMETERS);
@@ -179,15 +178,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         NewSubbasin = (Subbasin)NewSubbasins[iStartRec];
                         outletNodeLabel =
                             Convert.ToString(SplitBuff[(int)INP_SUBBASIN_PROPERTIES.OUTLET]).Trim();
-                        if (CurrDoc.GetNode(NODE_SEARCH_ON.LABEL, outletNodeLabel) != null)
+                        if (CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, outletNodeLabel) != null)
                         {
-                            NewSubbasin.OutletHandle = CurrDoc.GetNode(NODE_SEARCH_ON.LABEL, outletNodeLabel).EntityHandle;
+                            NewSubbasin.OutletHandle = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, outletNodeLabel).EntityHandle;
                         }
                         if (NewSubbasin.OutletHandle < 0)
                         {
-                            if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, outletNodeLabel) != null)
+                            if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, outletNodeLabel) != null)
                             {
-                                NewSubbasin.OutletHandle = CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, outletNodeLabel).EntityHandle;
+                                NewSubbasin.OutletHandle = CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, outletNodeLabel).EntityHandle;
                             }
                         }
                         iStartRec = iStartRec + 1;
@@ -237,9 +236,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     {
                         subbasinLabel =
                             Convert.ToString(SplitBuff[(int)INP_SUBBASIN_PROPERTIES.LABEL]);
-                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, subbasinLabel) != null)
+                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, subbasinLabel) != null)
                         {
-                            Pr_Subbasin = (Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, subbasinLabel);
+                            Pr_Subbasin = (Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, subbasinLabel);
                             Pr_Subarea = Pr_Subbasin.SubArea;
                             Pr_SubareaImpervious = Pr_Subbasin.SubArea.ImperviousArea;
                             Pr_SubareaPervious = Pr_Subbasin.SubArea.PerviousArea;
@@ -305,9 +304,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     {
                         subbasinLabel =
                             Convert.ToString(SplitBuff[(int)INP_SUBBASIN_PROPERTIES.LABEL]);
-                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, subbasinLabel) != null)
+                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, subbasinLabel) != null)
                         {
-                            Pr_Subbasin = (Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, subbasinLabel);
+                            Pr_Subbasin = (Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, subbasinLabel);
                             Hydrology.SUBAREA Pr_Subarea = Pr_Subbasin.SubArea;
                             Hydrology.EPA_SWMM Pr_SubareaEPASWMM = Pr_Subbasin.Epaswmm;
                             Hydrology.INFILTRATION.HORTON_INFIL Pr_SubareaInfiltHorton = Pr_SubareaEPASWMM.Infiltration.Horton;
@@ -323,7 +322,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 Pr_SubareaInfiltHorton.DecayConstant = SplitBuff[((int)INP_HORTON_PROPERTIES.DECAY_CONSTANT)].ToDoubleDef();
                                 Pr_SubareaInfiltHorton.DryingTime = SplitBuff[((int)INP_HORTON_PROPERTIES.DRYING_TIME)].IfZeroDef(7);
                                 Pr_SubareaInfiltHorton.MaxVolume = SplitBuff[((int)INP_HORTON_PROPERTIES.MAX_INFILTRATION_VOLUME)].ToDoubleDef();
-                                if (CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.Hydraulic_Radius_Method)
+                                if (CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.EAGLESON)
                                 {
                                     Pr_EagelsonData.HydraulicRadius = SplitBuff[((int)INP_HORTON_PROPERTIES.MAX_INFILTRATION_VOLUME)].ToDoubleDef();
                                 }
@@ -391,9 +390,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     {
                         subbasinLabel =
                             Convert.ToString(SplitBuff[(int)INP_GRD_WATER_AQUIFER_ASSIGN_PROPERTIES.SUBBASIN_LABEL]);
-                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, subbasinLabel) != null)
+                        if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, subbasinLabel) != null)
                         {
-                            Pr_Subbasin = (Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.LABEL, subbasinLabel);
+                            Pr_Subbasin = (Subbasin)CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, subbasinLabel);
                             Hydrology.EPA_SWMM Pr_SubareaEPASWMM = Pr_Subbasin.Epaswmm;
 
                             Hydrology.EPA_SWMM.GRDWATER_AQUIFER_ASSIGNMENT SubareaGrdWatAquiferAssign = 
@@ -403,18 +402,18 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                             aquiferLabel =
                                 Convert.ToString(SplitBuff[(int)INP_GRD_WATER_AQUIFER_ASSIGN_PROPERTIES.AQUIFER_LABEL]);
-                            if (CurrDoc.Aquifers.GetAquifer(AQUIFER_SEARCH_ON.LABEL, aquiferLabel) != null)
+                            if (CurrDoc.Aquifers.GetAquifer(AQUIFER_SEARCH_ON.ON_LABEL, aquiferLabel) != null)
                             {
                                 SubareaGrdWatAquiferAssign.AquiferHandle =
-                                    CurrDoc.Aquifers.GetAquifer(AQUIFER_SEARCH_ON.LABEL, aquiferLabel).EntityHandle;
+                                    CurrDoc.Aquifers.GetAquifer(AQUIFER_SEARCH_ON.ON_LABEL, aquiferLabel).EntityHandle;
                             }
 
                             nodeLabel =
                                 Convert.ToString(SplitBuff[(int)INP_GRD_WATER_AQUIFER_ASSIGN_PROPERTIES.NODE_LABEL]);
-                            if (CurrDoc.GetNode(NODE_SEARCH_ON.LABEL, nodeLabel) != null)
+                            if (CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeLabel) != null)
                             {
                                 SubareaGrdWatAquiferAssign.ReceivingNodeHandle =
-                                    CurrDoc.GetNode(NODE_SEARCH_ON.LABEL, nodeLabel).EntityHandle;
+                                    CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeLabel).EntityHandle;
                             }
 
                             SubareaGrdWatAquiferAssign.SurfaceElevation =
@@ -499,18 +498,18 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         NodeLabel =
                             Convert.ToString(SplitBuff[(int)INP_TREATMENT_PROPERTIES.NODE]);
                         //Get the Node handle
-                        if (CurrDoc.GetNode(NODE_SEARCH_ON.LABEL, NodeLabel) != null)
+                        if (CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, NodeLabel) != null)
                         {
-                            NewTreat.NodeHandle = CurrDoc.GetNode(NODE_SEARCH_ON.LABEL, NodeLabel).EntityHandle;
+                            NewTreat.NodeHandle = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, NodeLabel).EntityHandle;
                         }
 
                         //Get the pollutant handle
                         PollutantLabel =
                             Convert.ToString(SplitBuff[(int)INP_TREATMENT_PROPERTIES.POLLUTANT]);
-                        if (CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.LABEL, PollutantLabel) != null)
+                        if (CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, PollutantLabel) != null)
                         {
                             PolData.PollutantHandle =
-                                CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.LABEL, PollutantLabel).EntityHandle;
+                                CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, PollutantLabel).EntityHandle;
 
                         }
 

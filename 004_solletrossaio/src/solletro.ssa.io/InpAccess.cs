@@ -1,24 +1,13 @@
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Climate;
-using Autodesk.SOLLETRO.SSA.Data.Collection;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.SectionProperties;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.Data.Operations;
-using Autodesk.SOLLETRO.SSA.Data.Operations.Timeseries;
-using Autodesk.SOLLETRO.SSA.Data.Pollution;
-using Autodesk.SOLLETRO.SSA.Data.Pollution.BmpOptions;
-using Autodesk.SOLLETRO.SSA.Data.Trace;
-using Autodesk.SOLLETRO.SSA.Data.Transport;
 using Autodesk.SOLLETRO.SSA.IO.INP;
-using Autodesk.SOLLETRO.SSA.STMInterop;
-using Autodesk.SOLLETRO.SSA.UUDMInterop;
 using Autodesk.SOLLETRO.Utils;
 using ICSharpCode.SharpZipLib.Zip;
-using Interop.UnitMapperLib;
 using System;
 using System.Collections.Generic;
 
@@ -115,9 +104,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             if (data.Length == 9)
                             {
                                  label = System.Convert.ToString(data[8]);
-                                 if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.Area_Number, label) != null)
+                                 if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, label) != null)
                                 {
-                                    Snowpack.SubbasinHandle = (CurrDoc.GetSubbasin(AREA_SEARCH_ON.Area_Number, label)).EntityHandle;
+                                    Snowpack.SubbasinHandle = (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, label)).EntityHandle;
                                 }
                             }
                             
@@ -162,7 +151,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         if(data[0]!=PrevLabel)
                         {
                             PrevLabel = data[0];
-                            Snowpack = CurrDoc.SnowPacks.GetSnowpack(SNOWPACK_SEARCH_ON.Label, PrevLabel);
+                            Snowpack = CurrDoc.SnowPacks.GetSnowpack(SNOWPACK_SEARCH_ON.ON_LABEL, PrevLabel);
                         }
                         if (data[1].ToString().ToUpper() == INP_SNOWPACK_PARAM.REMOVAL.ToString().ToUpper())
                         {
@@ -170,9 +159,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             if (data.Length == 9)
                             {
                                 label = System.Convert.ToString(data[8]);
-                                if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.Area_Number, label) != null)
+                                if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, label) != null)
                                 {
-                                    Snowpack.SubbasinHandle = (CurrDoc.GetSubbasin(AREA_SEARCH_ON.Area_Number, label)).EntityHandle;
+                                    Snowpack.SubbasinHandle = (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, label)).EntityHandle;
                                 }
                             }
                         }
@@ -194,7 +183,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.IrregularXSect IrrXsect = null;
             Point3d XYCoord = null;
-            Autodesk.SOLLETRO.Data.VertexIterator PointList = null;
+            Autodesk.SOLLETRO.VertexIterator PointList = null;
             Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.IrregularXSectList IrrXsectlst = null;
             string[] delimiter = new string[] { " " };
             string[] data = null;
@@ -295,19 +284,19 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         EvaType = (int)Enum.Parse(typeof(INP_EVAPORATION_TYPE), data[INP.EVAPORATION_PROPERTIES.EVAPORATION_TYPE.GetHashCode()].ToUpper());
                         Evaporation.Type = (Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE)Enum.Parse(typeof(Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE), EvaType.ToString());
 
-                        if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.Constant.ToString())
+                        if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.CONSTANT.ToString())
                         {
                             Evaporation.ConstantValue = data[INP.EVAPORATION_PROPERTIES.EVAPORATION_VALUE.GetHashCode()].ToDoubleDef(0);
                         }                        
-                        else if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.TimeSeries.ToString())
+                        else if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.TIME_SERIES.ToString())
                         {
                             TSLabel = System.Convert.ToString(data[INP.EVAPORATION_PROPERTIES.EVAPORATION_VALUE.GetHashCode()]);
-                            if (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.TimeSeriesLabel, TSLabel) != null)
+                            if (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, TSLabel) != null)
                             {
-                                Evaporation.TimeSeriesHandle = (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.TimeSeriesLabel, TSLabel)).EntityHandle;
+                                Evaporation.TimeSeriesHandle = (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, TSLabel)).EntityHandle;
                             }
                         }
-                        else if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.ExternalTimeSeriesFile.ToString() || Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.ExternalClimateFile.ToString())
+                        else if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.MONTHLY_AVERAGES.ToString() || Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.EXTERNAL_CLIMATE_FILE.ToString())
                         {
                             MONTHLY_DATA MonthlyData = CurrDoc.Climatology.MonthlyData;
                             MonthlyData.JanData = data[INP_MONTH.JAN.GetHashCode()].ToDoubleDef(0);
@@ -371,7 +360,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             WIND_SPEED WindSpeedData = CurrDoc.Climatology.WindSpeedData;
                             wspeedtype = (int)Enum.Parse(typeof(INP_WINDSPEED_TYPE), data[1].ToUpper());
                             WindSpeedData.WindSpeedType = (Autodesk.SOLLETRO.SSA.Data.WIND_SPEED_TYPE)Enum.Parse(typeof(Autodesk.SOLLETRO.SSA.Data.WIND_SPEED_TYPE), wspeedtype.ToString());
-                            if (WindSpeedData.WindSpeedType.ToString() == Autodesk.SOLLETRO.SSA.Data.WIND_SPEED_TYPE.ExternalClimateFile.ToString())
+                            if (WindSpeedData.WindSpeedType.ToString() == Autodesk.SOLLETRO.SSA.Data.WIND_SPEED_TYPE.EXTERNAL_CLIMATE_FILE.ToString())
                             {
                                 icount = 1;
                                 while (icount < data.Length)
@@ -380,7 +369,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                     icount++;
                                 }
                             }
-                            else if (WindSpeedData.WindSpeedType.ToString() == Autodesk.SOLLETRO.SSA.Data.WIND_SPEED_TYPE.ConstantsingleValue.ToString())
+                            else if (WindSpeedData.WindSpeedType.ToString() == Autodesk.SOLLETRO.SSA.Data.WIND_SPEED_TYPE.MONTHLY_AVERAGES.ToString())
                             {
                                 MONTHLY_DATA MonthlyData = CurrDoc.Climatology.MonthlyData;
                                 MonthlyData.JanData = data[INP_MONTH.JAN.GetHashCode() + 1].ToDoubleDef(0);
@@ -442,16 +431,16 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             TEMPRATURE Temperature = CurrDoc.Climatology.TempratureData;
                             tempType = (int)Enum.Parse(typeof(INP_TEMPRATURE_TYPE), data[0].ToUpper());
                             Temperature.Type = (Autodesk.SOLLETRO.SSA.Data.TEMPRATURE_TYPE)Enum.Parse(typeof(Autodesk.SOLLETRO.SSA.Data.TEMPRATURE_TYPE), tempType.ToString());
-                            if (Temperature.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.TEMPRATURE_TYPE.TimeSeriesFile.ToString())
+                            if (Temperature.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.TEMPRATURE_TYPE.TIME_SERIES.ToString())
                             {
                                 TSLable = System.Convert.ToString(data[1]);
-                                if (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.TimeSeriesLabel, TSLable) != null)
+                                if (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, TSLable) != null)
                                 {
-                                    Temperature.TimeSeriesHandle = (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.TimeSeriesLabel, TSLable)).EntityHandle;
+                                    Temperature.TimeSeriesHandle = (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, TSLable)).EntityHandle;
                                 }
 
                             }
-                            else if (Temperature.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.TEMPRATURE_TYPE.ExternalClimateFile.ToString())
+                            else if (Temperature.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.TEMPRATURE_TYPE.EXTERNAL_CLIMATE_FILE.ToString())
                             {
                                 icount = 1;
                                 while (icount < data.Length)

@@ -127,6 +127,13 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 HEC1_MARICOPA_COUNTY = 15,
                 [StringValue("HEC1XSECTION")]
                 HEC1_XSECTION = 16,
+                DISTRIBUTION_PENALTY = 17,
+                PUMP_EFFICIENCY = 18,
+                RECIRCULATION_DIRECTION = 19,
+                RECIRCULATION_FRACTION = 20,
+                OFFSTREAM_STORAGE = 21,
+                FLOODING_WEIR = 22,
+                UNDEFINED = 23,
             }
 
 			public enum CULVERT_SHAPE_TYPE

@@ -5,17 +5,12 @@ using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
-using Autodesk.SOLLETRO.SSA.Data.Routing;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.Data.LID;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
-using Autodesk.SOLLETRO.SSA.Data.Treatment;
-using Autodesk.SOLLETRO.SSA.Data.Scenarios;
 using Autodesk.SOLLETRO.Utils;
 using Autodesk.SOLLETRO.SSA.Data.Others;
 using Autodesk.SOLLETRO.SSA.Data.Shapes;
-using Autodesk.SOLLETRO.SSA.Data.Interview;
-using Autodesk.SOLLETRO.SSA.Data.Interview.Hydrology;
+using Autodesk.SOLLETRO.SSA.IO.INP;
 
 
 namespace Autodesk.SOLLETRO.SSA.IO
@@ -37,7 +32,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             SSALink solletroLink = CurrLink as SSALink;
             switch (solletroLink.Type)
             {
-                case CONVEYANCE_TYPE.CHANNEL:
+                case CONVEYANCE_TYPE.PIPE:
                     {
                         Pipe CurrPipe = CurrLink as Pipe;
                         NumBarrels = CurrPipe.NumberOfBarrels.ToString(); ;
@@ -62,7 +57,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 ShapeType = "CIRCULAR";
                                 Geom1 = (CurrPipe.ShapeProps as Circular).Diameter.ToString();
                                 break;
-                            case PIPE_SHAPE_TYPE.CIRCULAR_FORCEMAIN:
+                            case PIPE_SHAPE_TYPE.CIRCULAR_FORCE_MAIN:
                                 ShapeType = "FORCE_MAIN";
                                 Geom1 = (CurrPipe.ShapeProps as CircularForceMain).Diameter.ToString();
                                 Geom2 = (CurrPipe.ShapeProps as CircularForceMain).HWCFactor.ToString();
@@ -70,9 +65,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             case PIPE_SHAPE_TYPE.CUSTOM_GEOMETRY:
                                 //Label of the curve is used to identify the particular curve in the INP file.
                                 ShapeType = "CUSTOM";
-                                Curve CurCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.BY_REFERENCE, (CurrPipe.ShapeProps as CustomGeometry).CurveHandle);
+                                Curve CurCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_ENTITY_HANDLE, (CurrPipe.ShapeProps as CustomGeometry).CurveHandle);
                                 Geom1 = (CurrPipe.ShapeProps as CustomGeometry).Diameter.ToString();
-                                if (CurCurve != null && CurCurve.CurveType == CURVE_TYPE.SHAPE)
+                                if (CurCurve != null && CurCurve.CurveType == CURVE_TYPE.CUSTOM_SHAPE)
                                 {
                                     Geom2 = CurCurve.Label;
                                 }
@@ -105,28 +100,28 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 Geom1 = (CurrPipe.ShapeProps as ModifiedBasketHandle).Height.ToString();
                                 Geom2 = (CurrPipe.ShapeProps as ModifiedBasketHandle).Width.ToString();
                                 break;
-                            case PIPE_SHAPE_TYPE.RECTANGULAR_CLOSED:
+                            case PIPE_SHAPE_TYPE.RECTANGULAR:
                                 ShapeType = "RECT_CLOSED";
                                 Geom1 = (CurrPipe.ShapeProps as Rectangular).Height.ToString();
                                 Geom2 = (CurrPipe.ShapeProps as Rectangular).Width.ToString();
                                 break;
-                            case PIPE_SHAPE_TYPE.RECTANGULAR_CIRCULAR:
+                            case PIPE_SHAPE_TYPE.RECTANGULAR_AND_CIRCULAR:
                                 ShapeType = "RECT_ROUND";
                                 Geom1 = (CurrPipe.ShapeProps as RectangularCircular).Height.ToString();
                                 Geom2 = (CurrPipe.ShapeProps as RectangularCircular).TopWidth.ToString();
                                 Geom3 = (CurrPipe.ShapeProps as RectangularCircular).BottomRadius.ToString();
                                 break;
-                            case PIPE_SHAPE_TYPE.RECTANGULAR_TRIANGULAR:
+                            case PIPE_SHAPE_TYPE.RECTANGULAR_AND_TRIANGULAR:
                                 ShapeType = "RECT_TRIANGULAR";
                                 Geom1 = (CurrPipe.ShapeProps as RectangularTriangle).Height.ToString();
                                 Geom2 = (CurrPipe.ShapeProps as RectangularTriangle).TopWidth.ToString();
                                 Geom3 = (CurrPipe.ShapeProps as RectangularTriangle).TriangleHeight.ToString();
                                 break;
-                            case PIPE_SHAPE_TYPE.SEMICIRCULAR:
+                            case PIPE_SHAPE_TYPE.SEMI_CIRCULAR:
                                 ShapeType = "SEMICIRCULAR";
                                 Geom1 = (CurrPipe.ShapeProps as SemiCircular).Height.ToString();
                                 break;
-                            case PIPE_SHAPE_TYPE.SEMIELLIPTICAL:
+                            case PIPE_SHAPE_TYPE.SEMI_ELLIPTICAL:
                                 ShapeType = "SEMIELLIPTICAL";
                                 Geom1 = (CurrPipe.ShapeProps as SemiElliptical).Height.ToString();
                                 break;
@@ -141,17 +136,17 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         break;
                     }
-                case CONVEYANCE_TYPE.OPENCHANNEL:
+                case CONVEYANCE_TYPE.OPEN_CHANNEL:
                     {
                         OpenChannel openChannel = CurrLink as OpenChannel;
                         NumBarrels = openChannel.NumberOfBarrels.ToString(); ;
                         //Shape and Geometry
                         switch (openChannel.ShapeType)
                         {
-                            case OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR:
+                            case OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION:
                                 ShapeType = "IRREGULAR";
                                 long IrregularCurveHandle = (openChannel.ShapeProps as IrregularCrossSection).IrregularCurveHandle;
-                                IrregularXSect CurvesIrregularXSect = CurrDoc.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.BY_REFERENCE, IrregularCurveHandle);
+                                IrregularXSect CurvesIrregularXSect = CurrDoc.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.ON_ENTITY_HANDLE, IrregularCurveHandle);
                                 if (CurvesIrregularXSect != null)
                                 {
                                     Geom1 = CurvesIrregularXSect.Label;
@@ -175,7 +170,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 Geom2 = (openChannel.ShapeProps as Power).TopWidth.ToString();
                                 Geom3 = (openChannel.ShapeProps as Power).Exponent.ToString();
                                 break;
-                            case OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR_OPEN:
+                            case OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR:
                                 ShapeType = "RECT_OPEN";
                                 Geom1 = (openChannel.ShapeProps as Rectangular).Height.ToString();
                                 Geom2 = (openChannel.ShapeProps as Rectangular).Width.ToString();
@@ -211,12 +206,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 Geom1 = (CurrCulvert.ShapeProps as Arch).Height.ToString();
                                 Geom2 = (CurrCulvert.ShapeProps as Arch).MaxWidth.ToString();
                                 break;
-                            case CULVERT_SHAPE_TYPE.EGG:
-                                ShapeType = "ARCH";
+                            case CULVERT_SHAPE_TYPE.PIPE_ARCH:
+                                ShapeType = "PIPE_ARCH";
                                 Geom1 = (CurrCulvert.ShapeProps as Arch).Height.ToString();
                                 Geom2 = (CurrCulvert.ShapeProps as Arch).MaxWidth.ToString();
                                 break;
-                            case CULVERT_SHAPE_TYPE.RECTANGULAR_CLOSED:
+                            case CULVERT_SHAPE_TYPE.BOX:
                                 ShapeType = "RECT_CLOSED";
                                 Geom1 = (CurrCulvert.ShapeProps as Rectangular).Height.ToString();
                                 Geom2 = (CurrCulvert.ShapeProps as Rectangular).Width.ToString();
@@ -241,7 +236,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         break;
                     }
-                case CONVEYANCE_TYPE.DUMMY:
+                case CONVEYANCE_TYPE.DIRECT:
                     {
                         ShapeType = "DUMMY";
                         break;
@@ -286,21 +281,21 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         Weir CwierObj = CurControlNode as Weir;
                         switch (CwierObj.Type)
                         {
-                            case WEIR_TYPE.TYPE_1:
-                            case WEIR_TYPE.TYPE_2:
-                            case WEIR_TYPE.TYPE_3:
+                            case WEIR_TYPE.RECTANGULAR:
+                            case WEIR_TYPE.SIDE_FLOW:
+                            case WEIR_TYPE.TRANSVERSE:
                                 Type = "RECT_OPEN";
                                 Geom1 = (CwierObj.ShapeProps as Rectangular).Height.ToString();
                                 Geom2 = (CwierObj.ShapeProps as Rectangular).Width.ToString();
                                 break;
-                            case WEIR_TYPE.TYPE_5:
+                            case WEIR_TYPE.TRAPEZOIDAL:
                                 Type = "TRAPEZOIDAL";
                                 Geom1 = (CwierObj.ShapeProps as Trapezodial).Height.ToString();
                                 Geom2 = (CwierObj.ShapeProps as Trapezodial).BottomWidth.ToString();
                                 Geom3 = (CwierObj.ShapeProps as Trapezodial).LeftSideSlope.ToString();
                                 Geom4 = (CwierObj.ShapeProps as Trapezodial).RightSideSlope.ToString();
                                 break;
-                            case WEIR_TYPE.TYPE_4:
+                            case WEIR_TYPE.V_NOTCH:
                                 Type = "TRIANGULAR";
                                 Geom1 = (CwierObj.ShapeProps as Triangular).Height.ToString();
                                 Geom2 = (CwierObj.ShapeProps as Triangular).TopWidth.ToString();

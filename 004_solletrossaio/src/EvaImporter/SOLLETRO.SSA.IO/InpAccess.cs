@@ -4,31 +4,20 @@ using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Text;
-using SOLLETRO.Data.Interfaces;
-using Autodesk.SOLLETRO.ACT.UDM.DAL;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.ElementUtils;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Climate;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Control_RulesNamespace;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Control_RulesNamespace.Actions;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Control_RulesNamespace.Conditions;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Link_Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Field;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Field.Sections;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.SMLib;
 using Directory = System.IO.Directory;
 using File = System.IO.File;
 using FileStream = System.IO.FileStream;
 using FileInfo = System.IO.FileInfo;
 using Path = System.IO.Path;
-using Autodesk.SOLLETRO.SSA.UUDMInterop;
-using Label = Autodesk.SOLLETRO.SSA.Data.Hydraulics.Control_RulesNamespace.Actions.Label;
 
 namespace Autodesk.SOLLETRO.SSA.IO
 {
@@ -64,7 +53,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             try
             {
                 sb = new StringBuilder();              
-                currOutlets = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.Type, CONTROL_NODE_TYPE.OUTLET);
+                currOutlets = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE, CONTROL_NODE_TYPE.OUTLET);
                 if (currOutlets != null && currOutlets.Count > 0)
                 {
                     WriteSectionTag(INP.INP_SECTIONS.OUTLETS.ToString(), InpStreamWriter, SectionDescription);
@@ -100,15 +89,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sb.AppendFormat("  {0,-16}", currOutlet.Label);
                             sb.AppendFormat(" {0,-16} {1,-16}", fromNode.Label, toNode.Label);
                             sb.AppendFormat(" {0,-10}", currOutlet.InvertElevation - currOutlet.FromNode.InvertElevation);
-                            if (currOutlet.Reference == OUTLET_REFERENCE.DEPTH && currOutlet.Type == OUTLET_TYPE.TABULAR)
+                            if (currOutlet.Reference == OUTLET_REFERENCE.DEPTH_ABOVE_INLET && currOutlet.Type == OUTLET_TYPE.RATING_CURVE_TABLE)
                             {
                                 sb.AppendFormat(" {0,-10}", "TABULAR/DEPTH");
                             }
-                            else if (currOutlet.Reference == OUTLET_REFERENCE.HEAD && currOutlet.Type == OUTLET_TYPE.TABULAR)
+                            else if (currOutlet.Reference == OUTLET_REFERENCE.HEAD_DIFFERENTIAL && currOutlet.Type == OUTLET_TYPE.RATING_CURVE_TABLE)
                             {
                                 sb.AppendFormat(" {0,-10}", "TABULAR/HEAD");
                             }
-                            else if (currOutlet.Reference == OUTLET_REFERENCE.DEPTH && currOutlet.Type == OUTLET_TYPE.FUNCTIONAL)
+                            else if (currOutlet.Reference == OUTLET_REFERENCE.DEPTH_ABOVE_INLET && currOutlet.Type == OUTLET_TYPE.DISCHARGE_FUNCTION)
                             {
                                 sb.AppendFormat(" {0,-10}", "FUNCTIONAL/DEPTH");
                             }
@@ -117,14 +106,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 sb.AppendFormat(" {0,-10}", "FUNCTIONAL/HEAD");
 
                             }
-                            if (currOutlet.Type == OUTLET_TYPE.TABULAR)
+                            if (currOutlet.Type == OUTLET_TYPE.RATING_CURVE_TABLE)
                             {
                                 if (currOutlet.RatingCurveHandle > 0)
                                 {
                                     sb.AppendFormat(" {0,-20}", CurrDoc.Curves.Cast<SOLLETROObject>().GetLabelDef(currOutlet.RatingCurveHandle, string.Empty));
                                 }
                             }
-                            else if (currOutlet.Type == OUTLET_TYPE.FUNCTIONAL)
+                            else if (currOutlet.Type == OUTLET_TYPE.DISCHARGE_FUNCTION)
                             {
                                 if(!(currOutlet.DischargeProps.GetHashCode().Equals(-1)))
                                 {
@@ -195,7 +184,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 sb.AppendFormat(" {0, -6}", CurrDoc.TimeSeriesList.Cast<SOLLETROObject>().GetLabelDef(SSAClimate.EvaporationData.TimeSeriesHandle, string.Empty));
                             }
                             break;
-                        case (int)EVAPORATION_TYPE.MONTHLY:
+                        case (int)EVAPORATION_TYPE.MONTHLY_AVERAGES:
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.JanData);
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.FebData);
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.MarData);
@@ -209,7 +198,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.NovData);
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.DecData);
                             break;
-                        case (int)EVAPORATION_TYPE.FILE:
+                        case (int)EVAPORATION_TYPE.EXTERNAL_CLIMATE_FILE:
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.JanData);
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.FebData);
                             sb.AppendFormat(" {0, -6}", SSAClimate.EvaporationData.MonthlyAverages.MarData);
@@ -271,7 +260,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sb.AppendLine();
                         }
 
-                        if (SSAClimate.WindSpeedData.WindSpeedType == WIND_SPEED_TYPE.MONTHLY)
+                        if (SSAClimate.WindSpeedData.WindSpeedType == WIND_SPEED_TYPE.MONTHLY_AVERAGES)
                         {
                             sb.AppendFormat("  {0,-11}", "WINDSPEED");
                             sb.AppendFormat(" {0,-11}", "MONTHLY");
@@ -289,7 +278,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sb.AppendFormat(" {0,-4}", SSAClimate.WindSpeedData.MonthlyAverages.DecData);
                             sb.AppendLine();
                         }
-                        else if (SSAClimate.WindSpeedData.WindSpeedType == WIND_SPEED_TYPE.FILE)
+                        else if (SSAClimate.WindSpeedData.WindSpeedType == WIND_SPEED_TYPE.EXTERNAL_CLIMATE_FILE)
                         {
                             sb.AppendFormat("  {0,-11}", "WINDSPEED");
                             sb.AppendFormat(" {0, 1}", SSAClimate.WindSpeedData.ExternalClimaticFile);
@@ -420,7 +409,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
 
                         sb.AppendFormat(" {0, -6}", Convert.ToString(raingageelement.SnowCorrectionFactor));
-                        if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.FILE)
+                        if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.EXTERNAL_FILE)
                         {
                             sb.AppendFormat(" {0, -10}", "FILE");
                         }
@@ -429,14 +418,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sb.AppendFormat(" {0, -10}", Convert.ToString(raingageelement.DataSourceType));
                         }
 
-                        if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.TIME_SERIES)
+                        if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.TIMESERIES)
                         {
                             if (raingageelement.TimeSeriesHandle > 0)
                             {
                                 sb.AppendFormat(" {0, 1}", CurrDoc.TimeSeriesList.Cast<SOLLETROObject>().GetLabelDef(raingageelement.TimeSeriesHandle, string.Empty));
                             }
                         }
-                        else if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.FILE)
+                        else if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.EXTERNAL_FILE)
                         {
                             if (raingageelement.ExternalFilePath != null)
                             {
@@ -451,7 +440,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             sb.AppendFormat(" {0, -10}", string.Empty);
                         }
-                        if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.FILE)
+                        if (raingageelement.DataSourceType == RAIN_DATA_SOURCE.EXTERNAL_FILE)
                         {
                             sb.AppendFormat(" {0, -5}", raingageelement.RainUnits);
                         }

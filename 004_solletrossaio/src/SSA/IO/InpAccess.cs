@@ -5,7 +5,6 @@ using Autodesk.SOLLETRO.SSA.Data.Quality;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.Data;
-using Autodesk.SOLLETRO.SSA.Data.SWMM5info;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.ElementUtils;
 using System.IO;
@@ -38,7 +37,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             String[] sResTitle1 ={ ";;Res_Name", "Res_Elev.", "Res_Depth", "Res_Depth", "Res_Curve", "Res_Parameters", "Res_Area", "Res_Frac." };
             try
             {
-                pColStorageNodes = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.BY_TYPE, NODE_TYPE.STORAGE);
+                pColStorageNodes = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.STORAGE);
                 if (pColStorageNodes != null && pColStorageNodes.Count > 0)
                 {
                     sbInfo = new System.Text.StringBuilder();
@@ -74,7 +73,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         sbInfo.AppendFormat(" {0, -8}", Convert.ToString(pStorageNode.InvertElevation));
                         sbInfo.AppendFormat(" {0, -8}", Convert.ToString(pStorageNode.MaxDepth));
                         sbInfo.AppendFormat(" {0, -8}", Convert.ToString(pStorageNode.InitialDepth));
-                        if (pStorageNode.StorageType == STORAGENODE_TYPE.TABULAR)
+                        if (pStorageNode.StorageType == STORAGENODE_TYPE.STORAGE_CURVE)
                         {
                             sbInfo.AppendFormat(" {0, -10}", "TABULAR");
                             if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.STORAGE) != null)
@@ -157,15 +156,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sbInfo.AppendLine();
                         }
                         sbInfo.AppendFormat("  {0, -16}", pPollutant.Label);
-                        if (pPollutant.MassUnit == MASS_UNITS.MG_PER_L)
+                        if (pPollutant.MassUnit == MASS_UNITS.MG_BY_L)
                         {
                             sbInfo.AppendFormat(" {0, -6}", "MG/L");
                         }
-                        else if (pPollutant.MassUnit == MASS_UNITS.UG_PER_L)
+                        else if (pPollutant.MassUnit == MASS_UNITS.UG_BY_L)
                         {
                             sbInfo.AppendFormat(" {0, -6}", "UG/L");
                         }
-                        else if (pPollutant.MassUnit == MASS_UNITS.COUNT)
+                        else if (pPollutant.MassUnit == MASS_UNITS.UserDefined)
                         {
                             sbInfo.AppendFormat(" {0, -6}", pPollutant.MassUnit);
                         }
@@ -335,11 +334,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sbInfo.AppendFormat(" {0, -8}", Convert.ToString(pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.MaxBuildUp));
                             sbInfo.AppendFormat(" {0, -8}", Convert.ToString(pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.RateConstant));
                             sbInfo.AppendFormat(" {0, -8}", Convert.ToString(pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.PowerConstant));
-                            if (pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.NormalizerType == BUILDUP_NORMALIZER_TYPE.AREA)
+                            if (pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.NormalizerType == BUILDUP_NORMALIZER_TYPE.LAND_AREA)
                             {
                                 sbInfo.AppendFormat(" {0, -6}", "AREA");
                             }
-                            else if (pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.NormalizerType == BUILDUP_NORMALIZER_TYPE.CURBLENGTH)
+                            else if (pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.NormalizerType == BUILDUP_NORMALIZER_TYPE.CURB_LENGTH)
                             {
                                 sbInfo.AppendFormat(" {0, -6}", "LENGTH");
                             }
@@ -428,7 +427,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             {
                                 sbInfo.AppendFormat(" {0, -10}", "RC");
                             }
-                            else if (pLanduse.LstPollutantDefinations[iPollutantCount].WashOffData.FunctionType == WASHOFF_FUNCTION_TYPE.EVENT_MEAN_CONC)
+                            else if (pLanduse.LstPollutantDefinations[iPollutantCount].WashOffData.FunctionType == WASHOFF_FUNCTION_TYPE.EVENT_MEAN)
                             {
                                 sbInfo.AppendFormat(" {0, -10}", "EMC");
                             }

@@ -3,75 +3,20 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Others;
-using Autodesk.SOLLETRO.SSA.Data.Conveyance.Links;
-using Autodesk.SOLLETRO.SSA.Data.Conveyance.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.Conveyance.XSections;
-using Autodesk.SOLLETRO.SSA.Data.Controls;
-using Autodesk.SOLLETRO.SSA.Data.Controls.Actions;
-using Autodesk.SOLLETRO.SSA.Data.Controls.Conditions;
-using Autodesk.SOLLETRO.SSA.Data.Controls.Rules;
-using Autodesk.SOLLETRO.SSA.Data.Controls.Times;
-using Autodesk.SOLLETRO.SSA.Data.Hydrodynamics;
-using Autodesk.SOLLETRO.SSA.Data.Hydrodynamics.Ramp;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.Data.Hydrology.Infiltration;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.Layers;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidCustomLayers;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary.Bioswale;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary.GreenRoof;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary.InfiltrationTrench;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary.PermeablePavement;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary.Rainbarrel;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary.UnderDrain;
-using Autodesk.SOLLETRO.SSA.Data.LidListParameters;
-using Autodesk.SOLLETRO.SSA.Data.ObjectData;
-using Autodesk.SOLLETRO.SSA.Data.ObjectData.TableDefs;
-using Autodesk.SOLLETRO.SSA.Data.PathAndFile;
-using Autodesk.SOLLETRO.SSA.Data.pollutants;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.grid;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Losses;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Routings;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Washoffs;
-using Autodesk.SOLLETRO.SSA.Data.Treatments;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
-using Autodesk.SOLLETRO.SSA.Data.HydraulicAnalysis;
 
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.lidCatchment.tableAccess;
-using Autodesk.SOLLETRO.SSA.Data.SubCatchment.lidCatchment;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Parameters.TableAccess;
-using Autodesk.SOLLETRO.SSA.Data.Controls.LidControl;
-using Autodesk.SOLLETRO.SSA.Data.Controls.LidControl.TableAccess;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Parameters;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Losses.Parameters;
-using Autodesk.SOLLETRO.SSA.UUDMInterop;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.lidCatchment;
-using Autodesk.SOLLETRO.SSA.Data.Hydrology.Climate;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.grid.Base;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Routings.Base;
-using Autodesk.SOLLETRO.SSA.Data.Subcatchment.Washoffs.Base;
 
-using Interop.UnitMapperLib;
 
-using Autodesk.SOLLETRO.SSA.Data.ObjectData.AttachmentHandles;
-using Autodesk.SOLLETRO.SSA.Data.LidControls.LidLibrary.VegetativeSwale;
-using Autodesk.SOLLETRO.SSA.Data.Pumps;
-using Autodesk.SOLLETRO.SSA.Data.RDII;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.Utils;
-using Autodesk.SOLLETRO.SSA.Data.Provider;
-using Autodesk.SOLLETRO.Data.Enumerator;
-using Autodesk.SOLLETRO.SSA.Data.ObjectData.MaskHandles;
 using Autodesk.SOLLETRO.SSA.IO.INP;
 
-using ACTIONTYPE = Autodesk.SOLLETRO.SSA.Data.Controls.Actions.ACTIONTYPE;
-using CONDITIONTYPE = Autodesk.SOLLETRO.SSA.Data.Controls.Conditions.CONDITIONTYPE;
 using CURVE_TYPE = Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE;
-using Node = Autodesk.SOLLETRO.SSA.Data.Conveyance.Nodes.Node;
+using Node = Autodesk.SOLLETRO.Data.Node;
 using PATTERN_TYPE = Autodesk.SOLLETRO.SSA.Data.PATTERN_TYPE;
 
 namespace Autodesk.SOLLETRO.SSA.IO
@@ -451,7 +396,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         datasource = (int)Enum.Parse(typeof(INP_RAINDATA_SOURCE), CurrLineStringArray[(byte)RAINGAGE_PROPERTIES.DATASOURCE].ToUpper());
                         CurrRainGages.DataSourceType = (RAIN_DATA_SOURCE)Enum.Parse(typeof(RAIN_DATA_SOURCE), datasource.ToString());
 
-                        if (CurrRainGages.DataSourceType == RAIN_DATA_SOURCE.EXTERNAL_FILE_OF_RAINGAGE)
+                        if (CurrRainGages.DataSourceType == RAIN_DATA_SOURCE.EXTERNAL_FILE)
                         {
                             for (j = 5; j < CurrLineStringArray.Length; j++)
                             {
@@ -470,9 +415,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             }
 
                         }
-                        else if (CurrRainGages.DataSourceType == RAIN_DATA_SOURCE.TIME_SERIES)
+                        else if (CurrRainGages.DataSourceType == RAIN_DATA_SOURCE.TIMESERIES)
                         {
-                            TimeSeries TempTimeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.TIMESERIES_LABEL, Convert.ToString(CurrLineStringArray[5]));
+                            TimeSeries TempTimeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, Convert.ToString(CurrLineStringArray[5]));
                             if (TempTimeSeries != null)
                             {
                                 CurrRainGages.TimeSeriesHandle = TempTimeSeries.EntityHandle;

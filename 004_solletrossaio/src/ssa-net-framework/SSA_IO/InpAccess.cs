@@ -7,28 +7,13 @@ namespace Autodesk.SOLLETRO.SSA.IO
     using System.Linq;
     using System.Text;
 
-    using Autodesk.SOLLETRO.SOLLETROObjectExtensions;
     using Autodesk.SOLLETRO.Data;
     using Autodesk.SOLLETRO.ElementUtils;
-    using Autodesk.SOLLETRO.SSA.AppOpts;
     using Autodesk.SOLLETRO.SSA.Data;
     using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
     using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-    using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Orifices;
-    using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Outfalls;
-    using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Pumps;
-    using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Sanitary;
-    using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Storages;
-    using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Weirs;
     using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-    using Autodesk.SOLLETRO.SSA.Data.Hydrology.EPA_SWMM;
-    using Autodesk.SOLLETRO.SSA.Data.Hydrology.SUBLINK_PARAMETERS;
-    using Autodesk.SOLLETRO.SSA.Data.ResultsParser;
-    using Autodesk.SOLLETRO.SSA.Data.Simulation;
     using Autodesk.SOLLETRO.SSA.IO.INP;
-    using Autodesk.SOLLETRO.SSA.UUDMInterop;
-    using Autodesk.SOLLETRO.SSA.UUDMInterop.UUDMClasses;
-    using Autodesk.SOLLETRO.SSA.UUDMInterop.UUDMImporter;
     using Autodesk.SOLLETRO.Utils;
 
     public partial class InpAccess
@@ -54,7 +39,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             try
             {
-                lstNodes = currSSADoc.Nodes.SearchNodes(NODE_SEARCH_ON.HANDLE, NODE_TYPE.INLET);
+                lstNodes = currSSADoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_ENTITY_HANDLE, NODE_TYPE.INLET);
                 sbDataLine = new StringBuilder();
                 WriteSectionTag(INP_SECTIONS.ROADLINKS.ToString(), InpStreamWriter, strEchoData);
                 switch (m_WritingMode)
@@ -431,7 +416,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             string[] strRColumnHeadings = new string[] { ";;", "Res_Param", "Res_Units", "Res_Scale", "Res_Baseline", "Res_Baseline" };
             string[] strRColumnHeadings2 = new string[] { ";;Res_Node", "Res_Parameter", "Res_Time Series", "Res_Type", "Res_Factor", "Res_Factor", "Res_Value", "Res_Pattern" };
 
-            DIRECT_INFLOW oDInflow = null;
+            DIRECT_INFLOW oDInflow = new DIRECT_INFLOW();
             List<DIRECT_INFLOW> lstDInflow = null;
 
             try

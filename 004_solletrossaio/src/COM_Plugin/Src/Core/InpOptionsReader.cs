@@ -10,9 +10,6 @@ using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 using Autodesk.SOLLETRO.SSA.Data.Quality;
-using Autodesk.SOLLETRO.SSA.Data.Targets;
-using Autodesk.SOLLETRO.SSA.Data.Controls;
-using Autodesk.SOLLETRO.SSA.Data.Attributes;
 using Autodesk.SOLLETRO.SSA.IO.INP;
 
 namespace Autodesk.SOLLETRO.SSA.IO
@@ -56,7 +53,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 }
                                 else
                                 {
-                                    CurrDoc.ProjectOptions.UnitSystem = UNIT_SYSTEM.SI;
+                                    CurrDoc.ProjectOptions.UnitSystem = UNIT_SYSTEM.METRIC;
                                 }
                                 break;
                             case INP_OPTION_TAGS.INFILTRATION:
@@ -194,7 +191,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 CurrDoc.AnalysisOption.IsComputeGorundWater = (Value == "YES" ? true : false);
                                 break;
                             case INP_OPTION_TAGS.FORCE_MAIN_EQUATION:
-                                CurrDoc.ProjectOptions.ForceMainEquation = (Value == "H-W" ? FORCE_MAINEQ_TYPES.WILLIAMS_HAZEN : FORCE_MAINEQ_TYPES.DARCY_WEISBACH);
+                                CurrDoc.ProjectOptions.ForceMainEquation = (Value == "H-W" ? FORCE_MAINEQ_TYPES.HAZEN_WILLIAMS : FORCE_MAINEQ_TYPES.DARCY_WEISBACH);
                                 break;
                             case INP_OPTION_TAGS.LINK_OFFSETS:
 
@@ -385,7 +382,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         if (Tokens.Length == cofractionCount)
                         {
                             strCopollName = Convert.ToString(Tokens[(int)POLLUTANT_PROPERTIES.COPOLLUTANT]);
-                            objCoPollutant = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.LABEL, strCopollName);
+                            objCoPollutant = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, strCopollName);
                             if (objCoPollutant != null)
                             {
                                 objPollutants[count].CoPollutantHandle = objCoPollutant.EntityHandle;

@@ -1,20 +1,109 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using SOLLETRO.Data.Entities;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.IO.INP;
-using Autodesk.SOLLETRO.SSA.STMInterop;
-using Autodesk.SOLLETRO.SSA.UUDMInterop;
-using UnitMapper;
 
 using System.Text;
-using SSAData = Autodesk.SOLLETRO.SSA.Data;
 
 
 namespace Autodesk.SOLLETRO.SSA.IO
 {
     public partial class InpAccess
     {
+        /// <summary>
+        /// The data lines of the .inp file read last, one List of SECTION_PARAMETERS per INP_SECTIONS key (null = section absent).
+        /// </summary>
+        private Hashtable m_INPData = null;
+        /// <summary>
+        /// The section writing mode of the current Write.
+        /// </summary>
+        private AINP.SECTION_WRITING_MODE m_SectionWritingMode;
+        /// <summary>
+        /// The format provider for the dates written to the .inp file.
+        /// </summary>
+        private IFormatProvider m_Provider = CultureInfo.InvariantCulture;
+
+        /// <summary>
+        /// Reads an EPA SWMM .inp file into the given document.
+        /// </summary>
+        /// <param name="Document">SSA Document</param>
+        /// <param name="INPFile">.inp file path</param>
+        /// <returns>File read enum values</returns>
+        public READ_ERROR_CODES Read(SSADocument Document, string INPFile)
+        {
+            if (!File.Exists(INPFile))
+                return READ_ERROR_CODES.FILE_NOT_PRESENT;
+            try
+            {
+                ReadINPFile(INPFile);
+                if (!ConvertToSSAEntities(Document))
+                    return READ_ERROR_CODES.INVALID_FILE;
+            }
+            catch (Exception ex) when (ex is IndexOutOfRangeException || ex is FormatException || ex is ArgumentException || ex is OverflowException || ex is InvalidCastException)
+            {
+                return READ_ERROR_CODES.INVALID_FILE;
+            }
+            catch
+            {
+                return READ_ERROR_CODES.UNHANDLED_EXCEPTION;
+            }
+            return READ_ERROR_CODES.SUCCESS;
+        }
+
+        /// <summary>
+        /// Splits the .inp file into its [SECTION] blocks and keeps their data lines in m_INPData.
+        /// The ";" comment lines before a data line become its Description, ";;" lines are headings.
+        /// </summary>
+        /// <param name="INPFile">.inp file path</param>
+        private void ReadINPFile(string INPFile)
+        {
+            List<SECTION_PARAMETERS> currSection = null;
+            StringBuilder description = new StringBuilder();
+            SECTION_PARAMETERS param;
+            string line;
+            string name;
+
+            m_INPData = new Hashtable();
+            foreach (string fileLine in File.ReadAllLines(INPFile, Encoding.Default))
+            {
+                line = fileLine.Replace('\t', ' ').Trim();
+                if (line.StartsWith("["))
+                {
+                    name = line.Trim('[', ']').Trim().ToUpper();
+                    currSection = null;
+                    description.Length = 0;
+                    if (Enum.IsDefined(typeof(INP_SECTIONS), name))
+                    {
+                        INP_SECTIONS section = (INP_SECTIONS)Enum.Parse(typeof(INP_SECTIONS), name);
+                        if (m_INPData[section] == null)
+                            m_INPData[section] = new List<SECTION_PARAMETERS>();
+                        currSection = (List<SECTION_PARAMETERS>)m_INPData[section];
+                    }
+                }
+                else if (line.Length == 0 || line.StartsWith(";;"))
+                {
+                    continue;
+                }
+                else if (line.StartsWith(";"))
+                {
+                    if (description.Length > 0)
+                        description.Append("\n");
+                    description.Append(line.Substring(1));
+                }
+                else if (currSection != null)
+                {
+                    param.Line = line;
+                    param.Description = description.ToString();
+                    currSection.Add(param);
+                    description.Length = 0;
+                }
+            }
+        }
+
         private bool ConvertToSSAEntities(SSADocument Document)
         {
             try

@@ -1,18 +1,10 @@
 using System.Runtime.InteropServices;
 
 using Autodesk.SOLLETRO.SSA.Data;
-using Autodesk.SOLLETRO.SSA.Data.CoordinateSystem;
-using Matrix = Autodesk.SOLLETRO.SSA.Data.CoordinateSystem.Matrix;
-using Autodesk.SOLLETRO.SSA.Data.Network;
-using Autodesk.SOLLETRO.SSA.Data.Parameters;
-using Autodesk.SOLLETRO.SSA.Data.WaterQuality;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.Data.Hydrology.Methods;
 
 using Autodesk.SOLLETRO.Utils;
 
-using Autodesk.SOLLETRO.SSA.Data.ShapeAnalysis;
-using Autodesk.SOLLETRO.SSA.IO.Helpers.WriteHelpers.INP;
 using Autodesk.SOLLETRO.SSA.IO.AINP;
 namespace Autodesk.SOLLETRO.SSA.IO.INP
 {

@@ -5,12 +5,8 @@ using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.GIS;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.Utils;
-using Autodesk.SOLLETRO.SSA.STMInterop;
-using Autodesk.SOLLETRO.SSA.UUDMInterop;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Entities;
 
 namespace Autodesk.SOLLETRO.SSA.IO
 {
@@ -42,7 +38,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     inflow = new Inflow();
                     inflow.EntityHandle = CurrDoc.GetNextHandle();
                     currentNode = fields[0];
-                    SSANode node = CurrDoc.GetNode(NODE_SEARCH_ON.ID, currentNode) as SSANode;
+                    SSANode node = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, currentNode) as SSANode;
                     if (node != null)
                     {
                         node.ExternalInflowHandle = inflow.EntityHandle;
@@ -53,7 +49,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 DIRECT_FLOW_DATA flowData = default(DIRECT_FLOW_DATA);
 
                 string nodeName = fields[(int)INP.INP_INFLOW_PROPERTIES.NODE];
-                var inflowNode = CurrDoc.GetNode(NODE_SEARCH_ON.ID, nodeName);
+                var inflowNode = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeName);
                 if (inflowNode != null)
                 {
                     inflow.NodeHandle = ((SOLLETROObject)inflowNode).EntityHandle;
@@ -76,7 +72,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     string timeSeriesName = fields[(int)INP.INP_INFLOW_PROPERTIES.TIMESERIES];
                     if (timeSeriesName != "\"\"")
                     {
-                        var timeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ID, timeSeriesName);
+                        var timeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, timeSeriesName);
                         if (timeSeries != null)
                         {
                             flowData.TimeSeriesHandle = ((SOLLETROObject)timeSeries).EntityHandle;
@@ -88,7 +84,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (fields.Length > (int)INP.INP_INFLOW_PROPERTIES.BASELINE_PATTERNS)
                     {
                         string patternName = fields[(int)INP.INP_INFLOW_PROPERTIES.BASELINE_PATTERNS];
-                        var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ID, patternName);
+                        var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ON_LABEL, patternName);
                         if (pattern != null)
                         {
                             flowData.BaseLinePatternHandle = ((SOLLETROObject)pattern).EntityHandle;
@@ -101,7 +97,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 else
                 {
                     string pollutantName = fields[(int)INP.INP_INFLOW_PROPERTIES.PARAMETER];
-                    var pollutant = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ID, pollutantName);
+                    var pollutant = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, pollutantName);
                     if (pollutant != null)
                     {
                         directInflow.PollutantHandle = ((SOLLETROObject)pollutant).EntityHandle;
@@ -119,7 +115,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (fields.Length > (int)INP.INP_INFLOW_PROPERTIES.BASELINE_PATTERNS)
                     {
                         string patternName = fields[(int)INP.INP_INFLOW_PROPERTIES.BASELINE_PATTERNS];
-                        var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ID, patternName);
+                        var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ON_LABEL, patternName);
                         if (pattern != null)
                         {
                             flowData.BaseLinePatternHandle = ((SOLLETROObject)pattern).EntityHandle;
@@ -129,7 +125,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     string timeSeriesName = fields[(int)INP.INP_INFLOW_PROPERTIES.TIMESERIES];
                     if (timeSeriesName != "\"\"")
                     {
-                        var timeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ID, timeSeriesName);
+                        var timeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, timeSeriesName);
                         if (timeSeries != null)
                         {
                             flowData.TimeSeriesHandle = ((SOLLETROObject)timeSeries).EntityHandle;
@@ -182,7 +178,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
 
                 string nodeName = fields[(int)INP.INP_INFLOW_PROPERTIES.NODE];
-                var node = CurrDoc.GetNode(NODE_SEARCH_ON.ID, nodeName);
+                var node = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeName);
                 if (node != null)
                 {
                     nodeHandle = ((SOLLETROObject)node).EntityHandle;
@@ -191,7 +187,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 DRY_WHEATHER_DATA dryWeatherData;
                 DRY_WHEATHER_FLOW_DATA dryWeatherFlowData;
 
-                Inflow existingInflow = CurrDoc.Inflows.GetInflow(INFLOW_SEARCH_ON.NODE_HANDLE, nodeHandle);
+                Inflow existingInflow = CurrDoc.Inflows.GetInflow(INFLOW_SEARCH_ON.ON_NODE_HANDLE, nodeHandle);
                 if (existingInflow != null)
                 {
                     inflow = existingInflow;
@@ -219,7 +215,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     dryWeatherData.TimePatternHandle = new List<long>();
                     string pollutantName = fields[(int)INP.INP_INFLOW_PROPERTIES.PARAMETER];
-                    var pollutant = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ID, pollutantName);
+                    var pollutant = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, pollutantName);
                     if (pollutant != null)
                     {
                         dryWeatherData.PollutantHandle = ((SOLLETROObject)pollutant).EntityHandle;
@@ -231,7 +227,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         string patternName = fields[index];
                         if (patternName != "\"\"")
                         {
-                            var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ID, patternName.Replace("\"", string.Empty));
+                            var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ON_LABEL, patternName.Replace("\"", string.Empty));
                             if (pattern != null)
                             {
                                 dryWeatherData.TimePatternHandle.Add(((SOLLETROObject)pattern).EntityHandle);
@@ -255,7 +251,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         long patternHandle;
                         if (patternName != "\"\"")
                         {
-                            var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ID, patternName.Replace("\"", string.Empty));
+                            var pattern = CurrDoc.Patterns.GetPattern(PATTERN_SEARCH_ON.ON_LABEL, patternName.Replace("\"", string.Empty));
                             if (pattern == null)
                             {
                                 continue;

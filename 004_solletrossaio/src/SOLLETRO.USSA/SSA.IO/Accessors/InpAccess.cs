@@ -3,18 +3,14 @@ using System.Linq;
 using System.IO;
 using System.Text;
 
-using Autodesk.SOLLETRO.SSA.Utils;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.Data.HydraulicLibrary;
 using Autodesk.SOLLETRO.ElementUtils;
 using Autodesk.SOLLETRO.Data;
 
-using Autodesk.SOLLETRO.SSA.IO.PROJECT;
-using Autodesk.SOLLETRO.SSA.IO.INTERFACE;
 using System.Runtime.InteropServices;
 
 namespace Autodesk.SOLLETRO.SSA.IO
@@ -23,7 +19,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
     /// Provides tools for Input/Output to .inp file.  Used for importing or
     /// exporting a SWMM5 .inp file.
     /// </summary>
-    [ComVisible(false)]
     public partial class InpAccess
     {
         INP.WRITING_MODE m_WritingMode;
@@ -90,7 +85,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             contentString.AppendFormat("{0, -16}", CurrHydrographitem.Label.Replace("ï¿½", " "));
                             if (CurrHydrographitem.RainGageHandle > 0 && i == 0 && j == 0)
                             {
-                                RainGage rgResult = CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.Long_Id,
+                                RainGage rgResult = CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.ON_ENTITY_HANDLE,
                                     CurrHydrographitem.RainGageHandle);
                                 if (rgResult != null)
                                 {
@@ -322,8 +317,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                     foreach (ControlNode curControlNode in curControlNodes)
                     {
-                        if (curControlNode.ControlNodeType == CONTROL_NODE_TYPE.STORAGE_NODE ||
-                            curControlNode.ControlNodeType == CONTROL_NODE_TYPE.TREATMENT_NODE)
+                        if (curControlNode.ControlNodeType == CONTROL_NODE_TYPE.ORIFICE ||
+                            curControlNode.ControlNodeType == CONTROL_NODE_TYPE.WEIR)
                         {
                             nodeLabel = string.Empty;
                             nodeLabel = curControlNode.Label;

@@ -7,7 +7,6 @@ using System.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data.Quality;
 using Autodesk.SOLLETRO.Utils;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Conveyances;
 using System.Xml.Serialization;
 using Autodesk.SOLLETRO.SSA.IO.INP;
 
@@ -35,15 +34,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (strElements.Length > 0)
                     {
                         NextLine = Convert.ToString(strElements[(int)INP_BUILDUP_PROPERTIES.POLLUTANT_LANDTYPE]);
-                        PolltLandType = CurrDoc.PollutantLandTypes.GetPollutantLandType(POLLUTANTLAND_TYPE_SEARCH_ON.BY_LABEL, NextLine);
+                        PolltLandType = CurrDoc.PollutantLandTypes.GetPollutantLandType(POLLUTANTLAND_TYPE_SEARCH_ON.ON_LABEL, NextLine);
 
                         BUILDUP_DATA structBuildupData = new BUILDUP_DATA();
                         POLLUTANT_DEFINATION structPollutantData = new POLLUTANT_DEFINATION();
                         CurrentLine = Convert.ToString(strElements[(int)INP_BUILDUP_PROPERTIES.POLLUTANT_LABEL]);
 
-                        if (CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.BY_LABEL, CurrentLine) != null)
+                        if (CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, CurrentLine) != null)
                         {
-                            structPollutantData.PollutantHandle = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.BY_LABEL, CurrentLine).EntityHandle;
+                            structPollutantData.PollutantHandle = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, CurrentLine).EntityHandle;
                         }
 
                         intValue = (int)Enum.Parse(typeof(INP_BUILDUP_FUNCTION_TYPE), strElements[(int)INP_BUILDUP_PROPERTIES.FUNCTION_TYPE].ToUpper());
@@ -89,7 +88,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     WASHOFF_DATA structWashoffData = new WASHOFF_DATA();
 
                     CurrentLine = Convert.ToString(strElements[(int)INP_WASHOFF_PROPERTIES.POLLUTANT_LABEL]);
-                    StructPollutantData.PollutantHandle = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.BY_LABEL, CurrentLine).EntityHandle;
+                    StructPollutantData.PollutantHandle = CurrDoc.Pollutants.GetPollutant(POLLUTANT_SEARCH_ON.ON_LABEL, CurrentLine).EntityHandle;
 
                     intValue = (int)Enum.Parse(typeof(INP_WASHOFF_FUNCTION_TYPE), strElements[(int)INP_WASHOFF_PROPERTIES.FUNCTION_TYPE].ToUpper());
                     structWashoffData.FunctionType = (WASHOFF_FUNCTION_TYPE)Enum.Parse(typeof(WASHOFF_FUNCTION_TYPE), intValue.ToString());
@@ -221,16 +220,16 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         value = (int)Enum.Parse(typeof(INP_OUTFALL_TYPE), strElements[(int)INP_OUTFALL_PROPERTIES.OUTFALL_TYPE]);
                         NewOutfall.OutfallType = (OUTFALL_TYPE)Enum.Parse(typeof(OUTFALL_TYPE), value.ToString());
 
-                        if (NewOutfall.OutfallType == OUTFALL_TYPE.FIXED_STAGE)
+                        if (NewOutfall.OutfallType == OUTFALL_TYPE.FIXED)
                         {
                             NewOutfall.WaterElevation = strElements[(int)INP_OUTFALL_PROPERTIES.STAGE_TABLE].ToDoubleDef(0);
                             NewOutfall.IsFlapGate = Convert.ToString(strElements[(int)INP_OUTFALL_PROPERTIES.TIDE_GATE]) == "YES" ? true : false;
                         }
-                        else if (NewOutfall.OutfallType == OUTFALL_TYPE.FREE_OUTFALL)
+                        else if (NewOutfall.OutfallType == OUTFALL_TYPE.FREE)
                         {
                             NewOutfall.IsFlapGate = Convert.ToString(strElements[(int)INP_OUTFALL_PROPERTIES.STAGE_TABLE]) == "YES" ? true : false;
                         }
-                        else if (NewOutfall.OutfallType == OUTFALL_TYPE.NORMAL_DEPTH)
+                        else if (NewOutfall.OutfallType == OUTFALL_TYPE.NORMAL)
                         {
                             NewOutfall.IsFlapGate = Convert.ToString(strElements[3]) == "YES" ? true : false;
                         }
@@ -239,7 +238,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             Curve _tempCurve = null;
 
                             CurveLabel = Convert.ToString(strElements[(int)INP_OUTFALL_PROPERTIES.STAGE_TABLE]);
-                            _tempCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.BY_LABEL, CurveLabel);
+                            _tempCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, CurveLabel);
 
                             if (_tempCurve != null)
                             {
@@ -251,9 +250,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         else if (NewOutfall.OutfallType == OUTFALL_TYPE.TIME_SERIES)
                         {
                             TimeSName = Convert.ToString(strElements[(int)INP_OUTFALL_PROPERTIES.STAGE_TABLE]);
-                            if (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.BY_LABEL, TimeSName) != null)
+                            if (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, TimeSName) != null)
                             {
-                                NewOutfall.TimeSeriesHandle = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.BY_LABEL, TimeSName).EntityHandle;
+                                NewOutfall.TimeSeriesHandle = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, TimeSName).EntityHandle;
                             }
                             NewOutfall.IsFlapGate = Convert.ToString(strElements[(int)INP_OUTFALL_PROPERTIES.TIDE_GATE]) == "YES" ? true : false;
                         }
@@ -292,9 +291,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         if (strElements[(int)INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK].ToString() != "*")
                         {
-                            if (CurrDoc.GetLink(LINK_SEARCH_ON.BY_LABEL, strElements[(int)INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK].ToString()) != null)
+                            if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, strElements[(int)INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK].ToString()) != null)
                             {
-                                NewDivider.DivertedLinkHandle = CurrDoc.GetLink(LINK_SEARCH_ON.BY_LABEL, strElements[(int)INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK].ToString()).EntityHandle;
+                                NewDivider.DivertedLinkHandle = CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, strElements[(int)INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK].ToString()).EntityHandle;
                             }
                             else
                             {
@@ -311,7 +310,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         if (NewDivider.FlowDiversionType.ToString() == DIVIDER_TYPE.TABULAR.ToString())
                         {
                             CurveLabel = Convert.ToString(strElements[(int)INP_FLOWDIVERSION_PROPERTIES.PARAMETERS]);
-                            Curve _tempCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.BY_LABEL, CurveLabel);
+                            Curve _tempCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, CurveLabel);
 
                             if (_tempCurve != null)
                             {

@@ -1,6 +1,4 @@
 using System.Runtime.InteropServices;
-using Autodesk.SOLLETRO.SSA.Data.Interfaces;
-using Autodesk.SOLLETRO.SSA.Data.Common;
 using Autodesk.SOLLETRO.SSA.Data;
 
 namespace Autodesk.SOLLETRO.SSA.IO.INP

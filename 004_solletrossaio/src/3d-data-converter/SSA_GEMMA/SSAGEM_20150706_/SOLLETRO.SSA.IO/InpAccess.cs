@@ -7,32 +7,14 @@ using System.Threading;
 
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.Utils;
-using Autodesk.SOLLETRO.SSA.Utils;
 
 using Autodesk.SOLLETRO.SSA.Data;
-using Autodesk.SOLLETRO.SSA.Data.Graph;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Controlss;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.StorageUnitss;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Boundarys;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Inflows;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Landuses;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Pollutants;
-using Autodesk.SOLLETRO.SSA.Data.RainfallDependentInflows;
-using Autodesk.SOLLETRO.SSA.Data.TelemacCouples;
-using Autodesk.SOLLETRO.SSA.Data.Loads;
-using Autodesk.SOLLETRO.SSA.Data.OPs;
 using Autodesk.SOLLETRO.SSA.Data.Others;
-using Autodesk.SOLLETRO.SSA.Data.Rainfalls;
 using Autodesk.SOLLETRO.SSA.IO.INP;
-using FM = Autodesk.SOLLETRO.SSA.Data.Loads.FACTOR_MODIFIED_SOURCE;
-using LG = Autodesk.SOLLETRO.SSA.Data.Loads.LOADING_GROUP_DATA_SOURCE;
-using CO = Autodesk.SOLLETRO.SSA.Data.Loads.CONCENTRATION_OVERRIDE_SOURCE;
-using LU = Autodesk.SOLLETRO.SSA.Data.Loads.LOADING_UNIT;
-using LI = Autodesk.SOLLETRO.SSA.Data.Loads.LANDUSE_INFOR;
 
 namespace Autodesk.SOLLETRO.SSA.IO
 {
@@ -50,7 +32,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
         {
             switch (CurrLink.Type)
             {//暗渠、開管、カルバートのいづれか
-                case CONVEYANCE_TYPE.EN_PIPE:
+                case CONVEYANCE_TYPE.PIPE:
                     Pipe CurrPipe = CurrLink as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Pipe;
                     CurrPipe.NumberOfBarrels = ArrSplitStrs[6].ToIntDef(0);
 
@@ -61,113 +43,113 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             double[] arrDbl = new double[2];
                             arrDbl[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrDbl[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_PIPE_ARCH, arrDbl);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.ARCH, arrDbl);
                             break;
                         case "BASKETHANDLE":
                             double[] arrBasket = new double[1];
                             arrBasket[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_BASKETHANDLE, arrBasket);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.BASKET_HANDLE, arrBasket);
                             break;
                         case "CATENARY":
                             double[] arrCateno = new double[1];
                             arrCateno[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_CARENERY, arrCateno);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.CATENARY, arrCateno);
                             break;
                         case "CIRCULAR":
                             double[] arrCicular = new double[1];
                             arrCicular[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_CIRCULAR, arrCicular);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.CIRCULAR, arrCicular);
                             break;
                         case "FORCE_MAIN":
                             double[] arrCircular = new double[2];
                             arrCircular[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrCircular[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_FORCE_MAIN, arrCircular);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.CIRCULAR_FORCE_MAIN, arrCircular);
                             break;
                         case "CUSTOM":
                             Curve CurrCurve = null;
                             double[] arrDble = new double[2];
-                            if (CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.EN_NAME, ArrSplitStrs[3].ToString()) != null)
+                            if (CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, ArrSplitStrs[3].ToString()) != null)
                             {
-                                CurrCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.EN_NAME, ArrSplitStrs[3].ToString());
+                                CurrCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, ArrSplitStrs[3].ToString());
                                 arrDble[0] = CurrCurve.EntityHandle;
                             }
                             arrDble[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_CUSTOM, arrDble);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.CUSTOM_GEOMETRY, arrDble);
                             break;
                         case "EGG":
                             double[] arrEgg = new double[1];
                             arrEgg[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_EGG, arrEgg);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EGG, arrEgg);
                             break;
                         case "FILLED_CIRCULAR":
                             double[] arrFilCircular = new double[2];
                             arrFilCircular[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrFilCircular[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_FILLED_CIRCULAR, arrFilCircular);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.FILLED_CIRCULAR, arrFilCircular);
                             break;
                         case "GOTHIC":
                             double[] arrGot = new double[1];
                             arrGot[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_GOTHIC, arrGot);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.GOTHIC, arrGot);
                             break;
                         case "HORIZ_ELLIPSE":
                             double[] arrHorEllipse = new double[2];
                             arrHorEllipse[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrHorEllipse[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_HORIZ_ELLIPSE, arrHorEllipse);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.HORIZONTAL_ELLIPSE, arrHorEllipse);
                             break;
                         case "HORSE_SHOE":
                             double[] arrhor = new double[1];
                             arrhor[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_HORSE_SHOE, arrhor);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.HORSE_SHOE, arrhor);
                             break;
                         case "MODBASKETHANDLE":
                             double[] arrmod = new double[2];
                             arrmod[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrmod[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_MODBASKETHANDLE, arrmod);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.MODIFIED_BASKET_HANDLE, arrmod);
                             break;
                         case "RECT_CLOSED":
                             double[] arrClosed = new double[2];
                             arrClosed[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrClosed[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_RECT_CLOSED, arrClosed);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.RECTANGULAR, arrClosed);
                             break;
                         case "RECT_ROUND":
                             double[] arrRound = new double[3];
                             arrRound[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrRound[1] = ArrSplitStrs[3].ToDoubleDef(0);
                             arrRound[2] = ArrSplitStrs[4].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_RECT_ROUND, arrRound);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.RECTANGULAR_AND_CIRCULAR, arrRound);
                             break;
                         case "RECT_TRIANGULAR":
                             double[] arrTri = new double[3];
                             arrTri[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrTri[1] = ArrSplitStrs[3].ToDoubleDef(0);
                             arrTri[2] = ArrSplitStrs[4].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_RECT_TRIANGULAR, arrTri);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.RECTANGULAR_AND_TRIANGULAR, arrTri);
                             break;
                         case "SEMICIRCULAR":
                             double[] arrSemiCir = new double[1];
                             arrSemiCir[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_SEMICIRCULAR, arrSemiCir);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.SEMI_CIRCULAR, arrSemiCir);
                             break;
                         case "SEMIELLIPTICAL":
                             double[] arrsem = new double[1];
                             arrsem[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_SEMIELLIPTICAL, arrsem);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.SEMI_ELLIPTICAL, arrsem);
                             break;
                         case "VERT_ELLIPSE":
                             double[] arrvert = new double[2];
                             arrvert[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrvert[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.EN_VERT_ELLIPSE, arrvert);
+                            CurrPipe.SetShape(PIPE_SHAPE_TYPE.VERTICAL_ELLIPSE, arrvert);
                             break;
                     }
                     break;
                 //開
-                case CONVEYANCE_TYPE.EN_OPEN_CHANNEL:
+                case CONVEYANCE_TYPE.OPEN_CHANNEL:
 
                     OpenChannel CurrOpenChan = CurrLink as OpenChannel;
                     double[] arrFround = new double[4];
@@ -177,36 +159,36 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     {
                         case "IRREGULAR":
                             IrregularXSect CurrIrregular = null;
-                            if (CurrDoc.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.EN_NAME, ArrSplitStrs[2].Trim()) != null)
+                            if (CurrDoc.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.ON_LABEL, ArrSplitStrs[2].Trim()) != null)
                             {
-                                CurrIrregular = CurrDoc.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.EN_NAME, ArrSplitStrs[2].Trim()) as IrregularXSect;
+                                CurrIrregular = CurrDoc.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.ON_LABEL, ArrSplitStrs[2].Trim()) as IrregularXSect;
                             }
                             if (CurrIrregular != null)
                             {
                                 arrFround[0] = ArrSplitStrs[3].ToDoubleDef(0);
                                 arrFround[1] = ArrSplitStrs[4].ToDoubleDef(0);
                                 arrFround[2] = ArrSplitStrs[5].ToDoubleDef(0);
-                                CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.EN_IRREGULAR, new double[] { CurrIrregular.EntityHandle });
+                                CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION, new double[] { CurrIrregular.EntityHandle });
                             }
                             break;
                         case "PARABOLIC":
                             double[] arrPara = new double[2];
                             arrPara[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrPara[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.EN_PARABOLIC, arrPara);
+                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.PARABOLIC, arrPara);
                             break;
                         case "POWER":
                             double[] arrFilled = new double[3];
                             arrFilled[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrFilled[1] = ArrSplitStrs[3].ToDoubleDef(0);
                             arrFilled[2] = ArrSplitStrs[4].ToDoubleDef(0);
-                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.EN_POWER, arrFilled);
+                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.POWER, arrFilled);
                             break;
                         case "RECTANGULAR":
                             double[] arrSem = new double[2];
                             arrSem[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrSem[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.EN_RECTANGULAR, arrSem);
+                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR, arrSem);
                             break;
                         case "TRAPEZOIDAL":
                             double[] arrTra = new double[4];
@@ -214,18 +196,18 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             arrTra[1] = ArrSplitStrs[3].ToDoubleDef(0);
                             arrTra[2] = ArrSplitStrs[4].ToDoubleDef(0);
                             arrTra[3] = ArrSplitStrs[5].ToDoubleDef(0);
-                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.EN_TRAPEZOIDAL, arrTra);
+                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.TRAPEZOIDAL, arrTra);
                             break;
                         case "TRIANGULAR":
                             double[] arrTrg = new double[2];
                             arrTrg[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrTrg[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.EN_TRIANGULAR, arrTrg);
+                            CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.TRIANGULAR, arrTrg);
                             break;
                     }
                     break;
 
-                case CONVEYANCE_TYPE.EN_CULVERT:
+                case CONVEYANCE_TYPE.CULVERT:
                      Culvert CurrCulvert = CurrLink as Culvert;
                     CurrCulvert.NumberOfBarrels = ArrSplitStrs[6].ToIntDef(0);
                     switch (ArrSplitStrs[1].Trim())
@@ -234,36 +216,36 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             double[] arrArch = new double[2];
                             arrArch[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrArch[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.EN_ARCH, arrArch);
+                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.ARCH, arrArch);
                             break;
                         case "PIPE_ARCH":
                             double[] arrCircular = new double[2];
                             arrCircular[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrCircular[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.EN_PIPE_ARCH, arrCircular);
+                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.PIPE_ARCH, arrCircular);
                             break;
                         case "RECT_CLOSED":
                             double[] arrClosed = new double[2];
                             arrClosed[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrClosed[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.EN_RECT_CLOSED, arrClosed);
+                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.BOX, arrClosed);
                             break;
                         case "CIRCULAR":
                             double[] arrFilCircular = new double[1];
                             arrFilCircular[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.EN_CIRCULAR, arrFilCircular);
+                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.CIRCULAR, arrFilCircular);
                             break;
                         case "HORIZ_ELLIPSE":
                             double[] arrGot = new double[2];
                             arrGot[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrGot[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.EN_HORIZ_ELLIPSE, arrGot);
+                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.HORIZONTAL_ELLIPSE, arrGot);
                             break;
                         case "VERT_ELLIPSE":
                             double[] arrt = new double[2];
                             arrt[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrt[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.EN_VERT_ELLIPSE, arrt);
+                            CurrCulvert.SetShape(CULVERT_SHAPE_TYPE.VERTICAL_ELLIPSE, arrt);
                             break;
                     }
                     break;
@@ -282,30 +264,30 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 switch (CurrControlNode.ControlNodeType)
                 {
-                    case CONTROL_NODE_TYPE.EN_ORIFICE:
+                    case CONTROL_NODE_TYPE.ORIFICE:
                         Orifice CurrOrifice = CurrControlNode as Orifice;
                         switch (ArrSplitStrs[1].Trim())
                         {
                             case "CIRCULAR":
                                 double[] circular = new double[1];
                                 circular[0] = ArrSplitStrs[2].ToDoubleDef(0);
-                                CurrOrifice.SetShape(ORIFICE_SHAPE_TYPE.EN_CIRCULAR, circular);
+                                CurrOrifice.SetShape(ORIFICE_SHAPE_TYPE.CIRCULAR, circular);
                                 break;
                             case "RECT_OPEN":
                                 double[] rectOpen = new double[2];
                                 rectOpen[0] = ArrSplitStrs[2].ToDoubleDef(0);
                                 rectOpen[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                                CurrOrifice.SetShape(ORIFICE_SHAPE_TYPE.EN_RECT_OPEN, rectOpen);
+                                CurrOrifice.SetShape(ORIFICE_SHAPE_TYPE.RECTANGULAR, rectOpen);
                                 break;
                             case "RECT_CLOSED":
                                 double[] rectClosed = new double[2];
                                 rectClosed[0] = ArrSplitStrs[2].ToDoubleDef(0);
                                 rectClosed[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                                CurrOrifice.SetShape(ORIFICE_SHAPE_TYPE.EN_RECT_OPEN, rectClosed);
+                                CurrOrifice.SetShape(ORIFICE_SHAPE_TYPE.RECTANGULAR, rectClosed);
                                 break;
                         }
                         break;
-                    case CONTROL_NODE_TYPE.EN_WEIR:
+                    case CONTROL_NODE_TYPE.WEIR:
                         Weir CurrWeir = CurrControlNode as Weir;
                         switch (ArrSplitStrs[1].Trim())
                         {
@@ -313,7 +295,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 double[] rectOpen = new double[2];
                                 rectOpen[0] = ArrSplitStrs[2].ToDoubleDef(0);
                                 rectOpen[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                                CurrWeir.SetShape(WEIR_TYPE.EN_RECT_OPEN, rectOpen);
+                                CurrWeir.SetShape(WEIR_TYPE.RECTANGULAR, rectOpen);
                                 break;
                             case "TRAPEZOIDAL":
                                 double[] tra = new double[4];
@@ -321,13 +303,13 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 tra[1] = ArrSplitStrs[3].ToDoubleDef(0);
                                 tra[2] = ArrSplitStrs[4].ToDoubleDef(0);
                                 tra[3] = ArrSplitStrs[5].ToDoubleDef(0);
-                                CurrWeir.SetShape(WEIR_TYPE.EN_TRAPEZOIDAL, tra);
+                                CurrWeir.SetShape(WEIR_TYPE.TRAPEZOIDAL, tra);
                                 break;
                             case "TRIANGULAR":
                                 double[] tri = new double[2];
                                 tri[0] = ArrSplitStrs[2].ToDoubleDef(0);
                                 tri[1] = ArrSplitStrs[3].ToDoubleDef(0);
-                                CurrWeir.SetShape(WEIR_TYPE.EN_TRIANGULAR, tri);
+                                CurrWeir.SetShape(WEIR_TYPE.V_NOTCH, tri);
                                 break;
                         }
                         break;

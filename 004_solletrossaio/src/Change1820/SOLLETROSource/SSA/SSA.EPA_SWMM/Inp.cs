@@ -6,10 +6,8 @@ using System.Text;
 namespace Autodesk.SOLLETRO.SSA.IO
 {
     using ElementUtils;
-    using UI;
     using Autodesk.SOLLETRO.Utils;
     using ICSharpCode.SharpZipLib.Zip;
-    using ICSharpCode.SharpZipLib.Zip.Streams;
 
     public partial class InpAccess
     {
@@ -87,7 +85,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             _SubbasinBuilder.AppendFormat(" {0, -16}", "*");
                         }
 
-                        if (CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.BOTH, currSubbasin.OutletHandle) != null)
+                        if (CurrDoc.GetNode(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_ENTITY_HANDLE, currSubbasin.OutletHandle) != null)
                         {
                             _SubbasinBuilder.AppendFormat(" {0, -16}", CurrDoc.Nodes.Cast<Autodesk.SOLLETRO.Data.SOLLETROObject>().GetLabelDef(currSubbasin.OutletHandle, "*"));
                         }
@@ -189,15 +187,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         _SubareaBuilder.AppendFormat(" {0, -10}", Convert.ToString(_currSubbasin.SubArea.ImperviousArea.NoDepression));
 
 
-                        if (Convert.ToString(_currSubbasin.Epaswmm.InternalRouting) == Data.INTERNAL_ROUTING.OUTLET.ToString())
+                        if (Convert.ToString(_currSubbasin.Epaswmm.InternalRouting) == Data.INTERNAL_ROUTING.DIRECT_TO_OUTLET.ToString())
                         {
                             _SubareaBuilder.AppendFormat(" {0, -10}", Convert.ToString(INP.INP_INTERNAL_ROUTING.OUTLET));
                         }
-                        else if (Convert.ToString(_currSubbasin.Epaswmm.InternalRouting) == Data.INTERNAL_ROUTING.IMPERV.ToString())
+                        else if (Convert.ToString(_currSubbasin.Epaswmm.InternalRouting) == Data.INTERNAL_ROUTING.PERVIOUS_TO_IMPERVIOUS.ToString())
                         {
                             _SubareaBuilder.AppendFormat(" {0, -10}", Convert.ToString(INP.INP_INTERNAL_ROUTING.IMPERVIOUS));
                         }
-                        else if (Convert.ToString(_currSubbasin.Epaswmm.InternalRouting) == Data.INTERNAL_ROUTING.PERV.ToString())
+                        else if (Convert.ToString(_currSubbasin.Epaswmm.InternalRouting) == Data.INTERNAL_ROUTING.IMPERVIOUS_TO_PERVIOUS.ToString())
                         {
                             _SubareaBuilder.AppendFormat(" {0, -10}", Convert.ToString(INP.INP_INTERNAL_ROUTING.PERVIOUS));
                         }
@@ -259,7 +257,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 switch (m_WritingMode)
                 {
                     case INP.WRITING_MODE.DEFAULT:
-                        if (CurrDoc.ProjectOptions.InfiltrationMethod == Data.EPA_INFILTRATION_METHODS.MOD_HORTON)
+                        if (CurrDoc.ProjectOptions.InfiltrationMethod == Data.EPA_INFILTRATION_METHODS.HORTON)
                         {                      
                             _InfiltrationBuilder.AppendFormat(_FullHortonInfiltrationFormat, _PartialHortonInfiltrationData);
                         }
@@ -277,7 +275,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         break;
 
                     case INP.WRITING_MODE.INPUT_DETAIL:
-                        if (CurrDoc.ProjectOptions.InfiltrationMethod == Data.EPA_INFILTRATION_METHODS.MOD_HORTON)
+                        if (CurrDoc.ProjectOptions.InfiltrationMethod == Data.EPA_INFILTRATION_METHODS.HORTON)
                         {
                             _InfiltrationBuilder.AppendFormat(_FullHortonInfiltrationFormat, _FullHortonInfiltrationData);
                         }
@@ -311,7 +309,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         _InfiltrationBuilder.AppendFormat("  {0, -16}", currSubbasin.Label);
 
-                        if (CurrDoc.ProjectOptions.InfiltrationMethod == Data.EPA_INFILTRATION_METHODS.MOD_HORTON)
+                        if (CurrDoc.ProjectOptions.InfiltrationMethod == Data.EPA_INFILTRATION_METHODS.HORTON)
                         {
                             _InfiltrationBuilder.AppendFormat(" {0, -10}", Convert.ToString(currSubbasin.Epaswmm.Infiltration.Horton.MaxInfilRate));
                             _InfiltrationBuilder.AppendFormat(" {0, -10}", Convert.ToString(currSubbasin.Epaswmm.Infiltration.Horton.MinInfilRate));

@@ -269,7 +269,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						case Data.CURVE_TYPE.PUMP_EFFICIENCY:
 						case Data.CURVE_TYPE.RECIRCULATION_DIRECTION:
 						case Data.CURVE_TYPE.RECIRCULATION_FRACTION:
-						case Data.CURVE_TYPE.UNIT_HYDROGRAPH:
+						case Data.CURVE_TYPE.HEC1_UNIT_HYDROGRAPH:
 						case Data.CURVE_TYPE.OFFSTREAM_STORAGE:
 							break;
 						default:
@@ -313,15 +313,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			{
 				switch (CurrCurveType)
 				{
-				case Data.CURVE_TYPE.DIVERSION:
-					CurveType = Data.CURVE_TYPE.DIVERSION.ToString().ToLower();
+				case Data.CURVE_TYPE.FLOW_DIVERSION:
+					CurveType = Data.CURVE_TYPE.FLOW_DIVERSION.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				case Data.CURVE_TYPE.FLOODING_WEIR:
 					CurveType = INP.INPCURVE_TYPE.DIVERSION.ToString();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
-				case Data.CURVE_TYPE.INLET_CURVE:
+				case Data.CURVE_TYPE.INLET:
 					if (m_SectionWritingMode == AINP.SECTION_WRITING_MODE.SIMULATION)
 					{
 						CurveType = INP.INPCURVE_TYPE.DIVERSION.ToString();
@@ -332,27 +332,27 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						CurveType = INP.INPCURVE_TYPE.INLETCURVE.ToString();
 					}
 					break;
-				case Data.CURVE_TYPE.TIDAL_CURVE:
+				case Data.CURVE_TYPE.OUTFALL_TIDAL:
 					CurveType = INP.INPCURVE_TYPE.TIDAL.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
-				case Data.CURVE_TYPE.PUMP_F1:
+				case Data.CURVE_TYPE.PUMP_TYPE1:
 					CurveType = INP.INPCURVE_TYPE.PUMP1.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
-				case Data.CURVE_TYPE.PUMP_F2:
+				case Data.CURVE_TYPE.PUMP_TYPE2:
 					CurveType = INP.INPCURVE_TYPE.PUMP2.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
-				case Data.CURVE_TYPE.PUMP_F3:
+				case Data.CURVE_TYPE.PUMP_TYPE3:
 					CurveType = INP.INPCURVE_TYPE.PUMP3.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
-				case Data.CURVE_TYPE.PUMP_F4:
+				case Data.CURVE_TYPE.PUMP_TYPE4:
 					CurveType = INP.INPCURVE_TYPE.PUMP4.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
-				case Data.CURVE_TYPE.RATING:
+				case Data.CURVE_TYPE.OUTLET_RATING:
 					CurveType = INP.INPCURVE_TYPE.RATING.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
@@ -360,12 +360,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
 					CurveType = INP.INPCURVE_TYPE.SHAPE.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
-				case Data.CURVE_TYPE.CONTROL_CURVE:
+				case Data.CURVE_TYPE.CONTROL_SETTINGS:
 					CurveType = INP.INPCURVE_TYPE.CONTROL.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				default:
-					CurveType = Data.CURVE_TYPE.DIVERSION.ToString().ToLower();
+					CurveType = Data.CURVE_TYPE.FLOW_DIVERSION.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				}

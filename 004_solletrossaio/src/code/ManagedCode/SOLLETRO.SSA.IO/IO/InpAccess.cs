@@ -13,12 +13,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
         // write ssa entities to last specified files
         private bool WriteSSAEntities(SSADocument CurrDoc, StreamWriter InpStreamWriter)
         {
-            Climate.EVAPORATION evap_defaults;
-            evap_defaults = new Climate.EVAPORATION();
+            Data.Climate.EVAPORATION evap_defaults;
+            evap_defaults = new Data.Climate.EVAPORATION();
             evap_defaults.InitDefaults();
 
-            Climate.TEMPRATURE temp_defaults;
-            temp_defaults = new Climate.TEMPRATURE();
+            Data.Climate.TEMPRATURE temp_defaults;
+            temp_defaults = new Data.Climate.TEMPRATURE();
             temp_defaults.InitDefaults();
 
             try
@@ -45,50 +45,50 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     WriteGroundwater(CurrDoc, InpStreamWriter);
                 if (CurrDoc.SnowPacks != null && CurrDoc.SnowPacks.Count() > 0)
                     WriteSnowpacks(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.NODE_TYPE_VALUE,
-                    SOLLETRO.Data.NODE_TYPE.JUNCTION) != null)
+                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.ON_NODE_TYPE,
+                    SOLLETRO.Data.NODE_TYPE.JUNCTION).Count > 0)
                     WriteJunctions(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.NODE_TYPE_VALUE,
-                    SOLLETRO.Data.NODE_TYPE.OUTFALL) != null)
+                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.ON_NODE_TYPE,
+                    SOLLETRO.Data.NODE_TYPE.OUTFALL).Count > 0)
                     WriteOutfalls(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.NODE_TYPE_VALUE,
-                    SOLLETRO.Data.NODE_TYPE.DIVIDER) != null)
+                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.ON_NODE_TYPE,
+                    SOLLETRO.Data.NODE_TYPE.FLOW_DIVERSION).Count > 0)
                     WriteDividers(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.NODE_TYPE_VALUE,
-                    SOLLETRO.Data.NODE_TYPE.DIV_INLET_PROP) != null)
+                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.ON_NODE_TYPE,
+                    SOLLETRO.Data.NODE_TYPE.INLET).Count > 0)
                     WriteDivInletProp(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.NODE_TYPE_VALUE,
-                    SOLLETRO.Data.NODE_TYPE.STORAGE) != null)
+                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.ON_NODE_TYPE,
+                    SOLLETRO.Data.NODE_TYPE.STORAGE).Count > 0)
                     WriteStorageNode(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.LINK_TYPE.CONDUIT) != null)
+                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.ON_LINK_TYPE,
+                    SOLLETRO.Data.LINK_TYPE.CONVEYANCE_LINK).Count > 0)
                     WriteConduits(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.CONTROL_NODE_TYPE.PUMP) != null)
+                if (CurrDoc.ControlNodes.SearchNodes(SOLLETRO.Data.CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE,
+                    SOLLETRO.Data.CONTROL_NODE_TYPE.PUMP).Count > 0)
                     WritePumps(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.CONTROL_NODE_TYPE.ORIFICE) != null)
+                if (CurrDoc.ControlNodes.SearchNodes(SOLLETRO.Data.CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE,
+                    SOLLETRO.Data.CONTROL_NODE_TYPE.ORIFICE).Count > 0)
                     WriteOrifices(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.CONTROL_NODE_TYPE.WEIR) != null)
+                if (CurrDoc.ControlNodes.SearchNodes(SOLLETRO.Data.CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE,
+                    SOLLETRO.Data.CONTROL_NODE_TYPE.WEIR).Count > 0)
                     WriteWeirs(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.CONTROL_NODE_TYPE.OUTLET) != null)
+                if (CurrDoc.ControlNodes.SearchNodes(SOLLETRO.Data.CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE,
+                    SOLLETRO.Data.CONTROL_NODE_TYPE.OUTLET).Count > 0)
                     WriteOutlets(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.NODE_TYPE_VALUE,
-                    SOLLETRO.Data.NODE_TYPE.DIV_INLET_PROP) != null)
+                if (CurrDoc.Nodes.SearchNodes(SOLLETRO.Data.NODE_SEARCH_ON.ON_NODE_TYPE,
+                    SOLLETRO.Data.NODE_TYPE.INLET).Count > 0)
                     WriteRoadlink(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.LINK_TYPE.CONDUIT) != null ||
-                    CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.CONTROL_NODE_TYPE.WEIR) != null ||
-                    CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.CONTROL_NODE_TYPE.ORIFICE) != null)
+                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.ON_LINK_TYPE,
+                    SOLLETRO.Data.LINK_TYPE.CONVEYANCE_LINK).Count > 0 ||
+                    CurrDoc.ControlNodes.SearchNodes(SOLLETRO.Data.CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE,
+                    SOLLETRO.Data.CONTROL_NODE_TYPE.WEIR).Count > 0 ||
+                    CurrDoc.ControlNodes.SearchNodes(SOLLETRO.Data.CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE,
+                    SOLLETRO.Data.CONTROL_NODE_TYPE.ORIFICE).Count > 0)
                     WriteXSection(CurrDoc, InpStreamWriter);
                 if (CurrDoc.IrregularXSectList != null && CurrDoc.IrregularXSectList.Count() > 0)
                     WriteTransects(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.LINK_TYPE_VALUE,
-                    SOLLETRO.Data.LINK_TYPE.CONDUIT) != null)
+                if (CurrDoc.Links.SearchLinks(SOLLETRO.Data.LINK_SEARCH_ON.ON_LINK_TYPE,
+                    SOLLETRO.Data.LINK_TYPE.CONVEYANCE_LINK).Count > 0)
                     WriteLosses(CurrDoc, InpStreamWriter);
                 if (CurrDoc.ControlRules != null && CurrDoc.ControlRules.Count() > 0)
                     WriteControls(CurrDoc, InpStreamWriter);
@@ -174,7 +174,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     DefaultValue = DefaultValue.Insert(DefaultValue.Length, "]");
                 }
 
-                if (InputDetail != null)
+                if (string.IsNullOrEmpty(InputDetail))
+                {
+                    InputDetail = DefaultValue;
+                }
+                else
                 {
                     InputDetail = InputDetail.Insert(0, "[");
                     InputDetail = InputDetail.Insert(InputDetail.Length, "]");
@@ -188,6 +192,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                     case INP.WRITING_MODE.INPUT_DETAIL:
                         InpStreamWriter.WriteLine(InputDetail);
+                        break;
+
+                    default:
+                        InpStreamWriter.WriteLine(DefaultValue);
                         break;
                 }
             }

@@ -60,9 +60,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						if (fields[INP_HYDROGRAPH_PROPERTIES.RAINGAGE_MONTH.GetHashCode()].ToString() != "*")
 						{
 							rainGageName = fields[INP_HYDROGRAPH_PROPERTIES.RAINGAGE_MONTH.GetHashCode()].ToString();
-							if (CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.NAME, rainGageName) != null)
+							if (CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.ON_LABEL, rainGageName) != null)
 							{
-								hydrograph.RainGageHandle = CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.NAME, rainGageName).EntityHandle;
+								hydrograph.RainGageHandle = CurrDoc.RainGages.GetRaingages(RAINGAGE_SEARCH_ON.ON_LABEL, rainGageName).EntityHandle;
 							}
 						}
 					}
@@ -169,15 +169,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
 					}
 					nodeName = Convert.ToString(fields[INP_INFLOW_PROPERTIES.NODE.GetHashCode()]);
 					nodeHandle = 0L;
-					if (CurrDoc.GetNode(NODE_SEARCH_ON.NAME, nodeName) != null)
+					if (CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeName) != null)
 					{
-						nodeHandle = CurrDoc.GetNode(NODE_SEARCH_ON.NAME, nodeName).EntityHandle;
+						nodeHandle = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeName).EntityHandle;
 					}
 					if (nodeHandle <= 0)
 					{
 						continue;
 					}
-					inflow = CurrDoc.Inflows.GetInflow(INFLOW_SEARCH_ON.NODE_HANDLE, nodeHandle);
+					inflow = CurrDoc.Inflows.GetInflow(INFLOW_SEARCH_ON.ON_NODE_HANDLE, nodeHandle);
 					if (inflow == null)
 					{
 						inflow = new Inflow();
@@ -186,9 +186,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
 					}
 					inflow.NodeHandle = nodeHandle;
 					hydrographName = Convert.ToString(fields[INP_INFLOW_PROPERTIES.PARAMETER.GetHashCode()]);
-					if (CurrDoc.RDIIHydrographs.GetHydrograph(HYDROGRAPH_SEARCH_ON.NAME, hydrographName) != null)
+					if (CurrDoc.RDIIHydrographs.GetHydrograph(HYDROGRAPH_SEARCH_ON.ON_LABEL, hydrographName) != null)
 					{
-						inflow.RDIIHydroHandle = CurrDoc.RDIIHydrographs.GetHydrograph(HYDROGRAPH_SEARCH_ON.NAME, hydrographName).EntityHandle;
+						inflow.RDIIHydroHandle = CurrDoc.RDIIHydrographs.GetHydrograph(HYDROGRAPH_SEARCH_ON.ON_LABEL, hydrographName).EntityHandle;
 					}
 					if (fieldCount == fields.Length)
 					{
@@ -259,9 +259,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						link = new Culvert();
 						link.Type = CONVEYANCE_TYPE.CULVERT;
 						break;
-					case CONVEYANCE_TYPE.OTHER_BRANCH:
+					case CONVEYANCE_TYPE.DIRECT:
 						link = new SSALink();
-						link.Type = CONVEYANCE_TYPE.OTHER_BRANCH;
+						link.Type = CONVEYANCE_TYPE.DIRECT;
 						break;
 					default:
 						link = new Pipe();
@@ -272,14 +272,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
 					link.Description = section.Description;
 					link.Label = Convert.ToString(fields[INP_CONDUIT_PROPERTIES.LABEL.GetHashCode()]);
 					inletNodeName = Convert.ToString(fields[INP_CONDUIT_PROPERTIES.INLET_NODE.GetHashCode()]);
-					link.FromNode = CurrDoc.GetNode(NODE_SEARCH_ON.NAME, inletNodeName);
+					link.FromNode = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, inletNodeName);
 					outletNodeName = Convert.ToString(fields[INP_CONDUIT_PROPERTIES.OUTLET_NODE.GetHashCode()]);
-					link.ToNode = CurrDoc.GetNode(NODE_SEARCH_ON.NAME, outletNodeName);
+					link.ToNode = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, outletNodeName);
 					CONVEYANCE_PHYSICAL_PROPERTIES physicalProps = link.PhysicalProps;
 					physicalProps.Length = fields[INP_CONDUIT_PROPERTIES.LENGTH.GetHashCode()].ToDoubleDef(0.0);
 					physicalProps.ManningRoughness = fields[INP_CONDUIT_PROPERTIES.MANNING_ROUGHNESS.GetHashCode()].ToDoubleDef(0.0);
-					physicalProps.InletInvertElevation = CurrDoc.GetNode(NODE_SEARCH_ON.NAME, inletNodeName).InvertElevation + fields[INP_CONDUIT_PROPERTIES.INLET_HEIGHT.GetHashCode()].ToDoubleDef(0.0);
-					physicalProps.OutletInvertElevation = CurrDoc.GetNode(NODE_SEARCH_ON.NAME, outletNodeName).InvertElevation + fields[INP_CONDUIT_PROPERTIES.OUTLET_HEIGHT.GetHashCode()].ToDoubleDef(0.0);
+					physicalProps.InletInvertElevation = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, inletNodeName).InvertElevation + fields[INP_CONDUIT_PROPERTIES.INLET_HEIGHT.GetHashCode()].ToDoubleDef(0.0);
+					physicalProps.OutletInvertElevation = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, outletNodeName).InvertElevation + fields[INP_CONDUIT_PROPERTIES.OUTLET_HEIGHT.GetHashCode()].ToDoubleDef(0.0);
 					CONVEYANCE_FLOW_PROPERTIES flowProps = link.FlowProps;
 					flowProps.IntialFlow = fields[INP_CONDUIT_PROPERTIES.INITIAL_FLOW.GetHashCode()].ToDoubleDef(0.0);
 					flowProps.MaxFlow = fields[INP_CONDUIT_PROPERTIES.MAXIMUM_FLOW.GetHashCode()].ToDoubleDef(0.0);
@@ -321,13 +321,13 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						continue;
 					}
 					nodeName = fields[0];
-					inlet = (Inlet)CurrDoc.GetNode(NODE_SEARCH_ON.NAME, nodeName);
+					inlet = (Inlet)CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeName);
 					INLET_PHYSICAL_PROPERTIES physicalProps = inlet.PhysicalProps;
 					if (fields[INP_INLET_PROPERTIES.BYPASS_LINK.GetHashCode()] != "*")
 					{
-						if (CurrDoc.GetLink(LINK_SEARCH_ON.NAME, fields[INP_INLET_PROPERTIES.BYPASS_LINK.GetHashCode()]) != null)
+						if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, fields[INP_INLET_PROPERTIES.BYPASS_LINK.GetHashCode()]) != null)
 						{
-							physicalProps.ByPassLinkHandle = CurrDoc.GetLink(LINK_SEARCH_ON.NAME, fields[INP_INLET_PROPERTIES.BYPASS_LINK.GetHashCode()]).EntityHandle;
+							physicalProps.ByPassLinkHandle = CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, fields[INP_INLET_PROPERTIES.BYPASS_LINK.GetHashCode()]).EntityHandle;
 						}
 						inlet.PhysicalProps = physicalProps;
 					}
@@ -358,10 +358,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						continue;
 					}
 					nodeName = fields[0];
-					flowDiversion = (FlowDiversion)CurrDoc.GetNode(NODE_SEARCH_ON.NAME, nodeName);
-					if (fields[INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK.GetHashCode()] != "*" && CurrDoc.GetLink(LINK_SEARCH_ON.NAME, fields[INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK.GetHashCode()]) != null)
+					flowDiversion = (FlowDiversion)CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeName);
+					if (fields[INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK.GetHashCode()] != "*" && CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, fields[INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK.GetHashCode()]) != null)
 					{
-						flowDiversion.DivertedLinkHandle = CurrDoc.GetLink(LINK_SEARCH_ON.NAME, fields[INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK.GetHashCode()]).EntityHandle;
+						flowDiversion.DivertedLinkHandle = CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, fields[INP_FLOWDIVERSION_PROPERTIES.DIVERTED_LINK.GetHashCode()]).EntityHandle;
 					}
 				}
 			}
@@ -390,7 +390,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						continue;
 					}
 					linkName = Convert.ToString(fields[INP_LOSSES_PROPERTIES.LABEL.GetHashCode()]);
-					link = (SSALink)CurrDoc.GetLink(LINK_SEARCH_ON.NAME, linkName);
+					link = (SSALink)CurrDoc.GetLink(LINK_SEARCH_ON.ON_LABEL, linkName);
 					if (link != null)
 					{
 						CONVEYANCE_FLOW_PROPERTIES flowProps = link.FlowProps;

@@ -123,7 +123,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             try
             {
-                currNodes = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.BYTYPE, NODE_TYPE.OUTFALL);
+                currNodes = CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.OUTFALL);
 
                 if ((null != currNodes) && (currNodes.Count > 0))
                 {
@@ -174,11 +174,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 case OUTFALL_TYPE.FIXED:
                                     strMain.AppendFormat("  {0,-16}", currNode.WaterElevation);
                                     break;
-                                case OUTFALL_TYPE.TIDAL:
+                                case OUTFALL_TYPE.TIDAL_CURVE:
                                     strMain.AppendFormat("  {0,-16}", CurrDoc.Curves.Cast<SOLLETROObject>().GetLabelDef(currNode.TidalCurveHandle, "*"));
                                     break;
-                                case OUTFALL_TYPE.TIMESERIES:
-                                    TimeSeries timeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.BYHANDLE, currNode.TimeSeriesHandle);
+                                case OUTFALL_TYPE.TIME_SERIES:
+                                    TimeSeries timeSeries = CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_ENTITY_HANDLE, currNode.TimeSeriesHandle);
                                     if (timeSeries != null)
                                     {
                                         strMain.AppendFormat("  {0,-16}", CurrDoc.TimeSeriesList.Cast<SOLLETROObject>().GetLabelDef(currNode.TimeSeriesHandle, "*"));
@@ -222,7 +222,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             #endregion
             try
             {
-                currControlNodes = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.BYTYPE, new object[] { CONTROL_NODE_TYPE.PUMP });
+                currControlNodes = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE, new object[] { CONTROL_NODE_TYPE.PUMP });
                 if ((null != currControlNodes) && (currControlNodes.Count > 0))
                 {
                     this.WriteSectionTag(INP.INP_SECTIONS.PUMPS.ToString(), InpStreamWriter, secDescr);
@@ -306,7 +306,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             #endregion
             try
             {
-                currControlNodes = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.BYTYPE, new object[] { CONTROL_NODE_TYPE.ORIFICE });
+                currControlNodes = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE, new object[] { CONTROL_NODE_TYPE.ORIFICE });
                 if ((null != currControlNodes) && (currControlNodes.Count > 0))
                 {
                     this.WriteSectionTag(INP.INP_SECTIONS.ORIFICES.ToString(), InpStreamWriter, secDescr);
@@ -399,7 +399,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             try
             {
-                currControlNodes = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.BYTYPE, new object[] { CONTROL_NODE_TYPE.WEIR });
+                currControlNodes = CurrDoc.ControlNodes.SearchNodes(CONTROL_NODE_SEARCH_ON.ON_CONTROL_NODE_TYPE, new object[] { CONTROL_NODE_TYPE.WEIR });
 
                 if ((null != currControlNodes) && (currControlNodes.Count > 0))
                 {
@@ -442,11 +442,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             // OutNode
                             strMain.AppendFormat(" {0,-16} {1,-16}", fromNode.Label, ToNode.Label);
                             //Type
-                            if (currWeir.Type.ToString().ToUpper() == WEIR_TYPE.VNOTCH.ToString())
+                            if (currWeir.Type.ToString().ToUpper() == WEIR_TYPE.V_NOTCH.ToString())
                             {
                                 strMain.AppendFormat(" {0,-12}", "V-NOTCH");
                             }
-                            else if (currWeir.Type.ToString().ToUpper() == WEIR_TYPE.SIDEFLOW.ToString())
+                            else if (currWeir.Type.ToString().ToUpper() == WEIR_TYPE.SIDE_FLOW.ToString())
                             {
                                 strMain.AppendFormat(" {0,-12}", "SIDEFLOW");
                             }
@@ -461,15 +461,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             //Gate
                             strMain.AppendFormat(" {0,-4}", currWeir.IsFlapGate ? "YES" : "NO");
                             //Contracation
-                            if (currWeir.ContractionType == WEIR_CONTRACTION_TYPE.NONE)
+                            if (currWeir.ContractionType == WEIR_CONTRACTION_TYPE.NO_END)
                             {
                                 strMain.AppendFormat(" {0,-10}", 0);
                             }
-                            else if (currWeir.ContractionType == WEIR_CONTRACTION_TYPE.ONE)
+                            else if (currWeir.ContractionType == WEIR_CONTRACTION_TYPE.ONE_END)
                             {
                                 strMain.AppendFormat(" {0,-10}", 1);
                             }
-                            else if (currWeir.ContractionType == WEIR_CONTRACTION_TYPE.TWO)
+                            else if (currWeir.ContractionType == WEIR_CONTRACTION_TYPE.TWO_END)
                             {
                                 strMain.AppendFormat(" {0,-10}", 2);
                             }
