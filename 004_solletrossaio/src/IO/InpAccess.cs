@@ -297,6 +297,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     break;
                 }
             }
+            if (arrValue == null || arrValue.Length == 0 || arrValue[0] != LinkLabel)
+            {
+                return CONVEYANCE_TYPE.PIPE;
+            }
             currShape = (INP_CONVEYANCE_SHAPES)Enum.Parse(typeof(INP_CONVEYANCE_SHAPES), arrValue[1].ToUpper());
             if (arrValue.Length > 7)
             {

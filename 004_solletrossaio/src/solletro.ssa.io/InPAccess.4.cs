@@ -285,43 +285,43 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     Convert.ToString(CurrDoc.ProjectOptions.MinConduitSlope));
                 strReadLine.AppendLine();
 
-                if (CurrDoc.AnalysisOption.IsComputeRunoff == true)
+                if (CurrDoc.AnalysisOption.IsComputeRunoff == false)
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.IGNORE_RAINFALL.ToString(), 
-                        CurrDoc.AnalysisOption.IsComputeRunoff ? "YES" : "NO");
+                        CurrDoc.AnalysisOption.IsComputeRunoff ? "NO" : "YES");
                     strReadLine.AppendLine();
                 }
 
-                if (CurrDoc.AnalysisOption.IsComputeWaterQaulity == true)
+                if (CurrDoc.AnalysisOption.IsComputeWaterQaulity == false)
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.IGNORE_QUALITY.ToString(), 
-                        CurrDoc.AnalysisOption.IsComputeWaterQaulity ? "YES" : "NO");
+                        CurrDoc.AnalysisOption.IsComputeWaterQaulity ? "NO" : "YES");
                     strReadLine.AppendLine();
                 }
 
-                if (CurrDoc.AnalysisOption.IsComputeFlowRouting == true)
+                if (CurrDoc.AnalysisOption.IsComputeFlowRouting == false)
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.IGNORE_ROUTING.ToString(), 
-                        CurrDoc.AnalysisOption.IsComputeFlowRouting ? "YES" : "NO");
+                        CurrDoc.AnalysisOption.IsComputeFlowRouting ? "NO" : "YES");
                     strReadLine.AppendLine();
                 }
 
-                if (CurrDoc.AnalysisOption.IsComputeSnowMelt == true)
+                if (CurrDoc.AnalysisOption.IsComputeSnowMelt == false)
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.IGNORE_SNOWMELT.ToString(), 
-                        CurrDoc.AnalysisOption.IsComputeSnowMelt ? "YES" : "NO");
+                        CurrDoc.AnalysisOption.IsComputeSnowMelt ? "NO" : "YES");
                     strReadLine.AppendLine();
                 }
 
-                if (CurrDoc.AnalysisOption.IsComputeGorundWater == true)
+                if (CurrDoc.AnalysisOption.IsComputeGorundWater == false)
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.IGNORE_GROUNDWATER.ToString(), 
-                        CurrDoc.AnalysisOption.IsComputeGorundWater ? "YES" : "NO");
+                        CurrDoc.AnalysisOption.IsComputeGorundWater ? "NO" : "YES");
                     strReadLine.AppendLine();
                 }
                 InpStreamWriter.WriteLine(strReadLine);

@@ -342,7 +342,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         TypeValue = (int)Enum.Parse(typeof(INP_OUTLET_TYPE), PumpCurveData[0].ToString());
 
-                        (OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).Type = (Autodesk.SOLLETRO.SSA.Data.OUTLET_TYPE)Enum.Parse(typeof(SOLLETRO.SSA.Data.OUTFALL_TYPE), TypeValue.ToString());
+                        (OutletCNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Outlet).Type = (Autodesk.SOLLETRO.SSA.Data.OUTLET_TYPE)Enum.Parse(typeof(SOLLETRO.SSA.Data.OUTLET_TYPE), TypeValue.ToString());
 
                         TypeValue = (int)Enum.Parse(typeof(INP_OUTLET_REFERENCE), PumpCurveData[1].ToString());
 

@@ -59,7 +59,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             case INP_OPTION_TAGS.INFILTRATION:
                                 if (Enum.IsDefined(typeof(EPA_INFILTRATION_METHODS), Value.ToUpper()))
                                 {
-                                    CurrDoc.ProjectOptions.InfiltrationMethod = (EPA_INFILTRATION_METHODS)Enum.Parse(typeof(EPA_INFILTRATION_METHODS), Value);
+                                    CurrDoc.ProjectOptions.InfiltrationMethod = (EPA_INFILTRATION_METHODS)Enum.Parse(typeof(EPA_INFILTRATION_METHODS), Value.ToUpper());
                                 }
                                 else
                                 {
@@ -69,7 +69,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             case INP_OPTION_TAGS.FLOW_ROUTING:
                                 if (Enum.IsDefined(typeof(LINK_ROUTING_METHODS), Value.ToUpper()))
                                 {
-                                    CurrDoc.ProjectOptions.FlowRouting = (LINK_ROUTING_METHODS)Enum.Parse(typeof(LINK_ROUTING_METHODS), Value);
+                                    CurrDoc.ProjectOptions.FlowRouting = (LINK_ROUTING_METHODS)Enum.Parse(typeof(LINK_ROUTING_METHODS), Value.ToUpper());
                                 }
                                 else
                                 {
@@ -176,19 +176,19 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 CurrDoc.ProjectOptions.IsSkipSteadyState = (Value == "YES" ? true : false);
                                 break;
                             case INP_OPTION_TAGS.IGNORE_RAINFALL:
-                                CurrDoc.AnalysisOption.IsComputeRunoff = (Value == "YES" ? true : false);
+                                CurrDoc.AnalysisOption.IsComputeRunoff = (Value == "YES" ? false : true);
                                 break;
                             case INP_OPTION_TAGS.IGNORE_QUALITY:
-                                CurrDoc.AnalysisOption.IsComputeWaterQaulity = (Value == "YES" ? true : false);
+                                CurrDoc.AnalysisOption.IsComputeWaterQaulity = (Value == "YES" ? false : true);
                                 break;
                             case INP_OPTION_TAGS.IGNORE_ROUTING:
-                                CurrDoc.AnalysisOption.IsComputeFlowRouting = (Value == "YES" ? true : false);
+                                CurrDoc.AnalysisOption.IsComputeFlowRouting = (Value == "YES" ? false : true);
                                 break;
                             case INP_OPTION_TAGS.IGNORE_SNOWMELT:
-                                CurrDoc.AnalysisOption.IsComputeSnowMelt = (Value == "YES" ? true : false);
+                                CurrDoc.AnalysisOption.IsComputeSnowMelt = (Value == "YES" ? false : true);
                                 break;
                             case INP_OPTION_TAGS.IGNORE_GROUNDWATER:
-                                CurrDoc.AnalysisOption.IsComputeGorundWater = (Value == "YES" ? true : false);
+                                CurrDoc.AnalysisOption.IsComputeGorundWater = (Value == "YES" ? false : true);
                                 break;
                             case INP_OPTION_TAGS.FORCE_MAIN_EQUATION:
                                 CurrDoc.ProjectOptions.ForceMainEquation = (Value == "H-W" ? FORCE_MAINEQ_TYPES.HAZEN_WILLIAMS : FORCE_MAINEQ_TYPES.DARCY_WEISBACH);

@@ -227,11 +227,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else if (NewOutfall.OutfallType == OUTFALL_TYPE.FREE)
                         {
-                            NewOutfall.IsFlapGate = Convert.ToString(strElements[(int)INP_OUTFALL_PROPERTIES.STAGE_TABLE]) == "YES" ? true : false;
+                            NewOutfall.IsFlapGate = Convert.ToString(strElements[strElements.Length - 1]) == "YES" ? true : false;
                         }
                         else if (NewOutfall.OutfallType == OUTFALL_TYPE.NORMAL)
                         {
-                            NewOutfall.IsFlapGate = Convert.ToString(strElements[3]) == "YES" ? true : false;
+                            NewOutfall.IsFlapGate = Convert.ToString(strElements[strElements.Length - 1]) == "YES" ? true : false;
                         }
                         else if (NewOutfall.OutfallType == OUTFALL_TYPE.TIDAL_CURVE)
                         {
@@ -330,14 +330,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             NewDivider.CutoffFlow = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.PARAMETERS].ToDoubleDef(0);
                             NewDivider.RimElevation = NewDivider.InvertElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.MAX_DEPTH].ToDoubleDef(0);
-                            NewDivider.IntialWSEL = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.INITIAL_DEPTH].ToDoubleDef(0);
+                            NewDivider.IntialWSEL = NewDivider.InvertElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.INITIAL_DEPTH].ToDoubleDef(0);
                             NewDivider.SurchageElevation = NewDivider.RimElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.SURCHARGE_DEPTH].ToDoubleDef(0);
                             NewDivider.PondedArea = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.PONDED_AREA].ToDoubleDef(0);
                         }
                         else if (NewDivider.FlowDiversionType.ToString() == DIVIDER_TYPE.OVERFLOW.ToString())
                         {
                             NewDivider.RimElevation = NewDivider.InvertElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.MAX_DEPTH - 1].ToDoubleDef(0);
-                            NewDivider.IntialWSEL = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.INITIAL_DEPTH - 1].ToDoubleDef(0);
+                            NewDivider.IntialWSEL = NewDivider.InvertElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.INITIAL_DEPTH - 1].ToDoubleDef(0);
                             NewDivider.SurchageElevation = NewDivider.RimElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.SURCHARGE_DEPTH - 1].ToDoubleDef(0);
                             NewDivider.PondedArea = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.PONDED_AREA - 1].ToDoubleDef(0);
                         }
@@ -350,7 +350,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             dividerWeirProp.Height = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.PARAMETERS + 1].ToDoubleDef(0);
                             dividerWeirProp.Cofficent = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.PARAMETERS + 2].ToDoubleDef(0);
                             NewDivider.RimElevation = NewDivider.InvertElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.MAX_DEPTH + 2].ToDoubleDef(0);
-                            NewDivider.IntialWSEL = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.INITIAL_DEPTH + 2].ToDoubleDef(0);
+                            NewDivider.IntialWSEL = NewDivider.InvertElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.INITIAL_DEPTH + 2].ToDoubleDef(0);
                             NewDivider.SurchageElevation = NewDivider.RimElevation + strElements[(int)INP_FLOWDIVERSION_PROPERTIES.SURCHARGE_DEPTH + 2].ToDoubleDef(0);
                             NewDivider.PondedArea = strElements[(int)INP_FLOWDIVERSION_PROPERTIES.PONDED_AREA + 2].ToDoubleDef(0);
                             NewDivider.DividerWeirProperties = dividerWeirProp;

@@ -74,7 +74,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 CurrCurve = CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, ArrSplitStrs[3].ToString());
                                 arrDble[0] = CurrCurve.EntityHandle;
                             }
-                            arrDble[1] = ArrSplitStrs[3].ToDoubleDef(0);
+                            arrDble[1] = ArrSplitStrs[2].ToDoubleDef(0);
                             CurrPipe.SetShape(PIPE_SHAPE_TYPE.CUSTOM_GEOMETRY, arrDble);
                             break;
                         case "EGG":
@@ -99,7 +99,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             arrHorEllipse[1] = ArrSplitStrs[3].ToDoubleDef(0);
                             CurrPipe.SetShape(PIPE_SHAPE_TYPE.HORIZONTAL_ELLIPSE, arrHorEllipse);
                             break;
-                        case "HORSE_SHOE":
+                        case "HORSESHOE":
                             double[] arrhor = new double[1];
                             arrhor[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             CurrPipe.SetShape(PIPE_SHAPE_TYPE.HORSE_SHOE, arrhor);
@@ -184,7 +184,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             arrFilled[2] = ArrSplitStrs[4].ToDoubleDef(0);
                             CurrOpenChan.SetShape(OPEN_CHANNEL_SHAPE_TYPE.POWER, arrFilled);
                             break;
-                        case "RECTANGULAR":
+                        case "RECT_OPEN":
                             double[] arrSem = new double[2];
                             arrSem[0] = ArrSplitStrs[2].ToDoubleDef(0);
                             arrSem[1] = ArrSplitStrs[3].ToDoubleDef(0);
@@ -346,6 +346,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             Comment = arrSplit[1];   
                         }
                         
+                        if (!Enum.IsDefined(typeof(INP_OPTION_TAGS), Type))
+                            continue;
                         INP_OPTION_TAGS CurrTag = (INP_OPTION_TAGS)Enum.Parse(typeof(INP_OPTION_TAGS), Type);
 
                         switch (CurrTag)

@@ -314,7 +314,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				switch (CurrCurveType)
 				{
 				case Data.CURVE_TYPE.FLOW_DIVERSION:
-					CurveType = Data.CURVE_TYPE.FLOW_DIVERSION.ToString().ToLower();
+					CurveType = INP.INPCURVE_TYPE.DIVERSION.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				case Data.CURVE_TYPE.FLOODING_WEIR:
@@ -357,7 +357,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				case Data.CURVE_TYPE.STORAGE:
-					CurveType = INP.INPCURVE_TYPE.SHAPE.ToString().ToLower();
+					CurveType = INP.INPCURVE_TYPE.STORAGE.ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				case Data.CURVE_TYPE.CONTROL_SETTINGS:
@@ -365,7 +365,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				default:
-					CurveType = Data.CURVE_TYPE.FLOW_DIVERSION.ToString().ToLower();
+					CurveType = ((INP.INPCURVE_TYPE)(int)CurrCurveType).ToString().ToLower();
 					CurveType = CurveType.Replace(CurveType.Substring(0, 1), CurveType.Substring(0, 1).ToUpper());
 					break;
 				}

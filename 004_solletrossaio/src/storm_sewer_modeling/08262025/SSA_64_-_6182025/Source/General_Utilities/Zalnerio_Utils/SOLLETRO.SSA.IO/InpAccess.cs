@@ -357,7 +357,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             //Time
                             if (curOrifice.OpenCloseTime.ToString() != "00:00:00")
                             {
-                                strMain.AppendFormat(" {0,-20}", curOrifice.OpenCloseTime.ToString());
+                                strMain.AppendFormat(" {0,-20}", curOrifice.OpenCloseTime.TotalSeconds);
                             }
                             else
                             {
