@@ -9,7 +9,6 @@ using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Markers;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
 
@@ -269,21 +268,21 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
             #region sub_func
             switch (OpenChannelShape)
             {
-                case OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR_OPEN:
+                case OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR:
                     NewOpenChannel.SetShape(OpenChannelShape, new double[2] { Dim1, Dim2 });
                     break;
-                case OPEN_CHANNEL_SHAPE_TYPE.TRAPEZIODAL_OPEN:
+                case OPEN_CHANNEL_SHAPE_TYPE.TRAPEZOIDAL:
                     NewOpenChannel.SetShape(OpenChannelShape, new double[4] { Dim1, Dim2, DEF_LEFT_RIGHT_SIDE_SLOPE, DEF_LEFT_RIGHT_SIDE_SLOPE });
                     break;
-                case OPEN_CHANNEL_SHAPE_TYPE.EXPONENTIAL_OPEN:
+                case OPEN_CHANNEL_SHAPE_TYPE.POWER:
                     NewOpenChannel.SetShape(OpenChannelShape, new double[3] { Dim1, Dim2, DEF_EXPONENT });
                     break;
-                case OPEN_CHANNEL_SHAPE_TYPE.TRIANGULAR_OPEN:
-                case OPEN_CHANNEL_SHAPE_TYPE.PARABOLIC_OPEN:
+                case OPEN_CHANNEL_SHAPE_TYPE.TRIANGULAR:
+                case OPEN_CHANNEL_SHAPE_TYPE.PARABOLIC:
                     NewOpenChannel.SetShape(OpenChannelShape, new double[2] { Dim1, Dim2 });
                     break;
                 default:
-                    SetOpenChannelShape(Section, NewOpenChannel, OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR_OPEN);
+                    SetOpenChannelShape(Section, NewOpenChannel, OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR);
                     break;
             }
             #endregion
@@ -327,7 +326,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                     else
                         NewCulvert.SetShape(CulvertShape, new double[1] { DEF_PIPE_DIAM });
                     break;
-                case CULVERT_SHAPE_TYPE.RECTANGULAR_CLOSED:
+                case CULVERT_SHAPE_TYPE.BOX:
                 case CULVERT_SHAPE_TYPE.TRAPEZIODAL:
                 case CULVERT_SHAPE_TYPE.MODIFIED_BASKET_HAND:
                 case CULVERT_SHAPE_TYPE.SEMI_CIRCULAR_ARCH:
@@ -380,13 +379,13 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                     else
                         Link.SetShape(PipeShape, new double[1] { DEF_PIPE_DIAM });
                     break;
-                case PIPE_SHAPE_TYPE.ARCH_BASKET_HANDLE:
+                case PIPE_SHAPE_TYPE.BASKET_HANDLE:
                 case PIPE_SHAPE_TYPE.ARCH_BIN_TOP:
                 case PIPE_SHAPE_TYPE.ARCH_TOP:
                 case PIPE_SHAPE_TYPE.ARCH_TOP_INVERTED:
-                case PIPE_SHAPE_TYPE.EGG_FORM:
+                case PIPE_SHAPE_TYPE.EGG:
                 case PIPE_SHAPE_TYPE.HORSE_SHOE:
-                case PIPE_SHAPE_TYPE.MODIFIED_BASKET_HANDLER:
+                case PIPE_SHAPE_TYPE.MODIFIED_BASKET_HANDLE:
                     Link.SetShape(PipeShape, new double[1] { Dim1 });
                     break;
                 case PIPE_SHAPE_TYPE.HORSE_SHOE_ELLIPTICAL:
@@ -396,7 +395,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                     Link.SetShape(PipeShape, new double[3] { Dim1, Dim2, Dim2});
                     break;
                 case PIPE_SHAPE_TYPE.RECTANGLE_BOX:
-                case PIPE_SHAPE_TYPE.RECTANGLE_CLOSED_TOP:
+                case PIPE_SHAPE_TYPE.RECTANGULAR:
                 case PIPE_SHAPE_TYPE.RECTANGLE_SEMI_WIDE_BOTTOM:
                 case PIPE_SHAPE_TYPE.RECTANGLE_SEMI_NARROW_BOTTOM:
                 case PIPE_SHAPE_TYPE.RECTANGLE_SEMI_NARROW_TOP:
@@ -696,7 +695,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                 case MeasuringUnit.Millimeter:
                 case MeasuringUnit.Decimeter:
                 case MeasuringUnit.Decimillimeter:
-                    m_SSADb.SSADoc.ProjectOptions.UnitSystem = UNIT_SYSTEM.SI;
+                    m_SSADb.SSADoc.ProjectOptions.UnitSystem = UNIT_SYSTEM.METRIC;
                     m_SSADb.SSADoc.ProjectOptions.FlowUnit = FLOW_UNITS.CMS;
                     m_SSADb.SSADoc.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.CMS;
                     SBDefaults.AreaUnit = AREA_UNIT.HA;
@@ -705,7 +704,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                     m_SSADb.SSADoc.ProjectOptions.UnitSystem = UNIT_SYSTEM.US;
                     m_SSADb.SSADoc.ProjectOptions.FlowUnit = FLOW_UNITS.CFS;
                     m_SSADb.SSADoc.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.CFS;
-                    SBDefaults.AreaUnit = AREA_UNIT.ACRES;
+                    SBDefaults.AreaUnit = AREA_UNIT.AC;
                     break;
             }
 
@@ -1135,8 +1134,8 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         if (Outfall_Node.HydOutfalls[0].InputManholeFID.HasValue && Outfall_Node.HydOutfalls[0].InputManholeFID.HasValue
                             && Outfall_Node.HydOutfalls[0].OutputManholeFID.HasValue && Outfall_Node.HydOutfalls[0].OutputManholeFID.HasValue)
                         {
-                            FromNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.BY_FID, Outfall_Node.HydOutfalls[0].InputManholeFID);
-                            ToNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.BY_FID, Outfall_Node.HydOutfalls[0].OutputManholeFID);
+                            FromNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, Outfall_Node.HydOutfalls[0].InputManholeFID);
+                            ToNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, Outfall_Node.HydOutfalls[0].OutputManholeFID);
                         }
                         else
                         {
@@ -1170,6 +1169,9 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         {
                             NewCtrlNode = new Outlet();
                         }
+
+                        if (NewCtrlNode == null)
+                            NewCtrlNode = new Outlet();
 
                         NewCtrlNode.InsertPoint = InsertionPoint;
                         NewCtrlNode.ACADHandle = "";
@@ -1281,8 +1283,8 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         if (Pump.HydPumps[0].InputManholeFID.HasValue && Pump.HydPumps[0].InputManholeFID.HasValue
                             && Pump.HydPumps[0].OutputManholeFID.HasValue && Pump.HydPumps[0].OutputManholeFID.HasValue)
                         {
-                            FromNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.BY_FID, Pump.HydPumps[0].InputManholeFID);
-                            ToNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.BY_FID, Pump.HydPumps[0].OutputManholeFID);
+                            FromNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, Pump.HydPumps[0].InputManholeFID);
+                            ToNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, Pump.HydPumps[0].OutputManholeFID);
                         }
                         else
                         {
@@ -1304,7 +1306,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         NewCtrlPump.ACADHandle = "";
                         NewCtrlPump.ACADNWHandle = "";
                         NewCtrlPump.EntityHandle = Pump.FID;
-                        NewCtrlPump.EntityType = ENTITY_TYPE.PUMP;
+                        NewCtrlPump.EntityType = ENTITY_TYPE.CONTROL_NODE;
                         NewCtrlPump.ControlNodeType = CONTROL_NODE_TYPE.PUMP;
                         NewCtrlPump.Label = Pump.NameNumber.Replace(' ', (char)160) + "{" + Pump.FID.ToString() + "}";
                         NewCtrlPump.Description = Pump.Narrative;
@@ -1375,8 +1377,8 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         if (Discharg.HydDischarges[0].InputManholeFID.HasValue && Discharg.HydDischarges[0].InputManholeFID.HasValue
                             && Discharg.HydDischarges[0].OutputManholeFID.HasValue && Discharg.HydDischarges[0].OutputManholeFID.HasValue)
                         {
-                            FromNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.BY_FID, Discharg.HydDischarges[0].InputManholeFID);
-                            ToNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.BY_FID, Discharg.HydDischarges[0].OutputManholeFID);
+                            FromNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, Discharg.HydDischarges[0].InputManholeFID);
+                            ToNode = (SSANode)m_SSADb.SOLLETRODoc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, Discharg.HydDischarges[0].OutputManholeFID);
                         }
                         else
                         {
@@ -1408,6 +1410,9 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         {
                             NewCtrlNode = new Weir();
                         }
+
+                        if (NewCtrlNode == null)
+                            NewCtrlNode = new Weir();
 
                         NewCtrlNode.InsertPoint = InsertionPoint;
                         NewCtrlNode.ACADHandle = "";
@@ -1593,7 +1598,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
 
         private void SetLinkPhysicalProperties(SSALink Link, Section Section)
         {
-            CONVEYANCE_PHYSICAL_PROPERTIES LinkPhysicalProps = new CONVEYANCE_PHYSICAL_PROPERTIES();
+            CONVEYANCE_PHYSICAL_PROPERTIES LinkPhysicalProps = Link.PhysicalProps;
 
             if (Section.InputZ.HasValue && Section.InputZ.HasValue)
             {
@@ -1662,7 +1667,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
 
         private void SetLinkFlowProperties(SSALink Link, Section Section)
         {
-            CONVEYANCE_FLOW_PROPERTIES LinkFlowProps = new CONVEYANCE_FLOW_PROPERTIES();
+            CONVEYANCE_FLOW_PROPERTIES LinkFlowProps = Link.FlowProps;
 
             if (Section.MaxFlow.HasValue && Section.MaxFlow.HasValue)
             {
@@ -1785,7 +1790,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                     {
                         NewLink = (SSALink)SSADocument.Duplicate(XMLMap.m_MapIPRMSectionToSSAType[ProfileName] as Entity);
 
-                        switch (NewLink.Type)
+                        switch (NewLink?.Type)
                         {
                             case CONVEYANCE_TYPE.CULVERT:
                                 SetCulvertShape(Section, (Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Culvert)NewLink, ((Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Culvert)NewLink).ShapeType);
