@@ -149,7 +149,11 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 [StringValue("Pipe Arch")]
 				PIPE_ARCH = 4,
                 [StringValue("Arch")]
-				ARCH = 5
+				ARCH = 5,
+				TRAPEZIODAL = 6,
+				MODIFIED_BASKET_HAND = 7,
+				SEMI_CIRCULAR_ARCH = 8,
+				SEMI_CIRCULAR_INVERTED = 9
 			}
 
 			
@@ -288,7 +292,19 @@ namespace Autodesk.SOLLETRO.SSA.Data
 				GOTHIC = 15,
                 [StringValue("CATENARY")]
 				CATENARY = 16,
-				CUSTOM_GEOMETRY = 17
+				CUSTOM_GEOMETRY = 17,
+				CIRCULAR_ALT = 18,
+				CIRCULAR_CUT = 19,
+				CIRCULAR_OBLONG = 20,
+				ARCH_BIN_TOP = 21,
+				ARCH_TOP = 22,
+				ARCH_TOP_INVERTED = 23,
+				HORSE_SHOE_ELLIPTICAL = 24,
+				HORSE_SHOE_SEMI_BOTTOM = 25,
+				RECTANGLE_BOX = 26,
+				RECTANGLE_SEMI_WIDE_BOTTOM = 27,
+				RECTANGLE_SEMI_NARROW_BOTTOM = 28,
+				RECTANGLE_SEMI_NARROW_TOP = 29
 			}
 
 			public enum OPEN_CHANNEL_SHAPE_TYPE
