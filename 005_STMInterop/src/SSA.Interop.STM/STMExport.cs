@@ -72,7 +72,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             Double DefLength = GetCurrentLinkDefVal(Link.Label).LineLength.ToDoubleDef(0);
 
             m_STMLogWriter.WriteLine(@"GetLinkLength begin");
-            if (Link.EntityType == ENTITY_TYPE.LINK_SSA)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 var ssaLink = Link as SSA.Data.Hydraulics.Links.SSALink;
 
@@ -85,7 +85,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     DefLength = 10;
                 }
             }
-            else if (Link.EntityType == ENTITY_TYPE.ENT_CNTRLNODE)
+            else if (Link.EntityType == ENTITY_TYPE.CONTROL_NODE)
             {
                DefLength = 10;
             }
@@ -113,7 +113,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 JctionID = JctionID.Replace("\"", "");
             }
 
-            if (Link.EntityType == ENTITY_TYPE.LINK_SSA)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 SSA.Data.Hydraulics.Links.SSALink ssaLink = Link as SSA.Data.Hydraulics.Links.SSALink;
 
@@ -247,7 +247,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return DefValue;
             }
 
-            if (Link.EntityType == ENTITY_TYPE.LINK_SSA)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 ssaLink = Link as SSA.Data.Hydraulics.Links.SSALink;
 
@@ -266,7 +266,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     DefValue = ssaLink.PhysicalProps.InletInvertElevation;
                 }
             }
-            else if (Link.EntityType == ENTITY_TYPE.ENT_CNTRLNODE)
+            else if (Link.EntityType == ENTITY_TYPE.CONTROL_NODE)
             {
                 ctrlNode = Link as ControlNode;
                 if (ctrlNode == null)
@@ -299,7 +299,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return DefValue;
             }
 
-            if (Link.EntityType == ENTITY_TYPE.LINK_SSA)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 SSA.Data.Hydraulics.Links.SSALink ssaLink = Link as SSA.Data.Hydraulics.Links.SSALink;
 
@@ -326,7 +326,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return DefValue;
             }
 
-            if (Link.EntityType == ENTITY_TYPE.LINK_SSA)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 var ssaLink = Link as SSA.Data.Hydraulics.Links.SSALink;
 
@@ -338,7 +338,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 switch (ssaLink.Type)
                 {
-                    case SSA.Data.CONVEYANCE_TYPE.OPENCHANNEL:
+                    case SSA.Data.CONVEYANCE_TYPE.OPEN_CHANNEL:
                     {
                         var ssaOpenChannel = ssaLink as SSA.Data.Hydraulics.Links.OpenChannel;
                         if (ssaOpenChannel == null)
@@ -507,7 +507,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             try
             {
-                if (Link.EntityType == ENTITY_TYPE.LINK_SSA)
+                if (Link.EntityType == ENTITY_TYPE.LINK)
                 {
                     var ssaLink = Link as SSA.Data.Hydraulics.Links.SSALink;
 
@@ -519,7 +519,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                     switch (ssaLink.Type)
                     {
-                        case SSA.Data.CONVEYANCE_TYPE.OPENCHANNEL:
+                        case SSA.Data.CONVEYANCE_TYPE.OPEN_CHANNEL:
                         {
                             var ssaOpenChannel = ssaLink as SSA.Data.Hydraulics.Links.OpenChannel;
                             if (ssaOpenChannel == null)

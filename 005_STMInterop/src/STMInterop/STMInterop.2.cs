@@ -61,13 +61,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 }
 
                 if (CurrPipeAtrributes[LINE_FIELDS.LINE_TYPE].ToString().ToUpper() == "CIR")
-                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.CIRCULAR_CONDUIT, Rise, Span);
+                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.CIRCULAR, Rise, Span);
                 else if (CurrPipeAtrributes[LINE_FIELDS.LINE_TYPE].ToString().ToUpper() == "BOX")
-                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.BOX_CONDUIT, Rise, Span);
+                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.BOX, Rise, Span);
                 else if (Span > Rise)
-                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.ARCH_CONDUIT, Rise, Span);
+                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.ARCH, Rise, Span);
                 else
-                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.ELLIPTIC_CONDUIT, Rise, Span);
+                    (Link as Culvert).SetShape(CULVERT_SHAPE_TYPE.VERTICAL_ELLIPSE, Rise, Span);
             }
             else
             {
@@ -81,24 +81,24 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 {
                     if (IsControlNode)
                     {
-                        CONTROL_NODE_TYPE controlType = CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, Link.Label).ControlNodeType;
+                        CONTROL_NODE_TYPE controlType = CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, Link.Label).ControlNodeType;
 
                         switch (controlType)
                         {
                             case CONTROL_NODE_TYPE.PUMP:
-                                Link = new Pump((Pump)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, Link.Label));
+                                Link = new Pump((Pump)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, Link.Label));
                                 break;
                             case CONTROL_NODE_TYPE.ORIFICE:
-                                Link = new Orifice((Orifice)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, Link.Label));
+                                Link = new Orifice((Orifice)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, Link.Label));
                                 break;
                             case CONTROL_NODE_TYPE.WEIR:
-                                Link = new Weir((Weir)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, Link.Label));
+                                Link = new Weir((Weir)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, Link.Label));
                                 break;
                             case CONTROL_NODE_TYPE.OUTLET:
-                                Link = new Outlet((Outlet)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, Link.Label));
+                                Link = new Outlet((Outlet)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, Link.Label));
                                 break;
                             default:
-                                Link = new Pump((Pump)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.LABEL, Link.Label));
+                                Link = new Pump((Pump)CurrDoc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, Link.Label));
                                 break;
                         }
                     }
@@ -107,11 +107,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         if (CurrPipeAtrributes[LINE_FIELDS.LINE_TYPE].ToString().ToUpper() == "CIR")
                             (Link as Pipe).SetShape(PIPE_SHAPE_TYPE.CIRCULAR, Rise, Span);
                         else if (CurrPipeAtrributes[LINE_FIELDS.LINE_TYPE].ToString().ToUpper() == "BOX")
-                            (Link as Pipe).SetShape(PIPE_SHAPE_TYPE.BOX, Rise, Span);
+                            (Link as Pipe).SetShape(PIPE_SHAPE_TYPE.RECTANGULAR, Rise, Span);
                         else if (Span > Rise)
                             (Link as Pipe).SetShape(PIPE_SHAPE_TYPE.ARCH, Rise, Span);
                         else
-                            (Link as Pipe).SetShape(PIPE_SHAPE_TYPE.ELLIPTIC, Rise, Span);
+                            (Link as Pipe).SetShape(PIPE_SHAPE_TYPE.VERTICAL_ELLIPSE, Rise, Span);
                     }
                 }
             }
@@ -143,21 +143,21 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 if (DrainArea <= 0)
                     return;
 
-                Subarea.Label = "Sub-" + ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.TAIL).Label;
+                Subarea.Label = "Sub-" + ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE).Label;
                 Subarea.EntityHandle = Document.GetNextHandle();
 
                 Point3d NewPoint = new Point3d();
-                NewPoint.XCoor = ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.TAIL).InsertPoint.XCoor + 10;
-                NewPoint.YCoor = ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.TAIL).InsertPoint.YCoor + 10;
-                Subarea.OutletHandle = ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.TAIL).EntityHandle;
+                NewPoint.XCoor = ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE).InsertPoint.XCoor + 10;
+                NewPoint.YCoor = ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE).InsertPoint.YCoor + 10;
+                Subarea.OutletHandle = ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE).EntityHandle;
                 Subarea.ListVertices.Add(NewPoint);
-                STMInteropLog.AddSubbasin(Subarea.Label, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.TAIL).Label, false);
+                STMInteropLog.AddSubbasin(Subarea.Label, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE).Label, false);
 
                 // If this is the data is being written to a document update it, otherwise just autogenerate...
                 // So if the database exists update basins ...
                 if (IsUpdateDoc)
                 {
-                    ExistingSubbasins = GetSubbasin(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.TAIL));
+                    ExistingSubbasins = GetSubbasin(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE));
 
                     if (ExistingSubbasins != null)
                     {
@@ -172,7 +172,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             // the Entity that connects to it...it's a one-to-one mapping
                             Subarea.OutletHandle = ExistingSubbasins.ElementAt(0).OutletHandle;
                             Document.Areas.Remove(ExistingSubbasins.ElementAt(0));
-                            STMInteropLog.AddSubbasin(Subarea.Label, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.TAIL).Label, true);
+                            STMInteropLog.AddSubbasin(Subarea.Label, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE).Label, true);
                         }
                     }
                 }
@@ -208,7 +208,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     Subarea.RunoffCoefficient.Add(RUNOFF_COEFF);
                 }
 
-                if (TocMethod != TOC_METHOD.DevelopedWatershedsMethod_TR55)
+                if (TocMethod != TOC_METHOD.TR55)
                     Subarea.IsUserDefinedTOC = CurrLine[LINE_FIELDS.USER] != null ? true : false;
 
                 Subarea.SubArea = CurrSubarea;
@@ -217,7 +217,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 // regardless of whether its on the document or auto generated it feels like we need t
                 // to check if the user is overriding to see if it's already in place and if so delete it and just leave the updated area
-                if (Document.GetSubbasin(AREA_SEARCH_ON.LABEL, Subarea.Label) == null)
+                if (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, Subarea.Label) == null)
                 {
                     // means that it doesn't already exist so just add it
                     Document.Areas.Add(Subarea);
@@ -226,7 +226,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 else
                 {
                     // otherwise remove the other one...
-                    Document.Areas.Remove(Document.GetSubbasin(AREA_SEARCH_ON.LABEL, Subarea.Label));
+                    Document.Areas.Remove(Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, Subarea.Label));
                     Document.Areas.Add(Subarea);
                 }
             }

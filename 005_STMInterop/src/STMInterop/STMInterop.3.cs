@@ -45,26 +45,26 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             dblParam[0] = 0;
 
-            if (NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET).NodeType != NODE_TYPE.NODETYPE_INLET)
+            if (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE).NodeType != NODE_TYPE.INLET)
                 return;
 
-            if ((NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).Location != INLET_LOCATION.INLETLOCATION_ONGRADE)
+            if ((NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).Location != INLET_LOCATION.ON_GRADE)
                 return;
 
-            if ((NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).PhysicalProps.ByPassLinkHandle > 0)
+            if ((NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps.ByPassLinkHandle > 0)
             {
-                oldLink = Document.GetLink(LINK_SEARCH_ON.LINKSON_HANDLE, (NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).PhysicalProps.ByPassLinkHandle) as SSALink;
+                oldLink = Document.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps.ByPassLinkHandle) as SSALink;
 
-                pipe = Document.GetLink(LINK_SEARCH_ON.LINKSON_ID, BypassLinkHandle);
+                pipe = Document.GetLink(LINK_SEARCH_ON.ON_ACAD_HANDLE, BypassLinkHandle);
                 if (pipe == null)
                 {
-                    pipe = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROLNODEON_ID, BypassLinkHandle);
+                    pipe = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_ACAD_HANDLE, BypassLinkHandle);
                     if (pipe == null)
                         return;
                 }
                 if (oldLink != null && pipe != null)
                 {
-                    oldLink.ToNode = pipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET);
+                    oldLink.ToNode = pipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
                 }
 
             }
@@ -73,27 +73,27 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 if (BypassLinkHandle > 0)
                 {
-                    pipe = Document.GetLink(LINK_SEARCH_ON.LINKSON_ID, BypassLinkHandle);
+                    pipe = Document.GetLink(LINK_SEARCH_ON.ON_ACAD_HANDLE, BypassLinkHandle);
                     if (pipe == null)
                     {
-                        pipe = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROLNODEON_ID, BypassLinkHandle);
+                        pipe = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_ACAD_HANDLE, BypassLinkHandle);
                         if (pipe == null)
                             return;
                     }
 
                     addedBypassLinkLabel = "L-" + NewPipe.Label;
 
-                    while (Document.GetLink(LINK_SEARCH_ON.LINKSON_LABEL, addedBypassLinkLabel) != null)
+                    while (Document.GetLink(LINK_SEARCH_ON.ON_LABEL, addedBypassLinkLabel) != null)
                     {
                         if (IsUpdateDoc)
                         {
-                            foreach (var item in NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET).ConnectingLinks)
+                            foreach (var item in NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE).ConnectingLinks)
                             {
                                 if (item.Label == addedBypassLinkLabel)
                                 {
-                                    _physicalProps = (NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).PhysicalProps;
+                                    _physicalProps = (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps;
                                     _physicalProps.ByPassLinkHandle = item.EntityHandle;
-                                    (NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).PhysicalProps = _physicalProps;
+                                    (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps = _physicalProps;
                                     return;
                                 }
                             }
@@ -108,17 +108,17 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     objLink.Label = addedBypassLinkLabel;
                     objLink.EntityHandle = Document.GetNextHandle();
 
-                    while (Document.GetLink(LINK_SEARCH_ON.LINKSON_HANDLE, objLink.EntityHandle) != null)
+                    while (Document.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, objLink.EntityHandle) != null)
                     {
                         objLink.EntityHandle = Document.GetNextHandle();
                     }
 
-                    _physicalProps = (NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).PhysicalProps;
+                    _physicalProps = (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps;
                     _physicalProps.ByPassLinkHandle = objLink.EntityHandle;
-                    (NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).PhysicalProps = _physicalProps;
+                    (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps = _physicalProps;
 
-                    objLink.FromNode = NewPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET);
-                    objLink.ToNode = pipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET);
+                    objLink.FromNode = NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
+                    objLink.ToNode = pipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
 
                     _linkPhysicalProps = objLink.PhysicalProps;
                     _linkPhysicalProps.Length = MISSING;
@@ -133,8 +133,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     addedBypassLink.ID = objLink.Label;
                     addedBypassLink.NodeID = objLink.FromNode.Label;
 
-                    objLink.GetShapeParam(OPEN_CHANNEL_SHAPE_TYPE.OCST_IRREGULAR_XSECT, dblParam);
-                    irregularXSect = Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.IRREGXSECT_ON_HANDLE, Convert.ToInt64(dblParam[0]));
+                    objLink.GetShapeParam(OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION, dblParam);
+                    irregularXSect = Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.ON_ENTITY_HANDLE, Convert.ToInt64(dblParam[0]));
                     if (irregularXSect != null)
                     {
                         addedBypassLink.Section = irregularXSect.Label;
@@ -155,25 +155,25 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             irregularSection.Label = "XS-" + BypassLink.Label;
 
-            while (Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.IRREGXSECT_ON_LABEL, irregularSection.Label) != null)
+            while (Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.ON_LABEL, irregularSection.Label) != null)
             {
                 irregularSection.Label = irregularSection.Label + BypassLink.Label;
             }
 
             irregularSection.EntityHandle = Document.GetNextHandle();
 
-            while (Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.IRREGXSECT_ON_HANDLE, irregularSection.EntityHandle) != null)
+            while (Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.ON_ENTITY_HANDLE, irregularSection.EntityHandle) != null)
             {
                 irregularSection.EntityHandle = Document.GetNextHandle();
             }
 
-            irregularSection.LeftRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).RoadwayGutterProps.ManningRoughness;
-            irregularSection.RightRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).RoadwayGutterProps.ManningRoughness;
-            irregularSection.ChannelRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET) as Inlet).RoadwayGutterProps.ManningRoughness;
+            irregularSection.LeftRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
+            irregularSection.RightRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
+            irregularSection.ChannelRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
 
-            GenerateCrossSection(Document, CurrPipe.GetNodeByPosition(NODEPOSITION.NODEPOSITION_INLET), irregularSection);
+            GenerateCrossSection(Document, CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE), irregularSection);
 
-            BypassLink.SetShape(OPEN_CHANNEL_SHAPE_TYPE.OCST_IRREGULAR_XSECT, new double[] { irregularSection.EntityHandle });
+            BypassLink.SetShape(OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION, new double[] { irregularSection.EntityHandle });
 
             if (irregularSection.Data.Count > 0)
             {
@@ -315,7 +315,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 double mlInFactor;
 
                 UnitMapperLib.UnitLookupClass idfUnitMapper = new UnitMapperLib.UnitLookupClass();
-                if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.FU_LPS)
+                if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.LPS)
                 {
                     //conversion factor inch to mm
                     mlInFactor = idfUnitMapper.get_ConversionFactor(
@@ -332,9 +332,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 var idfFhaLines = ((List<String>)IDFDataTable[LINE_FIELDS.IDF_FHA]);
                 var idfCurveDataLines = ((List<String>)IDFDataTable[LINE_FIELDS.IDF_CURVE]);
 
-                if (this.IDFType == IDF_CURVE_TYPE.IDFCTYPEUSER_POLY)
+                if (this.IDFType == IDF_CURVE_TYPE.IDEQUA2)
                 {
-                    Document.ProjectOptions.IDFCurveType = IDF_CURVE_TYPE.IDFCTYPEUSER_POLY;
+                    Document.ProjectOptions.IDFCurveType = IDF_CURVE_TYPE.IDEQUA2;
                     for (var i = 0; i < idfStorms.Count(); i++)
                     {
                         if (idfPolyLines.Count > i)
@@ -356,7 +356,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 }
                 else
                 {
-                    Document.ProjectOptions.IDFCurveType = IDF_CURVE_TYPE.IDFCTYPEUSER_EQU;
+                    Document.ProjectOptions.IDFCurveType = IDF_CURVE_TYPE.IDEDATA;
 
                     for (var i = 0; i < idfStorms.Count(); i++)
                     {
@@ -451,9 +451,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                 }
 
-                if (this.TocMethod == TOC_METHOD.TOC_METHOD_UNDEFINED)
+                if (this.TocMethod == TOC_METHOD.KIRPICH)
                 {
-                    this.TocMethod = TOC_METHOD.LINESINPUT;
+                    this.TocMethod = TOC_METHOD.USER_DEFINED;
                 }
 
                 SetLinkData(Document, IsUpdateDoc);
@@ -467,11 +467,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 }
                 SetUndefinedCoordinates(Document);
 
-                if (Document.ProjectOptions.TimeofConc == TOC_METHOD.LINESINPUT)
+                if (Document.ProjectOptions.TimeofConc == TOC_METHOD.USER_DEFINED)
                 {
                     STMInteropLog.ProjectTOCMethod = string.Format("\"{0}\"", STMLog.rsTOCMethodUser);
                 }
-                else if (Document.ProjectOptions.TimeofConc == TOC_METHOD.TOC_METHOD_TR55)
+                else if (Document.ProjectOptions.TimeofConc == TOC_METHOD.TR55)
                 {
                     STMInteropLog.ProjectTOCMethod = string.Format("\"{0}\"", STMLog.rsTOCMethodTR55);
                 }

@@ -55,7 +55,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 if (mRowHashtable.ContainsKey(LINE_FIELDS.USER))
                 {
-                    mLinkTOCMethod.CurrLinkTOCMethod = TOC_METHOD.USER;
+                    mLinkTOCMethod.CurrLinkTOCMethod = TOC_METHOD.USER_DEFINED;
                     mLinkTOCMethod.StrCurrLinkTOCMethod = string.Format("\"{0}\"", Resources.rsTOCMethodUser);
                 }
                 else if (mRowHashtable.ContainsKey(LINE_FIELDS.TR55_M))
@@ -98,9 +98,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 vLinkEntity.Label = mRowHashtable[LINE_FIELDS.LINE_ID].ToString().Trim();
                 vLinkEntity.Label = vLinkEntity.Label.Replace(' ', (char)160);
 
-                if (Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_LABEL, vLinkEntity.Label) == null)
+                if (Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, vLinkEntity.Label) == null)
                 {
-                    if (Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, vLinkEntity.Label) != null)
+                    if (Document.GetLink(LINK_SEARCH_ON.ON_LABEL, vLinkEntity.Label) != null)
                     {
                         LinkName = vLinkEntity.Label;
                         ChangeNodePosition = true;
@@ -153,33 +153,33 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     vLinkEntity.Label = LinkName;
                     if (IsLinkFound)
                     {
-                        vLinkEntity.EntityHandle = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_LABEL, LinkName).EntityHandle;
-                        vLinkEntity.SetVertices(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_LABEL, LinkName).GetVertices());
-                        vLinkEntity.SetNodeByPosition(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_LABEL, LinkName).FromNode, NODEPOSITION.NODE_POSITION_FROM);
-                        vLinkEntity.SetNodeByPosition(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_LABEL, LinkName).ToNode, NODEPOSITION.NODE_POSITION_TO);
+                        vLinkEntity.EntityHandle = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).EntityHandle;
+                        vLinkEntity.SetVertices(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).GetVertices());
+                        vLinkEntity.SetNodeByPosition(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).FromNode, NODEPOSITION.UPSTREAM_NODE);
+                        vLinkEntity.SetNodeByPosition(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).ToNode, NODEPOSITION.DOWNSTREAM_NODE);
                     }
                     else
                     {
-                        vLinkEntity.EntityHandle = Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, LinkName).EntityHandle;
-                        vLinkEntity.SetVertices(Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, LinkName).GetVertices());
-                        vLinkEntity.SetNodeByPosition(Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, LinkName).FromNode, NODEPOSITION.NODE_POSITION_FROM);
-                        vLinkEntity.SetNodeByPosition(Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, LinkName).ToNode, NODEPOSITION.NODE_POSITION_TO);
+                        vLinkEntity.EntityHandle = Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).EntityHandle;
+                        vLinkEntity.SetVertices(Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).GetVertices());
+                        vLinkEntity.SetNodeByPosition(Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).FromNode, NODEPOSITION.UPSTREAM_NODE);
+                        vLinkEntity.SetNodeByPosition(Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).ToNode, NODEPOSITION.DOWNSTREAM_NODE);
                     }
 
                     if (!IsLinkFound)
                     {
-                        IsNodeRemoved = Document.Links.Remove(Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, LinkName));
+                        IsNodeRemoved = Document.Links.Remove(Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName));
                     }
                     else
                     {
-                        IsNodeRemoved = Document.ControlNodes.Remove(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_LABEL, LinkName));
+                        IsNodeRemoved = Document.ControlNodes.Remove(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName));
                     }
 
                     ChangeNodePosition = false;
                     SSANode StartNodeTemp = new SSANode();
-                    vLinkEntity.SetNodeByPosition(StartNodeTemp, NODEPOSITION.NODE_POSITION_FROM);
+                    vLinkEntity.SetNodeByPosition(StartNodeTemp, NODEPOSITION.UPSTREAM_NODE);
 
-                    if (vLinkEntity.EntityType == ENTITY_TYPE.enttypLINK)
+                    if (vLinkEntity.EntityType == ENTITY_TYPE.LINK)
                     {
                         Document.Links.Add((Link)vLinkEntity);
                         if (IsNodeRemoved)
@@ -191,7 +191,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             SetLinkLogInfo(CAYLinkPart, mRowHashtable, false);
                         }
                     }
-                    else if (vLinkEntity.EntityType == ENTITY_TYPE.enttypCONTROL_NODE)
+                    else if (vLinkEntity.EntityType == ENTITY_TYPE.CONTROL_NODE)
                     {
                         Document.ControlNodes.Add((ControlNode)vLinkEntity);
                         if (IsNodeRemoved)
@@ -207,14 +207,14 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 else
                 {
                     SSANode StartNodeTemp = new SSANode();
-                    vLinkEntity.SetNodeByPosition(StartNodeTemp, NODEPOSITION.NODE_POSITION_FROM);
+                    vLinkEntity.SetNodeByPosition(StartNodeTemp, NODEPOSITION.UPSTREAM_NODE);
 
-                    if (vLinkEntity.EntityType == ENTITY_TYPE.enttypLINK)
+                    if (vLinkEntity.EntityType == ENTITY_TYPE.LINK)
                     {
                         Document.Links.Add((Link)vLinkEntity);
                         SetLinkLogInfo(CAYLinkPart, mRowHashtable, false);
                     }
-                    else if (vLinkEntity.EntityType == ENTITY_TYPE.enttypCONTROL_NODE)
+                    else if (vLinkEntity.EntityType == ENTITY_TYPE.CONTROL_NODE)
                     {
                         Document.ControlNodes.Add((ControlNode)vLinkEntity);
                         SetControlNodeLogInfo(CAYLinkPart, mRowHashtable, false);
@@ -232,26 +232,26 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 long nLineNoDS;
                 vLinkEntityExisting = null;
                 nLineNoDS = mLine[LINE_FIELDS.LINE_NO].ToString().ToIntDef((int)Document.GetNextHandle() + TotalLinks);
-                if (Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_HANDLE, nLineNoDS) != null)
+                if (Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_ACAD_HANDLE, nLineNoDS) != null)
                 {
-                    vLinkEntityExisting = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_HANDLE, nLineNoDS);
+                    vLinkEntityExisting = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_ACAD_HANDLE, nLineNoDS);
                 }
-                else if (Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, nLineNoDS) != null)
+                else if (Document.GetLink(LINK_SEARCH_ON.ON_ACAD_HANDLE, nLineNoDS) != null)
                 {
-                    vLinkEntityExisting = Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, nLineNoDS);
+                    vLinkEntityExisting = Document.GetLink(LINK_SEARCH_ON.ON_ACAD_HANDLE, nLineNoDS);
                 }
                 if (vLinkEntityExisting == null)
                 {
                     continue;
                 }
                 Entity DSNode;
-                DSNode = Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, mLine[LINE_FIELDS.DOWNSTREAM_LINE_NO].ToString().ToIntDef(0));
+                DSNode = Document.GetLink(LINK_SEARCH_ON.ON_ACAD_HANDLE, mLine[LINE_FIELDS.DOWNSTREAM_LINE_NO].ToString().ToIntDef(0));
                 if (DSNode == null)
                 {
-                    DSNode = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROL_NODE_HANDLE, mLine[LINE_FIELDS.DOWNSTREAM_LINE_NO].ToString().ToIntDef(0));
+                    DSNode = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_ACAD_HANDLE, mLine[LINE_FIELDS.DOWNSTREAM_LINE_NO].ToString().ToIntDef(0));
                 }
 
-                if (vLinkEntityExisting.EntityType == ENTITY_TYPE.enttypLINK)
+                if (vLinkEntityExisting.EntityType == ENTITY_TYPE.LINK)
                 {
                     vLink = (SSALink)vLinkEntityExisting;
                     physicalProps = vLink.PhysicalProps;
@@ -266,7 +266,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     {
                         switch (vLink.Type)
                         {
-                            case CONVEYANCE_TYPE.enmCT_CULVERT:
+                            case CONVEYANCE_TYPE.CULVERT:
                                 iCulvertCode = ((Culvert)vLink).CulvertCode;
                                 ((Culvert)vLink).SetShape(((Culvert)vLinkEntityExisting).ShapeType, new double[]{vYSym, vXSym});
                                 if (!(iCulvertCode < 0))
@@ -275,11 +275,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                                 }
                                 break;
 
-                            case CONVEYANCE_TYPE.enmCT_OPEN_CHANNEL:
+                            case CONVEYANCE_TYPE.OPEN_CHANNEL:
                                 ((OpenChannel)vLink).SetShape(((OpenChannel)vLinkEntityExisting).ShapeType, new double[] {vYSym, vXSym});
                                 break;
 
-                            case CONVEYANCE_TYPE.enmCT_PIPE:
+                            case CONVEYANCE_TYPE.PIPE:
                                 ((Pipe)vLink).SetShape(((Pipe)vLinkEntityExisting).ShapeType, new double[] { vYSym, vXSym });
                                 break;
 
@@ -298,7 +298,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     {
                         if (DSNode != null)
                         {
-                            vLink.ToNode = DSNode.GetNodeByPosition(NODEPOSITION.NODE_POSITION_FROM);
+                            vLink.ToNode = DSNode.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
                         }
                         else
                         {
@@ -307,17 +307,17 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             EndNode.EntityHandle = Document.GetNextHandle();
                             EndNode.Label = "Out-1" + vLinkEntityExisting.Label;
                             RemoveNodeAtOutfall(Document, vLinkEntityExisting);
-                            Node existNode = Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, EndNode.Label);
+                            Node existNode = Document.GetNode(NODE_SEARCH_ON.ON_LABEL, EndNode.Label);
                             if (existNode != null)
                             {
-                                Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, EndNode.Label));
+                                Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, EndNode.Label));
                             }
                             vLink.ToNode = EndNode;
-                            EndNode.NodeType = NODE_TYPE.enmOUTFALL;
+                            EndNode.NodeType = NODE_TYPE.OUTFALL;
                             EndNode.InsertPoint.XCoor = mLine[LINE_FIELDS.X_CORD_DN].ToString().ToDoubleDef(10000d);
                             EndNode.InsertPoint.YCoor = mLine[LINE_FIELDS.Y_CORD_DN].ToString().ToDoubleDef(10000d);
                             EndNode.InvertElevation = physicalProps.OutletInvertElevation;
-                            EndNode.OutfallType = OUTFALL_TYPE.enmOFT_FREE;
+                            EndNode.OutfallType = OUTFALL_TYPE.FREE;
                             Document.Nodes.Add(EndNode);
                         }
                     }
@@ -327,7 +327,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             if (DSNode != null)
                             {
-                                vLink.ToNode = DSNode.GetNodeByPosition(NODEPOSITION.NODE_POSITION_FROM);
+                                vLink.ToNode = DSNode.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
                             }
                             else
                             {
@@ -335,17 +335,17 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                                 EndNode.EntityHandle = Document.GetNextHandle();
                                 EndNode.Label = "Out-1" + vLinkEntityExisting.Label;
                                 RemoveNodeAtOutfall(Document, vLinkEntityExisting);
-                                Node existNode = Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, EndNode.Label);
+                                Node existNode = Document.GetNode(NODE_SEARCH_ON.ON_LABEL, EndNode.Label);
                                 if (existNode != null)
                                 {
-                                    Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, EndNode.Label));
+                                    Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, EndNode.Label));
                                 }
                                 vLink.ToNode = EndNode;
-                                EndNode.NodeType = NODE_TYPE.enmOUTFALL;
+                                EndNode.NodeType = NODE_TYPE.OUTFALL;
                                 EndNode.InsertPoint.XCoor = mLine[LINE_FIELDS.X_CORD_DN].ToString().ToDoubleDef(10000d);
                                 EndNode.InsertPoint.YCoor = mLine[LINE_FIELDS.Y_CORD_DN].ToString().ToDoubleDef(10000d);
                                 EndNode.InvertElevation = physicalProps.OutletInvertElevation;
-                                EndNode.OutfallType = OUTFALL_TYPE.enmOFT_FREE;
+                                EndNode.OutfallType = OUTFALL_TYPE.FREE;
                                 Document.Nodes.Add(EndNode);
                             }
                         }
@@ -357,7 +357,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     ((ControlNode)vLinkEntityExisting).InvertElevation = mLine[LINE_FIELDS.INVERT_ELEV_UP].ToString().ToDoubleDef(0d);
                     if (DSNode != null)
                     {
-                        vLinkEntityExisting.SetNodeByPosition(DSNode.GetNodeByPosition(NODEPOSITION.NODE_POSITION_FROM), NODEPOSITION.NODE_POSITION_TO);
+                        vLinkEntityExisting.SetNodeByPosition(DSNode.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE), NODEPOSITION.DOWNSTREAM_NODE);
                     }
                     else
                     {
@@ -365,22 +365,22 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         EndNode.EntityHandle = Document.GetNextHandle();
                         EndNode.Label = "Out-1" + vLinkEntityExisting.Label;
                         RemoveNodeAtOutfall(Document, vLinkEntityExisting);
-                        Node existNode = Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, EndNode.Label);
+                        Node existNode = Document.GetNode(NODE_SEARCH_ON.ON_LABEL, EndNode.Label);
                         if (existNode != null)
                         {
-                            Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, EndNode.Label));
+                            Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, EndNode.Label));
                         }
-                        vLinkEntityExisting.SetNodeByPosition(EndNode, NODEPOSITION.NODE_POSITION_TO);
-                        EndNode.NodeType = NODE_TYPE.enmOUTFALL;
+                        vLinkEntityExisting.SetNodeByPosition(EndNode, NODEPOSITION.DOWNSTREAM_NODE);
+                        EndNode.NodeType = NODE_TYPE.OUTFALL;
                         EndNode.InsertPoint.XCoor = mLine[LINE_FIELDS.X_CORD_DN].ToString().ToDoubleDef(10000d);
                         EndNode.InsertPoint.YCoor = mLine[LINE_FIELDS.Y_CORD_DN].ToString().ToDoubleDef(10000d);
                         EndNode.InvertElevation = mLine[LINE_FIELDS.INVERT_ELEV_UP].ToString().ToDoubleDef(0d);
-                        EndNode.OutfallType = OUTFALL_TYPE.enmOFT_FREE;
+                        EndNode.OutfallType = OUTFALL_TYPE.FREE;
                         Document.Nodes.Add(EndNode);
                     }
                 }
 
-                vLinkEntityExisting.SetNodeByPosition(SetNodeData(Document, mLine, vLinkEntityExisting, IsUpdateDoc), NODEPOSITION.NODE_POSITION_FROM);
+                vLinkEntityExisting.SetNodeByPosition(SetNodeData(Document, mLine, vLinkEntityExisting, IsUpdateDoc), NODEPOSITION.UPSTREAM_NODE);
                 SetSubbasinData(Document, mLine, vLinkEntityExisting, IsUpdateDoc);
             }
         }

@@ -77,7 +77,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
         public void InitDefault()
         {
             this.LinkID = string.Empty;
-            this.CurrLinkTOCMethod = TOC_METHOD.TOCTYPE_ENTRY;
+            this.CurrLinkTOCMethod = TOC_METHOD.USER_DEFINED;
             this.StrCurrLinkTOCMethod = string.Format("\"{0}\"", Autodesk.SOLLETRO.SSA.STMInterop.Properties.Resources.rsTOCMethodUser);
         }
     }
@@ -106,7 +106,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             this.ID = string.Empty;
             this.Description = string.Empty;
             this.LinkAtributes = new Hashtable();
-            this.Type = CONVEYANCE_TYPE.CUT_AND_FILL;
+            this.Type = CONVEYANCE_TYPE.OPEN_CHANNEL;
             this.IsUpdate = false;
         }
     }
@@ -123,7 +123,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             this.ID = string.Empty;
             this.Description = string.Empty;
             this.LinkAtributes = new Hashtable();
-            this.Type = CONTROL_NODE_TYPE.CONTROL_NODE_ORIFICE_BASIN;
+            this.Type = CONTROL_NODE_TYPE.ORIFICE;
             this.IsUpdate = false;
         }
     }
@@ -140,7 +140,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             this.ID = string.Empty;
             this.Description = string.Empty;
             this.LinkAtributes = new Hashtable();
-            this.Type = NODE_TYPE.NODE_ONSITE_DETENTION;
+            this.Type = NODE_TYPE.STORAGE;
             this.IsUpdate = false;
         }
     }
@@ -324,8 +324,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
         double ROUGHNESS_VALUE = 0.015;
 
         public List<Hashtable> LineCollection = new List<Hashtable>();
-        public TOC_METHOD TocMethod = TOC_METHOD.TOCTYPE_KIRPICH;
-        public IDF_CURVE_TYPE IDFType = IDF_CURVE_TYPE.IDF_CURVE_NOAAATLAS14;
+        public TOC_METHOD TocMethod = TOC_METHOD.KIRPICH;
+        public IDF_CURVE_TYPE IDFType = IDF_CURVE_TYPE.IDFDATA;
 
         public int TotalLinks = 0;
         

@@ -239,20 +239,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             int CountNode = 0;
             switch (Type)
             {
-                case NODE_TYPE.Junction:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Junction && Cnode.IsUpdate == false) + m_ListAddedJunction.Count(Cnode => Cnode.IsUpdated == false) + m_ListHeadWallNode.Count(Cnode => Cnode.IsUpdate == false);
+                case NODE_TYPE.JUNCTION:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.JUNCTION && Cnode.IsUpdate == false) + m_ListAddedJunction.Count(Cnode => Cnode.IsUpdated == false) + m_ListHeadWallNode.Count(Cnode => Cnode.IsUpdate == false);
                     break;
-                case NODE_TYPE.Outfall:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Outfall && Cnode.IsUpdate == false);
+                case NODE_TYPE.OUTFALL:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.OUTFALL && Cnode.IsUpdate == false);
                     break;
-                case NODE_TYPE.Storage:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Storage && Cnode.IsUpdate == false);
+                case NODE_TYPE.STORAGE:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.STORAGE && Cnode.IsUpdate == false);
                     break;
-                case NODE_TYPE.FlowDiversion:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.FlowDiversion && Cnode.IsUpdate == false);
+                case NODE_TYPE.FLOW_DIVERSION:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.FLOW_DIVERSION && Cnode.IsUpdate == false);
                     break;
-                case NODE_TYPE.Inlet:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Inlet && Cnode.IsUpdate == false) + m_ListAddedInlet.Count(Cnode => Cnode.IsUpdated == false);
+                case NODE_TYPE.INLET:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.INLET && Cnode.IsUpdate == false) + m_ListAddedInlet.Count(Cnode => Cnode.IsUpdated == false);
                     break;
             }
             return CountNode;
@@ -262,20 +262,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             int CountNode = 0;
             switch (Type)
             {
-                case NODE_TYPE.Junction:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Junction && Cnode.IsUpdate == true) + m_ListAddedJunction.Count(Cnode => Cnode.IsUpdated == true) + m_ListHeadWallNode.Count(Cnode => Cnode.IsUpdate == true);
+                case NODE_TYPE.JUNCTION:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.JUNCTION && Cnode.IsUpdate == true) + m_ListAddedJunction.Count(Cnode => Cnode.IsUpdated == true) + m_ListHeadWallNode.Count(Cnode => Cnode.IsUpdate == true);
                     break;
-                case NODE_TYPE.Outfall:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Outfall && Cnode.IsUpdate == true); ;
+                case NODE_TYPE.OUTFALL:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.OUTFALL && Cnode.IsUpdate == true); ;
                     break;
-                case NODE_TYPE.Storage:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Storage && Cnode.IsUpdate == true);
+                case NODE_TYPE.STORAGE:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.STORAGE && Cnode.IsUpdate == true);
                     break;
-                case NODE_TYPE.FlowDiversion:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.FlowDiversion && Cnode.IsUpdate == true);
+                case NODE_TYPE.FLOW_DIVERSION:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.FLOW_DIVERSION && Cnode.IsUpdate == true);
                     break;
-                case NODE_TYPE.Inlet:
-                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.Inlet && Cnode.IsUpdate == true) + m_ListAddedInlet.Count(Cnode => Cnode.IsUpdated == true);
+                case NODE_TYPE.INLET:
+                    CountNode = m_ListXMLMappedNode.Count(Cnode => Cnode.Type == NODE_TYPE.INLET && Cnode.IsUpdate == true) + m_ListAddedInlet.Count(Cnode => Cnode.IsUpdated == true);
                     break;
             }
             return CountNode;
@@ -444,18 +444,18 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 CurrBuilder.AppendLine(ReturnCharacterLine(Properties.Resources.rsElementsImported, '*'));
 
                 CurrBuilder.AppendLine(Properties.Resources.rsNumberOfSubbasins + GetCountAddedSubbasins());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfJunctions + GetCountAddedNodes(NODE_TYPE.Junction));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfJunctions + GetCountAddedNodes(NODE_TYPE.JUNCTION));
                 CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutfalls + CurrDoc.GetOutfallNodes().Count);
 
 
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfInlets + GetCountAddedNodes(NODE_TYPE.Inlet));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfStorageNodes + GetCountAddedNodes(NODE_TYPE.Storage));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfFlowDiversions + GetCountAddedNodes(NODE_TYPE.FlowDiversion));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfInlets + GetCountAddedNodes(NODE_TYPE.INLET));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfStorageNodes + GetCountAddedNodes(NODE_TYPE.STORAGE));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfFlowDiversions + GetCountAddedNodes(NODE_TYPE.FLOW_DIVERSION));
                 CurrBuilder.AppendLine(Properties.Resources.rsNumberOfChannelPipes + GetCountAddedLinks());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfWeirs + GetCountAddedControlNodes(CONTROL_NODE_TYPE.Weir));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOrifces + GetCountAddedControlNodes(CONTROL_NODE_TYPE.Orifice));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutlets + GetCountAddedControlNodes(CONTROL_NODE_TYPE.Outlet));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfPumps + GetCountAddedControlNodes(CONTROL_NODE_TYPE.Pump));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfWeirs + GetCountAddedControlNodes(CONTROL_NODE_TYPE.WEIR));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOrifces + GetCountAddedControlNodes(CONTROL_NODE_TYPE.ORIFICE));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutlets + GetCountAddedControlNodes(CONTROL_NODE_TYPE.OUTLET));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfPumps + GetCountAddedControlNodes(CONTROL_NODE_TYPE.PUMP));
                 CurrBuilder.AppendLine();
                 CountBuilderLength = CurrBuilder.Length;
                 CurrBuilder.AppendLine(ReturnCharacterLine(Properties.Resources.rsElementsUpdated, '*'));
@@ -463,16 +463,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 CurrBuilder.AppendLine(ReturnCharacterLine(Properties.Resources.rsElementsUpdated, '*'));
 
                 CurrBuilder.AppendLine(Properties.Resources.rsNumberOfSubbasins + GetCountUpdatedSubbasins());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfJunctions + GetCountUpdatedNodes(NODE_TYPE.Junction));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutfalls + GetCountUpdatedNodes(NODE_TYPE.Outfall));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfInlets + GetCountUpdatedNodes(NODE_TYPE.Inlet));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfStorageNodes + GetCountUpdatedNodes(NODE_TYPE.Storage));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfFlowDiversions + GetCountUpdatedNodes(NODE_TYPE.FlowDiversion));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfJunctions + GetCountUpdatedNodes(NODE_TYPE.JUNCTION));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutfalls + GetCountUpdatedNodes(NODE_TYPE.OUTFALL));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfInlets + GetCountUpdatedNodes(NODE_TYPE.INLET));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfStorageNodes + GetCountUpdatedNodes(NODE_TYPE.STORAGE));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfFlowDiversions + GetCountUpdatedNodes(NODE_TYPE.FLOW_DIVERSION));
                 CurrBuilder.AppendLine(Properties.Resources.rsNumberOfChannelPipes + GetCountUpdatedLinks());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfWeirs + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.Weir));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOrifces + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.Orifice));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutlets + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.Outlet));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfPumps + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.Pump));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfWeirs + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.WEIR));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOrifces + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.ORIFICE));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutlets + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.OUTLET));
+                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfPumps + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.PUMP));
                 CurrBuilder.AppendLine();
 
 
@@ -486,7 +486,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 }
                 IsEntered1stSecondry = SetProjectTOCMethod(CurrBuilder);
                 CurrBuilder.AppendLine(Properties.Resources.rsIDFCurveImportedFrom + "\"" + "sampleFHA.IDF" + "\".");
-                if (CurrDoc.ProjectOptions.IDFCurveType == IDF_CURVE_TYPE.FHA)
+                if (CurrDoc.ProjectOptions.IDFCurveType == IDF_CURVE_TYPE.IDEDATA)
                 {
                     CurrBuilder.AppendLine(Properties.Resources.rsIDFMethodIs + "\"" + Properties.Resources.rsIDFFHA + "\".");
                     IsEntered1stSecondry = true;
@@ -535,16 +535,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                     switch (CurrLink.Type)
                     {
-                        case CONVEYANCE_TYPE.OpenChannel:
+                        case CONVEYANCE_TYPE.OPEN_CHANNEL:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2OpenChannelUsingPartIDForX3, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_OPEN_CHANNEL_ATTRIBUTE.ss_name), CurrLink.Description));
                             break;
-                        case CONVEYANCE_TYPE.Pipe:
+                        case CONVEYANCE_TYPE.PIPE:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2PipeUsingPartIDForX3, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_PIPE_ATTRIBUTE.ss_name), CurrLink.Description));
                             break;
-                        case CONVEYANCE_TYPE.Culvert:
+                        case CONVEYANCE_TYPE.CULVERT:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2CulvertX3X4UsingPartIDForX5, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_name), GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_rise), GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_span), CurrLink.Description));
                             break;
-                        case CONVEYANCE_TYPE.DirectLink:
+                        case CONVEYANCE_TYPE.DIRECT:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1DirectLinkUsingPartIDForX2, CurrLink.ID, strImportupdateType, CurrLink.Description));
                             break;
                     }
@@ -575,16 +575,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
 
 
-                        case CONTROL_NODE_TYPE.Pump:
+                        case CONTROL_NODE_TYPE.PUMP:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2PumpUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_PUMP_ATTRIBUTE.ss_name), currctlnode.Description));
                             break;
-                        case CONTROL_NODE_TYPE.Orifice:
+                        case CONTROL_NODE_TYPE.ORIFICE:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2OrificeUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_ORIFICE_ATTRIBUTE.ss_name), currctlnode.Description));
                             break;
-                        case CONTROL_NODE_TYPE.Weir:
+                        case CONTROL_NODE_TYPE.WEIR:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2WeirUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_WEIR_ATTRIBUTE.ss_name), currctlnode.Description));
                             break;
-                        case CONTROL_NODE_TYPE.Outlet:
+                        case CONTROL_NODE_TYPE.OUTLET:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1UsingPartIDForX2, currctlnode.ID, strImportupdateType, currctlnode.Description));
                             break;
                     }
@@ -674,19 +674,19 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                     switch (CurrNode.Type)
                     {
-                        case NODE_TYPE.Junction:
+                        case NODE_TYPE.JUNCTION:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1JunctionUsingPartIDForX2, CurrNode.ID, strImportupdateType, CurrNode.Description));
                             break;
-                        case NODE_TYPE.Outfall:
+                        case NODE_TYPE.OUTFALL:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2OutfallUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_OUTFALL_ATTRIBUTE.ss_name), CurrNode.Description));
                             break;
-                        case NODE_TYPE.Storage:
+                        case NODE_TYPE.STORAGE:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2StorageUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_STORAGE_ATTRIBUTE.ss_name), CurrNode.Description));
                             break;
-                        case NODE_TYPE.FlowDiversion:
+                        case NODE_TYPE.FLOW_DIVERSION:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2FlowDiversionUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_FLOW_DIVERSION_ATTRIBUTE.ss_name), CurrNode.Description));
                             break;
-                        case NODE_TYPE.Inlet:
+                        case NODE_TYPE.INLET:
                             CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2X3X4InletUsingPartIDForX5, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_subType), GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_name), GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_location), CurrNode.Description));
                             break;
                     }

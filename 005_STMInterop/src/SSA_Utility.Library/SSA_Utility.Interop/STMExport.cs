@@ -483,7 +483,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 			textLine.AppendLine();
 			textLine.Append("\"IDF Curves\"");
 			textLine.AppendLine();
-			if (m_SSADoc.IDFCurveData.Type == IDF_CURVE_TYPE.POLYNOMIAL) {
+			if (m_SSADoc.IDFCurveData.Type == IDF_CURVE_TYPE.IDEQUA2) {
 				textLine.Append("\"Poly\"");
 			}
 			else {
@@ -495,7 +495,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 			//B series :
 			UpdateIDFData();
 
-			if (m_SSADoc.ProjectOptions.IDFCurveType == IDF_CURVE_TYPE.FHA)
+			if (m_SSADoc.ProjectOptions.IDFCurveType == IDF_CURVE_TYPE.IDEDATA)
 			{
 				foreach (KeyValuePair<int, BDE_VALUES> TempKeyValuePair in UpdatedBDEData)
 				{

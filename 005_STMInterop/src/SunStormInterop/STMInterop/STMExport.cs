@@ -54,7 +54,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             switch (Link.EntityType)
             {
-                case ENTITY_TYPE.ENTITY_TYPE_LINK:
+                case ENTITY_TYPE.LINK:
                     Link CurrLink = Link as Link;
                     if (CurrLink == null)
                         {
@@ -81,7 +81,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                     break;
 
-                case ENTITY_TYPE.ENTITY_TYPE_CONTROLNODE:
+                case ENTITY_TYPE.CONTROL_NODE:
                     ControlNode CurrCNode = Link as ControlNode;
                     if (CurrCNode == null)
                         {
@@ -831,7 +831,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
         {
             IEnumerable<Subbasin> subbasin = null;
             m_STMLogWriter.WriteLine("GetSubbasin begin");
-            if (Link.EntityType == ENTITY_TYPE.ENTITY_TYPE_LINK)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 Link CurrLink = Link as Link;
                 if (CurrLink != null)
@@ -839,7 +839,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     subbasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.IntersectedNameExBases == CurrLink);
                 }
             }
-            else if (Link.EntityType == ENTITY_TYPE.ENTITY_TYPE_CONTROLNODE)
+            else if (Link.EntityType == ENTITY_TYPE.CONTROL_NODE)
             {
                 ControlNode CurrCNode = Link as ControlNode;
                 if (CurrCNode != null)

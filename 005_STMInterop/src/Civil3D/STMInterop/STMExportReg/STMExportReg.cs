@@ -118,9 +118,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             foreach (Inlet node in nodes)
             {
-                if (INLET_LOCATION.OnSag == node.Location && node.PhysicalProps.ByPassLinkHandle > 0)
+                if (INLET_LOCATION.ON_SAG == node.Location && node.PhysicalProps.ByPassLinkHandle > 0)
                 {
-                    Link link = m_SSADoc.GetLink(LINK_SEARCH_ON.HANDLE, node.PhysicalProps.ByPassLinkHandle);
+                    Link link = m_SSADoc.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, node.PhysicalProps.ByPassLinkHandle);
                     if (null != link)
                     {
                         ByPassLinkList.Add(link);
@@ -324,7 +324,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 JobData.AppendLine();
                 JobData.Append(String.Format("\"{0}\",\"{1}\"", CONST_PROJECTNAME, m_CurrProjectData.ProjectName.Replace("\"", "")));
                 JobData.AppendLine();                
-                if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.ENGLISH)
+                if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.US)
                 {
                     JobData.AppendFormat(String.Format("\"{0}\",{1}", STR_SIUNITS, STR_FALSE));
                 }

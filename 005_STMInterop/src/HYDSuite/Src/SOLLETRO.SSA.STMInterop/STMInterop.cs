@@ -46,7 +46,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             }
             else  //TR-55 done, push the data into the SSA data object
             {
-                if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CUBIC_METERS_PER_SECOND)
+                if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CMS)
                 {
                     TR55_VELOCITY_CONVERSION = UnitMapper.get_ConversionFactor(7, 2, 5);
                 }
@@ -253,7 +253,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             if (HT != null)
             {
                 STMInteropLog.AddXMLMappedNode(CurrPipeAtrributes[STMInterop.LINE_FIELDS.INLET_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), HT,
-                             NODE_TYPE.FLOWDIVERSION, Isupdated);
+                             NODE_TYPE.FLOW_DIVERSION, Isupdated);
 
             }
         }

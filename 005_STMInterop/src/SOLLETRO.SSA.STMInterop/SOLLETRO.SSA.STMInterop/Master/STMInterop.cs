@@ -52,7 +52,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
         {
             foreach(string CurveID in this.XMLMap.m_MapCaptureCurve.Keys)
             {
-                if(null == CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ID, CurveID))
+                if(null == CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, CurveID))
                 {
                     Curve oTempCurve = (Curve)this.XMLMap.m_MapCaptureCurve[CurveID];
 
@@ -245,25 +245,25 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     if (fields[1].Trim() == "#FALSE#")
                     {
                         // IP
-                        Document.ProjectOptions.FlowUnit = FLOW_UNITS.FLOWUNITS_CFS_FEET;
-                        Document.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.FLOWUNITS_CFS_FEET;
-                        LinkDefaults.DiaUnit = DIAMETER_UNIT.UNIT_FEET;
-                        SubBasinDefaults.AreaUnit = AREA_UNIT.UNIT_SQUAREFEET;
+                        Document.ProjectOptions.FlowUnit = FLOW_UNITS.CFS;
+                        Document.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.CFS;
+                        LinkDefaults.DiaUnit = DIAMETER_UNIT.FT;
+                        SubBasinDefaults.AreaUnit = AREA_UNIT.SQ_FT;
                     }
                     else
                     {
                         // SI
-                        Document.ProjectOptions.FlowUnit = FLOW_UNITS.FLOWUNITS_CMS_METER;
-                        Document.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.FLOWUNITS_CMS_METER;
-                        LinkDefaults.DiaUnit = DIAMETER_UNIT.UNIT_MILLIMETER;
-                        SubBasinDefaults.AreaUnit = AREA_UNIT.UNIT_SQUAREMETER;
+                        Document.ProjectOptions.FlowUnit = FLOW_UNITS.CMS;
+                        Document.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.CMS;
+                        LinkDefaults.DiaUnit = DIAMETER_UNIT.MM;
+                        SubBasinDefaults.AreaUnit = AREA_UNIT.SQ_M;
                     }
 
                     if (!IsUpdateDoc)
                     {
                         Document.ProjectOptions.LinksDefaults = LinkDefaults;
                         Document.ProjectOptions.SubbasinDefaults = SubBasinDefaults;
-                        Document.ProjectOptions.HydrologyMethod = HYDROLOGY_METHOD.NRCS;
+                        Document.ProjectOptions.HydrologyMethod = HYDROLOGY_METHOD.TR55M;
                         Document.ProjectOptions.TimeofConc = TOC_METHOD.CFM_TR21;
                     }
                     break;
@@ -575,7 +575,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
 
                     IDFDataTable.Add(LINE_FIELDS.IDF_CURVE, IDFIList);
-                    IDFType = IDF_CURVE_TYPE.POLYNOMIAL;
+                    IDFType = IDF_CURVE_TYPE.IDEQUA2;
                     break;
                 case (int)LRECORD.IDF_I:
                     IDFDataTable = new Hashtable();
@@ -617,7 +617,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
 
                     IDFDataTable.Add(LINE_FIELDS.IDF_CURVE, IDFIList);
-                    IDFType = IDF_CURVE_TYPE.FAA;
+                    IDFType = IDF_CURVE_TYPE.IDEDATA;
                     break;
             }
         }
@@ -630,7 +630,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             if (null != PipeProperty)
             {
-                STMInteropLog.AddXMLMappedLink(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), PipeProperty, CONVEYANCE_TYPE.CULVERT_AND_CONDUIT, IsUpdated);
+                STMInteropLog.AddXMLMappedLink(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), PipeProperty, CONVEYANCE_TYPE.PIPE, IsUpdated);
             }
             else
             {
@@ -638,7 +638,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 if (null != PipeProperty)
                 {
-                    STMInteropLog.AddXMLMappedLink(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), PipeProperty, CONVEYANCE_TYPE.WATERWAY, IsUpdated);
+                    STMInteropLog.AddXMLMappedLink(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), PipeProperty, CONVEYANCE_TYPE.OPEN_CHANNEL, IsUpdated);
                 }
                 else
                 {
@@ -646,7 +646,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                     if (null != PipeProperty)
                     {
-                        STMInteropLog.AddXMLMappedLink(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), PipeProperty, CONVEYANCE_TYPE.LINK_AND_NODE_CULVERT, IsUpdated);
+                        STMInteropLog.AddXMLMappedLink(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), PipeProperty, CONVEYANCE_TYPE.CULVERT, IsUpdated);
                     }
                 }
             }
@@ -660,7 +660,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             if (null != ControlNodeProperty)
             {
-                STMInteropLog.AddXMLMappedControlNode(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), ControlNodeProperty, CONTROL_NODE_TYPE.SPREADSHEET_WEIR, IsUpdated);
+                STMInteropLog.AddXMLMappedControlNode(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), ControlNodeProperty, CONTROL_NODE_TYPE.WEIR, IsUpdated);
             }
             else
             {
@@ -668,7 +668,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 if (null != ControlNodeProperty)
                 {
-                    STMInteropLog.AddXMLMappedControlNode(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), ControlNodeProperty, CONTROL_NODE_TYPE.SEGMENTAL_ORIFICE, IsUpdated);
+                    STMInteropLog.AddXMLMappedControlNode(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), ControlNodeProperty, CONTROL_NODE_TYPE.ORIFICE, IsUpdated);
                 }
                 else
                 {
@@ -676,7 +676,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                     if (null != ControlNodeProperty)
                     {
-                        STMInteropLog.AddXMLMappedControlNode(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), ControlNodeProperty, CONTROL_NODE_TYPE.SEWER_OUTLET, IsUpdated);
+                        STMInteropLog.AddXMLMappedControlNode(CurrPipeAtrributes[LINE_FIELDS.LINE_ID].ToString().Trim(), XMLMap.GetPartDescription(GUID), ControlNodeProperty, CONTROL_NODE_TYPE.OUTLET, IsUpdated);
                     }
                     else
                     {
@@ -693,7 +693,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
         private void RemoveNodeAtOutfall(SSADocument Document, Entity Link)
         {
-            Node DsNode = ElementUtils.ElementUtils.GetNodeByPosition(Link, NODEPOSITION.DOWNSTREAM);
+            Node DsNode = ElementUtils.ElementUtils.GetNodeByPosition(Link, NODEPOSITION.DOWNSTREAM_NODE);
             Document.Nodes.Remove(DsNode);
         }
 

@@ -31,7 +31,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             double dConvFactor = 1.0;
 
             UnitLookupClass Lookup = new UnitLookupClass();
-            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SI)
+            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
             {
                 dConvFactor = Lookup.get_ConversionFactor((short)7 //UNIT_TYPE::UT_LENGTH
                             , (short)2 // unitsSystemSI
@@ -78,14 +78,14 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         dVal = Calinlet.GrateProps.GrateLength;
                         break;
 
-                    case INLET_MANUFACTURE.FHWA:
+                    case INLET_MANUFACTURE.FHWA_HEC_22:
                         Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet fhwainlet = inlet.InletSpecification as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet;
                         
                         if (null == fhwainlet)
                             return dVal;
 
 
-                        if (inlet.Type == INLET_TYPE.CIRCULARGRATE)
+                        if (inlet.Type == INLET_TYPE.GRATE_CIRCULAR)
                         {
                             dVal = Math.Sqrt(Math.Pow(Math.PI*fhwainlet.GrateProps.GrateWidthDia/4, 2.0));
                         }
@@ -107,7 +107,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         m_STMLogWriter.WriteLine("GetGrateLength end");
                         return dVal;
 
-                    case INLET_MANUFACTURE.NEENAH:
+                    case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                         Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.NeenahInlet Neenahinlet = inlet.InletSpecification as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.NeenahInlet;
                         if (null == Neenahinlet)
                         {
@@ -177,7 +177,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         m_STMLogWriter.WriteLine("GetKnownCapacity end");
                         return dVal;
 
-                    case INLET_MANUFACTURE.FHWA:
+                    case INLET_MANUFACTURE.FHWA_HEC_22:
                         m_STMLogWriter.WriteLine("GetKnownCapacity end");
                         return dVal;
 
@@ -189,7 +189,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         m_STMLogWriter.WriteLine("GetKnownCapacity end");
                         return dVal;
 
-                    case INLET_MANUFACTURE.NEENAH:
+                    case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                         m_STMLogWriter.WriteLine("GetKnownCapacity end");
                         return dVal;
 
@@ -225,7 +225,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             double dConvFactor = 1.0, dConvFactorLength =1.0;
 
             UnitLookupClass Lookup = new UnitLookupClass();
-            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SI)
+            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
             {
                 dConvFactor = Lookup.get_ConversionFactor((short)7 //UNIT_TYPE::UT_LENGTH
                             , (short)2 // unitsSystemSI
@@ -295,7 +295,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         dVal = (FDOTinlet as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FDOTInlet).CurbProps.OpeningHeight;
                         break;
 
-                    case INLET_MANUFACTURE.FHWA:
+                    case INLET_MANUFACTURE.FHWA_HEC_22:
                         Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet FHWAinlet = inlet.InletSpecification as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet;
                         if (null == FHWAinlet)
                         {
@@ -318,7 +318,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         m_STMLogWriter.WriteLine("GetInletThroatHeight end");
                         return dVal;
 
-                    case INLET_MANUFACTURE.NEENAH:
+                    case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                         m_STMLogWriter.WriteLine("GetInletThroatHeight end");
                         return dVal;
 
@@ -498,7 +498,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return iVal;
             }
 
-            if (inlet.Location == INLET_LOCATION.SAG)
+            if (inlet.Location == INLET_LOCATION.ON_SAG)
             {
                 iVal = 1;
             }
@@ -520,7 +520,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             double dConvFactor = 1.0;
 
             UnitLookupClass Lookup = new UnitLookupClass();
-            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SI)
+            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
             {
                 dConvFactor = Lookup.get_ConversionFactor((short)7 //UNIT_TYPE::UT_LENGTH
                             , (short)3 // unitsSystemCustomary
@@ -789,7 +789,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 m_STMLogWriter.WriteLine("GetVelocity end");
                 return dVal;
             }
-            if (Link.EntityType == ENTITY_TYPE.Link)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 SSALink link = Link as SSALink;
                 if (link == null)

@@ -104,7 +104,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             }
 
             var _with2 = CurrInlet;
-            if (_with2.Manufacturer == INLET_MANUFACTURE.GENERIC_ONGRADE_INLET)
+            if (_with2.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
             {
                 if (IsGUID == false)
                 {
@@ -128,17 +128,17 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                                 CurbProps = _with3.CurbProps;
                                 break;
                             }
-                        case INLET_MANUFACTURE.NEENAH_CATALOG:
+                        case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                             {
                                 GrateProps = (CurrInlet.InletSpecification as NeenahInlet).GrateProps;
                                 break;
                             }
-                        case INLET_MANUFACTURE.FDOT_INLET:
+                        case INLET_MANUFACTURE.FDOT:
                             {
                                 CurbProps = (CurrInlet.InletSpecification as FDOTInlet).CurbProps;
                                 break;
                             }
-                        case INLET_MANUFACTURE.FHWA_GENERIC_INLET:
+                        case INLET_MANUFACTURE.FHWA_HEC_22:
                             {
                                 var _with4 = CurrInlet.InletSpecification as FHWAGenericInlet;
                                 GrateProps = _with4.GrateProps;
@@ -176,7 +176,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                     CurbProps.IsCloggingFactor = false;
                 }
-                if (CurrInlet.Manufacturer == INLET_MANUFACTURE.FDOT_INLET)
+                if (CurrInlet.Manufacturer == INLET_MANUFACTURE.FDOT)
                 {
                     if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).ToDoubleDef(0) > 0.0)
                     {
@@ -236,15 +236,15 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                 }
                 //Fix: SPR#2202 HY7 Import Nodes - Curb Opening Type assigned to 'Separate Curb and Grate" 
-                if (CurrInlet.Type == INLET_TYPE.SAG_INLET)
+                if (CurrInlet.Type == INLET_TYPE.COMBINATIONAL)
                 {
                     if (!(CurbProps.OpeningLength == GrateProps.GrateLength))
                     {
-                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.SEPARATE_CURB_AND_GRATE;
+                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.SWEEPER;
                     }
                     else
                     {
-                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.COMBINED_CURB_AND_GRATE;
+                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.EQUAL_LENGTH;
                     }
                 }
             }
@@ -308,33 +308,33 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         (CurrInlet.InletSpecification as CaltransInlet).CurbProps = CurbProps;
                         break;
                     }
-                case INLET_MANUFACTURE.FHWA_GENERIC_INLET:
+                case INLET_MANUFACTURE.FHWA_HEC_22:
                     {
                         var _with5 = CurrInlet.InletSpecification as FHWAGenericInlet;
                         _with5.GrateProps = GrateProps;
                         _with5.CurbProps = CurbProps;
                         break;
                     }
-                case INLET_MANUFACTURE.NEENAH_CATALOG:
+                case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                     {
                         (CurrInlet.InletSpecification as NeenahInlet).GrateProps = GrateProps;
                         break;
                     }
-                case INLET_MANUFACTURE.FDOT_INLET:
+                case INLET_MANUFACTURE.FDOT:
                     {
                         (CurrInlet.InletSpecification as FDOTInlet).CurbProps = CurbProps;
                         break;
                     }
             }
-            _with2.Location = Convert.ToString(CurrLine[LINE_FIELDS.INLET_SAG]).ToIntDef(1) == 1 ? INLET_LOCATION.INLET_SAG : INLET_LOCATION.INLET_STAGE;
-            if (_with2.Type == INLET_TYPE.SWALE_DITCH || _with2.Manufacturer == INLET_MANUFACTURE.GENERIC_ONGRADE_INLET)
+            _with2.Location = Convert.ToString(CurrLine[LINE_FIELDS.INLET_SAG]).ToIntDef(1) == 1 ? INLET_LOCATION.ON_SAG : INLET_LOCATION.ON_GRADE;
+            if (_with2.Type == INLET_TYPE.MEDIAN_DITCH || _with2.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
             {
-                _with2.Location = INLET_LOCATION.INLET_STAGE;
-                if (_with2.Type == INLET_TYPE.SWALE_DITCH)
+                _with2.Location = INLET_LOCATION.ON_GRADE;
+                if (_with2.Type == INLET_TYPE.MEDIAN_DITCH)
                 {
                     NewInletInfo.IsMedian_Sag = true;
                 }
-                if (_with2.Manufacturer == INLET_MANUFACTURE.GENERIC_ONGRADE_INLET)
+                if (_with2.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
                 {
                     NewInletInfo.IsCapture_Sag = true;
                 }
@@ -355,19 +355,19 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     var CurrLine = System.Linq.Enumerable.ElementAt(LineCollection, LineIndex);
                     Int64 BypassStnTo;
                     BypassStnTo = ((String)CurrLine[LINE_FIELDS.DOWNSTREAM_INLET_NO]).ToIntDef(-1);
-                    InLet = Document.GetLink(LINK_SEARCH_ON.LINK_ID, CurrLine[LINE_FIELDS.LINE_NO].ToString().Replace(' ', (char)160));
+                    InLet = Document.GetLink(LINK_SEARCH_ON.ON_ACAD_HANDLE, CurrLine[LINE_FIELDS.LINE_NO].ToString().Replace(' ', (char)160));
                     if (InLet == null)
                     {
-                        InLet = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.CONTROLNODE_ID, CurrLine[LINE_FIELDS.LINE_NO].ToString().Replace(' ', (char)160));
+                        InLet = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_ACAD_HANDLE, CurrLine[LINE_FIELDS.LINE_NO].ToString().Replace(' ', (char)160));
                         if (InLet == null)
                         {
                             continue;
                             // Not bypass link when upstream node is not found
                         }
                     }
-                    if (ElementUtils.ElementUtils.GetNodeByPosition(InLet, NODEPOSITION.UPSTREAM).NodeType == NODE_TYPE.INLET)
+                    if (ElementUtils.ElementUtils.GetNodeByPosition(InLet, NODEPOSITION.UPSTREAM_NODE).NodeType == NODE_TYPE.INLET)
                     {
-                        PhysicalInlet = ElementUtils.ElementUtils.GetNodeByPosition(InLet, NODEPOSITION.UPSTREAM) as Inlet;
+                        PhysicalInlet = ElementUtils.ElementUtils.GetNodeByPosition(InLet, NODEPOSITION.UPSTREAM_NODE) as Inlet;
                     }
                     else
                     {
@@ -375,7 +375,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         // Not bypass link when upstream node is not inlet
                     }
                     //Fix: SPR#1712 - HY7 import doesnt creates offsite connecting link
-                    if (PhysicalInlet.Location == INLET_LOCATION.INLET_STAGE)
+                    if (PhysicalInlet.Location == INLET_LOCATION.ON_GRADE)
                     {
                         //Create a bypass link to the offsite node only if BypassStnTo is 0, otherwise consider BypassStnTo as downstream node
                         if (!(BypassStnTo > 0L))
@@ -406,28 +406,28 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             int OffsiteOutfallNo = 1;
 
             BypassLink.Label = "L-" + NewPipe.Label;
-            Link BypassLinkFound = Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, CurrInlet.PhysicalProps.ByPassLinkHandle);
+            Link BypassLinkFound = Document.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, CurrInlet.PhysicalProps.ByPassLinkHandle);
             if ((BypassLinkFound) != null)
             {
                 return;
             }
-            while ((Document.GetLink(LINK_SEARCH_ON.LINK_LABEL, BypassLink.Label) != null))
+            while ((Document.GetLink(LINK_SEARCH_ON.ON_LABEL, BypassLink.Label) != null))
             {
-                BypassLinkFound = Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, CurrInlet.PhysicalProps.ByPassLinkHandle);
+                BypassLinkFound = Document.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, CurrInlet.PhysicalProps.ByPassLinkHandle);
                 if ((BypassLinkFound) != null)
                 {
                     RemoveOrphanOutfall(Document, (SSALink)BypassLinkFound);
                     var NewOutfall = new Outfall();
-                    NewOutfall.NodeType = NODE_TYPE.PHYSICAL_NODE;
+                    NewOutfall.NodeType = NODE_TYPE.OUTFALL;
                     var OffsiteOutfall = NewOutfall;
                     OffsiteOutfall.EntityHandle = Document.GetNextHandle();
                     OffsiteOutfall.InsertPoint.XCoor = MISSING;
                     OffsiteOutfall.InsertPoint.YCoor = MISSING;
-                    OffsiteOutfall.OutfallType = OUTFALL_TYPE.OFFSITE;
-                    OffsiteOutfall.InvertElevation = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM).InvertElevation - 10;
+                    OffsiteOutfall.OutfallType = OUTFALL_TYPE.FREE;
+                    OffsiteOutfall.InvertElevation = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE).InvertElevation - 10;
                     OffsiteOutfall.Label = "OFFSITE-" + OffsiteOutfallNo;
                     OffsiteOutfallNo = 1;
-                    while ((Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, OffsiteOutfall.Label) != null))
+                    while ((Document.GetNode(NODE_SEARCH_ON.ON_LABEL, OffsiteOutfall.Label) != null))
                     {
                         OffsiteOutfall.Label = "OFFSITE-" + Convert.ToString(OffsiteOutfallNo);
                         OffsiteOutfallNo += 1;
@@ -442,7 +442,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 }
             }
             BypassLink.EntityHandle = Document.GetNextHandle();
-            while ((Document.GetLink(LINK_SEARCH_ON.LINK_HANDLE, BypassLink.EntityHandle) != null))
+            while ((Document.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, BypassLink.EntityHandle) != null))
             {
                 BypassLink.EntityHandle = Document.GetNextHandle();
             }
@@ -454,16 +454,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             {
                 //Outfall
                 var NewOutfall = new Outfall();
-                NewOutfall.NodeType = NODE_TYPE.PHYSICAL_NODE;
+                NewOutfall.NodeType = NODE_TYPE.OUTFALL;
                 var OffsiteOutfall = NewOutfall;
                 OffsiteOutfall.EntityHandle = Document.GetNextHandle();
                 OffsiteOutfall.InsertPoint.XCoor = MISSING;
                 OffsiteOutfall.InsertPoint.YCoor = MISSING;
-                OffsiteOutfall.OutfallType = OUTFALL_TYPE.OFFSITE;
-                OffsiteOutfall.InvertElevation = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM).InvertElevation - 10;
+                OffsiteOutfall.OutfallType = OUTFALL_TYPE.FREE;
+                OffsiteOutfall.InvertElevation = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE).InvertElevation - 10;
                 OffsiteOutfall.Label = "OFFSITE-" + OffsiteOutfallNo;
                 OffsiteOutfallNo = 1;
-                while ((Document.GetNode(NODE_SEARCH_ON.NODE_LABEL, OffsiteOutfall.Label) != null))
+                while ((Document.GetNode(NODE_SEARCH_ON.ON_LABEL, OffsiteOutfall.Label) != null))
                 {
                     OffsiteOutfall.Label = "OFFSITE-" + Convert.ToString(OffsiteOutfallNo);
                     OffsiteOutfallNo += 1;
@@ -472,20 +472,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 BypassLink.ToNode = OffsiteOutfall;
             }
             //Link
-            BypassLink.FromNode = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM);
+            BypassLink.FromNode = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE);
             {
                 var _with7 = BypassLink.PhysicalProps;
                 _with7.Length = MISSING;
                 _with7.ManningRoughness = 0.015;
-                _with7.InletInvertElevation = (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM) as SSANode).RimElevation;
+                _with7.InletInvertElevation = (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as SSANode).RimElevation;
                 _with7.OutletInvertElevation = BypassLink.ToNode.InvertElevation;
                 BypassLink.PhysicalProps = _with7;
             }
             //'xsect
             CreateIrregularXSection(Document, BypassLink, NewPipe);
             double[] BypassParam = new double[1];
-            BypassLink.GetShapeParam(OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_XSECT, BypassParam);
-            var BypassXSect = Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.XSECT_HANDLE, Convert.ToInt64(BypassParam[0]));
+            BypassLink.GetShapeParam(OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION, BypassParam);
+            var BypassXSect = Document.IrregularXSectList.GetIrregularXSect(IRREGULARXSECT_SEARCH_ON.ON_ENTITY_HANDLE, Convert.ToInt64(BypassParam[0]));
             if ((BypassXSect) != null)
             {
                 STMInteropLog.AddByPassLink(BypassLink.Label, BypassLink.FromNode.Label, BypassXSect.Label);
@@ -508,7 +508,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             {
                 return;
             }
-            Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.NODE_HANDLE, ToNode.EntityHandle));
+            Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, ToNode.EntityHandle));
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 lstFlowDiversions = m_SSADoc.GetFlowDiversionNodes();
                 orificeNodes = m_SSADoc.GetControlNodes(CONTROL_NODE_TYPE.ORIFICE);
                 weirNodes = m_SSADoc.GetControlNodes(CONTROL_NODE_TYPE.WEIR);
-                outletNodes = m_SSADoc.GetControlNodes(CONTROL_NODE_TYPE.GENERIC_OUTLET);
+                outletNodes = m_SSADoc.GetControlNodes(CONTROL_NODE_TYPE.OUTLET);
                 controlNodes = m_SSADoc.GetControlNodes(CONTROL_NODE_TYPE.PUMP);
                 lstStorageNodes = m_SSADoc.GetStorageNodes();
                
@@ -227,7 +227,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     case TOC_METHOD.TR55_SHEET_FLOW:
                     case TOC_METHOD.KIRPICH:
                     case TOC_METHOD.NRCS_UPLAND_OVERLAND_FLOW:
-                    case TOC_METHOD.USER_SPECIFIED:
+                    case TOC_METHOD.USER_DEFINED:
                     case TOC_METHOD.WEIGHTED_SUB:
                         STMLog.AppendLine(string.Format(Properties.Resources.rsTimeOfConcentrationMethodIsAndExportedAs, m_SSADoc.ProjectOptions.TimeofConc));
                         isTOCEstExport = true;
@@ -312,7 +312,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             }
                             break;
 
-                        case CONVEYANCE_TYPE.DROP:
+                        case CONVEYANCE_TYPE.DIRECT:
                             STMLog.AppendLine(string.Format(Properties.Resources.rsLinkOfTypeDirectExportedAsLineWithCircular, objCurLink.Label));              
                             isTransformedLinkExport = true;
                             break;

@@ -64,7 +64,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 ChangeNodeToInlet = true;
                 if (((SSANode)CurrentEntity).NodeType == NODE_TYPE.INLET && XMLMap.m_MapInletToCaptureCurve.Contains(CurrentEntity))
                 {
-                    Curve _capturecurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.HANDLE, XMLMap.m_MapInletToCaptureCurve[CurrentEntity]);
+                    Curve _capturecurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_ENTITY_HANDLE, XMLMap.m_MapInletToCaptureCurve[CurrentEntity]);
                     if (_capturecurve != null)
                     {
                         ((Inlet)SSANode).CurveHandle = _capturecurve.EntityHandle;
@@ -73,11 +73,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             }
             else
             {
-                SSANode = (SSANode)ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM);
+                SSANode = (SSANode)ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE);
             }
             SSANode.Label = CurrLine[LINE_FIELDS.INLET_ID].ToString();
             SSANode.Label = SSANode.Label.Replace(' ', '\u00A0');
-            CurrentNode = (SSANode)Document.GetNode(NODE_SEARCH_ON.LABEL, SSANode.Label);  
+            CurrentNode = (SSANode)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, SSANode.Label);  
             if (CurrentNode != null)
             {
                 if (CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef() != 6)
@@ -186,22 +186,22 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     Inlet NewInlet = null;
                     NewInlet = SSANode as Inlet;
                     NewInlet.EntityHandle = SSANode.EntityHandle;
-                    ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), NewInlet);
-                    ElementUtils.SetNodeByPosition(CurrEntLink, NewInlet, NODEPOSITION.FROM);
+                    ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), NewInlet);
+                    ElementUtils.SetNodeByPosition(CurrEntLink, NewInlet, NODEPOSITION.UPSTREAM_NODE);
                     InletInfo info = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(NewInlet.Label));
 
                     SetInletData(Document, CurrLine, NewInlet, CurrEntLink, ChangeNodeToInlet,info);
 
                     if (CurrentNode != null)
                     {
-                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, CurrentNode.Label));
+                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, CurrentNode.Label));
                     }
 
                     Document.Nodes.Add(NewInlet);
                     UpdateNodeRefrences(Document, NewInlet);
 
 
-                    if (NewInlet.Type == INLET_TYPE.ONLINE)
+                    if (NewInlet.Type == INLET_TYPE.MEDIAN_DITCH)
                     {
                         if (NodeUpdated)
                         {
@@ -230,7 +230,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 {
                     if (CurrentNode != null)
                     {
-                        if (Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, CurrentNode.Label)))
+                        if (Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, CurrentNode.Label)))
                         {
                             STMInteropLog.AddJunction(SSANode.Label, GetSTMNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), GetLogImportNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), true);
                         }
@@ -240,8 +240,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
                     }
                     Document.Nodes.Add(SSANode);
-                    ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), SSANode);
-                    ElementUtils.SetNodeByPosition(CurrEntLink, SSANode, NODEPOSITION.FROM);
+                    ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), SSANode);
+                    ElementUtils.SetNodeByPosition(CurrEntLink, SSANode, NODEPOSITION.UPSTREAM_NODE);
                     return SSANode;
                 }
             }
@@ -256,7 +256,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         Junction Junction = new Junction(SSANode);
                         Junction.EntityHandle = SSANode.EntityHandle;
                         Junction.SurchargeElevation = Junction.RimElevation;
-                        if (Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, Junction.Label)))
+                        if (Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, Junction.Label)))
                         {
                             STMInteropLog.AddJunction(SSANode.Label, GetSTMNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), GetLogImportNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), true);
                         }
@@ -265,8 +265,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             STMInteropLog.AddJunction(SSANode.Label, GetSTMNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), GetLogImportNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), false);
                         }
                         Document.Nodes.Add(Junction);
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), Junction);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, Junction, NODEPOSITION.FROM);
+                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), Junction);
+                        ElementUtils.SetNodeByPosition(CurrEntLink, Junction, NODEPOSITION.UPSTREAM_NODE);
                         return Junction;
                     case 1:
                         Inlet InletLocal = null;
@@ -278,13 +278,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             if (CurrentNode.NodeType == NODE_TYPE.INLET)
                             {
                                 // change to another input
-                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.DEVELOPERDEFINED 
-                                    || ((Inlet)CurrentNode).Type != INLET_TYPE.COMBINATION)
+                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.FHWA_HEC_22 
+                                    || ((Inlet)CurrentNode).Type != INLET_TYPE.COMBINATIONAL)
                                 {
                                     InletLocal = new Inlet((Inlet)CurrentNode)
                                     {
-                                        Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                        Type = INLET_TYPE.COMBINATION
+                                        Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                        Type = INLET_TYPE.COMBINATIONAL
                                     };
                                 }
                                 else
@@ -296,8 +296,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             {
                                 InletLocal = new Inlet(CurrentNode)
                                 {
-                                    Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                    Type = INLET_TYPE.COMBINATION
+                                    Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                    Type = INLET_TYPE.COMBINATIONAL
                                 };
                             }
                         }
@@ -305,21 +305,21 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             InletLocal = new Inlet(SSANode)
                             {
-                                Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                Type = INLET_TYPE.COMBINATION
+                                Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                Type = INLET_TYPE.COMBINATIONAL
                             };
                         }
                         #endregion
                         InletLocal.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), InletLocal);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, InletLocal, NODEPOSITION.FROM);
+                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), InletLocal);
+                        ElementUtils.SetNodeByPosition(CurrEntLink, InletLocal, NODEPOSITION.UPSTREAM_NODE);
                         InletInfo info = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(InletLocal.Label));
                         SetInletData(Document, CurrLine, InletLocal, CurrEntLink, ChangeNodeToInlet, info);
 
-                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, InletLocal.Label));
+                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, InletLocal.Label));
                         Document.Nodes.Add(InletLocal);
                         UpdateNodeRefrences(Document, InletLocal);
-                        if (InletLocal.Type == INLET_TYPE.ONLINE)
+                        if (InletLocal.Type == INLET_TYPE.MEDIAN_DITCH)
                         {
                             if (NodeUpdated)
                             {
@@ -350,13 +350,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             if (CurrentNode.NodeType == NODE_TYPE.INLET)
                             {
-                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.DEVELOPERDEFINED ||
-                                    ((Inlet)CurrentNode).Type != INLET_TYPE.COLLECTION)
+                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.FHWA_HEC_22 ||
+                                    ((Inlet)CurrentNode).Type != INLET_TYPE.GRATE_RECTANGULAR)
                                 {
                                     IColIn1 = new Inlet((Inlet)CurrentNode)
                                     {
-                                        Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                        Type = INLET_TYPE.COLLECTION
+                                        Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                        Type = INLET_TYPE.GRATE_RECTANGULAR
                                     };
                                 }
                                 else
@@ -369,8 +369,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             {
                                 IColIn1 = new Inlet(CurrentNode)
                                 {
-                                    Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                    Type = INLET_TYPE.COLLECTION
+                                    Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                    Type = INLET_TYPE.GRATE_RECTANGULAR
                                 };
                             }
                         }
@@ -378,20 +378,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             IColIn1 = new Inlet(SSANode)
                             {
-                                Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                Type = INLET_TYPE.COLLECTION
+                                Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                Type = INLET_TYPE.GRATE_RECTANGULAR
                             };
                         }
                         IColIn1.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), IColIn1);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, IColIn1, NODEPOSITION.FROM);
+                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), IColIn1);
+                        ElementUtils.SetNodeByPosition(CurrEntLink, IColIn1, NODEPOSITION.UPSTREAM_NODE);
                         InletInfo info1 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(IColIn1.Label));
                         SetInletData(Document, CurrLine, IColIn1, CurrEntLink, ChangeNodeToInlet, info1);
 
-                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, IColIn1.Label));
+                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, IColIn1.Label));
                         Document.Nodes.Add(IColIn1);
                         UpdateNodeRefrences(Document, IColIn1);
-                        if (IColIn1.Type == INLET_TYPE.ONLINE)
+                        if (IColIn1.Type == INLET_TYPE.MEDIAN_DITCH)
                         {
                             if (NodeUpdated)
                             {
@@ -422,13 +422,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             if (CurrentNode.NodeType == NODE_TYPE.INLET)
                             {
-                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.DEVELOPERDEFINED ||
-                                    ((Inlet)CurrentNode).Type != INLET_TYPE.BYPASS)
+                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.FHWA_HEC_22 ||
+                                    ((Inlet)CurrentNode).Type != INLET_TYPE.COMBINATIONAL)
                                 {
                                     CombinationInlet = new Inlet((Inlet)CurrentNode)
                                     {
-                                        Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                        Type = INLET_TYPE.BYPASS
+                                        Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                        Type = INLET_TYPE.COMBINATIONAL
                                     };
                                 }
                                 else
@@ -440,8 +440,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             {
                                 CombinationInlet = new Inlet(CurrentNode)
                                 {
-                                    Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                    Type = INLET_TYPE.BYPASS
+                                    Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                    Type = INLET_TYPE.COMBINATIONAL
                                 };
                             }
                         }
@@ -449,20 +449,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             CombinationInlet = new Inlet(SSANode)
                             {
-                                Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                Type = INLET_TYPE.BYPASS
+                                Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                Type = INLET_TYPE.COMBINATIONAL
                             };
                         }
                         CombinationInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), CombinationInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, CombinationInlet, NODEPOSITION.FROM);
+                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), CombinationInlet);
+                        ElementUtils.SetNodeByPosition(CurrEntLink, CombinationInlet, NODEPOSITION.UPSTREAM_NODE);
                         InletInfo info2 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(CombinationInlet.Label));
                         SetInletData(Document, CurrLine, CombinationInlet, CurrEntLink, ChangeNodeToInlet, info2);
 
-                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, CombinationInlet.Label));
+                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, CombinationInlet.Label));
                         Document.Nodes.Add(CombinationInlet);
                         UpdateNodeRefrences(Document, CombinationInlet);
-                        if (CombinationInlet.Type == INLET_TYPE.ONLINE)
+                        if (CombinationInlet.Type == INLET_TYPE.MEDIAN_DITCH)
                         {
                             if (NodeUpdated)
                             {
@@ -493,13 +493,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             if (CurrentNode.NodeType == NODE_TYPE.INLET)
                             {
-                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.CAPTURECURVE ||
-                                    ((Inlet)CurrentNode).Type != INLET_TYPE.COLLECTION)
+                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.GUTTER_FLOW_CURVE ||
+                                    ((Inlet)CurrentNode).Type != INLET_TYPE.GRATE_RECTANGULAR)
                                 {
                                     CurveInlet = new Inlet((Inlet)CurrentNode)
                                     {
-                                        Manufacturer = INLET_MANUFACTURE.CAPTURECURVE,
-                                        Type = INLET_TYPE.COLLECTION
+                                        Manufacturer = INLET_MANUFACTURE.GUTTER_FLOW_CURVE,
+                                        Type = INLET_TYPE.GRATE_RECTANGULAR
                                     };
                                 }
                                 else
@@ -511,8 +511,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             {
                                 CurveInlet = new Inlet(CurrentNode)
                                 {
-                                    Manufacturer = INLET_MANUFACTURE.CAPTURECURVE,
-                                    Type = INLET_TYPE.COLLECTION
+                                    Manufacturer = INLET_MANUFACTURE.GUTTER_FLOW_CURVE,
+                                    Type = INLET_TYPE.GRATE_RECTANGULAR
                                 };
                             }
                         }
@@ -520,20 +520,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             CurveInlet = new Inlet(SSANode)
                             {
-                                Manufacturer = INLET_MANUFACTURE.CAPTURECURVE,
-                                Type = INLET_TYPE.COLLECTION
+                                Manufacturer = INLET_MANUFACTURE.GUTTER_FLOW_CURVE,
+                                Type = INLET_TYPE.GRATE_RECTANGULAR
                             };
                         }
                         CurveInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), CurveInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, CurveInlet, NODEPOSITION.FROM);
+                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), CurveInlet);
+                        ElementUtils.SetNodeByPosition(CurrEntLink, CurveInlet, NODEPOSITION.UPSTREAM_NODE);
                         InletInfo info3 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(CurveInlet.Label));
                         SetInletData(Document, CurrLine, CurveInlet, CurrEntLink, ChangeNodeToInlet, info3);
 
-                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, CurveInlet.Label));
+                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, CurveInlet.Label));
                         Document.Nodes.Add(CurveInlet);
                         UpdateNodeRefrences(Document, CurveInlet);
-                        if (CurveInlet.Type == INLET_TYPE.ONLINE)
+                        if (CurveInlet.Type == INLET_TYPE.MEDIAN_DITCH)
                         {
                             if (NodeUpdated)
                             {
@@ -564,13 +564,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             if (CurrentNode.NodeType == NODE_TYPE.INLET)
                             {
-                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.DEVELOPERDEFINED ||
-                                    ((Inlet)CurrentNode).Type != INLET_TYPE.COMBINATION)
+                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.FHWA_HEC_22 ||
+                                    ((Inlet)CurrentNode).Type != INLET_TYPE.COMBINATIONAL)
                                 {
                                     GridGeneralInlet = new Inlet((Inlet)CurrentNode)
                                     {
-                                        Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                        Type = INLET_TYPE.COMBINATION
+                                        Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                        Type = INLET_TYPE.COMBINATIONAL
                                     };
                                 }
                                 else
@@ -582,8 +582,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             {
                                 GridGeneralInlet = new Inlet(CurrentNode)
                                 {
-                                    Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                    Type = INLET_TYPE.COMBINATION
+                                    Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                    Type = INLET_TYPE.COMBINATIONAL
                                 };
                             }
                         }
@@ -591,20 +591,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             GridGeneralInlet = new Inlet(SSANode)
                             {
-                                Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                Type = INLET_TYPE.COMBINATION
+                                Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                Type = INLET_TYPE.COMBINATIONAL
                             };
                         }
                         GridGeneralInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), GridGeneralInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, GridGeneralInlet, NODEPOSITION.FROM);
+                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), GridGeneralInlet);
+                        ElementUtils.SetNodeByPosition(CurrEntLink, GridGeneralInlet, NODEPOSITION.UPSTREAM_NODE);
                         InletInfo info7 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(GridGeneralInlet.Label));
                         SetInletData(Document, CurrLine, GridGeneralInlet, CurrEntLink, ChangeNodeToInlet, info7);
 
-                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, GridGeneralInlet.Label));
+                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, GridGeneralInlet.Label));
                         Document.Nodes.Add(GridGeneralInlet);
                         UpdateNodeRefrences(Document, GridGeneralInlet);
-                        if (GridGeneralInlet.Type == INLET_TYPE.ONLINE)
+                        if (GridGeneralInlet.Type == INLET_TYPE.MEDIAN_DITCH)
                         {
                             if (NodeUpdated)
                             {
@@ -635,13 +635,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             if (CurrentNode.NodeType == NODE_TYPE.INLET)
                             {
-                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.DEVELOPERDEFINED ||
-                                    ((Inlet)CurrentNode).Type != INLET_TYPE.ONLINE)
+                                if (((Inlet)CurrentNode).Manufacturer != INLET_MANUFACTURE.FHWA_HEC_22 ||
+                                    ((Inlet)CurrentNode).Type != INLET_TYPE.MEDIAN_DITCH)
                                 {
                                     SlopinGrateInlet = new Inlet((Inlet)CurrentNode)
                                     {
-                                        Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                        Type = INLET_TYPE.ONLINE
+                                        Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                        Type = INLET_TYPE.MEDIAN_DITCH
                                     };
                                 }
                                 else
@@ -653,8 +653,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             {
                                 SlopinGrateInlet = new Inlet(CurrentNode)
                                 {
-                                    Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                    Type = INLET_TYPE.ONLINE
+                                    Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                    Type = INLET_TYPE.MEDIAN_DITCH
                                 };
                             }
                         }
@@ -662,21 +662,21 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             SlopinGrateInlet = new Inlet(SSANode)
                             {
-                                Manufacturer = INLET_MANUFACTURE.DEVELOPERDEFINED,
-                                Type = INLET_TYPE.ONLINE
+                                Manufacturer = INLET_MANUFACTURE.FHWA_HEC_22,
+                                Type = INLET_TYPE.MEDIAN_DITCH
                             };
                         }
 
                         SlopinGrateInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.FROM), SlopinGrateInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, SlopinGrateInlet, NODEPOSITION.FROM);
+                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), SlopinGrateInlet);
+                        ElementUtils.SetNodeByPosition(CurrEntLink, SlopinGrateInlet, NODEPOSITION.UPSTREAM_NODE);
                         InletInfo info4 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(SlopinGrateInlet.Label));
                         SetInletData(Document, CurrLine, SlopinGrateInlet, CurrEntLink, ChangeNodeToInlet, info4);
 
-                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, SlopinGrateInlet.Label));
+                        NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, SlopinGrateInlet.Label));
                         Document.Nodes.Add(SlopinGrateInlet);
                         UpdateNodeRefrences(Document, SlopinGrateInlet);
-                        if (SlopinGrateInlet.Type == INLET_TYPE.ONLINE)
+                        if (SlopinGrateInlet.Type == INLET_TYPE.MEDIAN_DITCH)
                         {
                             if (NodeUpdated)
                             {
@@ -704,7 +704,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         Junction JunctionLocal = new Junction(SSANode);
                         JunctionLocal.EntityHandle = SSANode.EntityHandle;
                         JunctionLocal.SurchargeElevation = JunctionLocal.RimElevation;
-                        if (Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.LABEL, JunctionLocal.Label)))
+                        if (Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, JunctionLocal.Label)))
                         {
                             STMInteropLog.AddJunction(SSANode.Label, GetSTMNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), GetLogImportNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), true);
                         }

@@ -92,11 +92,11 @@ namespace  Autodesk.SOLLETRO.SSA.STMInterop
                                         shapeHeight = (objPipe.ShapeProps as Rectangular).Height;
                                         break;
 
-                                    case PIPE_SHAPE_TYPE.RECTANGULAR_TRIANGLE:
+                                    case PIPE_SHAPE_TYPE.RECTANGULAR_AND_TRIANGULAR:
                                         shapeHeight = (objPipe.ShapeProps as RectangularTriangle).Height;
                                         break;
 
-                                    case PIPE_SHAPE_TYPE.RECTANGULAR_CIRCULAR:
+                                    case PIPE_SHAPE_TYPE.RECTANGULAR_AND_CIRCULAR:
                                         shapeHeight = (objPipe.ShapeProps as RectangularCircular).Height;
                                         break;
 
@@ -160,7 +160,7 @@ namespace  Autodesk.SOLLETRO.SSA.STMInterop
                                         shapeHeight = (objOC.ShapeProps as Trapezodial).Height;
                                         break;
 
-                                    case OPEN_CHANNEL_SHAPE_TYPE.TRAINGULAR:
+                                    case OPEN_CHANNEL_SHAPE_TYPE.TRIANGULAR:
                                         shapeHeight = (objOC.ShapeProps as Triangular).Height;
                                         break;
 
@@ -187,7 +187,7 @@ namespace  Autodesk.SOLLETRO.SSA.STMInterop
                                         shapeHeight = (objCulvert.ShapeProps as Circular).Diameter;
                                         break;
 
-                                    case CULVERT_SHAPE_TYPE.RECTANGULAR:
+                                    case CULVERT_SHAPE_TYPE.BOX:
                                         shapeHeight = (objCulvert.ShapeProps as Rectangular).Height;
                                         break;
 
@@ -235,7 +235,7 @@ namespace  Autodesk.SOLLETRO.SSA.STMInterop
                     rimElevation = objNode.RimElevation;
                 }
             }
-            else if (Link.EntityType == ENTITY_TYPE.CONTROL)
+            else if (Link.EntityType == ENTITY_TYPE.CONTROL_NODE)
             {
                 ControlNode objControlNode = Link as ControlNode;
 
@@ -372,7 +372,7 @@ namespace  Autodesk.SOLLETRO.SSA.STMInterop
                                 elementType = "Cir";
                                 break;
 
-                            case CULVERT_SHAPE_TYPE.RECTANGULAR:
+                            case CULVERT_SHAPE_TYPE.BOX:
                                 elementType = "Box";
                                 break;
 

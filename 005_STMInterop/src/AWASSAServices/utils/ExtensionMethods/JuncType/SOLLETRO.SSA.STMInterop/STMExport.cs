@@ -40,7 +40,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 if (fromNode == null)
                     continue;
 
-                if ((DwStreamNode == fromNode) && ent.EntityType == ENTITY_TYPE.ENTITY_CONTROL_NODE)
+                if ((DwStreamNode == fromNode) && ent.EntityType == ENTITY_TYPE.CONTROL_NODE)
                 {
                     DownstreamLink = ent;
                     break;
@@ -67,7 +67,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             int iOut = 0;
             SSANode thisNode = this.GetConnectedNode(Link, NodePOS.UP);
             Inlet currenInlet = null;
-            if (thisNode.NodeType == NODE_TYPE.NODE_INLET)
+            if (thisNode.NodeType == NODE_TYPE.INLET)
             {
                 currenInlet = thisNode as Inlet;
                 if (currenInlet.PhysicalProps.ByPassLinkHandle <= 0)
@@ -95,7 +95,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             Link pLink = null;
             foreach (Entity ent in thisNode.ConnectingLinks)
             {
-                if (ent.EntityType == ENTITY_TYPE.ENTITY_LINK)
+                if (ent.EntityType == ENTITY_TYPE.LINK)
                 {
                     pLink = ent as Link;
                     if (pLink.FromNode == thisNode)
@@ -107,7 +107,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
                     }
                 }
-                else if (ent.EntityType == ENTITY_TYPE.ENTITY_CONTROL_NODE)
+                else if (ent.EntityType == ENTITY_TYPE.CONTROL_NODE)
                 {
                     cNode = ent as ControlNode;
                     if (cNode.FromNode == thisNode)
@@ -144,7 +144,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return iJuncType;
             }
 
-            if (upNode.NodeType != NODE_TYPE.NODE_INLET)
+            if (upNode.NodeType != NODE_TYPE.INLET)
             {
                 m_STMLogWriter.WriteLine("GetJunctionType end");
                 return iJuncType;
@@ -157,15 +157,15 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return iJuncType;
             }
 
-            if (tInlet.Manufacturer == INLET_MANUFACTURE.NEENAH)
+            if (tInlet.Manufacturer == INLET_MANUFACTURE.NEENAH_FOUNDARY)
                 iJuncType = (int)INLETJUNCTYPE.BEND;
-            else if (tInlet.Type == INLET_TYPE.GRATE)
+            else if (tInlet.Type == INLET_TYPE.GRATE_RECTANGULAR)
                 iJuncType = (int)INLETJUNCTYPE.SURFACE;
-            else if (tInlet.Type == INLET_TYPE.SUMP || tInlet.Type == INLET_TYPE.CURBOPENING)
+            else if (tInlet.Type == INLET_TYPE.SUMP || tInlet.Type == INLET_TYPE.CURB_OPENING)
                 iJuncType = (int)INLETJUNCTYPE.GUTTER;
-            else if (tInlet.Type == INLET_TYPE.COMBINATION)
+            else if (tInlet.Type == INLET_TYPE.COMBINATIONAL)
                 iJuncType = (int)INLETJUNCTYPE.INLINE;
-            else if (tInlet.Type == INLET_TYPE.MEDIAN)
+            else if (tInlet.Type == INLET_TYPE.MEDIAN_DITCH)
                 iJuncType = (int)INLETJUNCTYPE.SAG;
 
             m_STMLogWriter.WriteLine("GetJunctionType end");
@@ -286,7 +286,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 SubTOCInfo.SecAShalloFlowLength = tSubbasin.SubArea.EquivalentWidth;
                 SubTOCInfo.SecAShallowSlope = tSubbasin.SubArea.AverageSlope;
             }
-            else if (TOCMethod == TOC_METHOD.SCS_TR55)
+            else if (TOCMethod == TOC_METHOD.TR55)
             {
                 SubTOCInfo.SecAChannelFowLength = tSubbasin.SCSTR55toc.ChannelFlowpathA.FlowLength;
                 SubTOCInfo.SecAChannelRoughness = tSubbasin.SCSTR55toc.ChannelFlowpathA.ManningsRoughness;
@@ -336,7 +336,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             m_STMLogWriter.WriteLine("GetEGL begin");
             double EGL = 0.00;
             double gravity;
-            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SI)
+            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
                 gravity = 9.8;
             else
                 gravity = 32.2;
@@ -357,7 +357,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return false;
             }
 
-            if (Link.EntityType == ENTITY_TYPE.ENTITY_LINK)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 SSALink SSALnk = Link as SSALink;
                 if (SSALnk == null)
@@ -394,7 +394,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return ConnectingNode;
 
             }
-            if (Link.EntityType == ENTITY_TYPE.ENTITY_LINK)
+            if (Link.EntityType == ENTITY_TYPE.LINK)
             {
                 SSALink SSALnk = Link as SSALink;
                 if (SSALnk == null)
@@ -407,7 +407,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 else
                     ConnectingNode = SSALnk.ToNode as SSANode;
             }
-            else if (Link.EntityType == ENTITY_TYPE.ENTITY_CONTROL_NODE)
+            else if (Link.EntityType == ENTITY_TYPE.CONTROL_NODE)
             {
                 cNode = Link as ControlNode;
                 if (cNode == null)
@@ -430,7 +430,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             UnitLookupClass tUnitLookUp = new UnitLookupClass();
             m_STMLogWriter.WriteLine("GetInletLength begin");
             double tFactor;
-            if (this.m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SI)
+            if (this.m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
                 tFactor = tUnitLookUp.get_ConversionFactor((short)UnitSystemConstants.UnitLookupClassSystemActual, (short)UnitQuantityConstants.UnitLookupClassDistance, (short)UnitTypeConstants.UnitLookupClassDistanceInch);
             else
                 tFactor = 1.00f;
@@ -443,7 +443,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     m_STMLogWriter.WriteLine("GetInletLength end");
                     return dRetVal;
                 }
-                if (tNode.NodeType != NODE_TYPE.NODE_INLET)
+                if (tNode.NodeType != NODE_TYPE.INLET)
                 {
                     m_STMLogWriter.WriteLine("GetInletLength end");
                     return dRetVal;
@@ -474,7 +474,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
                         dRetVal = tFDOTInlet.CurbProps.OpeningLength;
                         break;
-                    case INLET_MANUFACTURE.FHWA_GENERIC:
+                    case INLET_MANUFACTURE.FHWA_HEC_22:
                         FHWAGenericInlet tFHWAGenInlet = tInlet.InletSpecification as FHWAGenericInlet;
                         if (tFHWAGenInlet == null)
                         {
@@ -486,10 +486,10 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     case INLET_MANUFACTURE.KRISTAR:
                         m_STMLogWriter.WriteLine("GetInletLength end");
                         return dRetVal;
-                    case INLET_MANUFACTURE.NEENAH:
+                    case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                         m_STMLogWriter.WriteLine("GetInletLength end");
                         return dRetVal;
-                    case INLET_MANUFACTURE.NYDOT:
+                    case INLET_MANUFACTURE.NYSDOT_INLET:
                         m_STMLogWriter.WriteLine("GetInletLength end");
                         return dRetVal;
                     case INLET_MANUFACTURE.VDOT:
@@ -511,7 +511,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             UnitLookupClass tUnitLookUp = new UnitLookupClass();
             m_STMLogWriter.WriteLine("GetGrateWidth begin");
             double tFactor;
-            if (this.m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SI)
+            if (this.m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
                 tFactor = tUnitLookUp.get_ConversionFactor((short)UnitSystemConstants.UnitLookupClassSystemActual, (short)UnitQuantityConstants.UnitLookupClassDistance, (short)UnitTypeConstants.UnitLookupClassDistanceInch);
             else
                 tFactor = 1.00f;
@@ -524,7 +524,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     m_STMLogWriter.WriteLine("GetGrateWidth end");
                     return dRetVal;
                 }
-                if (tNode.NodeType != NODE_TYPE.NODE_INLET)
+                if (tNode.NodeType != NODE_TYPE.INLET)
                 {
                     m_STMLogWriter.WriteLine("GetGrateWidth end");
                     return dRetVal;
@@ -546,14 +546,14 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
                         dRetVal = tCaltransInlet.GrateProps.GrateWidthDia;
                         break;
-                    case INLET_MANUFACTURE.FHWA_GENERIC:
+                    case INLET_MANUFACTURE.FHWA_HEC_22:
                         FHWAGenericInlet tFHWAGenInlet = tInlet.InletSpecification as FHWAGenericInlet;
                         if (tFHWAGenInlet == null)
                         {
                             m_STMLogWriter.WriteLine("GetGrateWidth end");
                             return dRetVal;
                         }
-                        if (tInlet.Type == INLET_TYPE.GRATE)
+                        if (tInlet.Type == INLET_TYPE.GRATE_RECTANGULAR)
                         {
                             dRetVal = Math.Sqrt(Math.Pow((Math.PI * tFHWAGenInlet.GrateProps.GrateWidthDia) / 4, 2));
                         }
@@ -565,13 +565,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     case INLET_MANUFACTURE.KRISTAR:
                         m_STMLogWriter.WriteLine("GetGrateWidth end");
                         return dRetVal;
-                    case INLET_MANUFACTURE.NYDOT:
+                    case INLET_MANUFACTURE.NYSDOT_INLET:
                         m_STMLogWriter.WriteLine("GetGrateWidth end");
                         return dRetVal;
                     case INLET_MANUFACTURE.VDOT:
                         m_STMLogWriter.WriteLine("GetGrateWidth end");
                         return dRetVal;
-                    case INLET_MANUFACTURE.NEENAH:
+                    case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                         NeenahInlet tNeenahInlet = tInlet.InletSpecification as NeenahInlet;
                         if (tNeenahInlet == null)
                         {
