@@ -5,7 +5,6 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
-    using Autodesk.SOLLETRO.UI;
     using Autodesk.SOLLETRO.Data;
     using Autodesk.SOLLETRO.ElementUtils;
     using Autodesk.SOLLETRO.SSA.Data;

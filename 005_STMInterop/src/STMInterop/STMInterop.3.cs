@@ -8,8 +8,6 @@ using Autodesk.SOLLETRO.ElementUtils;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.UtilityNetwork.Config;
-using Autodesk.SOLLETRO.SSA.UtilityNetwork.Utils;
 using Autodesk.SOLLETRO.Utils;
 using STMLog = Autodesk.SOLLETRO.SSA.STMInterop.Properties.Resources;
 
@@ -45,15 +43,15 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             dblParam[0] = 0;
 
-            if (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE).NodeType != NODE_TYPE.INLET)
+            if (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE).NodeType != NODE_TYPE.INLET)
                 return;
 
-            if ((NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).Location != INLET_LOCATION.ON_GRADE)
+            if ((ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).Location != INLET_LOCATION.ON_GRADE)
                 return;
 
-            if ((NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps.ByPassLinkHandle > 0)
+            if ((ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps.ByPassLinkHandle > 0)
             {
-                oldLink = Document.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps.ByPassLinkHandle) as SSALink;
+                oldLink = Document.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps.ByPassLinkHandle) as SSALink;
 
                 pipe = Document.GetLink(LINK_SEARCH_ON.ON_ACAD_HANDLE, BypassLinkHandle);
                 if (pipe == null)
@@ -64,7 +62,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 }
                 if (oldLink != null && pipe != null)
                 {
-                    oldLink.ToNode = pipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
+                    oldLink.ToNode = ElementUtils.ElementUtils.GetNodeByPosition(pipe, NODEPOSITION.UPSTREAM_NODE);
                 }
 
             }
@@ -87,13 +85,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     {
                         if (IsUpdateDoc)
                         {
-                            foreach (var item in NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE).ConnectingLinks)
+                            foreach (Entity item in ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE).ConnectingLinks)
                             {
                                 if (item.Label == addedBypassLinkLabel)
                                 {
-                                    _physicalProps = (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps;
+                                    _physicalProps = (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps;
                                     _physicalProps.ByPassLinkHandle = item.EntityHandle;
-                                    (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps = _physicalProps;
+                                    (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps = _physicalProps;
                                     return;
                                 }
                             }
@@ -113,12 +111,12 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         objLink.EntityHandle = Document.GetNextHandle();
                     }
 
-                    _physicalProps = (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps;
+                    _physicalProps = (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps;
                     _physicalProps.ByPassLinkHandle = objLink.EntityHandle;
-                    (NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps = _physicalProps;
+                    (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).PhysicalProps = _physicalProps;
 
-                    objLink.FromNode = NewPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
-                    objLink.ToNode = pipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
+                    objLink.FromNode = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE);
+                    objLink.ToNode = ElementUtils.ElementUtils.GetNodeByPosition(pipe, NODEPOSITION.UPSTREAM_NODE);
 
                     _linkPhysicalProps = objLink.PhysicalProps;
                     _linkPhysicalProps.Length = MISSING;
@@ -167,11 +165,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 irregularSection.EntityHandle = Document.GetNextHandle();
             }
 
-            irregularSection.LeftRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
-            irregularSection.RightRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
-            irregularSection.ChannelRoughness = (CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
+            irregularSection.LeftRoughness = (ElementUtils.ElementUtils.GetNodeByPosition(CurrPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
+            irregularSection.RightRoughness = (ElementUtils.ElementUtils.GetNodeByPosition(CurrPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
+            irregularSection.ChannelRoughness = (ElementUtils.ElementUtils.GetNodeByPosition(CurrPipe, NODEPOSITION.UPSTREAM_NODE) as Inlet).RoadwayGutterProps.ManningRoughness;
 
-            GenerateCrossSection(Document, CurrPipe.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE), irregularSection);
+            GenerateCrossSection(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrPipe, NODEPOSITION.UPSTREAM_NODE), irregularSection);
 
             BypassLink.SetShape(OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION, new double[] { irregularSection.EntityHandle });
 
@@ -213,7 +211,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             deltaH = gutterProps.InvertElevation;
 
 
-            if (gutterProps.Type != INLET_TYPE.ONGRADE)
+            if (gutterProps.Location != INLET_LOCATION.ON_GRADE)
             {
                 if (Tsect != null)
                 {
@@ -337,7 +335,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     Document.ProjectOptions.IDFCurveType = IDF_CURVE_TYPE.IDEQUA2;
                     for (var i = 0; i < idfStorms.Count(); i++)
                     {
-                        if (idfPolyLines.Count > i)
+                        if (idfPolyLines.Count > i + 24)
                         {
                             var currentPoly = new POLY_VALUES();
                             currentPoly.A_Value = idfPolyLines.ElementAt(i).ToDoubleDef(0);
@@ -360,7 +358,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                     for (var i = 0; i < idfStorms.Count(); i++)
                     {
-                        if (idfFhaLines.Count > i)
+                        if (idfFhaLines.Count > i + 16)
                         {
                             BDE_VALUES currentBDE = new BDE_VALUES();
                             currentBDE.B_Value = idfFhaLines.ElementAt(i).ToDoubleDef(0);
@@ -379,7 +377,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 for (var i = 0; i < idfStorms.Count(); i++)
                 {
-                    if (idfCurveDataLines.Count > i)
+                    if (idfCurveDataLines.Count > i * 4 + 3)
                     {
                         var curveData = new List<double>();
                         curveData.Add(idfCurveDataLines.ElementAt(i * 4).ToDoubleDef(0) * mlInFactor);
@@ -435,20 +433,17 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 sReader = new StreamReader(STMFilepath, System.Text.Encoding.Default );
                 Line = sReader.ReadLine().Trim();
 
-                while (!sReader.EndOfStream)
+                while (Line != null)
                 {
                     if (Line == string.Empty)
                     {
-                        Line = sReader.ReadLine().Trim();
+                        Line = sReader.EndOfStream ? null : sReader.ReadLine().Trim();
                         continue;
                     }
                     ReadProjectData(Document, Line, IsUpdateDoc);
                     ReadLineData(Document, Line, sReader);
 
-                    if (!sReader.EndOfStream)
-                    {
-                        Line = sReader.ReadLine().Trim();
-                    }
+                    Line = sReader.EndOfStream ? null : sReader.ReadLine().Trim();
                 }
 
                 if (this.TocMethod == TOC_METHOD.KIRPICH)

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using Autodesk.SOLLETRO.Utils;
-using STM_Type = Autodesk.SOLLETRO.SSA.STMImportPlugin;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
-using Autodesk.SOLLETRO.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.ElementUtils;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
@@ -154,16 +152,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     if (IsLinkFound)
                     {
                         vLinkEntity.EntityHandle = Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).EntityHandle;
-                        vLinkEntity.SetVertices(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).GetVertices());
-                        vLinkEntity.SetNodeByPosition(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).FromNode, NODEPOSITION.UPSTREAM_NODE);
-                        vLinkEntity.SetNodeByPosition(Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).ToNode, NODEPOSITION.DOWNSTREAM_NODE);
+                        ElementUtils.ElementUtils.SetVertices(vLinkEntity, Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).ListVertices);
+                        ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntity, Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).FromNode, NODEPOSITION.UPSTREAM_NODE);
+                        ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntity, Document.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, LinkName).ToNode, NODEPOSITION.DOWNSTREAM_NODE);
                     }
                     else
                     {
                         vLinkEntity.EntityHandle = Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).EntityHandle;
-                        vLinkEntity.SetVertices(Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).GetVertices());
-                        vLinkEntity.SetNodeByPosition(Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).FromNode, NODEPOSITION.UPSTREAM_NODE);
-                        vLinkEntity.SetNodeByPosition(Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).ToNode, NODEPOSITION.DOWNSTREAM_NODE);
+                        ElementUtils.ElementUtils.SetVertices(vLinkEntity, Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).Vertices);
+                        ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntity, Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).FromNode, NODEPOSITION.UPSTREAM_NODE);
+                        ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntity, Document.GetLink(LINK_SEARCH_ON.ON_LABEL, LinkName).ToNode, NODEPOSITION.DOWNSTREAM_NODE);
                     }
 
                     if (!IsLinkFound)
@@ -177,7 +175,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                     ChangeNodePosition = false;
                     SSANode StartNodeTemp = new SSANode();
-                    vLinkEntity.SetNodeByPosition(StartNodeTemp, NODEPOSITION.UPSTREAM_NODE);
+                    ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntity, StartNodeTemp, NODEPOSITION.UPSTREAM_NODE);
 
                     if (vLinkEntity.EntityType == ENTITY_TYPE.LINK)
                     {
@@ -207,7 +205,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 else
                 {
                     SSANode StartNodeTemp = new SSANode();
-                    vLinkEntity.SetNodeByPosition(StartNodeTemp, NODEPOSITION.UPSTREAM_NODE);
+                    ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntity, StartNodeTemp, NODEPOSITION.UPSTREAM_NODE);
 
                     if (vLinkEntity.EntityType == ENTITY_TYPE.LINK)
                     {
@@ -283,7 +281,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                                 ((Pipe)vLink).SetShape(((Pipe)vLinkEntityExisting).ShapeType, new double[] { vYSym, vXSym });
                                 break;
 
-                            case CONVEYANCE_TYPE.enmCT_TUNNEL:
+                            default:
                                 //Tunnel not supported by XMLmap
 
                                 break;
@@ -298,7 +296,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     {
                         if (DSNode != null)
                         {
-                            vLink.ToNode = DSNode.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
+                            vLink.ToNode = ElementUtils.ElementUtils.GetNodeByPosition(DSNode, NODEPOSITION.UPSTREAM_NODE);
                         }
                         else
                         {
@@ -327,7 +325,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             if (DSNode != null)
                             {
-                                vLink.ToNode = DSNode.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE);
+                                vLink.ToNode = ElementUtils.ElementUtils.GetNodeByPosition(DSNode, NODEPOSITION.UPSTREAM_NODE);
                             }
                             else
                             {
@@ -357,7 +355,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     ((ControlNode)vLinkEntityExisting).InvertElevation = mLine[LINE_FIELDS.INVERT_ELEV_UP].ToString().ToDoubleDef(0d);
                     if (DSNode != null)
                     {
-                        vLinkEntityExisting.SetNodeByPosition(DSNode.GetNodeByPosition(NODEPOSITION.UPSTREAM_NODE), NODEPOSITION.DOWNSTREAM_NODE);
+                        ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntityExisting, ElementUtils.ElementUtils.GetNodeByPosition(DSNode, NODEPOSITION.UPSTREAM_NODE), NODEPOSITION.DOWNSTREAM_NODE);
                     }
                     else
                     {
@@ -370,7 +368,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         {
                             Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, EndNode.Label));
                         }
-                        vLinkEntityExisting.SetNodeByPosition(EndNode, NODEPOSITION.DOWNSTREAM_NODE);
+                        ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntityExisting, EndNode, NODEPOSITION.DOWNSTREAM_NODE);
                         EndNode.NodeType = NODE_TYPE.OUTFALL;
                         EndNode.InsertPoint.XCoor = mLine[LINE_FIELDS.X_CORD_DN].ToString().ToDoubleDef(10000d);
                         EndNode.InsertPoint.YCoor = mLine[LINE_FIELDS.Y_CORD_DN].ToString().ToDoubleDef(10000d);
@@ -380,7 +378,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                 }
 
-                vLinkEntityExisting.SetNodeByPosition(SetNodeData(Document, mLine, vLinkEntityExisting, IsUpdateDoc), NODEPOSITION.UPSTREAM_NODE);
+                ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntityExisting, SetNodeData(Document, mLine, vLinkEntityExisting, IsUpdateDoc), NODEPOSITION.UPSTREAM_NODE);
                 SetSubbasinData(Document, mLine, vLinkEntityExisting, IsUpdateDoc);
             }
         }

@@ -317,7 +317,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             CHECK_FOR_INLET_CONTROL,
             CORRECT_FOR_EGL_DISCREPANCY,
             USING_HDS_5_METHOD,
-            CURB_OPENING
+            CURB_OPENING,
+            USERID_1,
+            USERID_2,
+            USERID_3,
+            USERID_4
         }
         
         double MISSING = -10000000000;

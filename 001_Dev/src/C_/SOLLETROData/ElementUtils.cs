@@ -38,6 +38,17 @@ namespace Autodesk.SOLLETRO.ElementUtils
         }
 
         /// <summary>
+        /// Sets the vertices of a link or control node
+        /// </summary>
+        public static void SetVertices(Entity LinkEntity, VertexIterator Vertices)
+        {
+            if (LinkEntity is Link)
+                ((Link)LinkEntity).Vertices = Vertices;
+            else if (LinkEntity is ControlNode)
+                ((ControlNode)LinkEntity).ListVertices = Vertices;
+        }
+
+        /// <summary>
         /// Points every link and control node that ends at the old node to the new node
         /// </summary>
         public static void UpdateToNodeRefrences(SOLLETRODocument Document, Node OldNode, Node NewNode)

@@ -222,7 +222,14 @@ namespace Autodesk.SOLLETRO.SSA.Data
 				GUTTER_DEPTH_CURVE = 3,
 				GUTTER_FLOW_CURVE = 4,
 				MAX_CAPTURE_CUTOFF = 5,
-				NEENAH_FOUNDARY = 6 
+				NEENAH_FOUNDARY = 6,
+				INAP = 7,
+				NYSDOT_INLET = 8,
+				HUBER = 9,
+				IOWA_DOT = 10,
+				JENNY_GRATE_WASH_R = 11,
+				KRISTAR = 12,
+				VDOT = 13
 			}
 
             public enum INLET_TYPE
@@ -233,7 +240,8 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 GRATE_RECTANGULAR = 3,
                 MEDIAN_DITCH = 4,
                 NONE = 5,
-                SLOTTED_DRAIN = 6
+                SLOTTED_DRAIN = 6,
+                SUMP = 7
             }
              
 			public enum LINK_OUT_PROPS
@@ -550,7 +558,8 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 PAPADAKIS_KAZAN = 4,
                 HARRIS_COUNTY = 5,
                 TR55 = 6,
-                USER_DEFINED = 7
+                USER_DEFINED = 7,
+                CFM_TR21 = 8
             }
 
             public enum WIND_SPEED_TYPE

@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
-using Autodesk.SOLLETRO.Data.Geometry;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 using Autodesk.SOLLETRO.SSA.XMLMapping;
 using Autodesk.SOLLETRO.Utils;

@@ -12,24 +12,14 @@ using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
 using Autodesk.SOLLETRO.SSA.XMLMapping;
-using Autodesk.SOLLETRO.SSA.XMLMapping.ObjectMaps;
 using Autodesk.SOLLETRO.Utils;
-using Point3d = Autodesk.SOLLETRO.SSA.XMLMapping.ObjectMaps.Point3d;
+using Point3d = Autodesk.SOLLETRO.Point3d;
 
 namespace Autodesk.SOLLETRO.SSA.STMInterop
 {
-    [ClassInterface(ClassInterfaceType.None)]
-    [ProgId("SOLLETRO.STM.Export")]
-    public class STMExport
+    // attributes and fields are declared once, in STMExportReg.cs and GallaNo's STMExport.cs
+    public partial class STMExport
     {
-        #region Attributes
-        const string STR_MINIMUMTCUSEDTOCALCINTENSITY = "Minimum Tc used to calc Intensity";
-        private ProjectData m_CurrProjectData;
-        private List<LinkData> m_CurrLinkDataList;
-        private StreamWriter m_STMLogWriter;
-        private SSADocument m_SSADoc;
-        private List<NetworkInfo> m_ExistingNetworks;
-        #endregion
 
         #region Private Functions
 

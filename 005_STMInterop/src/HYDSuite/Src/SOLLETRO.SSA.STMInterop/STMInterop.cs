@@ -205,7 +205,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 {
                     SubArea.EquivalentWidth = 0;
                 }
-                SubArea.AverageSlope = FAAValues.ElementAt<string>(5).ToDoubleDef(0.0);
+                SubArea.AverageSlope = FAAValues.Count > 5 ? FAAValues.ElementAt<string>(5).ToDoubleDef(0.0) : 0.0;
 
                 CurrSub.SubArea = SubArea;
             }

@@ -236,9 +236,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             switch (RecordType)
             {
-                case (int)PRECORD.PROGRAM_NO:
+                case (int)PROJECT_FIELDS.PROJECT_TITLE:
                     break;
-                case (int)PRECORD.UNITSFG:
+                case (int)PROJECT_FIELDS.SI_UNITS:
                     LINKS_DEFAULTS LinkDefaults = Document.ProjectOptions.LinksDefaults;
                     SUBBASIN_DEFAULTS SubBasinDefaults = Document.ProjectOptions.SubbasinDefaults;
 
@@ -267,7 +267,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         Document.ProjectOptions.TimeofConc = TOC_METHOD.CFM_TR21;
                     }
                     break;
-                case (int)PRECORD.RETURN_PERIOD:
+                case (int)PROJECT_FIELDS.HYD_RETURN_PERIOD:
                     Document.ProjectOptions.RetrunPeriod = fields[1].Trim().ToDoubleDef(2);
                     BATCH_ANALYSIS_OPTIONS BatchRunOptions = Document.AnalysisOption.BatchRunOptions;
                     SINGLE_STROM_OPTIONS  SingleStormOptions = Document.AnalysisOption.BatchRunOptions.SingleStormOptions;
@@ -275,34 +275,34 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     BatchRunOptions.SingleStormOptions = SingleStormOptions;
                     Document.AnalysisOption.BatchRunOptions = BatchRunOptions;
                     break;
-                case (int)PRECORD.MIN_SLOPE:
+                case (int)PROJECT_FIELDS.MIN_SLOPE:
                     Document.ProjectOptions.MinConduitSlope = fields[1].Trim().ToDoubleDef(0);
                     break;
-                case (int)PRECORD.RUNOFF_COEFF_1:
+                case (int)PROJECT_FIELDS.COMPOSITE_C1:
                     RunoffCoeff1 = fields[1].Trim().ToDoubleDef(0);
                     break;
-                case (int)PRECORD.RUNOFF_COEFF_2:
+                case (int)PROJECT_FIELDS.COMPOSITE_C2:
                     RunoffCoeff2 = fields[1].Trim().ToDoubleDef(0);
                     break;
-                case (int)PRECORD.RUNOFF_COEFF_3:
+                case (int)PROJECT_FIELDS.COMPOSITE_C3:
                     RunoffCoeff3 = fields[1].Trim().ToDoubleDef(0);
                     break;
-                case (int)PRECORD.MIN_INLET_TIME:
+                case (int)PROJECT_FIELDS.MINIMUM_TC_USED_TO_CALC_INTENSITY:
                     Document.ProjectOptions.MinAllowableTOC = fields[1].Trim().ToDoubleDef(5);
                     break;
-                case (int)PRECORD.NO_LINES:
+                case (int)PROJECT_FIELDS.TOTAL_NO_LINES:
                     TotalLinks = fields[1].Trim().ToIntDef(0);
                     break;
-                case (int)PRECORD.USERID_1:
+                case (int)PROJECT_FIELDS.USERID_1:
                     
                     break;
-                case (int)PRECORD.USERID_2:
+                case (int)PROJECT_FIELDS.USERID_2:
                     
                     break;
-                case (int)PRECORD.USERID_3:
+                case (int)PROJECT_FIELDS.USERID_3:
                     
                     break;
-                case (int)PRECORD.USERID_4:
+                case (int)PROJECT_FIELDS.USERID_4:
                     break;
                 default:
                     break;
@@ -326,86 +326,86 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             int RecordType = Array.IndexOf(this.LineData, value.Trim());
             switch (RecordType)
             {
-                case (int)LRECORD.SEQ_NO:
+                case (int)LINE_FIELDS.LINE_NO:
                     LinkData = new Hashtable();
                     LinkData.Add(LINE_FIELDS.LINE_NO, fields[1].Trim());
                     LineCollection.Add(LinkData);
                     break;
-                case (int)LRECORD.LINE_ID:
+                case (int)LINE_FIELDS.LINE_ID:
                     LinkData.Add(LINE_FIELDS.LINE_ID, fields[1].Trim());
                     break;
-                case (int)LRECORD.DOWN_LINE:
+                case (int)LINE_FIELDS.DOWNSTREAM_LINE_NO:
                     LinkData.Add(LINE_FIELDS.DOWNSTREAM_LINE_NO, fields[1].Trim());
                     break;
-                case (int)LRECORD.XY_DOWN:
+                case (int)LINE_FIELDS.X_Y_CORD_DN:
                     LinkData.Add(LINE_FIELDS.X_CORD_DN, fields[1].Trim());
                     LinkData.Add(LINE_FIELDS.Y_CORD_DN, fields[2].Trim());
                     break;
-                case (int)LRECORD.XY_UP:
+                case (int)LINE_FIELDS.X_Y_CORD_UP:
                     LinkData.Add(LINE_FIELDS.X_CORD_UP, fields[1].Trim());
                     LinkData.Add(LINE_FIELDS.Y_CORD_UP, fields[2].Trim());
                     break;
-                case (int)LRECORD.USER_N:
+                case (int)LINE_FIELDS.DEFLECTION_ANGLE:
                     break;
-                case (int)LRECORD.KNOWN_Q:
+                case (int)LINE_FIELDS.KNOWN_Q:
                     LinkData.Add(LINE_FIELDS.KNOWN_Q, fields[1].Trim());
                     break;
-                case (int)LRECORD.A_OR_TAREA:
+                case (int)LINE_FIELDS.SUB_DRAINAGE_AREA_1:
                     LinkData.Add(LINE_FIELDS.SUB_DRAINAGE_AREA_1, fields[1].Trim());
                     break;
-                case (int)LRECORD.A_OR_A_2:
+                case (int)LINE_FIELDS.SUB_DRAINAGE_AREA_2:
                     LinkData.Add(LINE_FIELDS.SUB_DRAINAGE_AREA_2, fields[1].Trim());
                     break;
-                case (int)LRECORD.A_OR_A_3:
+                case (int)LINE_FIELDS.SUB_DRAINAGE_AREA_3:
                     LinkData.Add(LINE_FIELDS.SUB_DRAINAGE_AREA_3, fields[1].Trim());
                     break;
-                case (int)LRECORD.TAREA:
+                case (int)LINE_FIELDS.DRAINAGE_AREA:
                     LinkData.Add(LINE_FIELDS.DRAINAGE_AREA, fields[1].Trim());
                     break;
-                case (int)LRECORD.COFR:
+                case (int)LINE_FIELDS.RUNOFF_COEFF:
                     LinkData.Add(LINE_FIELDS.RUNOFF_COEFF, fields[1].Trim()); 
                     break;
-                case (int)LRECORD.TINLET:
+                case (int)LINE_FIELDS.INLET_TIME:
                     LinkData.Add(LINE_FIELDS.INLET_TIME, fields[1].Trim());
                     break;
-                case (int)LRECORD.W:
+                case (int)LINE_FIELDS.LINE_LENGTH:
                     LinkData.Add(LINE_FIELDS.LINE_LENGTH, fields[1].Trim());
                     break;
-                case (int)LRECORD.INVERT_EL_DOWN:
+                case (int)LINE_FIELDS.INVERT_ELEV_DN:
                     LinkData.Add(LINE_FIELDS.INVERT_ELEV_DN, fields[1].Trim());
                     break;
-                case (int)LRECORD.UP_DEPTH:
+                case (int)LINE_FIELDS.LINE_SLOPE:
                     break;
-                case (int)LRECORD.INVERT_EL_UP:
+                case (int)LINE_FIELDS.INVERT_ELEV_UP:
                     LinkData.Add(LINE_FIELDS.INVERT_ELEV_UP, fields[1].Trim());
                     break;
-                case (int)LRECORD.RISE:
+                case (int)LINE_FIELDS.RISE:
                     LinkData.Add(LINE_FIELDS.RISE, fields[1].Trim());
                     break;
-                case (int)LRECORD.SPAN:
+                case (int)LINE_FIELDS.SPAN:
                     LinkData.Add(LINE_FIELDS.SPAN, fields[1].Trim());
                     break;
-                case (int)LRECORD.NB:
+                case (int)LINE_FIELDS.NO_BARRELS:
                     LinkData.Add(LINE_FIELDS.NO_BARRELS, fields[1].Trim());
                     break;
-                case (int)LRECORD.N_VALUE:
+                case (int)LINE_FIELDS.N_VALUE:
                     LinkData.Add(LINE_FIELDS.N_VALUE, fields[1].Trim());
                     break;
-                case (int)LRECORD.ITYPEL:
+                case (int)LINE_FIELDS.LINE_TYPE:
                     LinkData.Add(LINE_FIELDS.LINE_TYPE, fields[1].Trim());
                     break;
-                case (int)LRECORD.LABELL:
+                case (int)LINE_FIELDS.LINE_PART_ID:
                     LinkData.Add(LINE_FIELDS.LINE_PART_ID, fields[1].Trim());
                     break;
-                case (int)LRECORD.NOTEL:
+                case (int)LINE_FIELDS.LINE_PART_DESC:
                     LinkData.Add(LINE_FIELDS.LINE_PART_DESC, fields[1].Trim());
                     break;
-                case (int)LRECORD.RIM_EL_UP:
+                case (int)LINE_FIELDS.GROUND_RIM_ELEV_DN:
                     break;
-                case (int)LRECORD.RIM_EL_DOWN:
+                case (int)LINE_FIELDS.GROUND_RIM_ELEV_UP:
                     LinkData.Add(LINE_FIELDS.GROUND_RIM_ELEV_UP, fields[1].Trim());
                     break;
-                case (int)LRECORD.ITYPEN:
+                case (int)LINE_FIELDS.JUNCTION_TYPE:
                     string[] NodeTypeTokens = fields[1].SpiltEx(':').ToArray();
 
                     if (NodeTypeTokens.Length > 1)
@@ -418,20 +418,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                     
                     break;
-                case (int)LRECORD.LABELN:
+                case (int)LINE_FIELDS.JUNCTION_PART_ID:
                     LinkData.Add(LINE_FIELDS.JUNCTION_PART_ID, fields[1].Trim());
                     break;
-                case (int)LRECORD.NOTEN:
+                case (int)LINE_FIELDS.JUNCTION_PART_DESC:
                     LinkData.Add(LINE_FIELDS.JUNCTION_PART_DESC, fields[1].Trim());
                     break;
-                case (int)LRECORD.QSPILL:
+                case (int)LINE_FIELDS.USER_DEF_STA:
                     break;
-                case (int)LRECORD.LOSSES:
+                case (int)LINE_FIELDS.JUNCTION_LOSS_COEFF:
                     break;
-                case (int)LRECORD.IUSER:
+                case (int)LINE_FIELDS.USER:
                     LinkData.Add(LINE_FIELDS.USER, fields[0].Trim());
                     break;
-                case (int)LRECORD.M:
+                case (int)LINE_FIELDS.TR55_M:
                     List<string> Input_MList = new List<string>();
                     string TR55_M_Param = STMFileReader.ReadLine().Trim();
                     TR55_M_Param = TR55_M_Param.Replace('"', ' ');
@@ -456,7 +456,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         this.TocMethod = TOC_METHOD.TR55;
                     }
                     break;
-                case (int)LRECORD.FAA:
+                case (int)LINE_FIELDS.FAA_M:
                     List<string> Input_FAAList = new List<string>();
                     string TR55_FAA_Param = STMFileReader.ReadLine().Trim();
                     TR55_FAA_Param = TR55_FAA_Param.Replace('"', ' ');
@@ -480,62 +480,62 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         this.TocMethod = TOC_METHOD.FAA;
                     }
                     break;
-                case (int)LRECORD.SEQ_NOB:
+                case (int)LINE_FIELDS.DOWNSTREAM_INLET_NO:
                     LinkData.Add(LINE_FIELDS.DOWNSTREAM_INLET_NO, fields[1].Trim());
                     break;
-                case (int)LRECORD.LSPL:
+                case (int)LINE_FIELDS.INLET_LENGTH:
                     LinkData.Add(LINE_FIELDS.INLET_LENGTH, fields[1].Trim());
                     break;
-                case (int)LRECORD.THROAT:
+                case (int)LINE_FIELDS.INLET_THROAT_HEIGHT:
                     LinkData.Add(LINE_FIELDS.INLET_THROAT_HEIGHT, fields[1].Trim());
                     break;
-                case (int)LRECORD.GIN:
+                case (int)LINE_FIELDS.GRATE_OPENING_AREA:
                     break;
-                case (int)LRECORD.GW:
+                case (int)LINE_FIELDS.HYF_GRATE_WIDTH:
                     LinkData.Add(LINE_FIELDS.HYF_GRATE_WIDTH, fields[1].Trim());
                     break;
-                case (int)LRECORD.GL:
+                case (int)LINE_FIELDS.HYF_GRATE_LENGTH:
                     LinkData.Add(LINE_FIELDS.HYF_GRATE_LENGTH, fields[1].Trim());
                     break;
-                case (int)LRECORD. Q_INLET:
+                case (int)LINE_FIELDS.KNOWN_CAPACITY:
                     LinkData.Add(LINE_FIELDS.KNOWN_CAPACITY, fields[1].Trim());
                     break;
-                case (int)LRECORD.GWINST:
+                case (int)LINE_FIELDS.HYF_GUTTER_WIDTH:
                     LinkData.Add(LINE_FIELDS.HYF_GUTTER_WIDTH, fields[1].Trim());
                     break;
-                case (int)LRECORD.GIP:
+                case (int)LINE_FIELDS.HGL_JUNCT:
                     break;
-                case (int)LRECORD.Sw:
+                case (int)LINE_FIELDS.INLET_CROSS_SLOPE_SW:
                     LinkData.Add(LINE_FIELDS.INLET_CROSS_SLOPE_SW, fields[1].Trim());
                     break;
-                case (int)LRECORD.SX:
+                case (int)LINE_FIELDS.GUTTER_SLOPE:
                     LinkData.Add(LINE_FIELDS.GUTTER_SLOPE, fields[1].Trim());
                     break;
-                case (int)LRECORD.CROSSIN:
+                case (int)LINE_FIELDS.INLET_CROSS_SLOPE_SX:
                     LinkData.Add(LINE_FIELDS.INLET_CROSS_SLOPE_SX, fields[1].Trim());
                     
                     break;
-                case (int)LRECORD.SAGIN:
+                case (int)LINE_FIELDS.INLET_SAG:
                     LinkData.Add(LINE_FIELDS.INLET_SAG, fields[1].Trim());
                     break;
-                case (int)LRECORD.INLTP:
+                case (int)LINE_FIELDS.INLET_ID:
                     LinkData.Add(LINE_FIELDS.INLET_ID, fields[1].Trim());
                     break;
-                case (int)LRECORD.HDEPRS:
+                case (int)LINE_FIELDS.LOCAL_INLET_DEPRESSION:
                     LinkData.Add(LINE_FIELDS.LOCAL_INLET_DEPRESSION, fields[1].Trim());
                     break;
-                case (int)LRECORD.Nu:
+                case (int)LINE_FIELDS.GUTTER_N_VALUE:
                     LinkData.Add(LINE_FIELDS.GUTTER_N_VALUE, fields[1].Trim());
                     break;
-                case (int)LRECORD.LJUNC:
+                case (int)LINE_FIELDS.STRUCTURE_SHAPE:
                     break;
-                case (int)LRECORD.STRUCT_L:
+                case (int)LINE_FIELDS.STRUCTURE_LENGTH:
                     LinkData.Add(LINE_FIELDS.STRUCTURE_LENGTH, fields[1].Trim());
                     break;
-                case (int)LRECORD.STRUCT_W:
+                case (int)LINE_FIELDS.STRUCTURE_WIDTH:
                     LinkData.Add(LINE_FIELDS.STRUCTURE_WIDTH, fields[1].Trim());
                     break;
-                case (int)LRECORD.IDF_F:
+                case (int)LINE_FIELDS.IDF_POLY:
                     IDFDataTable = new Hashtable();
                     List<string> IDFHParam = new List<string>();
                     List<string> IDFIList = new List<string>();
@@ -577,7 +577,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     IDFDataTable.Add(LINE_FIELDS.IDF_CURVE, IDFIList);
                     IDFType = IDF_CURVE_TYPE.IDEQUA2;
                     break;
-                case (int)LRECORD.IDF_I:
+                case (int)LINE_FIELDS.IDF_FHA:
                     IDFDataTable = new Hashtable();
                     List<string> IDFFAAParam = new List<string>();
                     IDFIList = new List<string>();

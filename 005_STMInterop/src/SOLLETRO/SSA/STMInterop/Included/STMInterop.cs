@@ -1,25 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.SOLLETRO.Geometry;
+using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.HydUtils;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Facility;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.NodeState.Outlets;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Outflows.Rating;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Rules.Triggers;
 using Autodesk.SOLLETRO.SSA.Data.Others;
-using Autodesk.SOLLETRO.SSA.Data.Support.Results.CalculatorResults;
-using Autodesk.SOLLETRO.SSA.Data.Support.Results.H2KDataResults;
 using Autodesk.SOLLETRO.SSA.XMLMapping;
 using Autodesk.SOLLETRO.Utils;
 using Autodesk.SOLLETRO.ElementUtils;
 using NODE_TYPE = Autodesk.SOLLETRO.Data.NODE_TYPE;
 using ENTITY_TYPE = Autodesk.SOLLETRO.Data.ENTITY_TYPE;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.HydUtils.TimeSeries;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.HaEquations;
 using System.Collections;
 using System.Linq.Expressions;
 using UnitMapperLib;
@@ -73,7 +64,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             }
             else
             {
-                SSANode = (SSANode)ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE);
+                SSANode = (SSANode)ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE);
             }
             SSANode.Label = CurrLine[LINE_FIELDS.INLET_ID].ToString();
             SSANode.Label = SSANode.Label.Replace(' ', '\u00A0');
@@ -186,9 +177,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     Inlet NewInlet = null;
                     NewInlet = SSANode as Inlet;
                     NewInlet.EntityHandle = SSANode.EntityHandle;
-                    ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), NewInlet);
-                    ElementUtils.SetNodeByPosition(CurrEntLink, NewInlet, NODEPOSITION.UPSTREAM_NODE);
-                    InletInfo info = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(NewInlet.Label));
+                    ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), NewInlet);
+                    ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, NewInlet, NODEPOSITION.UPSTREAM_NODE);
+                    InletInfo info = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.ID.Equals(NewInlet.Label));
 
                     SetInletData(Document, CurrLine, NewInlet, CurrEntLink, ChangeNodeToInlet,info);
 
@@ -240,8 +231,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
                     }
                     Document.Nodes.Add(SSANode);
-                    ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), SSANode);
-                    ElementUtils.SetNodeByPosition(CurrEntLink, SSANode, NODEPOSITION.UPSTREAM_NODE);
+                    ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), SSANode);
+                    ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, SSANode, NODEPOSITION.UPSTREAM_NODE);
                     return SSANode;
                 }
             }
@@ -265,8 +256,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             STMInteropLog.AddJunction(SSANode.Label, GetSTMNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), GetLogImportNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), false);
                         }
                         Document.Nodes.Add(Junction);
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), Junction);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, Junction, NODEPOSITION.UPSTREAM_NODE);
+                        ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), Junction);
+                        ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, Junction, NODEPOSITION.UPSTREAM_NODE);
                         return Junction;
                     case 1:
                         Inlet InletLocal = null;
@@ -311,9 +302,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
                         #endregion
                         InletLocal.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), InletLocal);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, InletLocal, NODEPOSITION.UPSTREAM_NODE);
-                        InletInfo info = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(InletLocal.Label));
+                        ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), InletLocal);
+                        ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, InletLocal, NODEPOSITION.UPSTREAM_NODE);
+                        InletInfo info = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.ID.Equals(InletLocal.Label));
                         SetInletData(Document, CurrLine, InletLocal, CurrEntLink, ChangeNodeToInlet, info);
 
                         NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, InletLocal.Label));
@@ -383,9 +374,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             };
                         }
                         IColIn1.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), IColIn1);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, IColIn1, NODEPOSITION.UPSTREAM_NODE);
-                        InletInfo info1 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(IColIn1.Label));
+                        ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), IColIn1);
+                        ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, IColIn1, NODEPOSITION.UPSTREAM_NODE);
+                        InletInfo info1 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.ID.Equals(IColIn1.Label));
                         SetInletData(Document, CurrLine, IColIn1, CurrEntLink, ChangeNodeToInlet, info1);
 
                         NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, IColIn1.Label));
@@ -454,9 +445,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             };
                         }
                         CombinationInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), CombinationInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, CombinationInlet, NODEPOSITION.UPSTREAM_NODE);
-                        InletInfo info2 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(CombinationInlet.Label));
+                        ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), CombinationInlet);
+                        ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, CombinationInlet, NODEPOSITION.UPSTREAM_NODE);
+                        InletInfo info2 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.ID.Equals(CombinationInlet.Label));
                         SetInletData(Document, CurrLine, CombinationInlet, CurrEntLink, ChangeNodeToInlet, info2);
 
                         NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, CombinationInlet.Label));
@@ -525,9 +516,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             };
                         }
                         CurveInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), CurveInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, CurveInlet, NODEPOSITION.UPSTREAM_NODE);
-                        InletInfo info3 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(CurveInlet.Label));
+                        ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), CurveInlet);
+                        ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, CurveInlet, NODEPOSITION.UPSTREAM_NODE);
+                        InletInfo info3 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.ID.Equals(CurveInlet.Label));
                         SetInletData(Document, CurrLine, CurveInlet, CurrEntLink, ChangeNodeToInlet, info3);
 
                         NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, CurveInlet.Label));
@@ -596,9 +587,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             };
                         }
                         GridGeneralInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), GridGeneralInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, GridGeneralInlet, NODEPOSITION.UPSTREAM_NODE);
-                        InletInfo info7 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(GridGeneralInlet.Label));
+                        ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), GridGeneralInlet);
+                        ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, GridGeneralInlet, NODEPOSITION.UPSTREAM_NODE);
+                        InletInfo info7 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.ID.Equals(GridGeneralInlet.Label));
                         SetInletData(Document, CurrLine, GridGeneralInlet, CurrEntLink, ChangeNodeToInlet, info7);
 
                         NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, GridGeneralInlet.Label));
@@ -668,9 +659,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
 
                         SlopinGrateInlet.EntityHandle = SSANode.EntityHandle;
-                        ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), SlopinGrateInlet);
-                        ElementUtils.SetNodeByPosition(CurrEntLink, SlopinGrateInlet, NODEPOSITION.UPSTREAM_NODE);
-                        InletInfo info4 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.InletID.Equals(SlopinGrateInlet.Label));
+                        ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), SlopinGrateInlet);
+                        ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, SlopinGrateInlet, NODEPOSITION.UPSTREAM_NODE);
+                        InletInfo info4 = STMInteropLog.ListAddedInlet.FirstOrDefault(c => c.ID.Equals(SlopinGrateInlet.Label));
                         SetInletData(Document, CurrLine, SlopinGrateInlet, CurrEntLink, ChangeNodeToInlet, info4);
 
                         NodeUpdated = Document.Nodes.Remove(Document.GetNode(NODE_SEARCH_ON.ON_LABEL, SlopinGrateInlet.Label));
