@@ -28,7 +28,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             bool NodeUpdated = false;
             double M_To_Feet = 1;
             UnitMapperLib.UnitLookupClass conversion = new UnitMapperLib.UnitLookupClass();
-            if (Document.ProjectOptions.UnitSystem == UNIT_SYSTEM.US)
+            if (Document.ProjectOptions.UnitSystem == Autodesk.SOLLETRO.SSA.Data.UNIT_SYSTEM.US)
             {
                 M_To_Feet = conversion.ConversionFactor[UNIT_ID.LINEAR_DIMENSIONS, UNIT_SYSTEM_TYPE.METRIC,
                     UNIT_SYSTEM_TYPE.US];

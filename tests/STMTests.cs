@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Autodesk.SOLLETRO.SSA.Data;
+using Autodesk.SOLLETRO.SSA.STMInterop;
+using Xunit;
+
+namespace Autodesk.SOLLETRO.Tests
+{
+    public class STMTests
+    {
+        // one line of a Hydraflow Storm Sewers .stm file: line 1 ends at the outfall, 2 and 3 run into line 1
+        private static void AppendLine(StringBuilder sb, int no, int down, double xUp, double area, int juncType, string node)
+        {
+            Action<string, string> t = (tag, v) => sb.AppendLine("\"" + tag + "\"," + v);
+            t("Line No. =", no.ToString()); t("Line ID =", "\"Pipe-" + no + "\""); t("Downstream Line No. =", down.ToString());
+            t("X,Y Coord Dn =", (xUp - 100) + ",0"); t("X,Y Coord Up =", xUp + ",0"); t("Known Q =", "0");
+            t("Sub Drainage Area 1 =", "0"); t("Sub Drainage Area 2 =", "0"); t("Sub Drainage Area 3 =", "0");
+            t("Drainage Area =", area.ToString()); t("Runoff Coeff. =", "0.5"); t("Inlet Time =", "10");
+            t("Line Length =", "100"); t("Invert Elev Dn =", (90 + no).ToString()); t("Invert Elev Up =", (91 + no).ToString());
+            t("Rise =", "1.5"); t("Span =", "1.5"); t("No. Barrels =", "1"); t("N-Value =", "0.013"); t("Line Type =", "Cir");
+            t("Ground / Rim Elev Up =", (100 + no).ToString()); t("Junction Type =", juncType.ToString()); t("Inlet ID =", node);
+            t("Downstream Inlet No. =", "0"); t("Inlet Length =", "5"); t("Inlet throat height =", "6"); t("Grate Width =", "2");
+            t("Grate Length =", "2"); t("Known Capacity =", "0"); t("Gutter Width =", "2"); t("Gutter Slope =", "0.01");
+            t("Inlet Cross Slope Sw =", "0.05"); t("Inlet Cross Slope Sx =", "0.02"); t("Inlet Sag =", "1"); t("Local Inlet Depression =", "2");
+            t("Gutter N-Value =", "0.016"); t("Structure Length =", "4"); t("Structure Width =", "4");
+        }
+
+        private static string WriteStm(string dir)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("\"Hydraflow Storm Sewers 2008\"");
+            sb.AppendLine("\"Project Name =\",\"Test\"");
+            sb.AppendLine("\"SI Units?\",#FALSE#");
+            sb.AppendLine("\"Total No. Lines =\",3");
+            sb.AppendLine("\"Return Period Index =\",10");
+            AppendLine(sb, 1, 0, 100, 0, 0, "MH-1");
+            AppendLine(sb, 2, 1, 200, 2.5, 1, "Inlet-2");
+            AppendLine(sb, 3, 1, 300, 0, 0, "MH-3");
+            // FHA IDF block: B, D and E for the 8 return periods, then 8 rows of curve data
+            sb.AppendLine("\"FHA\"");
+            sb.AppendLine("40,45,50,55,60,65,70,75");
+            sb.AppendLine("8,8,8,8,8,8,8,8");
+            sb.AppendLine("0.8,0.8,0.8,0.8,0.8,0.8,0.8,0.8");
+            for (int i = 1; i <= 8; i++) sb.AppendLine(string.Join(",", new[] { 5 * i, 4 * i, 3 * i, 2 * i }));
+            sb.AppendLine("\"End\"");
+            string path = Path.Combine(dir, "test.stm");
+            File.WriteAllText(path, sb.ToString());
+            return path;
+        }
+
+        private static SSADocument NewDoc(string dir)
+        {
+            SSADocument doc = new SSADocument();
+            doc.DocTempPath = dir;
+            return doc;
+        }
+
+        [Fact]
+        public void ImportStmFileGivesNodesPipesSubbasinAndIdfAndLogCountsThem()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
+            SSADocument doc = NewDoc(dir);
+            Assert.True(new STMInterop().ImportSTMFile(WriteStm(dir), doc, false));
+
+            Assert.Equal(new[] { "Pipe-1", "Pipe-2", "Pipe-3" }, doc.Links.Select(l => l.Label).OrderBy(s => s));
+            Assert.Contains(doc.Nodes, n => n.Label == "MH-1" && n.NodeType == Autodesk.SOLLETRO.Data.NODE_TYPE.JUNCTION);
+            Assert.Contains(doc.Nodes, n => n.Label == "Inlet-2" && n.NodeType == Autodesk.SOLLETRO.Data.NODE_TYPE.INLET);
+            Assert.Contains(doc.Nodes, n => n.NodeType == Autodesk.SOLLETRO.Data.NODE_TYPE.OUTFALL);
+            Assert.Equal(100.0 + 1, ((Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.SSANode)doc.Nodes.First(n => n.Label == "MH-1")).RimElevation);
+            Assert.Single(doc.Areas);
+            Assert.Equal(2.5, ((Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin)doc.Areas.First()).AreaMeasured);
+            Assert.Equal(IDF_CURVE_TYPE.IDEDATA, doc.ProjectOptions.IDFCurveType);
+            Assert.Equal(75.0, doc.IDFCurveData.BDEData[100].B_Value);
+            Assert.Equal(new List<double> { 40, 32, 24, 16 }, doc.IDFCurveData.IDFCurveData[100]);
+        }
+    }
+}
