@@ -54,7 +54,7 @@ namespace Autodesk.SOLLETRO.Tests
         private static SSADocument NewDoc(string dir)
         {
             SSADocument doc = new SSADocument();
-            doc.DocTempPath = dir;
+            doc.DocTempPath = dir + Path.DirectorySeparatorChar; // the importer adds "\\" + file name
             return doc;
         }
 
@@ -63,6 +63,12 @@ namespace Autodesk.SOLLETRO.Tests
         {
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
             SSADocument doc = NewDoc(dir);
+            XMLMappingTests.ShippedMappingFile("Civil");
+            // the log's lists are static (one import per host run): count what this import adds
+            SSADocument baseline = NewDoc(dir);
+            baseline.Nodes.Add(new Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Outfall());
+            STMInteropLog.WriteLogFile(baseline, "test.stm", dir);
+            Dictionary<string, int> before = LogCounts(dir);
             Assert.True(new STMInterop().ImportSTMFile(WriteStm(dir), doc, false));
 
             Assert.Equal(new[] { "Pipe-1", "Pipe-2", "Pipe-3" }, doc.Links.Select(l => l.Label).OrderBy(s => s));
@@ -75,6 +81,23 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal(IDF_CURVE_TYPE.IDEDATA, doc.ProjectOptions.IDFCurveType);
             Assert.Equal(75.0, doc.IDFCurveData.BDEData[100].B_Value);
             Assert.Equal(new List<double> { 40, 32, 24, 16 }, doc.IDFCurveData.IDFCurveData[100]);
+
+            STMInteropLog.WriteLogFile(doc, "test.stm", dir);
+            Dictionary<string, int> after = LogCounts(dir);
+            Assert.Equal(new[] { 1, 2, 1, 3 }, new[] { "subbasins", "junctions", "inlets", "channel-pipe" }.Select(k => after[k] - before[k]));
+            Assert.Equal(1, after["outfalls"]);
+        }
+
+        // the "Number of X = n" rows of the elements-imported section of StormSTM.log
+        private static Dictionary<string, int> LogCounts(string dir)
+        {
+            Dictionary<string, int> counts = new Dictionary<string, int>();
+            foreach (string row in File.ReadAllLines(Path.Combine(dir, "StormSTM.log")).Where(l => l.StartsWith("Number of ")))
+            {
+                string[] kv = row.Substring(10).Split('=');
+                if (!counts.ContainsKey(kv[0].Trim())) counts[kv[0].Trim()] = int.Parse(kv[1]);
+            }
+            return counts;
         }
     }
 }

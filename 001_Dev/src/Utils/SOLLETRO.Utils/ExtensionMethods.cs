@@ -52,11 +52,34 @@ namespace Autodesk.SOLLETRO.Utils
         }
 
         /// <summary>
-        /// Splits a line into its non-empty fields, separated by the given character
+        /// Splits a line into its fields, separated by the given character outside double quotes
+        /// (the .stm records: "X,Y Coord Dn = ",x,y). Quotes are taken off; empty fields are left
+        /// out unless quoted ("").
         /// </summary>
         public static IEnumerable<string> SpiltEx(this string Value, char Separator)
         {
-            return Value.Split(new char[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
+            List<string> fields = new List<string>();
+            System.Text.StringBuilder field = new System.Text.StringBuilder();
+            bool inQuotes = false, quoted = false;
+            foreach (char c in Value + Separator)
+            {
+                if (c == '"')
+                {
+                    inQuotes = !inQuotes;
+                    quoted = true;
+                }
+                else if (c == Separator && !inQuotes)
+                {
+                    if (quoted || field.Length > 0) fields.Add(field.ToString());
+                    field.Clear();
+                    quoted = false;
+                }
+                else
+                {
+                    field.Append(c);
+                }
+            }
+            return fields;
         }
 
         /// <summary>

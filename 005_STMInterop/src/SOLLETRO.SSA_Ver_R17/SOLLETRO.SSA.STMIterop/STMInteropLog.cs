@@ -443,36 +443,36 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 CurrBuilder.AppendLine(Properties.Resources.rsElementsImported);
                 CurrBuilder.AppendLine(ReturnCharacterLine(Properties.Resources.rsElementsImported, '*'));
 
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfSubbasins + GetCountAddedSubbasins());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfJunctions + GetCountAddedNodes(NODE_TYPE.JUNCTION));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutfalls + CurrDoc.GetOutfallNodes().Count);
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfSubbasins, GetCountAddedSubbasins()));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfJunctions, GetCountAddedNodes(NODE_TYPE.JUNCTION)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfOutfalls, CurrDoc.GetOutfallNodes().Count));
 
 
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfInlets + GetCountAddedNodes(NODE_TYPE.INLET));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfStorageNodes + GetCountAddedNodes(NODE_TYPE.STORAGE));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfFlowDiversions + GetCountAddedNodes(NODE_TYPE.FLOW_DIVERSION));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfChannelPipes + GetCountAddedLinks());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfWeirs + GetCountAddedControlNodes(CONTROL_NODE_TYPE.WEIR));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOrifces + GetCountAddedControlNodes(CONTROL_NODE_TYPE.ORIFICE));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutlets + GetCountAddedControlNodes(CONTROL_NODE_TYPE.OUTLET));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfPumps + GetCountAddedControlNodes(CONTROL_NODE_TYPE.PUMP));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfInlets, GetCountAddedNodes(NODE_TYPE.INLET)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfStorageNodes, GetCountAddedNodes(NODE_TYPE.STORAGE)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfFlowDiversions, GetCountAddedNodes(NODE_TYPE.FLOW_DIVERSION)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfChannelPipes, GetCountAddedLinks()));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfWeirs, GetCountAddedControlNodes(CONTROL_NODE_TYPE.WEIR)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfOrifces, GetCountAddedControlNodes(CONTROL_NODE_TYPE.ORIFICE)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfOutlets, GetCountAddedControlNodes(CONTROL_NODE_TYPE.OUTLET)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfPumps, GetCountAddedControlNodes(CONTROL_NODE_TYPE.PUMP)));
                 CurrBuilder.AppendLine();
                 CountBuilderLength = CurrBuilder.Length;
                 CurrBuilder.AppendLine(ReturnCharacterLine(Properties.Resources.rsElementsUpdated, '*'));
                 CurrBuilder.AppendLine(Properties.Resources.rsElementsUpdated);
                 CurrBuilder.AppendLine(ReturnCharacterLine(Properties.Resources.rsElementsUpdated, '*'));
 
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfSubbasins + GetCountUpdatedSubbasins());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfJunctions + GetCountUpdatedNodes(NODE_TYPE.JUNCTION));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutfalls + GetCountUpdatedNodes(NODE_TYPE.OUTFALL));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfInlets + GetCountUpdatedNodes(NODE_TYPE.INLET));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfStorageNodes + GetCountUpdatedNodes(NODE_TYPE.STORAGE));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfFlowDiversions + GetCountUpdatedNodes(NODE_TYPE.FLOW_DIVERSION));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfChannelPipes + GetCountUpdatedLinks());
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfWeirs + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.WEIR));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOrifces + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.ORIFICE));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfOutlets + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.OUTLET));
-                CurrBuilder.AppendLine(Properties.Resources.rsNumberOfPumps + GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.PUMP));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfSubbasins, GetCountUpdatedSubbasins()));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfJunctions, GetCountUpdatedNodes(NODE_TYPE.JUNCTION)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfOutfalls, GetCountUpdatedNodes(NODE_TYPE.OUTFALL)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfInlets, GetCountUpdatedNodes(NODE_TYPE.INLET)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfStorageNodes, GetCountUpdatedNodes(NODE_TYPE.STORAGE)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfFlowDiversions, GetCountUpdatedNodes(NODE_TYPE.FLOW_DIVERSION)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfChannelPipes, GetCountUpdatedLinks()));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfWeirs, GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.WEIR)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfOrifces, GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.ORIFICE)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfOutlets, GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.OUTLET)));
+                CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNumberOfPumps, GetCountUpdatedControlNodes(CONTROL_NODE_TYPE.PUMP)));
                 CurrBuilder.AppendLine();
 
 
@@ -482,7 +482,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 CurrBuilder.AppendLine(ReturnCharacterLine(Properties.Resources.rsSummary, '*'));
                 if (!m_IsCivilMappingFileFound)
                 {
-                    CurrBuilder.AppendLine(Properties.Resources.rsCouldNotFindMappingDefinitionFile + GetCivilMappingDefinitionFile() + "\"");
+                    CurrBuilder.AppendLine(string.Format(Properties.Resources.rsCouldNotFindMappingDefinitionFile, GetCivilMappingDefinitionFile()));
                 }
                 IsEntered1stSecondry = SetProjectTOCMethod(CurrBuilder);
                 CurrBuilder.AppendLine(Properties.Resources.rsIDFCurveImportedFrom + "\"" + "sampleFHA.IDF" + "\".");
@@ -536,16 +536,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     switch (CurrLink.Type)
                     {
                         case CONVEYANCE_TYPE.OPEN_CHANNEL:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2OpenChannelUsingPartIDForX3, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_OPEN_CHANNEL_ATTRIBUTE.ss_name), CurrLink.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2OpenChannelUsingPartIDForX3, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_OPEN_CHANNEL_ATTRIBUTE.ss_name), CurrLink.Description, string.Empty, string.Empty));
                             break;
                         case CONVEYANCE_TYPE.PIPE:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2PipeUsingPartIDForX3, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_PIPE_ATTRIBUTE.ss_name), CurrLink.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2PipeUsingPartIDForX3, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_PIPE_ATTRIBUTE.ss_name), CurrLink.Description, string.Empty, string.Empty));
                             break;
                         case CONVEYANCE_TYPE.CULVERT:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2CulvertX3X4UsingPartIDForX5, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_name), GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_rise), GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_span), CurrLink.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1X2CulvertX3X4UsingPartIDForX5, CurrLink.ID, strImportupdateType, GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_name), GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_rise), GetAttributeVal(CurrLink.LinkAtributes, XML_SSA_CULVERT_ATTRIBUTE.ss_span), CurrLink.Description, string.Empty, string.Empty));
                             break;
                         case CONVEYANCE_TYPE.DIRECT:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1DirectLinkUsingPartIDForX2, CurrLink.ID, strImportupdateType, CurrLink.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsLinkX0X1DirectLinkUsingPartIDForX2, CurrLink.ID, strImportupdateType, CurrLink.Description, string.Empty, string.Empty, string.Empty));
                             break;
                     }
                     IsEntered2ndSecondry = true;
@@ -576,16 +576,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
 
                         case CONTROL_NODE_TYPE.PUMP:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2PumpUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_PUMP_ATTRIBUTE.ss_name), currctlnode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2PumpUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_PUMP_ATTRIBUTE.ss_name), currctlnode.Description, string.Empty));
                             break;
                         case CONTROL_NODE_TYPE.ORIFICE:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2OrificeUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_ORIFICE_ATTRIBUTE.ss_name), currctlnode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2OrificeUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_ORIFICE_ATTRIBUTE.ss_name), currctlnode.Description, string.Empty));
                             break;
                         case CONTROL_NODE_TYPE.WEIR:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2WeirUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_WEIR_ATTRIBUTE.ss_name), currctlnode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1X2WeirUsingPartIDForX3, currctlnode.ID, strImportupdateType, GetAttributeVal(currctlnode.LinkAtributes, XML_SSA_WEIR_ATTRIBUTE.ss_name), currctlnode.Description, string.Empty));
                             break;
                         case CONTROL_NODE_TYPE.OUTLET:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1UsingPartIDForX2, currctlnode.ID, strImportupdateType, currctlnode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsX0X1UsingPartIDForX2, currctlnode.ID, strImportupdateType, currctlnode.Description, string.Empty));
                             break;
                     }
                     IsEntered3rdSecondry = true;
@@ -644,9 +644,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     if (CurrInletInfo.IsMedian_Sag)
                     {
                         if (CurrInletInfo.IsUpdated)
-                        CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0UpdatedWithLocationOnGradeInletLocat, CurrInletInfo.ID));
+                        CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0UpdatedWithLocationOnGradeInletLocat, CurrInletInfo.ID, CurrInletInfo.STMNodeType));
                         else
-                        CurrBuilder.AppendLine(string.Format(Properties.Resources.NodeImportedWithLocationOnGradeInletLocation, CurrInletInfo.ID));
+                        CurrBuilder.AppendLine(string.Format(Properties.Resources.NodeImportedWithLocationOnGradeInletLocation, CurrInletInfo.ID, CurrInletInfo.STMNodeType));
                         IsEntered5thSecondry = true;
 
                     }
@@ -654,9 +654,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     if (CurrInletInfo.IsCapture_Sag)
                     {
                         if (CurrInletInfo.IsUpdated)
-                        CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0UpdatedWithLocationOnGradeInletLocat, CurrInletInfo.ID));
+                        CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0UpdatedWithLocationOnGradeInletLocat, CurrInletInfo.ID, CurrInletInfo.STMNodeType));
                         else
-                        CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeImportedWithLocationOnGradeInletLocation, CurrInletInfo.ID));
+                        CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeImportedWithLocationOnGradeInletLocation, CurrInletInfo.ID, CurrInletInfo.STMNodeType));
                         IsEntered5thSecondry = true;
                     }
                 }
@@ -675,19 +675,19 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     switch (CurrNode.Type)
                     {
                         case NODE_TYPE.JUNCTION:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1JunctionUsingPartIDForX2, CurrNode.ID, strImportupdateType, CurrNode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1JunctionUsingPartIDForX2, CurrNode.ID, strImportupdateType, CurrNode.Description, string.Empty));
                             break;
                         case NODE_TYPE.OUTFALL:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2OutfallUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_OUTFALL_ATTRIBUTE.ss_name), CurrNode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2OutfallUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_OUTFALL_ATTRIBUTE.ss_name), CurrNode.Description, string.Empty));
                             break;
                         case NODE_TYPE.STORAGE:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2StorageUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_STORAGE_ATTRIBUTE.ss_name), CurrNode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2StorageUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_STORAGE_ATTRIBUTE.ss_name), CurrNode.Description, string.Empty));
                             break;
                         case NODE_TYPE.FLOW_DIVERSION:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2FlowDiversionUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_FLOW_DIVERSION_ATTRIBUTE.ss_name), CurrNode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2FlowDiversionUsingPartIDForX3, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_FLOW_DIVERSION_ATTRIBUTE.ss_name), CurrNode.Description, string.Empty));
                             break;
                         case NODE_TYPE.INLET:
-                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2X3X4InletUsingPartIDForX5, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_subType), GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_name), GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_location), CurrNode.Description));
+                            CurrBuilder.AppendLine(string.Format(Properties.Resources.rsNodeX0X1X2X3X4InletUsingPartIDForX5, CurrNode.ID, strImportupdateType, GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_subType), GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_name), GetAttributeVal(CurrNode.LinkAtributes, XML_SSA_INLET_ATTRIBUTE.ss_location), CurrNode.Description, string.Empty));
                             break;
                     }
                     IsEntered5thSecondry = true;
