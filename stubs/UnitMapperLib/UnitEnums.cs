@@ -85,12 +85,4 @@ namespace UnitMapperLib
         METRIC = 2,
         US = 3
     }
-
-    /// <summary>
-    /// Unit systems for the indexed [system, quantity, unit] form.
-    /// </summary>
-    public enum UNIT_SYSTEM : short
-    {
-        SYSTEM_US = 3
-    }
 }

@@ -91,9 +91,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             }
             if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CFS)
             {
-                ConvFactorCFSToCMS = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM.SYSTEM_US, (short)UnitMapperLib.UNIT_TYPE.UNIT_FLOWS, (short)UnitMapperLib.UNIT_SUBTYPE.FLOW_CUBFT_SEC];
-                ConvFactorFeetToInch = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM.SYSTEM_US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_INCH];
-                ConvFactorFeetToMeter = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM.SYSTEM_US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_FT];
+                ConvFactorCFSToCMS = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_TYPE.UNIT_FLOWS, (short)UnitMapperLib.UNIT_SUBTYPE.FLOW_CUBFT_SEC];
+                ConvFactorFeetToInch = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_INCH];
+                ConvFactorFeetToMeter = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_FT];
 
             }
             else
