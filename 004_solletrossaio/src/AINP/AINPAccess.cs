@@ -60,7 +60,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                             switch (CurrSubbasin.LstChannelRunoff[HEC1_CHANNEL_KEY.THIRD].ChannelShapeType)
                             {
-                                case Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_SHAPE.CIRCULAR:
+                                case Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_SHAPE.CIRC:
                                     Autodesk.SOLLETRO.SSA.Data.Shapes.Circular circ = CurrSubbasin.LstChannelRunoff[HEC1_CHANNEL_KEY.THIRD].ShapeProps as Autodesk.SOLLETRO.SSA.Data.Shapes.Circular;
                                     if (circ != null)
                                     {
@@ -68,7 +68,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                     }
 
                                     break;
-                                case Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_SHAPE.RECTANGULAR:
+                                case Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_SHAPE.TRAP:
                                     Autodesk.SOLLETRO.SSA.Data.Shapes.Trapezodial trapz = CurrSubbasin.LstChannelRunoff[HEC1_CHANNEL_KEY.THIRD].ShapeProps as Autodesk.SOLLETRO.SSA.Data.Shapes.Trapezodial;
                                     if (trapz != null)
                                     {
@@ -77,7 +77,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                     }
 
                                     break;
-                                case Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_SHAPE.SQUARE:
+                                case Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_SHAPE.DEEP:
                                     Autodesk.SOLLETRO.SSA.Data.Shapes.Rectangular rect = CurrSubbasin.LstChannelRunoff[HEC1_CHANNEL_KEY.THIRD].ShapeProps as Autodesk.SOLLETRO.SSA.Data.Shapes.Rectangular;
                                     if (rect != null)
                                     {
@@ -162,7 +162,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (iNode.CurveHandle > 0)
                     {
                         BufferString.AppendFormat("  {0, -11}", iNode.Label);
-                        BufferString.AppendFormat(" {0, -14}", CurrDoc.Curves.GetCurve(Data.CURVE_SEARCH_ON.BY_HANDLE, iNode.CurveHandle).Label);
+                        BufferString.AppendFormat(" {0, -14}", CurrDoc.Curves.GetCurve(Data.CURVE_SEARCH_ON.ON_ENTITY_HANDLE, iNode.CurveHandle).Label);
                         CInlet = iNode.InletSpecification as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.CutoffInlet;
                         if (CInlet != null)
                         {
@@ -226,15 +226,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 InfoMessage = InfoMessage.PadRight(BufferString.Length, '-');
                 BufferString.Append(InfoMessage);
                 BufferString.AppendLine();
-                foreach (Autodesk.SOLLETRO.SSA.Data.Others.Curve iCurve in CurrDoc.Curves.GetCurveByType(Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.FLOWCURVE))
+                foreach (Autodesk.SOLLETRO.SSA.Data.Others.Curve iCurve in CurrDoc.Curves.GetCurveByType(Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.INLET_FLOW))
                 {
                     Data.Others.Curve curve = iCurve;
                     BufferString.AppendFormat("  {0, -11}", curve.Label);
-                    if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.DEPTHCURVE)
+                    if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.INLET_DEPTH)
                     {
                         BufferString.AppendFormat(" {0, -14}", "DEPTHCURVE");
                     }
-                    else if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.FLOWCURVE)
+                    else if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.INLET_FLOW)
                     {
                         BufferString.AppendFormat(" {0, -14}", "FLOWCURVE");
                     }
@@ -251,15 +251,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     }
                 }
                 BufferString.AppendLine();
-                foreach (Autodesk.SOLLETRO.SSA.Data.Others.Curve iCurve in CurrDoc.Curves.GetCurveByType(Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.DEPTHCURVE))
+                foreach (Autodesk.SOLLETRO.SSA.Data.Others.Curve iCurve in CurrDoc.Curves.GetCurveByType(Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.INLET_DEPTH))
                 {
                     Data.Others.Curve curve = iCurve;
                     BufferString.AppendFormat("  {0, -11}", curve.Label);
-                    if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.DEPTHCURVE)
+                    if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.INLET_DEPTH)
                     {
                         BufferString.AppendFormat(" {0, -14}", "DEPTHCURVE");
                     }
-                    else if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.FLOWCURVE)
+                    else if (curve.CurveType == Autodesk.SOLLETRO.SSA.Data.CURVE_TYPE.INLET_FLOW)
                     {
                         BufferString.AppendFormat(" {0, -14}", "FLOWCURVE");
                     }
@@ -322,7 +322,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 BufferString.AppendLine();
                 Batchoptions = CurrDoc.AnalysisOption.BatchRunOptions;
 
-                TSeries = CurrDoc.TimeSeriesList.GetTimeSeries(Data.TIMESERIES_SEARCH_ON.BY_HANDLE, Batchoptions.SingleStormOptions.TimeSeriesHandle);
+                TSeries = CurrDoc.TimeSeriesList.GetTimeSeries(Data.TIMESERIES_SEARCH_ON.ON_ENTITY_HANDLE, Batchoptions.SingleStormOptions.TimeSeriesHandle);
                 if (TSeries != null)
                 {
                     BufferString.AppendFormat("  {0, -20}", TSeries.Label);
@@ -337,7 +337,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
                 else
                 {
-                    BufferString.AppendFormat(" {0, -21}", "\"-          \"");
+                    BufferString.AppendFormat(" {0, -21}", "\"-\"");
                 }
                 BufferString.AppendFormat(" {0, -26}", (Batchoptions.SingleStormOptions.IsAssignedRaingages) ? "-1" : "0");
                 BufferString.AppendFormat(" {0, -9}", (Batchoptions.IsBatchRun) ? "1" : "0");
@@ -404,7 +404,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
                 else
                 {
-                    BufferString.AppendFormat(" {0, -21}", "\"-          \"");
+                    BufferString.AppendFormat(" {0, -21}", "\"-\"");
                 }
                 BufferString.AppendFormat(" {0, 1}", (Batchoptions.IsBatchRun) ? "1" : "0");
 
@@ -464,7 +464,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else
                         {
-                            BufferString.AppendFormat(" {0, -20}", "\"-          \"");
+                            BufferString.AppendFormat(" {0, -20}", "\"-\"");
                         }
                         BufferString.AppendFormat(" {0, -24}", "\"" + item.OutputFileName + "\"");
                         BufferString.AppendFormat(" {0, -19}", (item.IsEnabled) ? "-1" : "0");
@@ -477,7 +477,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     foreach (Data.MULTIPLE_STROM_OPTIONS o in Batchoptions.IDFMultipleStormOptions)
                     {
                         Data.MULTIPLE_STROM_OPTIONS item = o;
-                        TSeries = CurrDoc.TimeSeriesList.GetTimeSeries(Data.TIMESERIES_SEARCH_ON.BY_HANDLE, item.StormOptions.TimeSeriesHandle);
+                        TSeries = CurrDoc.TimeSeriesList.GetTimeSeries(Data.TIMESERIES_SEARCH_ON.ON_ENTITY_HANDLE, item.StormOptions.TimeSeriesHandle);
                         if (TSeries != null)
                         {
                             BufferString.AppendFormat("  {0, -24}", TSeries.Label);
@@ -492,11 +492,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else
                         {
-                            BufferString.AppendFormat(" {0, -20}", "\"-          \"");
+                            BufferString.AppendFormat(" {0, -20}", "\"-\"");
                         }
                         BufferString.AppendFormat(" {0, -24}", "\"" + item.OutputFileName + "\"");
                         BufferString.AppendFormat(" {0, -19}", (item.IsEnabled) ? "-1" : "0");
-                        TSeries = CurrDoc.TimeSeriesList.GetTimeSeries(Data.TIMESERIES_SEARCH_ON.BY_HANDLE, Batchoptions.OutputTimeSeriesHandle);
+                        TSeries = CurrDoc.TimeSeriesList.GetTimeSeries(Data.TIMESERIES_SEARCH_ON.ON_ENTITY_HANDLE, Batchoptions.OutputTimeSeriesHandle);
                         if (TSeries != null)
                         {
                             BufferString.AppendFormat(" {0, 1}", TSeries.Label);
@@ -615,7 +615,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             BufferString.AppendFormat(" {0, -15}", "mb");
                         }
-                        BufferString.AppendFormat(" {0, -15}", CurrSubbasin.PapadakisKazan.Kb);
+                        BufferString.AppendFormat(" {0, -15}", CurrSubbasin.PapadakisKazan.IsDirectKb ? CurrSubbasin.PapadakisKazan.Kb : CurrSubbasin.PapadakisKazan.M);
                         BufferString.AppendFormat(" {0, -5}", CurrSubbasin.PapadakisKazan.B);
                         BufferString.AppendLine();
                     }
@@ -668,13 +668,13 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     if (CurrSubbasin.LstHec1Subarea != null && CurrSubbasin.LstHec1Subarea.Count > 0)
                     {
-                        if (CurrSubbasin.LstHec1Subarea.ContainsKey(Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.A))
+                        if (CurrSubbasin.LstHec1Subarea.ContainsKey(Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.PRIMARY))
                         {
                             BufferString.AppendFormat("  {0, -16}", CurrSubbasin.Label);
-                            BufferString.AppendFormat("  {0, -16}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.A].FlowLength);
-                            BufferString.AppendFormat("  {0, -15}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.A].AverageSlope);
-                            BufferString.AppendFormat("  {0, -17}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.A].ManningsRoughness);
-                            BufferString.AppendFormat("  {0, 1}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.A].ContributingArea);
+                            BufferString.AppendFormat("  {0, -16}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].FlowLength);
+                            BufferString.AppendFormat("  {0, -15}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].AverageSlope);
+                            BufferString.AppendFormat("  {0, -17}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].ManningsRoughness);
+                            BufferString.AppendFormat("  {0, 1}", CurrSubbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].ContributingArea);
                             BufferString.AppendLine();
                         }
                     }

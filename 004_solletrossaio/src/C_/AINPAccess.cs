@@ -6,19 +6,10 @@ using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 using Autodesk.SOLLETRO.Utils;
-using Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin;
 using Autodesk.SOLLETRO.SSA.Data.Others;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
-using Autodesk.SOLLETRO.SSA.Data.RadiusAndBox;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nutrients;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nutrients.PF2;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nutrients.AGNPS;
-using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nutrients.WARMF;
 using System.Linq;
-using Autodesk.SOLLETRO.SSA.FCS.Common;
-using Autodesk.SOLLETRO.SSA.FCS.Channel;
 using Autodesk.SOLLETRO.SSA.IO.AINP;
-using Autodesk.SOLLETRO.SSA.IO.Helper;
 
 namespace Autodesk.SOLLETRO.SSA.IO
 {
@@ -48,11 +39,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
 					if (strs[1].Trim().ToUpper() == "DEPTHCURVE")
 					{
-						obCurve.CurveType = CURVE_TYPE.DEPTHCURVE;
+						obCurve.CurveType = CURVE_TYPE.INLET_DEPTH;
 					}
 					else if (strs[1].Trim().ToUpper() == "FLOWCURVE")
 					{
-						obCurve.CurveType = CURVE_TYPE.FLOWCURVE;
+						obCurve.CurveType = CURVE_TYPE.INLET_FLOW;
 
 					}
 					Point3d obpoint = new Point3d();
@@ -85,7 +76,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			{
 				strs = objEnd.Line.Split(ArrayStrLine, StringSplitOptions.RemoveEmptyEntries);
 
-				objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.CUSTOM_ATTR, strs[0].Trim());
+				objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, strs[0].Trim());
 				if (objInlet != null && objInlet.NodeType == NODE_TYPE.INLET)
 				{
 					obdith = objInlet.MedianDitchProps;
@@ -113,7 +104,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			{
 				strs = objEnd.Line.Split(ArrayStrLine, StringSplitOptions.RemoveEmptyEntries);
 
-				objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.CUSTOM_ATTR, strs[0].Trim());
+				objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, strs[0].Trim());
 				if (objInlet != null && objInlet.NodeType == NODE_TYPE.INLET)
 				{
 					obGutter = objInlet.RoadwayGutterProps;
@@ -148,7 +139,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			{
 				strs = objEnd.Line.Split(ArrayStrLine, StringSplitOptions.RemoveEmptyEntries);
 
-				objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.CUSTOM_ATTR, strs[0].Trim());
+				objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, strs[0].Trim());
 				if (objInlet != null && objInlet.NodeType == NODE_TYPE.INLET)
 				{
 					obGrate = new GRATEPROPERTIES();
@@ -169,12 +160,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
 							objCurrCaltransIn.GrateProps = obGrate;
 							objCurrCaltransIn.CurbProps = obCurb;
 							break;
-						case INLET_MANUFACTURE.FHWA_HEC_22_GENERIC:
+						case INLET_MANUFACTURE.FHWA_HEC_22:
 							objCurrFHWAIn = objInlet.InletSpecification as FHWAGenericInlet;
 							objCurrFHWAIn.GrateProps = obGrate;
 							objCurrFHWAIn.CurbProps = obCurb;
 							break;
-						case INLET_MANUFACTURE.NEENAH_FOUNDRY:
+						case INLET_MANUFACTURE.NEENAH_FOUNDARY:
 							objCurrNeenahIn = objInlet.InletSpecification as NeenahInlet;
 							objCurrNeenahIn.GrateProps = obGrate;
 							objCurrNeenahIn.CurbSlottedProps = obCurb;
@@ -205,17 +196,17 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				case "CURVED_VANE":
 					return GRATE_TYPE.CURVED_VANE;
 				case "PBAR_P1_8":
-					return GRATE_TYPE.P_P1_8;
+					return GRATE_TYPE.PARALLEL_BAR_P_1_1_BY_8;
 				case "PBAR_P7_8":
-					return GRATE_TYPE.P_P7_8;
+					return GRATE_TYPE.PARALLEL_BAR_P_1_7_BY_8;
 				case "PBAR_P8_4":
-					return GRATE_TYPE.P_P8_4;
+					return GRATE_TYPE.PARALLEL_BAR_P_1_7_BY_8_4;
 				case "RECTICULINE":
-					return GRATE_TYPE.RIACTICULINE;
+					return GRATE_TYPE.RECTICULINE;
 				case "TITLE_BAR45":
-					return GRATE_TYPE.TITLE_BAR45;
+					return GRATE_TYPE.TILE_BAR_45_DEG;
 				case "TITLE_BAR30":
-					return GRATE_TYPE.TITL_BAR30;
+					return GRATE_TYPE.TILT_BAR_30_DEG;
 				default:
 					return GRATE_TYPE.CURVED_VANE;
 
@@ -239,7 +230,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				{
 					if (strs.Length == 4)
 					{
-						objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.CUSTOM_ATTR, strs[0].Trim());
+						objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, strs[0].Trim());
 						if (objInlet != null && objInlet.NodeType == NODE_TYPE.INLET)
 						{
 							if (objInlet.Manufacturer == INLET_MANUFACTURE.CALTRANS)
@@ -273,7 +264,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				{
 					strs = objEnd.Line.Split(ArrayStrLine, StringSplitOptions.RemoveEmptyEntries);
 
-					inCurInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.CUSTOM_ATTR, strs[0].Trim());
+					inCurInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, strs[0].Trim());
 					if (inCurInlet != null && inCurInlet.NodeType == NODE_TYPE.INLET)
 					{
 						inCurInlet.Description = objEnd.Description.Trim();
@@ -298,7 +289,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						inCurInlet.CombinationType = GetCombinationType(strs[6]); //6
 						inCurInlet.CurbOpeningAndGrateType = GetCrubOpeningGrateType(strs[7]);  //7
 
-						if (inCurInlet.Manufacturer == INLET_MANUFACTURE.NEENAH_FOUNDRY)
+						if (inCurInlet.Manufacturer == INLET_MANUFACTURE.NEENAH_FOUNDARY)
 						{
 							(inCurInlet.InletSpecification as NeenahInlet).KFactor = Convert.ToInt64(strs[9].Trim());
 						}
@@ -320,11 +311,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			switch (StrCurbOpeningGrateType.Trim().ToUpper())
 			{
 				case "EQUI_LENGTH_INLET":
-					return INLET_CURB_OPENING_AND_GRATE_TYPE.EQUILENGTH;
+					return INLET_CURB_OPENING_AND_GRATE_TYPE.EQUAL_LENGTH;
 				case "SWEEPER_INLET":
 					return INLET_CURB_OPENING_AND_GRATE_TYPE.SWEEPER;
 				default:
-					return INLET_CURB_OPENING_AND_GRATE_TYPE.EQUILENGTH;
+					return INLET_CURB_OPENING_AND_GRATE_TYPE.EQUAL_LENGTH;
 			}
 		}
 
@@ -336,11 +327,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			switch (StrCombinatinalType.Trim().ToUpper())
 			{
 				case "CURB_OPENING_GRATE":
-					return INLET_COMBINATION_TYPE.CURB_OPENING_GRATE;
+					return INLET_COMBINATION_TYPE.CURB_OPENING_AND_GRATE;
 				case "CURB_SLOTTED_DRAIN":
-					return INLET_COMBINATION_TYPE.CURB_SLOTTED_DRAIN;
+					return INLET_COMBINATION_TYPE.SLOTTED_DRAIN_AND_GRATE;
 				default:
-					return INLET_COMBINATION_TYPE.CURB_OPENING_GRATE;
+					return INLET_COMBINATION_TYPE.CURB_OPENING_AND_GRATE;
 			}
 		}
 
@@ -368,21 +359,21 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			switch (StrInletType.Trim().ToUpper())
 			{
 				case "COMB_INLET":
-					return INLET_TYPE.COMBINATION_INLET;
+					return INLET_TYPE.COMBINATIONAL;
 				case "CURBOPEN_INLET":
 					return INLET_TYPE.CURB_OPENING;
 				case "GRATE_INLET_CIRCULAR":
-					return INLET_TYPE.GRATE_INLET_CIRCULAR;
+					return INLET_TYPE.GRATE_CIRCULAR;
 				case "GRATE_INLET":
-					return INLET_TYPE.GRATE_INLET;
+					return INLET_TYPE.GRATE_RECTANGULAR;
 				case "MEDIAN_INLET":
-					return INLET_TYPE.MEDIAN_INLET;
+					return INLET_TYPE.MEDIAN_DITCH;
 				case "NONE_INLET":
 					return INLET_TYPE.NONE;
 				case "SLOTTEDDRAIN_INLET":
 					return INLET_TYPE.SLOTTED_DRAIN;
 				default:
-					return INLET_TYPE.COMBINATION_INLET;
+					return INLET_TYPE.COMBINATIONAL;
 			}
 		}
 
@@ -396,17 +387,17 @@ namespace Autodesk.SOLLETRO.SSA.IO
 			{
 				case "FHWA_HEC-22_GENERIC":
 					CurrInlet.InletSpecification = new FHWAGenericInlet();
-					return INLET_MANUFACTURE.FHWA_HEC_22_GENERIC;
+					return INLET_MANUFACTURE.FHWA_HEC_22;
 				case "MAXIMUM_CAPTURE_CUTOFF":
 					CurrInlet.InletSpecification = new CutoffInlet();
-					return INLET_MANUFACTURE.MAXIMUM_CAPTURE_CUTOFF;
+					return INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF;
 				case "GUTTER_DEPTH_CAPTURE_CURVE":
-					return INLET_MANUFACTURE.GUTTER_DEPTH_CAPTURE_CURVE;
+					return INLET_MANUFACTURE.GUTTER_DEPTH_CURVE;
 				case "GUTTER_FLOW_CAPTURE_CURVE":
-					return INLET_MANUFACTURE.GUTTER_FLOW_CAPTURE_CURVE;
+					return INLET_MANUFACTURE.GUTTER_FLOW_CURVE;
 				case "NEENAH_FOUNDRY":
 					CurrInlet.InletSpecification = new NeenahInlet();
-					return INLET_MANUFACTURE.NEENAH_FOUNDRY;
+					return INLET_MANUFACTURE.NEENAH_FOUNDARY;
 				case "CALTRANS":
 					CurrInlet.InletSpecification = new CaltransInlet();
 					return INLET_MANUFACTURE.CALTRANS;
@@ -414,7 +405,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 					CurrInlet.InletSpecification = new FDOTInlet();
 					return INLET_MANUFACTURE.FDOT;
 				default:
-					return INLET_MANUFACTURE.FHWA_HEC_22_GENERIC;
+					return INLET_MANUFACTURE.FHWA_HEC_22;
 			}
 		}
 
@@ -448,7 +439,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 							{
 								case AINP_ADDITIONAL_OPTION_TAGS.SUBBASIN_HYDROGRAPH_METHOD:
 									if (strValue == "HEC-1")
-										CurrDoc.ProjectOptions.HydrologyMethod = HYDROLOGY_METHOD.HEC1;
+										CurrDoc.ProjectOptions.HydrologyMethod = HYDROLOGY_METHOD.HEC_1;
 									else
 										CurrDoc.ProjectOptions.HydrologyMethod =
 											(HYDROLOGY_METHOD)Enum.Parse(typeof(HYDROLOGY_METHOD), strValue);
@@ -499,15 +490,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
 									switch (strValue.Trim().ToUpper())
 									{
 										case "AC":
-											objSubcatchment.AreaUnit = AREA_UNIT.ACRE; break;
+											objSubcatchment.AreaUnit = AREA_UNIT.AC; break;
 										case "SQ.FT":
-											objSubcatchment.AreaUnit = AREA_UNIT.SQUARE_FEET; break;
+											objSubcatchment.AreaUnit = AREA_UNIT.SQ_FT; break;
 										case "HA":
-											objSubcatchment.AreaUnit = AREA_UNIT.HECTARS; break;
+											objSubcatchment.AreaUnit = AREA_UNIT.HA; break;
 										case "SQ.MT":
-											objSubcatchment.AreaUnit = AREA_UNIT.SQUARE_METER; break;
+											objSubcatchment.AreaUnit = AREA_UNIT.SQ_M; break;
 										default:
-											objSubcatchment.AreaUnit = AREA_UNIT.ACRE; break;
+											objSubcatchment.AreaUnit = AREA_UNIT.AC; break;
 									}
 									CurrDoc.ProjectOptions.SubbasinDefaults = objSubcatchment;
 									break;

@@ -28,7 +28,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
                             currentSCSTR_55 = currentsubbasin.SCSTR55toc;                            
@@ -93,7 +93,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
                             currentSCSTR_55 = currentsubbasin.SCSTR55toc;
@@ -170,7 +170,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
                             currentSCSTR_55 = currentsubbasin.SCSTR55toc;
@@ -235,7 +235,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
                             currentSCSTR_55 = currentsubbasin.SCSTR55toc;
@@ -268,14 +268,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
                             currentsubarea = currentsubbasin.SubArea;
                             currentUKHydrology = currentsubbasin.UKHydrology;
                             currentsubbasin.TimeofConc = lines[(int)AINP.AINP_TOC_AND_CN.TIME_OF_CONC].ToDoubleDef(0.0);
                             currentsubarea.WhtCurveNumber = lines[(int)AINP.AINP_TOC_AND_CN.WHT_CURVE_NUMBER].ToDoubleDef(72.0);
-                            if (Document.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MODIFIED_RATIONAL)
+                            if (Document.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MOD_RATIONAL)
                             {
                                 currentUKHydrology.VolRunoffCoeff = lines[(int)AINP.AINP_TOC_AND_CN.WHT_RUNOFF_COEFF].ToDoubleDef(0.76);
                                 currentUKHydrology.TimeofEntry = lines[(int)AINP.AINP_TOC_AND_CN.TIME_OF_CONC].ToDoubleDef(0.0);
@@ -314,7 +314,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
                             thisHec1Subarea.FlowLength = lines[(int)AINP.AINP_KINEMATIC_SUBAREA.FLOW_LENGTH].ToDoubleDef(100);
@@ -357,7 +357,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {                            
                             if (currentsubbasin.LstHec1Subarea.Count > 0 && currentsubbasin.LstHec1Subarea.ContainsKey(SubAreaKey))
@@ -444,7 +444,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     lines = linedata.Line.Split(flowlines, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
                     {
-                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.SUBBASINNAME, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
+                        currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
                             currentHEC1 = currentsubbasin.HEC1;

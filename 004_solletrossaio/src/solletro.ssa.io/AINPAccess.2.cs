@@ -5,9 +5,7 @@ using System.Text;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.Data.Project;
 using Autodesk.SOLLETRO.SSA.Data.Others;
-using Autodesk.SOLLETRO.SSA.Data.HydrologyForm;
 using Autodesk.SOLLETRO.Utils;
 
 namespace Autodesk.SOLLETRO.SSA.IO
@@ -50,15 +48,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                     if (subbasin.LstHec1Subarea != null && subbasin.LstHec1Subarea.Count > 0)
                     {
-                        if (subbasin.LstHec1Subarea.ContainsKey(HEC1_SUBAREA_KEY.kHEC1_SUBAREAB))
+                        if (subbasin.LstHec1Subarea.ContainsKey(HEC1_SUBAREA_KEY.SECONDARY))
                         {
                             sbr.AppendFormat("  {0, -16}", subbasin.Label);
-                            sbr.AppendFormat("  {0, -16}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.kHEC1_SUBAREAB].FlowLength.ToString());
-                            sbr.AppendFormat("  {0, -15}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.kHEC1_SUBAREAB].AverageSlope.ToString());
-                            sbr.AppendFormat("  {0, -17}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.kHEC1_SUBAREAB].ManningsRoughness.ToString());
-                            sbr.AppendFormat("  {0, -15}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.kHEC1_SUBAREAB].ContributingArea.ToString());
+                            sbr.AppendFormat("  {0, -16}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.SECONDARY].FlowLength.ToString());
+                            sbr.AppendFormat("  {0, -15}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.SECONDARY].AverageSlope.ToString());
+                            sbr.AppendFormat("  {0, -17}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.SECONDARY].ManningsRoughness.ToString());
+                            sbr.AppendFormat("  {0, -15}", subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.SECONDARY].ContributingArea.ToString());
 
-                            if (subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.kHEC1_SUBAREAB].IsSubareaInUse)
+                            if (subbasin.LstHec1Subarea[HEC1_SUBAREA_KEY.SECONDARY].IsSubareaInUse)
                             {
                                 sbr.AppendFormat("  {0, 1}", string.Empty);
                             }
@@ -89,11 +87,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 #region section tag
 
-                if (HecSubareaLoss == HEC1_SUBAREA_KEY.kHEC1_PRIMARYLOSS)
+                if (HecSubareaLoss == HEC1_SUBAREA_KEY.PRIMARY)
                 {
                     WriteSectionTag(AINP.AINP_SECTIONS.PRIMARY_LOSS_HEC1.ToString(), AInpStreamWriter);
                 }
-                if (HecSubareaLoss == HEC1_SUBAREA_KEY.kHEC1_SECLOSS)
+                if (HecSubareaLoss == HEC1_SUBAREA_KEY.SECONDARY)
                 {
                     WriteSectionTag(AINP.AINP_SECTIONS.SECONDRY_LOSS_HEC1.ToString(), AInpStreamWriter);
                 }
@@ -111,7 +109,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 switch (CurrDoc.ProjectOptions.LossMethod)
                 {
                     // Exponential Loss Method
-                    case HEC1_LOSS_METHOD.kHEC1_EXPONENTIAL_METHOD:
+                    case HEC1_LOSS_METHOD.EXPONENTIAL:
                         strSemiColon = ";;";
                         strAinpLineFormat = "{0, -18} {1, -16} {2, -16} {3, -32} {4, 1}";
                         strAinpFormat = "{0, -18} {1, -16} {2, -16} {3, -16} {4, -15} {5, 1}";
@@ -127,7 +125,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         break;
 
                     // Green & Ampt Loss Method
-                    case HEC1_LOSS_METHOD.kHEC1_GREEN_AMPT_METHOD:
+                    case HEC1_LOSS_METHOD.GREEN_AMPT:
                         strSemiColon = ";;";
                         strAinpLineFormat = "{0, -18} {1, -16} {2, -16} {3, -32} {4, 1}";
                         strAinpFormat = "{0, -18} {1, -16} {2, -16} {3, -16} {4, -15} {5, 1}";
@@ -148,7 +146,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         break;
 
                     // Holton Loss Method
-                    case HEC1_LOSS_METHOD.kHEC1_HOLTON_METHOD:
+                    case HEC1_LOSS_METHOD.HOLTAN:
                         strSemiColon = ";;";
                         strAinpLineFormat = "{0, -18} {1, -16} {2, -16} {3, -32} {4, 1}";
                         strAinpFormat = "{0, -18} {1, -16} {2, -16} {3, -16} {4, -15} {5, 1}";
@@ -164,7 +162,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         break;
 
                     // SCS Curve Number Loss Method
-                    case HEC1_LOSS_METHOD.kHEC1_SCS_CURVE_NUMBER_METHOD:
+                    case HEC1_LOSS_METHOD.SCS_CURVE_NUMBER:
                         strSemiColon = ";;";
                         strAinpLineFormat = "{0, -18} {1, -16} {2, -16} {3, 1}";
                         strAinpFormat = "{0, -18} {1, -16} {2, -16} {3, 1}";
@@ -180,7 +178,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         break;
 
                     // Uniform Loss Method
-                    case HEC1_LOSS_METHOD.kHEC1_UNIFORM_METHOD:
+                    case HEC1_LOSS_METHOD.UNIFORM:
                         strSemiColon = ";;";
                         strAinpLineFormat = "{0, -18} {1, -16} {2, -16} {3, 1}";
                         strAinpFormat = "{0, -18} {1, -16} {2, -16} {3, 1}";
@@ -211,27 +209,27 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 switch (CurrDoc.ProjectOptions.LossMethod)
                                 {
                                     // Exponential Loss Method
-                                    case HEC1_LOSS_METHOD.kHEC1_EXPONENTIAL_METHOD:
+                                    case HEC1_LOSS_METHOD.EXPONENTIAL:
                                         WriteExponentialHec1Loss(subbasin, HecSubareaLoss, ref newStringbuilder);
                                         break;
 
                                     // Green & Ampt Loss Method
-                                    case HEC1_LOSS_METHOD.kHEC1_GREEN_AMPT_METHOD:
+                                    case HEC1_LOSS_METHOD.GREEN_AMPT:
                                         WriteGreenAmptHec1Loss(subbasin, HecSubareaLoss, ref newStringbuilder);
                                         break;
 
                                     // Holton Loss Method
-                                    case HEC1_LOSS_METHOD.kHEC1_HOLTON_METHOD:
+                                    case HEC1_LOSS_METHOD.HOLTAN:
                                         WriteHoltanHec1Loss(subbasin, HecSubareaLoss, ref newStringbuilder);
                                         break;
 
                                     // SCS Curve Number Loss Method
-                                    case HEC1_LOSS_METHOD.kHEC1_SCS_CURVE_NUMBER_METHOD:
+                                    case HEC1_LOSS_METHOD.SCS_CURVE_NUMBER:
                                         WriteSCSCurveNumberHec1Loss(subbasin, HecSubareaLoss, ref newStringbuilder);
                                         break;
 
                                     // Uniform Loss Method
-                                    case HEC1_LOSS_METHOD.kHEC1_UNIFORM_METHOD:
+                                    case HEC1_LOSS_METHOD.UNIFORM:
                                         WriteUniformHec1Loss(subbasin, HecSubareaLoss, ref newStringbuilder);
                                         break;
                                 }
@@ -504,12 +502,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         sbr.AppendFormat(" {0, -16}", subbasin.HEC1.Snyder.PeakingCoeff.ToString());
                         if (subbasin.HEC1.Snyder.TimeAreaCurveHandle > 0)
                         {
-                            sbr.AppendFormat(" {0, -13}", CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.kON_CURVE_HANDLE, subbasin.HEC1.Snyder.TimeAreaCurveHandle).Label);
+                            sbr.AppendFormat(" {0, -13}", CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_ENTITY_HANDLE, subbasin.HEC1.Snyder.TimeAreaCurveHandle).Label);
                         }
                         sbr.AppendFormat(" {0, -10}", subbasin.HEC1.Snyder.IsTimeAreaCurve == true ? "1" : "0");
                         sbr.AppendLine();
                     }
-                    foreach (CCSCurve curve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CURVE_TYPE_SCS_UNITHYDROGRAPH))
+                    foreach (CCSCurve curve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_UNIT_HYDROGRAPH))
                     {
                         sbr.AppendFormat("  {0, -7}", curve.Label);
                         sbr.AppendFormat(" {0, -13}", StringEnum.GetStringValue(curve.CurveType));

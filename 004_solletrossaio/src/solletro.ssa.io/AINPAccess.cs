@@ -37,7 +37,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     stringSeparator = HEC1Data.Line.Split(SplitSeprator, StringSplitOptions.RemoveEmptyEntries);
                     if (stringSeparator.Length > 0)
                     {
-                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.OBJECTID, stringSeparator[0].Trim());
+                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, stringSeparator[0].Trim());
                         if (oSubbasin != null)
                         {
                             HEC1 oHec1 = oSubbasin.HEC1;
@@ -55,7 +55,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             }
                             else
                             {
-                                ChannelRunoff.ChannelShapeType = HEC1_CHANNEL_SHAPE.TRAPEZOIDAL;
+                                ChannelRunoff.ChannelShapeType = HEC1_CHANNEL_SHAPE.TRAP;
                             }
 
                             oKinematicWave.RoutingMethod = (HEC1_ROUTING_METHOD)Enum.Parse(typeof(HEC1_ROUTING_METHOD), stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.CHANNEL_ROUTING].ToUpper());
@@ -63,14 +63,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                             switch (ChannelRunoff.ChannelShapeType)
                             {
-                                case HEC1_CHANNEL_SHAPE.CIRCULAR:
+                                case HEC1_CHANNEL_SHAPE.CIRC:
                                     {
                                         Circular oCirc = new Circular();
                                         oCirc.Diameter = stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.WIDTH_DIAMETER].ToDoubleDef(2);
                                         ChannelRunoff.ShapeProps = oCirc;
                                     }
                                     break;
-                                case HEC1_CHANNEL_SHAPE.TRAPEZOIDAL:
+                                case HEC1_CHANNEL_SHAPE.TRAP:
                                     {
                                         Trapezodial oTrazoid = new Trapezodial();
                                         oTrazoid.BottomWidth = stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.WIDTH_DIAMETER].ToDoubleDef(2);
@@ -79,7 +79,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                         ChannelRunoff.ShapeProps = oTrazoid;
                                     }
                                     break;
-                                case HEC1_CHANNEL_SHAPE.RECTANGULAR:
+                                case HEC1_CHANNEL_SHAPE.DEEP:
                                     {
                                         Rectangular oRect = new Rectangular();
                                         oRect.Height = stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.WIDTH_DIAMETER].ToDoubleDef(2);
@@ -123,7 +123,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                     if (stringSeperator.Length > 0)
                     {
-                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.OBJECTID, stringSeperator[0].Trim());
+                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, stringSeperator[0].Trim());
                         if (oSubbasin != null)
                         {
                             HEC1 oHec1 = oSubbasin.HEC1;
@@ -151,7 +151,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     stringSeperator = Snyder.Line.Split(SplitSeprator, StringSplitOptions.RemoveEmptyEntries);
                     if (stringSeperator.Length > 0)
                     {
-                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.OBJECTID, stringSeperator[0].Trim());
+                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, stringSeperator[0].Trim());
                         if (oSubbasin != null)
                         {
                             HEC1 oHec1 = oSubbasin.HEC1;
@@ -180,7 +180,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     stringSeperator = oUserDefinedData.Line.Split(SplitSeprator, StringSplitOptions.RemoveEmptyEntries);
                     if (stringSeperator.Length > 0)
                     {
-                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.OBJECTID, stringSeperator[0].Trim());
+                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, stringSeperator[0].Trim());
                         if (oSubbasin != null)
                         {
                             HEC1 oHec1 = oSubbasin.HEC1;
@@ -218,7 +218,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     stringSeperator = ClarkSeperatorData.Line.Split(SplitSeprator, StringSplitOptions.RemoveEmptyEntries);
                     if (stringSeperator.Length > (int)AINP_HEC1_CLARK.AVERAGE_SLOPE)
                     {
-                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.OBJECTID, stringSeperator[0].Trim());
+                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, stringSeperator[0].Trim());
                         if (oSubbasin != null)
                         {
                             HEC1 oHec1 = oSubbasin.HEC1;
@@ -227,7 +227,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                             oSubbasin.TimeofConc = stringSeperator[(int)AINP_HEC1_CLARK.CLARK_TOC].ToDoubleDef(0.0);
                             oHec1.Clark.StorageCoefficient = stringSeperator[(int)AINP_HEC1_CLARK.STORAGE_COEFF].ToDoubleDef(0.03);
-                            Curve oCurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.OBJECTID, stringSeperator[(int)AINP_HEC1_CLARK.TIME_AREA_CURVE].ToString());
+                            Curve oCurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, stringSeperator[(int)AINP_HEC1_CLARK.TIME_AREA_CURVE].ToString());
                             if (oCurve != null)
                             {
                                 oHec1.Clark.TimeAreaCurveHandle = oCurve.EntityHandle;
@@ -248,9 +248,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             oSubArea.FlowLength = stringSeperator[(int)AINP_HEC1_CLARK.FLOW_LENGTH].ToDoubleDef(100.0);
                             oSubArea.AverageSlope = stringSeperator[(int)AINP_HEC1_CLARK.AVERAGE_SLOPE].ToDoubleDef(100.0);
 
-                            if (Enum.IsDefined(typeof(AINP_PAPADAKIS_EQUATION), stringSeperator[(int)AINP_HEC1_CLARK.IS_MARICOPA_COUNTY].ToUpper()))
+                            if (Enum.IsDefined(typeof(AINP_PAPADAKIS_EQUATION), stringSeperator[(int)AINP_HEC1_CLARK.IS_DIRECTKB].ToUpper()))
                             {
-                                oPapadiesKazan.IsDirectKb = stringSeperator[(int)AINP_HEC1_CLARK.IS_MARICOPA_COUNTY].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString() ? true : false;
+                                oPapadiesKazan.IsDirectKb = stringSeperator[(int)AINP_HEC1_CLARK.IS_DIRECTKB].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString() ? true : false;
                             }
                             else
                             {
@@ -282,21 +282,21 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     stringSeperator = PapadaiesKazan.Line.Split(SplitSeprator, StringSplitOptions.RemoveEmptyEntries);
                     if (stringSeperator.Length > 0)
                     {
-                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.OBJECTID, stringSeperator[0].Trim());
+                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, stringSeperator[0].Trim());
                         if (oSubbasin != null)
                         {
                             PAPADAKIS_KAZAN oPapadiesKazan = oSubbasin.PapadakisKazan;
-                            if (Enum.IsDefined(typeof(AINP_PAPADAKIS_EQUATION), stringSeperator[(int)AINP_PAPADAKIS_KAZAN.IS_DIRECTKB].ToUpper()))
+                            if (stringSeperator[(int)AINP_PAPADAKIS_KAZAN.IS_DIRECTKB + 1].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString())
                             {
-                                oPapadiesKazan.IsDirectKb = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.IS_DIRECTKB].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString() ? true : false;
-                                oPapadiesKazan.Kb = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.KB_M].ToDoubleDef(0.3125);
+                                oPapadiesKazan.IsDirectKb = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.IS_DIRECTKB + 1].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString() ? true : false;
+                                oPapadiesKazan.Kb = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.KB_M + 1].ToDoubleDef(0.3125);
                             }
                             else
                             {
                                 oPapadiesKazan.IsDirectKb = false;
-                                oPapadiesKazan.M = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.KB_M].ToDoubleDef(-0.00625);
+                                oPapadiesKazan.M = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.KB_M + 1].ToDoubleDef(-0.00625);
                             }
-                            oPapadiesKazan.B = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.B].ToDoubleDef(0.04);
+                            oPapadiesKazan.B = stringSeperator[(int)AINP_PAPADAKIS_KAZAN.B + 1].ToDoubleDef(0.04);
                             oSubbasin.PapadakisKazan = oPapadiesKazan;
                         }
                     }
@@ -320,21 +320,21 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     stringSeperator = HarrisCountyData.Line.Split(SplitSeprator, StringSplitOptions.RemoveEmptyEntries);
                     if (stringSeperator.Length > 0)
                     {
-                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.OBJECTID, stringSeperator[0].Trim());
+                        oSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, stringSeperator[0].Trim());
                         if (oSubbasin != null)
                         {
                             HARRIS_COUNTY oHarrisCount = oSubbasin.HarrisCounty;
                             SUBAREA oSubArea = oSubbasin.SubArea;
 
-                            if (Enum.IsDefined(typeof(AINP_PAPADAKIS_EQUATION), stringSeperator[(int)AINP_HARRIS_COUNTY.IS_IMPERVIOUSCOEFF].ToUpper()))
+                            if (stringSeperator[(int)AINP_HARRIS_COUNTY.IS_IMPERVIOUSCOEFF + 1].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString())
                             {
-                                oHarrisCount.IsImperviousCoeff = stringSeperator[(int)AINP_HARRIS_COUNTY.IS_IMPERVIOUSCOEFF].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString() ? true : false;
-                                oHarrisCount.ImperviousCoeff = stringSeperator[(int)AINP_HARRIS_COUNTY.AREA_COEFF].ToDoubleDef(0.35);
+                                oHarrisCount.IsImperviousCoeff = stringSeperator[(int)AINP_HARRIS_COUNTY.IS_IMPERVIOUSCOEFF + 1].ToUpper() == AINP_PAPADAKIS_EQUATION.KB.ToString() ? true : false;
+                                oHarrisCount.ImperviousCoeff = stringSeperator[(int)AINP_HARRIS_COUNTY.AREA_COEFF + 1].ToDoubleDef(0.35);
                             }
                             else
                             {
                                 oHarrisCount.IsImperviousCoeff = false;
-                                oSubArea.ImperviousArea.PercentImpArea = stringSeperator[(int)AINP_HARRIS_COUNTY.AREA_COEFF].ToDoubleDef(25);
+                                oSubArea.ImperviousArea.PercentImpArea = stringSeperator[(int)AINP_HARRIS_COUNTY.B + 1].ToDoubleDef(25);
                             }
 
                             oSubbasin.HarrisCounty = oHarrisCount;
@@ -361,7 +361,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     stringSeperator = FDOTData.Line.Split(SplitSeprator, StringSplitOptions.RemoveEmptyEntries);
                     if (stringSeperator.Length == 5)
                     {
-                        oInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.OBJECTID, stringSeperator[(int)AINP_FDOT_PROP.NAME].Trim());
+                        oInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, stringSeperator[(int)AINP_FDOT_PROP.NAME].Trim());
                         if (oInlet != null && oInlet.NodeType == NODE_TYPE.INLET)
                         {
                             if (oInlet.Manufacturer == INLET_MANUFACTURE.FDOT)

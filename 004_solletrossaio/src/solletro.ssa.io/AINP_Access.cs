@@ -142,7 +142,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 aryLineParts = objParameters.Line.Split(strSeperator, StringSplitOptions.RemoveEmptyEntries);
 
-                objSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.DEFAULTNAME, aryLineParts[0].Trim());
+                objSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
 
                 if (objSubbasin != null)
                 {
@@ -188,7 +188,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 aryLineParts = objParameters.Line.Split(strSeperator, StringSplitOptions.RemoveEmptyEntries);
 
-                objSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.DEFAULTNAME, aryLineParts[0].Trim());
+                objSubbasin = (Subbasin)Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
 
                 if (objSubbasin != null)
                 {
@@ -263,19 +263,19 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 case "HEC1UNITHYDROGRAPH":
                     {
-                        return CURVE_TYPE.HEC1UNITHYDROGRAPH;
+                        return CURVE_TYPE.HEC1_UNIT_HYDROGRAPH;
                     }
                 case "HEC1MARICOPACOUNTYCURVE":
                     {
-                        return CURVE_TYPE.HEC1MARICOPACOUNTYCURVE;
+                        return CURVE_TYPE.HEC1_MARICOPA_COUNTY;
                     }
                 case "HEC1TIMEVSAREACURVE":
                     {
-                        return CURVE_TYPE.HEC1TIMEVSAREACURVE;
+                        return CURVE_TYPE.HEC1_TIME_AREA;
                     }
                 default:
                     {
-                        return CURVE_TYPE.HEC1UNITHYDROGRAPH;
+                        return CURVE_TYPE.HEC1_UNIT_HYDROGRAPH;
                     }
             }
         }
@@ -291,9 +291,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 aryLineParts = objParameters.Line.Split(strSeperator, StringSplitOptions.RemoveEmptyEntries);
 
-                objCurve = (CCSCurve)Document.Curves.GetCurve(CURVE_SEARCH_ON.DEFAULTNAME, aryLineParts[0].Trim());
+                objCurve = (CCSCurve)Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
 
-                if ((objCurve != null) && (objCurve.CurveType == CURVE_TYPE.HEC1CCSCURVE))
+                if ((objCurve != null) && (objCurve.CurveType == CURVE_TYPE.HEC1_XSECTION))
                 {
                     objCurve.Length = aryLineParts[1].ToDoubleDef(0.0);
                     objCurve.Slope = aryLineParts[2].ToDoubleDef(0.0);
@@ -324,7 +324,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     objCurve = new CCSCurve();
                     objCurve.EntityHandle = Document.GetNextHandle();
-                    objCurve.CurveType = CURVE_TYPE.HEC1CCSCURVE;
+                    objCurve.CurveType = CURVE_TYPE.HEC1_XSECTION;
                     objCurve.Label = aryLineParts[0].Trim();
                     objCurve.CurveData = new VertexIterator();
                     objCurveData.XCoor = aryLineParts[2].ToDoubleDef(0.0);
@@ -354,7 +354,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 aryLineParts = objParameters.Line.Split(strSeperator, StringSplitOptions.RemoveEmptyEntries);
 
-                objStorage = (StorageNode)Document.GetNode(NODE_SEARCH_ON.DEFAULTNAME, aryLineParts[0].Trim());
+                objStorage = (StorageNode)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
 
                 if ((objStorage != null) && (objStorage.NodeType == NODE_TYPE.STORAGE))
                 {
@@ -378,11 +378,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 case "ABOVE_DEPTH":
                     {
-                        return EXFILTRATION_TYPE.ABOVE_DEPTH;
+                        return EXFILTRATION_TYPE.ABOVE_ELEVATION;
                     }
                 case "ABOVE_ALL":
                     {
-                        return EXFILTRATION_TYPE.ABOVE_ALL;
+                        return EXFILTRATION_TYPE.AT_ALL_ELEVATIONS;
                     }
                 case "NO_EXFILTRATION":
                     {
@@ -390,7 +390,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     }
                 default:
                     {
-                        return EXFILTRATION_TYPE.ABOVE_DEPTH;
+                        return EXFILTRATION_TYPE.ABOVE_ELEVATION;
                     }
             }
         }
@@ -445,7 +445,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 if (aryLineParts.Count() == 6)
                 {
-                    objStorageCurve = (StorageCurve)Document.Curves.GetCurve(CURVE_SEARCH_ON.DEFAULTNAME, aryLineParts[0].Trim());
+                    objStorageCurve = (StorageCurve)Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
 
                     if (objStorageCurve != null)
                     {
@@ -487,9 +487,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 aryLineParts = objParameters.Line.Split(strSeperator, StringSplitOptions.RemoveEmptyEntries);
 
-                objFlowDiversion = (FlowDiversion)Document.GetNode(NODE_SEARCH_ON.DEFAULTNAME, aryLineParts[0].Trim());
+                objFlowDiversion = (FlowDiversion)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
 
-                if ((objFlowDiversion != null) && (objFlowDiversion.NodeType == NODE_TYPE.DIVIDER))
+                if ((objFlowDiversion != null) && (objFlowDiversion.NodeType == NODE_TYPE.FLOW_DIVERSION))
                 {
                     objDividerWeir = objFlowDiversion.DividerWeirProperties;
                     objDividerWeir.Length = aryLineParts[1].ToDoubleDef(0.0);
@@ -514,16 +514,16 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 aryLineParts = objParameters.Line.Split(strSeperator, StringSplitOptions.RemoveEmptyEntries);
 
-                objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.DEFAULTNAME, aryLineParts[0].Trim());
+                objInlet = (Inlet)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
 
                 if ((objInlet != null) && (objInlet.NodeType == NODE_TYPE.INLET))
                 {
                     switch (objInlet.Manufacturer)
                     {
-                        case INLET_MANUFACTURE.DTCCS_CURB:
-                        case INLET_MANUFACTURE.DTCCS_GRATE:
+                        case INLET_MANUFACTURE.GUTTER_DEPTH_CURVE:
+                        case INLET_MANUFACTURE.GUTTER_FLOW_CURVE:
 
-                            objCurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.DEFAULTNAME, aryLineParts[1].Trim());
+                            objCurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, aryLineParts[1].Trim());
 
                             if (objCurve != null)
                             {
@@ -532,7 +532,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                             break;
 
-                        case INLET_MANUFACTURE.USER_DEFINED_CUTOFF:
+                        case INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF:
 
                            objCutOffInlet = objInlet.InletSpecification as CutoffInlet;
                            objCutOffInlet.MaxCutoffFlow = aryLineParts[2].Trim().ToDoubleDef(0.0);

@@ -134,6 +134,8 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 OFFSTREAM_STORAGE = 21,
                 FLOODING_WEIR = 22,
                 UNDEFINED = 23,
+                HEC1 = 24,
+                CURVE_TYPES_GREEN_AMPT = 25,
             }
 
 			public enum CULVERT_SHAPE_TYPE
@@ -774,7 +776,8 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 PHOENIX_VALLEY = 0,
                 PHOENIX_MOUNTAIN = 1,
                 DESERT_RANGELAND = 2,
-                AGRICULTURAL = 3
+                AGRICULTURAL = 3,
+                STANDARD = 4
             }
 
             public enum STORAGENODE_TYPE

@@ -239,36 +239,36 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 if (m_AINPData[AINP.AINP_SECTIONS.KINEMATIC_HEC1_SUBAREAA] != null)
                 {                   
-                    ImportKinematicSubarea(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.KINEMATIC_HEC1_SUBAREAA], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.KINEMATIC_HEC1_SUBAREAA);
+                    ImportKinematicSubarea(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.KINEMATIC_HEC1_SUBAREAA], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.PRIMARY);
                 }
 
                 if (m_AINPData[AINP.AINP_SECTIONS.KINEMATIC_HEC1_SUBAREAB] != null)
                 {
-                    ImportKinematicSubarea(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.KINEMATIC_HEC1_SUBAREAB], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.KINEMATIC_HEC1_SUBAREAB);
+                    ImportKinematicSubarea(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.KINEMATIC_HEC1_SUBAREAB], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.SECONDARY);
                 }
 
                 if (m_AINPData[AINP.AINP_SECTIONS.PRIMARY_LOSS_HEC1] != null)
                 {
-                    ImportHEC1Loss(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.PRIMARY_LOSS_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.PRIMARY_LOSS_HEC1);
+                    ImportHEC1Loss(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.PRIMARY_LOSS_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.PRIMARY);
                 }
 
                 if (m_AINPData[AINP.AINP_SECTIONS.SECONDRY_LOSS_HEC1] != null)
                 {
-                   ImportHEC1Loss(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.SECONDRY_LOSS_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.SECONDRY_LOSS_HEC1);
+                   ImportHEC1Loss(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.SECONDRY_LOSS_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_SUBAREA_KEY.SECONDARY);
                 }
 
                 if (m_AINPData[AINP.AINP_SECTIONS.MAIN_CHANNEL_HEC1] != null)
                 {
-                    ImportChannelRunoff(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.MAIN_CHANNEL_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_KEY.MAIN_CHANNEL_HEC1);
+                    ImportChannelRunoff(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.MAIN_CHANNEL_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_KEY.MAIN);
                 }
                 
                 if (m_AINPData[AINP.AINP_SECTIONS.SECOND_CHANNEL_HEC1] != null)
                 {
-                    ImportChannelRunoff(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.SECOND_CHANNEL_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_KEY.SECOND_CHANNEL_HEC1);
+                    ImportChannelRunoff(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.SECOND_CHANNEL_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_KEY.SECOND);
                 }
                 if (m_AINPData[AINP.AINP_SECTIONS.THIRD_CHANNEL_HEC1] != null)
                 {
-                    ImportChannelRunoff(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.THIRD_CHANNEL_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_KEY.THIRD_CHANNEL_HEC1);
+                    ImportChannelRunoff(Document, (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.THIRD_CHANNEL_HEC1], Autodesk.SOLLETRO.SSA.Data.HEC1_CHANNEL_KEY.THIRD);
                 }
               
                 if (m_AINPData[AINP.AINP_SECTIONS.DIMENSIONLESS_HEC1] != null)
@@ -277,7 +277,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
                 if (m_AINPData[AINP.AINP_SECTIONS.CLARK_HEC1] != null)
                 {
-                    if (Document.ProjectOptions.HydrologyMethod == Autodesk.SOLLETRO.SSA.Data.HYDROLOGY_METHOD.HYD221)
+                    if (Document.ProjectOptions.HydrologyMethod == Autodesk.SOLLETRO.SSA.Data.HYDROLOGY_METHOD.HEC_1)
                     {
                        ImportClarkHEC1(Document);
                     }                       
@@ -363,7 +363,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         if (Document.IsRaingageRequired())
                         {
-                            var timeseries = Document.TimeSeriesList.GetTimeSeries(Autodesk.SOLLETRO.SSA.Data.TIMESERIES_SEARCH_ON.LABEL, strData[0].Trim());
+                            var timeseries = Document.TimeSeriesList.GetTimeSeries(Autodesk.SOLLETRO.SSA.Data.TIMESERIES_SEARCH_ON.ON_LABEL, strData[0].Trim());
                             if (timeseries != null)
                             {
                                 singleStorm.TimeSeriesHandle = timeseries.EntityHandle;
@@ -374,9 +374,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             singleStorm.ReturnPeriod = strData[0].ToIntDef(0);
                         }
 
-                        singleStorm.Description = strData[1].Trim(); ;
+                        singleStorm.Description = strData[1].Trim().Trim('"'); ;
                         multipleStrom.StormOptions = singleStorm;
-                        multipleStrom.OutputFileName = strData[2].Trim();
+                        multipleStrom.OutputFileName = strData[2].Trim().Trim('"');
                         multipleStrom.IsEnabled = (strData[3].ToIntDef(0) < 0 ? true : false);
 
                         if (Document.IsRaingageRequired())
@@ -394,7 +394,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else
                         {
-                            if (Document.ProjectOptions.HydrologyMethod == Autodesk.SOLLETRO.SSA.Data.HYDROLOGY_METHOD.UK)
+                            if (Document.ProjectOptions.HydrologyMethod == Autodesk.SOLLETRO.SSA.Data.HYDROLOGY_METHOD.UK_MOD_RATIONAL)
                             {
                                 if (batchStormOption.UKMultipleStormOptions != null)
                                 {
@@ -424,7 +424,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         if (Document.IsRaingageRequired())
                         {
-                            var timeseries = Document.TimeSeriesList.GetTimeSeries(Autodesk.SOLLETRO.SSA.Data.TIMESERIES_SEARCH_ON.LABEL, strData[4].Trim());
+                            var timeseries = Document.TimeSeriesList.GetTimeSeries(Autodesk.SOLLETRO.SSA.Data.TIMESERIES_SEARCH_ON.ON_LABEL, strData[4].Trim());
                             if (timeseries != null)
                             {
                                 batchStormOption.OutputTimeSeriesHandle = timeseries.EntityHandle;
@@ -465,7 +465,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         if (StormType == AINP.STORM_TYPE.EPA)
                         {
-                            var timeseries = Document.TimeSeriesList.GetTimeSeries(Autodesk.SOLLETRO.SSA.Data.TIMESERIES_SEARCH_ON.LABEL, strData[0].Trim());
+                            var timeseries = Document.TimeSeriesList.GetTimeSeries(Autodesk.SOLLETRO.SSA.Data.TIMESERIES_SEARCH_ON.ON_LABEL, strData[0].Trim());
                             if (timeseries != null)
                             {
                                 singleStorm.TimeSeriesHandle = timeseries.EntityHandle;
@@ -473,14 +473,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                             singleStorm.IsAssignedRaingages = (strData[2].ToIntDef(0) < 0 ? true : false);
 
-                            BatchStormOption.IsBatchRun = (strData[3].ToIntDef(0) < 0 ? true : false); ;
+                            BatchStormOption.IsBatchRun = (strData[3].ToIntDef(0) > 0 ? true : false); ;
                         }
                         else
                         {
                             singleStorm.ReturnPeriod = strData[0].ToIntDef(0);
-                            BatchStormOption.IsBatchRun = (strData[2].ToIntDef(0) < 0 ? true : false);
+                            BatchStormOption.IsBatchRun = (strData[2].ToIntDef(0) > 0 ? true : false);
                         }
-                        singleStorm.Description = strData[1].Trim();
+                        singleStorm.Description = strData[1].Trim().Trim('"');
 
                         BatchStormOption.SingleStormOptions = singleStorm;
                         Document.AnalysisOption.BatchRunOptions = BatchStormOption;

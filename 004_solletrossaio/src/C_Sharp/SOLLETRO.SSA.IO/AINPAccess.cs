@@ -5,14 +5,10 @@ using System.IO;
 using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Others;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
-using Autodesk.SOLLETRO.SSA.Utils;
 using Autodesk.SOLLETRO.Data;
-using Unit = Autodesk.Units.Mapper.Unit;
-using Number = Autodesk.Units.Mapper.Number;
 using Autodesk.SOLLETRO.Utils;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
-using Autodesk.SOLLETRO.SSA.Utils.SystemInfo;
+using ICSharpCode.SharpZipLib.Checksum;
 namespace Autodesk.SOLLETRO.SSA.IO
 {
     /// <summary>
@@ -66,10 +62,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     WriteDimensionLessUH(CurrDoc, InpStreamWriter);
 
                 //CURVE "pipestorage"
-                if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.PIPESTORAGE) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.PIPESTORAGE).Count() > 0)
+                if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.STORAGE) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.STORAGE).Count() > 0)
                     WritePipeStorage(CurrDoc, InpStreamWriter);
 
-                if (CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.FLAGGEDASOUTFALL, NODE_TYPE.JUNCTIONNODE) != null)
+                if (CurrDoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.STORAGE).Count > 0)
                     WriteExfiltration(CurrDoc, InpStreamWriter);
 
                 //COORDINATE
@@ -87,7 +83,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 //PIPESTORAGE
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 {
-                    if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.PIPESTORAGE) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.PIPESTORAGE).Count() > 0)   
+                    if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.STORAGE) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.STORAGE).Count() > 0)   
                         WriteDepthVsVolume(CurrDoc, InpStreamWriter);
                 }
                 //CURVENUMBER
@@ -132,7 +128,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 //DIVIDER
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 {
-                    if (CurrDoc.GetNodes(NODE_TYPE.FLOWDIVIDER) != null && CurrDoc.GetNodes(NODE_TYPE.FLOWDIVIDER).Count > 0)
+                    if (CurrDoc.GetNodes(NODE_TYPE.FLOW_DIVERSION) != null && CurrDoc.GetNodes(NODE_TYPE.FLOW_DIVERSION).Count > 0)
                         WriteCoefficientDivider(CurrDoc, InpStreamWriter);
                 }
 
@@ -184,7 +180,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     //if it is not batchrun
                     if (!CurrDoc.AnalysisOption.BatchRunOptions.IsBatchRun)
                     {
-                        if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK)
+                        if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MOD_RATIONAL)
                             WriteSingleStormData(CurrDoc, AINP.STORM_TYPE.UK, InpStreamWriter);
 
                     }
@@ -194,7 +190,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     //if it is not batchrun
                     if (!CurrDoc.AnalysisOption.BatchRunOptions.IsBatchRun)
                     {
-                        if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.EPA)
+                        if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.EPA_SWMM)
                             WriteEPASingleStormData(CurrDoc, InpStreamWriter);
                         
                     }
@@ -208,57 +204,57 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     }
                 }
                 //KINEMATICWAVE
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                     WriteKinematicSubareaA(CurrDoc, InpStreamWriter);
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                     WriteKinematicSubareaB(CurrDoc, InpStreamWriter);
                 //PRIMARYLOSS
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
-                    WriteHec1PrimaryLoss(CurrDoc, HEC1_SUBAREA_KEY.A, InpStreamWriter);
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
-                    WriteHec1PrimaryLoss(CurrDoc, HEC1_SUBAREA_KEY.B, InpStreamWriter);
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.PAPADAKISKAZAN_SOLLETRO)
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
+                    WriteHec1PrimaryLoss(CurrDoc, HEC1_SUBAREA_KEY.PRIMARY, InpStreamWriter);
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
+                    WriteHec1PrimaryLoss(CurrDoc, HEC1_SUBAREA_KEY.SECONDARY, InpStreamWriter);
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.PAPADAKIS_KAZAN)
                     WritePapadakisKazan(CurrDoc, InpStreamWriter);
                 //HEC1CURVE
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 {
-                    if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1).Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                    if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1).Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                         WriteHec1Curve(CurrDoc, InpStreamWriter);
                 }
                 if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0)
                     WritePercentageArea(CurrDoc, InpStreamWriter);
                 //DIMENSIONLESSHEC1
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                     WriteDimensionlessHec1(CurrDoc, InpStreamWriter);
                 //SNYDERHEC1
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                     WriteSnyderHec1(CurrDoc, InpStreamWriter);
                 if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.TimeofConc == TOC_METHOD.HARRIS_COUNTY)
                     WriteHarrisCounty(CurrDoc, InpStreamWriter);
                 //HEC1CURVE
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 {
-                    if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                    if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                         WriteHec1Curve(CurrDoc, InpStreamWriter);
                 }
 
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 {
-                    if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CHANNELCROSSSECTION) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CHANNELCROSSSECTION).Count() > 0
-                        && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                    if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_XSECTION) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_XSECTION).Count() > 0
+                        && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                         WriteCCSCurve(CurrDoc, InpStreamWriter);
                 }
                 //PROPS
-                if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CHANNELCROSSSECTION) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CHANNELCROSSSECTION).Count > 0
-                        && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                if (CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_XSECTION) != null && CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_XSECTION).Count > 0
+                        && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                     WriteCCSPropsHec1(CurrDoc, InpStreamWriter);
 
-                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.KINEMATIC_WAVE)
+                if (CurrDoc.Areas != null && CurrDoc.Areas.Count() > 0 && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                     WriteUserDefinedHec1(CurrDoc, InpStreamWriter);
 
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 { 
-                    if (CurrDoc.GetLink(LINK_SEARCH_ON.FLAGGEDASAPPLYANALYSIS, LINK_TYPE.PIPE) != null && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK)
+                    if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_LINK_TYPE, LINK_TYPE.CONVEYANCE_LINK) != null && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MOD_RATIONAL)
                     {
                         WriteFlowControlDeviceData(CurrDoc, InpStreamWriter);
                     }
@@ -271,21 +267,21 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 { 
-                    if (CurrDoc.GetLink(LINK_SEARCH_ON.FLAGGEDASAPPLYANALYSIS, LINK_TYPE.PIPE) != null  && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK)
+                    if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_LINK_TYPE, LINK_TYPE.CONVEYANCE_LINK) != null  && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MOD_RATIONAL)
                     {
                         WriteAvailablePipeSizesOptions(CurrDoc, InpStreamWriter);
                     }
                 }
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 { 
-                    if (CurrDoc.GetLink(LINK_SEARCH_ON.FLAGGEDASAPPLYANALYSIS, LINK_TYPE.PIPE) != null  && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK)
+                    if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_LINK_TYPE, LINK_TYPE.CONVEYANCE_LINK) != null  && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MOD_RATIONAL)
                     {
                         WriteSizingSurchargingOptions(CurrDoc, InpStreamWriter);
                     }
                 }
                 if (m_SectionWritingMode != AINP.SECTION_WRITING_MODE.SIMULATION)
                 { 
-                    if (CurrDoc.GetLink(LINK_SEARCH_ON.FLAGGEDASAPPLYANALYSIS, LINK_TYPE.PIPE) != null  && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK)
+                    if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_LINK_TYPE, LINK_TYPE.CONVEYANCE_LINK) != null  && CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MOD_RATIONAL)
                     {
                         WriteUKHydrologyOptions(CurrDoc, InpStreamWriter);
                     }

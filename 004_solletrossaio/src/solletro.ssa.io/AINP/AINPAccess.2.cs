@@ -131,7 +131,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         InputEditStrBuilder.AppendFormat(" {0, -9}", CurrInlet.PhysicalProps.GrateCloggingFactor.ToString());
 
                         //10. K                        
-                        if (CurrInlet.Manufacturer == INLET_MANUFACTURE.NEENAH_FOUNDRY)
+                        if (CurrInlet.Manufacturer == INLET_MANUFACTURE.NEENAH_FOUNDARY)
                         {
                             InputEditStrBuilder.AppendFormat(" {0, -8}", (CurrInlet.InletSpecification as NeenahInlet).KFactor.ToString());
                         }
@@ -158,27 +158,27 @@ namespace Autodesk.SOLLETRO.SSA.IO
         {
             try
             {
-                if (INLET_MANUFACTURE.FHWA_GENERIC == InletManufacturerType)
+                if (INLET_MANUFACTURE.FHWA_HEC_22 == InletManufacturerType)
                 {
                     InletManufacture = "FHWA_HEC-22_GENERIC";
 
                 }
-                else if (INLET_MANUFACTURE.MAXIMUM_CAPTURE_CUTOFF == InletManufacturerType)
+                else if (INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF == InletManufacturerType)
                 {
                     InletManufacture = "MAXIMUM_CAPTURE_CUTOFF";
 
                 }
-                else if (INLET_MANUFACTURE.GUTTER_FLOW_CAPTURE_CURVE == InletManufacturerType)
+                else if (INLET_MANUFACTURE.GUTTER_FLOW_CURVE == InletManufacturerType)
                 {
                     InletManufacture = "GUTTER_FLOW_CAPTURE_CURVE";
 
                 }
-                else if (INLET_MANUFACTURE.GUTTER_DEPTH_CAPTURE_CURVE == InletManufacturerType)
+                else if (INLET_MANUFACTURE.GUTTER_DEPTH_CURVE == InletManufacturerType)
                 {
                     InletManufacture = "GUTTER_DEPTH_CAPTURE_CURVE";
 
                 }
-                else if (INLET_MANUFACTURE.NEENAH_FOUNDRY == InletManufacturerType)
+                else if (INLET_MANUFACTURE.NEENAH_FOUNDARY == InletManufacturerType)
                 {
                     InletManufacture = "NEENAH_FOUNDRY";
 
@@ -204,36 +204,36 @@ namespace Autodesk.SOLLETRO.SSA.IO
         {
             try
             {
-                if (INLET_TYPE.COMBINATION_INLET == CurrInletType)
+                if (INLET_TYPE.COMBINATIONAL == CurrInletType)
                 {
                     InletType = "COMB_INLET";
                 }
-                else if (INLET_TYPE.CURB_OPENING_INLET == CurrInletType)
+                else if (INLET_TYPE.CURB_OPENING == CurrInletType)
                 {
                     InletType = "CURBOPEN_INLET";
 
                 }
-                else if (INLET_TYPE.GRATE_INLET_CIRCULAR == CurrInletType)
+                else if (INLET_TYPE.GRATE_CIRCULAR == CurrInletType)
                 {
                     InletType = "GRATE_INLET_CIRCULAR";
 
                 }
-                else if (INLET_TYPE.GRATE_INLET == CurrInletType)
+                else if (INLET_TYPE.GRATE_RECTANGULAR == CurrInletType)
                 {
                     InletType = "GRATE_INLET";
 
                 }
-                else if (INLET_TYPE.MEDIAN_INLET == CurrInletType)
+                else if (INLET_TYPE.MEDIAN_DITCH == CurrInletType)
                 {
                     InletType = "MEDIAN_INLET";
 
                 }
-                else if (INLET_TYPE.NONE_INLET == CurrInletType)
+                else if (INLET_TYPE.NONE == CurrInletType)
                 {
                     InletType = "NONE_INLET";
 
                 }
-                else if (INLET_TYPE.SLOTTED_DRAIN_INLET == CurrInletType)
+                else if (INLET_TYPE.SLOTTED_DRAIN == CurrInletType)
                 {
                     InletType = "SLOTTEDDRAIN_INLET";
                 }
@@ -250,13 +250,13 @@ namespace Autodesk.SOLLETRO.SSA.IO
         {
             try
             {
-                if (InletCombinationType == INLET_COMBINATION_TYPE.CURB_OPENING_GRATE)
+                if (InletCombinationType == INLET_COMBINATION_TYPE.CURB_OPENING_AND_GRATE)
                 {
                     CombinationType = "CURB_OPENING_GRATE";
 
                 }
 
-                if (InletCombinationType == INLET_COMBINATION_TYPE.CURB_SLOTTED_DRAIN)
+                if (InletCombinationType == INLET_COMBINATION_TYPE.SLOTTED_DRAIN_AND_GRATE)
                 {
                     CombinationType = "CURB_SLOTTED_DRAIN";
                 }
@@ -271,12 +271,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
         {
             try
             {
-                if (INLET_CURB_OPENING_AND_GRATE_TYPE.EQUI_LENGTH_INLET == CurrCurbOpeningAndGrateType)
+                if (INLET_CURB_OPENING_AND_GRATE_TYPE.EQUAL_LENGTH == CurrCurbOpeningAndGrateType)
                 {
                     CurbOpeningAndGrateType = "EQUI_LENGTH_INLET";
                 }
 
-                if (INLET_CURB_OPENING_AND_GRATE_TYPE.SWEEPER_INLET == CurrCurbOpeningAndGrateType)
+                if (INLET_CURB_OPENING_AND_GRATE_TYPE.SWEEPER == CurrCurbOpeningAndGrateType)
                 {
                     CurbOpeningAndGrateType = "SWEEPER_INLET";
                 }
@@ -458,10 +458,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 //Curb Opening Height
                                 InputEditStrBuilder.AppendFormat(" {0, -17}", Convert.ToString(CurrCaltrans.CurbProps.OpeningHeight));
 
-                                InputEditStrBuilder.AppendFormat(" {0, -8}", CurrCaltrans.CurbProps.IsCloggingFactor ? "0" : "1");
+                                InputEditStrBuilder.AppendFormat(" {0, -8}", CurrCaltrans.CurbProps.IsCloggingFactor ? "1" : "0");
                                 break;
 
-                            case INLET_MANUFACTURE.FHWA_GENERIC:
+                            case INLET_MANUFACTURE.FHWA_HEC_22:
                                 CurrFHWA = (CurrInlet.InletSpecification as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet);
                                 // GRATE PROPERTIES
                                 InputEditStrBuilder.AppendFormat(" {0, -25}", Convert.ToString(CurrFHWA.GrateProps.GrateType));
@@ -482,9 +482,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 //Curb Opening Height
                                 InputEditStrBuilder.AppendFormat(" {0, -17}", Convert.ToString(CurrFHWA.CurbProps.OpeningHeight));
 
-                                InputEditStrBuilder.AppendFormat(" {0, -8}", CurrFHWA.CurbProps.IsCloggingFactor ? "0" : "1");
+                                InputEditStrBuilder.AppendFormat(" {0, -8}", CurrFHWA.CurbProps.IsCloggingFactor ? "1" : "0");
                                 break;
-                            case INLET_MANUFACTURE.NEENAH_FOUNDRY:
+                            case INLET_MANUFACTURE.NEENAH_FOUNDARY:
                                 CurrNeenah = (CurrInlet.InletSpecification as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.NeenahInlet);
                                 //Grate Type
                                 InputEditStrBuilder.AppendFormat(" {0, -25}", Convert.ToString(CurrNeenah.GrateProps.GrateType));
@@ -507,11 +507,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 //Curb Opening Height
                                 InputEditStrBuilder.AppendFormat(" {0, -17}", Convert.ToString(CurrNeenah.CurbSlottedProps.OpeningHeight));
 
-                                InputEditStrBuilder.AppendFormat(" {0, -8}", CurrNeenah.CurbSlottedProps.IsCloggingFactor ? "0" : "1");
+                                InputEditStrBuilder.AppendFormat(" {0, -8}", CurrNeenah.CurbSlottedProps.IsCloggingFactor ? "1" : "0");
                                 break;
 
                             //Curb and Grate Properties will be there for SWEEPER                           
-                            case INLET_MANUFACTURE.MAXIMUM_CAPTURE_CUTOFF:
+                            case INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF:
                                 CurrGrateProperty = CurrInlet.GrateProp;
                                 currCurbSlottedProperty = CurrInlet.CurbSlottedDrainProp;
 
@@ -595,7 +595,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 //Curb Opening Height
                                 InputEditStrBuilder.AppendFormat(" {0, -17}", Convert.ToString(currCurbSlottedProperty.OpeningHeight));
                                 if (CurrFHWA != null)
-                                    InputEditStrBuilder.AppendFormat(" {0, -8}", CurrFHWA.CurbProps.IsCloggingFactor == true ? "0" : "1");
+                                    InputEditStrBuilder.AppendFormat(" {0, -8}", CurrFHWA.CurbProps.IsCloggingFactor == true ? "1" : "0");
                                 break;
                         }
                         InputEditStrBuilder.AppendLine();
@@ -801,7 +801,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 InputEditStrBuilder.Append(strSpacer);
                 InputEditStrBuilder.AppendLine();
 
-                foreach (Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FlowDiversion gNode in CurrDoc.GetNodes(Autodesk.SOLLETRO.Data.NODE_TYPE.DIVISION))
+                foreach (Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FlowDiversion gNode in CurrDoc.GetNodes(Autodesk.SOLLETRO.Data.NODE_TYPE.FLOW_DIVERSION))
                 {
                     CurrInlet = gNode as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FlowDiversion;
 

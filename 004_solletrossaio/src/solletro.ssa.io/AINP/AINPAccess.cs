@@ -39,12 +39,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 EmptyHeaderRow = EmptyHeaderRow.PadRight(OutLine.Length / 2, '-');
                 OutLine.Append(EmptyHeaderRow);
                 OutLine.AppendLine();
-                foreach (StorageCurve CurrCrv in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.NETWORKCURVE))
+                foreach (StorageCurve CurrCrv in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.STORAGE))
                 {
                     if (CurrCrv.UnderGroundPipeData.GetHashCode() != -1)
                     {
                         OutLine.AppendFormat("  {0, -9}", (CurrCrv as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
-                        OutLine.AppendFormat(" {0, -10}", STORAGE_PIPE_TYPE.PIPE_CIRCULAR.ToString());
+                        OutLine.AppendFormat(" {0, -10}", STORAGE_PIPE_TYPE.CIRCULAR.ToString());
                         OutLine.AppendFormat(" {0, -8}", Convert.ToString(CurrCrv.UnderGroundPipeData.Barrels));          
                         OutLine.AppendFormat(" {0, -6}", "0.02");
                         OutLine.AppendFormat(" {0, -9}", Convert.ToString(CurrCrv.UnderGroundPipeData.Diameter));
@@ -64,7 +64,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (CurrCrv.UnderGroundArchPipeData.GetHashCode() != -1)
                     {
                         OutLine.AppendFormat("  {0, -9}", (CurrCrv as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
-                        OutLine.AppendFormat(" {0, -10}", STORAGE_PIPE_TYPE.PIPE_ARCH.ToString());
+                        OutLine.AppendFormat(" {0, -10}", STORAGE_PIPE_TYPE.ARC.ToString());
                         OutLine.AppendFormat(" {0, -8}", Convert.ToString(CurrCrv.UnderGroundArchPipeData.Barrels));
                         OutLine.AppendFormat(" {0, -6}", "0.02");
                         OutLine.AppendFormat(" {0, -9}", Convert.ToString(CurrCrv.UnderGroundArchPipeData.Rise));
@@ -84,7 +84,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (CurrCrv.StorageChambersData.GetHashCode() != -1)
                     {
                         OutLine.AppendFormat("  {0, -9}", (CurrCrv as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
-                        OutLine.AppendFormat(" {0, -10}", STORAGE_PIPE_TYPE.STORAGE_CHAMBER.ToString());
+                        OutLine.AppendFormat(" {0, -10}", STORAGE_PIPE_TYPE.CHAMBERS.ToString());
                         OutLine.AppendFormat(" {0, -8}", Convert.ToString("0"));
                         OutLine.AppendFormat(" {0, -6}", Convert.ToString("0"));
                         OutLine.AppendFormat(" {0, -9}", Convert.ToString("0"));
@@ -123,7 +123,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             string[] StaticHeaderRow = { ";;Name", "Type", "Depth", "A", "B", "C" };
             try
             {
-                StoreNodes = CurrDoc.Nodes.SearchNodes(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.TYPE, (Autodesk.SOLLETRO.Data.NODE_TYPE)Autodesk.SOLLETRO.SSA.Data.NODE_TYPE.STORAGE);
+                StoreNodes = CurrDoc.Nodes.SearchNodes(Autodesk.SOLLETRO.Data.NODE_SEARCH_ON.ON_NODE_TYPE, Autodesk.SOLLETRO.Data.NODE_TYPE.STORAGE);
                 OutLine = new System.Text.StringBuilder();
                 WriteSectionTag(Autodesk.SOLLETRO.SSA.IO.AINP.AINP_SECTIONS.EXFILTRATION.ToString(), AInpStreamWriter);
                 OutLine.AppendFormat(StaticHeaderColumns, StaticHeaderRow);
@@ -136,11 +136,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (CurrSNode.ExfiltrationRate.GetHashCode() != -1)
                     {
                         OutLine.AppendFormat("  {0, -12}", (CurrSNode as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
-                        if (CurrSNode.ExfiltrationType == EXFILTRATION_TYPE.ABOVE_DEPTH)
+                        if (CurrSNode.ExfiltrationType == EXFILTRATION_TYPE.ABOVE_ELEVATION)
                         {
                             ExfiltrationType = "ABOVE_DEPTH";
                         }
-                        else if (CurrSNode.ExfiltrationType == EXFILTRATION_TYPE.ABOVE_ALL)
+                        else if (CurrSNode.ExfiltrationType == EXFILTRATION_TYPE.AT_ALL_ELEVATIONS)
                         {
                             ExfiltrationType = "ABOVE_ALL";
                         }
@@ -176,7 +176,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             string[] StaticHeaderRow = { ";;Name", "Area", "Depth", "Volume", "Type", "Tab Index" };
             try
             {
-                Curves = CurrDoc.Curves.GetCurveByType(CURVE_TYPE.NETWORKCURVE);
+                Curves = CurrDoc.Curves.GetCurveByType(CURVE_TYPE.STORAGE);
                 OutLine = new System.Text.StringBuilder();
                 WriteSectionTag(Autodesk.SOLLETRO.SSA.IO.AINP.AINP_SECTIONS.DEPTHVSVOLUME.ToString(), AInpStreamWriter);
                 OutLine.AppendFormat(StaticHeaderColumns, StaticHeaderRow);
@@ -242,19 +242,19 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         int ReturnPeriodValue = (int)Enum.Parse(typeof(RETURN_PERIOD), CurrTimeseries.RainfallData.ReturnPeriod.ToString());
                         switch (ReturnPeriodValue)
                         {
-                            case ((int)RETURN_PERIOD.OneYear): ReturnPeriodValue = 1;
+                            case ((int)RETURN_PERIOD.ONE_YEAR): ReturnPeriodValue = 1;
                                 break;
-                            case ((int)RETURN_PERIOD.TwoYear): ReturnPeriodValue = 2;
+                            case ((int)RETURN_PERIOD.TWO_YEAR): ReturnPeriodValue = 2;
                                 break;
-                            case ((int)RETURN_PERIOD.FiveYear): ReturnPeriodValue = 5;
+                            case ((int)RETURN_PERIOD.FIVE_YEAR): ReturnPeriodValue = 5;
                                 break;
-                            case ((int)RETURN_PERIOD.TenYear): ReturnPeriodValue = 10;
+                            case ((int)RETURN_PERIOD.TEN_YEAR): ReturnPeriodValue = 10;
                                 break;
-                            case ((int)RETURN_PERIOD.TwentyFiveYear): ReturnPeriodValue = 25;
+                            case ((int)RETURN_PERIOD.TWENTY_FIVE_YEAR): ReturnPeriodValue = 25;
                                 break;
-                            case ((int)RETURN_PERIOD.FiftyYear): ReturnPeriodValue = 50;
+                            case ((int)RETURN_PERIOD.FIFITY_YEAR): ReturnPeriodValue = 50;
                                 break;
-                            case ((int)RETURN_PERIOD.HundredYear): ReturnPeriodValue = 100;
+                            case ((int)RETURN_PERIOD.HUNDRED_YEAR): ReturnPeriodValue = 100;
                                 break;
                         }
                         OutLine.AppendFormat(" {0, -8}", Convert.ToString(ReturnPeriodValue));
@@ -263,7 +263,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                                         + CurrTimeseries.RainfallData.DataInterval.Minute.ToString("00") + ":"
                                                         + CurrTimeseries.RainfallData.DataInterval.Second.ToString("00"));
 
-                        if (CurrTimeseries.Type == TIMESERIES_TYPE.STANDARD)
+                        if (CurrTimeseries.Type == TIMESERIES_TYPE.STANDARD_RAINFALL)
                         {
                             OutLine.AppendFormat(" {0, -11}", "Standard");
                         }
@@ -326,7 +326,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             }
                             OutLine.AppendFormat("  {0, -17}", (CurrSubbasin as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
                             OutLine.AppendFormat(" {0, -22}", Convert.ToString(CurrSubbasin.CurveNumber[i].Area));
-                            if (Convert.ToString(CurrSubbasin.CurveNumber[i].SoilGroup) != null)
+                            if (!string.IsNullOrEmpty(CurrSubbasin.CurveNumber[i].SoilGroup))
                             {
                                 OutLine.AppendFormat(" {0, -13}", Convert.ToString(CurrSubbasin.CurveNumber[i].SoilGroup));
                             }
@@ -406,7 +406,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             OutLine.AppendLine();
                             OutLine.AppendFormat("  {0, -17}", (CurrSubbasin as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
                             OutLine.AppendFormat(" {0, -22}", Convert.ToString(CurrSubbasin.RunoffCoefficient[i].Area));
-                            if (Convert.ToString(CurrSubbasin.RunoffCoefficient[i].SoilGroup) != null)
+                            if (!string.IsNullOrEmpty(CurrSubbasin.RunoffCoefficient[i].SoilGroup))
                             {
                                 OutLine.AppendFormat(" {0, -13}", Convert.ToString(CurrSubbasin.RunoffCoefficient[i].SoilGroup));
                             }

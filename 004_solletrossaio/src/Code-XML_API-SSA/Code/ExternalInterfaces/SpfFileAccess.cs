@@ -31,6 +31,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 //read Inp in extracted content and load it to the document
                 InpAccess inp = new InpAccess();
                 READ_ERROR_CODES Comp_lInPStatus = inp.Read(Document, INPFile);
+                if (Comp_lInPStatus != READ_ERROR_CODES.SUCCESS)
+                    return (SPF_READ_ERROR_CODES)Comp_lInPStatus;
 
                  AINPFile = Document.DocTempPath+ Path.GetFileName(FilePath);
                 AINPFile = Path.ChangeExtension(AINPFile, "AINP");
@@ -41,6 +43,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 //read AINP in extracted content and load it to the document
                 AINPAccess ainp = new AINPAccess();
                 READ_ERROR_CODES Comp_lAInPStatus = ainp.Read(Document, AINPFile);
+                if (Comp_lAInPStatus != READ_ERROR_CODES.SUCCESS)
+                    return (SPF_READ_ERROR_CODES)Comp_lAInPStatus;
                 return SPF_READ_ERROR_CODES.SUCCESS;
             }
             else

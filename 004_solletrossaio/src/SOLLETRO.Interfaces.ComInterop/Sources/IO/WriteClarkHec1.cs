@@ -44,11 +44,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				{
 					sBuilder.AppendFormat("  {0, -16}", oSubBasin.Label);
 					sBuilder.AppendFormat(" {0, -16}", oSubBasin.TimeofConc);
-					if (!oSubBasin.HEC1.Equals(new HEC1()))
 						sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oSubBasin.HEC1.Clark.StorageCoefficient));
 
 					if (oSubBasin.HEC1.Clark.TimeAreaCurveHandle > 0)
-						sBuilder.AppendFormat(" {0, -14}", CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ID_BASED, oSubBasin.HEC1.Clark.TimeAreaCurveHandle).Label);
+						sBuilder.AppendFormat(" {0, -14}", CurrDoc.Curves.GetCurve(CURVE_SEARCH_ON.ON_ENTITY_HANDLE, oSubBasin.HEC1.Clark.TimeAreaCurveHandle).Label);
 					else
 						sBuilder.AppendFormat(" {0, -14}", "*");
 
@@ -64,8 +63,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						sBuilder.AppendFormat(" {0, -16}", "*");
 						sBuilder.AppendFormat(" {0, -16}", "*");
 					}
-					sBuilder.AppendFormat(" {0, -16}", oSubBasin.HEC1.Clark.IsTimeAreaCurve ? "0" : "1");
-					sBuilder.AppendFormat(" {0, -16}", oSubBasin.HEC1.Clark.IsMaricopaCounty ? "0" : "1");
+					sBuilder.AppendFormat(" {0, -16}", oSubBasin.HEC1.Clark.IsTimeAreaCurve ? "1" : "0");
+					sBuilder.AppendFormat(" {0, -16}", oSubBasin.HEC1.Clark.IsMaricopaCounty ? "1" : "0");
 					sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oSubBasin.SubArea.FlowLength));
 
 					if (oSubBasin.SubArea.GetHashCode() != -1)
@@ -127,40 +126,40 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						switch (CurrDoc.ProjectOptions.LossMethod)
 						{
 							case HEC1_LOSS_METHOD.EXPONENTIAL:
-								HEC1LOSS.EXPONENTIAL oExp = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.ExponentialLoss;
+								HEC1LOSS.EXPONENTIAL oExp = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.ExponentialLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oExp.InitialLossCoeff));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oExp.InitialRainfallLoss));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.PercentImperviousArea));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oExp.RainLossRate));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oExp.Exponent));
 								break;
 							case HEC1_LOSS_METHOD.GREEN_AMPT:
-								HEC1LOSS.GREEN_AMPT oGA = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.GreenAmptLoss;
+								HEC1LOSS.GREEN_AMPT oGA = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.GreenAmptLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oGA.InitialLoss));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oGA.InitialDeficit));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.PercentImperviousArea));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oGA.SuctionHead));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oGA.Conductivity));
 								break;
 							case HEC1_LOSS_METHOD.HOLTAN:
-								HEC1LOSS.HOLTAN oHol = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.HoltanLoss;
+								HEC1LOSS.HOLTAN oHol = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.HoltanLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oHol.LossRate));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oHol.InfiltrationRate));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.PercentImperviousArea));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oHol.InitialStorage));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oHol.Exponent));
 								break;
-							case HEC1_LOSS_METHOD.CURVE_NUMBER:
-								HEC1LOSS.SCS_CURVE_NUMBER oScs = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.CurveNumberLoss;
+							case HEC1_LOSS_METHOD.SCS_CURVE_NUMBER:
+								HEC1LOSS.SCS_CURVE_NUMBER oScs = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.CurveNumberLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oScs.CurveNumber));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oScs.InitialAbstraction));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.PercentImperviousArea));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								break;
 							case HEC1_LOSS_METHOD.UNIFORM:
-								HEC1LOSS.UNIFORM oUni = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.UniformLoss;
+								HEC1LOSS.UNIFORM oUni = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.UniformLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oUni.InitialLoss));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oUni.UniformLoss));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.UPLAND_HEC1].HEC1LossMethod.PercentImperviousArea));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								break;
 							default:
 								break;
@@ -263,40 +262,40 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				{
 					if (oSubBasin.LstChannelRunoff != null && oSubBasin.LstChannelRunoff.Count() > 0)
 					{
-						if (oSubBasin.LstChannelRunoff.ContainsKey(HEC1_CHANNEL_KEY.FIRST_HEC1))
+						if (oSubBasin.LstChannelRunoff.ContainsKey(HEC1_CHANNEL_KEY.MAIN))
 						{
 							sBuilder.AppendFormat("  {0, -18}", oSubBasin.Label);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ChannelLength);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ChannelSlope);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ManningsRoughness);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ContributingArea);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ChannelLength);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ChannelSlope);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ManningsRoughness);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ContributingArea);
 
-							switch (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ChannelShapeType)
+							switch (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ChannelShapeType)
 							{
-								case HEC1_CHANNEL_SHAPE.CIRCULAR:
-									Circular oCrc = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ShapeProps as Circular);
+								case HEC1_CHANNEL_SHAPE.CIRC:
+									Circular oCrc = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ShapeProps as Circular);
 									if (oCrc != null)
 									{
 										dBottomWidth = oCrc.Diameter;
 									}
 									break;
-								case HEC1_CHANNEL_SHAPE.TRAPEZOIDAL:
-									Trapezodial oTre = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ShapeProps as Trapezodial);
+								case HEC1_CHANNEL_SHAPE.TRAP:
+									Trapezodial oTre = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ShapeProps as Trapezodial);
 									if (oTre != null)
 									{
 										dBottomWidth = oTre.BottomWidth;
 										dSlope = oTre.LeftSideSlope;
 									}
 									break;
-								case HEC1_CHANNEL_SHAPE.RECTANGULAR:
-									Rectangular oRec = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ShapeProps as Rectangular);
+								case HEC1_CHANNEL_SHAPE.DEEP:
+									Rectangular oRec = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ShapeProps as Rectangular);
 									if (oRec != null)
 									{
 										dBottomWidth = oRec.Width;
 									}
 									break;
 								default:
-									Trapezodial oDef = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ShapeProps as Trapezodial);
+									Trapezodial oDef = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ShapeProps as Trapezodial);
 									if (oDef != null)
 									{
 										dBottomWidth = oDef.BottomWidth;
@@ -307,11 +306,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
 							}
 							sBuilder.AppendFormat(" {0, -16}", dBottomWidth);
 							sBuilder.AppendFormat(" {0, -16}", dSlope);
-							sBuilder.AppendFormat(" {0, -15}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].ChannelShapeType);
+							sBuilder.AppendFormat(" {0, -15}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ChannelShapeType);
 							sBuilder.AppendFormat(" {0, -16}", "0");
 							sBuilder.AppendFormat(" {0, -14}", oSubBasin.HEC1.KinematicWave.RoutingMethod.ToString());
 
-							if (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.FIRST_HEC1].IsChannelInUse)
+							if (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].IsChannelInUse)
 								sBuilder.AppendFormat(" {0, 1}", "1");
 							else
 								sBuilder.AppendFormat(" {0, 1}", "0");
@@ -362,40 +361,40 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				{
 					if (oSubBasin.LstChannelRunoff != null && oSubBasin.LstChannelRunoff.Count() > 0)
 					{
-						if (oSubBasin.LstChannelRunoff.ContainsKey(HEC1_CHANNEL_KEY.SECOND_HEC1))
+						if (oSubBasin.LstChannelRunoff.ContainsKey(HEC1_CHANNEL_KEY.SECOND))
 						{
 							sBuilder.AppendFormat("  {0, -18}", oSubBasin.Label);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ChannelLength);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ChannelSlope);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ManningsRoughness);
-							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ContributingArea);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ChannelLength);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ChannelSlope);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ManningsRoughness);
+							sBuilder.AppendFormat(" {0, -16}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ContributingArea);
 
-							switch (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ChannelShapeType)
+							switch (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ChannelShapeType)
 							{
-								case HEC1_CHANNEL_SHAPE.CIRCULAR:
-									Circular oCrc = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ShapeProps as Circular);
+								case HEC1_CHANNEL_SHAPE.CIRC:
+									Circular oCrc = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ShapeProps as Circular);
 									if (oCrc != null)
 									{
 										dBottomWidth = oCrc.Diameter;
 									}
 									break;
-								case HEC1_CHANNEL_SHAPE.TRAPEZOIDAL:
-									Trapezodial oTre = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ShapeProps as Trapezodial);
+								case HEC1_CHANNEL_SHAPE.TRAP:
+									Trapezodial oTre = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ShapeProps as Trapezodial);
 									if (oTre != null)
 									{
 										dBottomWidth = oTre.BottomWidth;
 										dSlope = oTre.LeftSideSlope;
 									}
 									break;
-								case HEC1_CHANNEL_SHAPE.RECTANGULAR:
-									Rectangular oRec = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ShapeProps as Rectangular);
+								case HEC1_CHANNEL_SHAPE.DEEP:
+									Rectangular oRec = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ShapeProps as Rectangular);
 									if (oRec != null)
 									{
 										dBottomWidth = oRec.Width;
 									}
 									break;
 								default:
-									Trapezodial oDef = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ShapeProps as Trapezodial);
+									Trapezodial oDef = (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ShapeProps as Trapezodial);
 									if (oDef != null)
 									{
 										dBottomWidth = oDef.BottomWidth;
@@ -406,11 +405,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
 							}
 							sBuilder.AppendFormat(" {0, -16}", dBottomWidth);
 							sBuilder.AppendFormat(" {0, -16}", dSlope);
-							sBuilder.AppendFormat(" {0, -15}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].ChannelShapeType);
+							sBuilder.AppendFormat(" {0, -15}", oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].ChannelShapeType);
 							sBuilder.AppendFormat(" {0, -16}", "0");
 							sBuilder.AppendFormat(" {0, -14}", oSubBasin.HEC1.KinematicWave.RoutingMethod.ToString());
 
-							if (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND_HEC1].IsChannelInUse)
+							if (oSubBasin.LstChannelRunoff[HEC1_CHANNEL_KEY.SECOND].IsChannelInUse)
 								sBuilder.AppendFormat(" {0, 1}", "1");
 							else
 								sBuilder.AppendFormat(" {0, 1}", "0");

@@ -36,13 +36,13 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     {
                         var objStorageCurve =
                             (StorageCurve)
-                            Document.Curves.GetCurve(CURVE_SEARCH_ON.LABEL, sLineAsTokens[0].Trim());
+                            Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, sLineAsTokens[0].Trim());
 
                         if (objStorageCurve != null)
                         {
                             switch ((STORAGE_PIPE_TYPE)Enum.Parse(typeof(STORAGE_PIPE_TYPE), sLineAsTokens[1].ToUpper()))
                             {
-                                case STORAGE_PIPE_TYPE.UNDERGROUND_ARCH_PIPES:
+                                case STORAGE_PIPE_TYPE.ARC:
                                     var undergroundArcchPipeData = new UNDERGROUND_ARCH_PIPE_DATA();
                                     undergroundArcchPipeData.Barrels = sLineAsTokens[2].ToIntDef(0);
                                     undergroundArcchPipeData.Rise = sLineAsTokens[4].ToDoubleDef(0);
@@ -59,7 +59,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                     objStorageCurve.UnderGroundArchPipeData = undergroundArcchPipeData;
                                     break;
 
-                                case STORAGE_PIPE_TYPE.UNDERGROUND_PIPES:
+                                case STORAGE_PIPE_TYPE.CIRCULAR:
                                     var undergroundPipeData = new UNDERGROUND_PIPES_DATA();
                                     undergroundPipeData.Barrels = sLineAsTokens[2].ToIntDef(0);
                                     undergroundPipeData.Diameter = sLineAsTokens[4].ToDoubleDef(0);
@@ -75,7 +75,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                     objStorageCurve.UnderGroundPipeData = undergroundPipeData;
                                     break;
 
-                                case STORAGE_PIPE_TYPE.STORAGE_CHAMBERS:
+                                case STORAGE_PIPE_TYPE.CHAMBERS:
                                     var storageChamber = new STORAGE_CHAMBERS_DATA();
                                     storageChamber.Length = sLineAsTokens[6].ToDoubleDef(0);
                                     storageChamber.StoneBase = sLineAsTokens[9].ToDoubleDef(0);
@@ -109,60 +109,60 @@ namespace Autodesk.SOLLETRO.SSA.IO
             switch (ChamberType.ToUpper())
             {
                 case "ADS_STORMTECH_SC_310":
-                    return STORAGE_CHAMBERS_TYPE.ADS_STORMTECH_SC_310;
+                    return STORAGE_CHAMBERS_TYPE.ADS_StormTech_SC_310;
 
                 case "ADS_STORMTECH_SC_740":
-                    return STORAGE_CHAMBERS_TYPE.ADS_STORMTECH_SC_740;
+                    return STORAGE_CHAMBERS_TYPE.ADS_StormTech_SC_740;
 
                 case "CULTEC_CONTACTOR_100":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_CONTACTOR_100;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Contactor_100;
 
                 case "CULTEC_CONTACTOR_100HD":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_CONTACTOR_100HD;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Contactor_100_HD;
 
                 case "CULTEC_CONTACTOR_125":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_CONTACTOR_125;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Contactor_125;
 
                 case "CULTEC_CONTACTOR_EZ24":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_CONTACTOR_EZ24;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Contactor_EZ_24;
 
                 case "CULTEC_CONTACTOR_FIELD_DRAIN_C4":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_CONTACTOR_FIELD_DRAIN_C4;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Contactor_Field_Drain_C_4;
 
                 case "CULTEC_HVLV_180":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_HVLV_180;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_HVLV_180_Header;
 
                 case "CULTEC_HVLV_F110":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_HVLV_F110;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_HVLV_F_110_Feed_Connector;
 
                 case "CULTEC_HVLV_F24":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_HVLV_F24;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_HVLV_F_24_Feed_Connector;
 
                 case "CULTEC_HVLV_V8":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_HVLV_V8;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_HVLV_V8_Header;
 
                 case "CULTEC_RECHARGER_150":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_RECHARGER_150;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Recharger_150;
 
                 case "CULTEC_RECHARGER_180_HD":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_RECHARGER_180_HD;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Recharger_180;
 
                 case "CULTEC_RECHARGER_280_HD":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_RECHARGER_280_HD;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Recharger_280;
 
                 case "CULTEC_RECHARGER_330_HD":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_RECHARGER_330_HD;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Recharger_330;
 
                 case "CULTEC_RECHARGER_330XL":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_RECHARGER_330XL;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Recharger_330_XL;
 
                 case "CULTEC_RECHARGER_V8_HD":
-                    return STORAGE_CHAMBERS_TYPE.CULTEC_RECHARGER_V8_HD;
+                    return STORAGE_CHAMBERS_TYPE.Cultec_Recharger_V8_HD;
 
                 case "HYDROLOGIC_STORMCHAMBER":
-                    return STORAGE_CHAMBERS_TYPE.HYDROLOGIC_STORMCHAMBER;
+                    return STORAGE_CHAMBERS_TYPE.HydroLogic_StormChamber;
                 default:
-                    return STORAGE_CHAMBERS_TYPE.ADS_STORMTECH_SC_310;
+                    return STORAGE_CHAMBERS_TYPE.ADS_StormTech_SC_310;
             }
         }
 
@@ -224,14 +224,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
             switch (DHUType.ToUpper())
             {
                 case "USER-DEFINED":
-                    return DUH_TYPE.UD_DUH;
+                    return DUH_TYPE.USER_DEFINED;
 
 
                 case "SWFWMD-256":
                     return DUH_TYPE.SWFWMD_256;
 
                 case "SCS":
-                    return DUH_TYPE.SCS_STANDARD_1;
+                    return DUH_TYPE.SCS;
 
                 case "GEORGIA-323":
                     return DUH_TYPE.GEORGIA_323;
@@ -243,7 +243,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     return DUH_TYPE.DELMARVA;
 
                 default:
-                    return DUH_TYPE.UD_DUH;
+                    return DUH_TYPE.USER_DEFINED;
             }
         }
 
@@ -269,16 +269,16 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (sLineAsTokens.Length > 0)
                     {
                         objTimeSeries = (TimeSeries)
-                                        Document.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.LABEL, sLineAsTokens[0]);
+                                        Document.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, sLineAsTokens[0]);
                         if (objTimeSeries != null)
                         {
                             if (objParameter.Line.Contains("UserDefined"))
                             {
-                                objTimeSeries.Type = TIMESERIES_TYPE.SSA_TIME_SERIES;
+                                objTimeSeries.Type = TIMESERIES_TYPE.USER_DEFINED;
                             }
                             else if (objParameter.Line.Contains("Standard"))
                             {
-                                objTimeSeries.Type = TIMESERIES_TYPE.SCS;
+                                objTimeSeries.Type = TIMESERIES_TYPE.STANDARD_RAINFALL;
                             }
 
                             if (sLineAsTokens.Length == 11)
@@ -291,25 +291,25 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 switch (Convert.ToInt32(sLineAsTokens[4]))
                                 {
                                     case 1:
-                                        rainfallData.ReturnPeriod = RETURN_PERIOD.RETURN_PERIOD_1;
+                                        rainfallData.ReturnPeriod = RETURN_PERIOD.ONE_YEAR;
                                         break;
                                     case 2:
-                                        rainfallData.ReturnPeriod = RETURN_PERIOD.RETURN_PERIOD_2;
+                                        rainfallData.ReturnPeriod = RETURN_PERIOD.TWO_YEAR;
                                         break;
                                     case 5:
-                                        rainfallData.ReturnPeriod = RETURN_PERIOD.RETURN_PERIOD_5;
+                                        rainfallData.ReturnPeriod = RETURN_PERIOD.FIVE_YEAR;
                                         break;
                                     case 10:
-                                        rainfallData.ReturnPeriod = RETURN_PERIOD.RETURN_PERIOD_10;
+                                        rainfallData.ReturnPeriod = RETURN_PERIOD.TEN_YEAR;
                                         break;
                                     case 25:
-                                        rainfallData.ReturnPeriod = RETURN_PERIOD.RETURN_PERIOD_25;
+                                        rainfallData.ReturnPeriod = RETURN_PERIOD.TWENTY_FIVE_YEAR;
                                         break;
                                     case 50:
-                                        rainfallData.ReturnPeriod = RETURN_PERIOD.RETURN_PERIOD_50;
+                                        rainfallData.ReturnPeriod = RETURN_PERIOD.FIFITY_YEAR;
                                         break;
                                     case 100:
-                                        rainfallData.ReturnPeriod = RETURN_PERIOD.RETURN_PERIOD_100;
+                                        rainfallData.ReturnPeriod = RETURN_PERIOD.HUNDRED_YEAR;
                                         break;
                                 }
 
@@ -340,25 +340,25 @@ namespace Autodesk.SOLLETRO.SSA.IO
             switch (ReturnPeriod)
             {
                 case 1:
-                    return RETURN_PERIOD.RETURN_PERIOD_1;
+                    return RETURN_PERIOD.ONE_YEAR;
 
                 case 2:
-                    return RETURN_PERIOD.RETURN_PERIOD_2;
+                    return RETURN_PERIOD.TWO_YEAR;
 
                 case 5:
-                    return RETURN_PERIOD.RETURN_PERIOD_5;
+                    return RETURN_PERIOD.FIVE_YEAR;
 
                 case 10:
-                    return RETURN_PERIOD.RETURN_PERIOD_10;
+                    return RETURN_PERIOD.TEN_YEAR;
 
                 case 25:
-                    return RETURN_PERIOD.RETURN_PERIOD_25;
+                    return RETURN_PERIOD.TWENTY_FIVE_YEAR;
                 case 50:
-                    return RETURN_PERIOD.RETURN_PERIOD_50;
+                    return RETURN_PERIOD.FIFITY_YEAR;
                 case 100:
-                    return RETURN_PERIOD.RETURN_PERIOD_100;
+                    return RETURN_PERIOD.HUNDRED_YEAR;
             }
-            return RETURN_PERIOD.RETURN_PERIOD_1;
+            return RETURN_PERIOD.ONE_YEAR;
         }
 
         /// <summary>
@@ -442,7 +442,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 ukOptions.SizingMinVelocity = sValue.ToDoubleDef(0);
                                 break;
                             case AINP.AINP_UK_SIZING_SURCHARGING_OPTIONS_TAGS.TOP_NODE_ID:
-                                var objTopNode = Document.GetNode(NODE_SEARCH_ON.NAME, sValue.Trim());
+                                var objTopNode = Document.GetNode(NODE_SEARCH_ON.ON_LABEL, sValue.Trim());
                                 if (objTopNode != null)
                                 {
                                     ukOptions.TopNodeHandle = objTopNode.EntityHandle;
@@ -515,7 +515,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     sLineAsTokens = objParameter.Line.Split(Delimiter, StringSplitOptions.RemoveEmptyEntries);
                     if (sLineAsTokens.Length > 0)
                     {
-                        outFallSctuctureAssembly = (Junction)Document.GetNode(NODE_SEARCH_ON.NAME, sLineAsTokens[0]);
+                        outFallSctuctureAssembly = (Junction)Document.GetNode(NODE_SEARCH_ON.ON_LABEL, sLineAsTokens[0]);
                         if (outFallSctuctureAssembly != null)
                         {
                             outFallSctuctureAssembly.MaximumOutflow = sLineAsTokens[1].ToDoubleDef(0);
@@ -549,10 +549,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (sLineAsTokens.Length > 0)
                     {
                         pipe = null;
-                        link = (SSALink)Document.GetLink(LINK_SEARCH_ON.NAME, sLineAsTokens[0]);
+                        link = (SSALink)Document.GetLink(LINK_SEARCH_ON.ON_LABEL, sLineAsTokens[0]);
                         if (link != null && link.Type == CONVEYANCE_TYPE.PIPE)
                         {
-                            pipe = (Pipe)Document.GetLink(LINK_SEARCH_ON.NAME, sLineAsTokens[0]);
+                            pipe = (Pipe)Document.GetLink(LINK_SEARCH_ON.ON_LABEL, sLineAsTokens[0]);
                         }
                         if (pipe != null)
                         {

@@ -37,7 +37,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 WriteSectionTag(AINP.AINP_SECTIONS.ADDITIONALOPTION.ToString(), AInpStreamWriter);
 
                 //Update Hydrology Method             
-                if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.POND_PACK)
+                if (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.HEC_1)
                 {
                     sbAdditionalOptionData.AppendFormat(WHITE_SPACE, AINP.AINP_ADDITIONAL_OPTION_TAGS.SUBBASIN_HYDROGRAPH_METHOD.ToString(), "HEC-1");
                 }
@@ -93,19 +93,19 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 sbAdditionalOptionData.AppendLine();
 
                 //Update Area Unit 
-                if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.SQUAREACRES)
+                if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.AC)
                 {
                     sbAdditionalOptionData.AppendFormat(WHITE_SPACE, AINP.AINP_ADDITIONAL_OPTION_TAGS.AREA_UNIT_INDEX.ToString(), "ac");
                 }
-                else if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.HECTAR)
+                else if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.HA)
                 {
                     sbAdditionalOptionData.AppendFormat(WHITE_SPACE, AINP.AINP_ADDITIONAL_OPTION_TAGS.AREA_UNIT_INDEX.ToString(), "ha");
                 }
-                else if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.SQUAREFEET)
+                else if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.SQ_FT)
                 {
                     sbAdditionalOptionData.AppendFormat(WHITE_SPACE, AINP.AINP_ADDITIONAL_OPTION_TAGS.AREA_UNIT_INDEX.ToString(), "sq.ft");
                 }
-                else if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.SQUAREMETER)
+                else if (CurrDoc.ProjectOptions.SubbasinDefaults.AreaUnit == AREA_UNIT.SQ_M)
                 {
                     sbAdditionalOptionData.AppendFormat(WHITE_SPACE, AINP.AINP_ADDITIONAL_OPTION_TAGS.AREA_UNIT_INDEX.ToString(), "sq.m");
                 }
@@ -188,7 +188,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 AInpStreamWriter.WriteLine(sbIDEData);
                 AInpStreamWriter.WriteLine("");
-                objData.UpdateBDEData(CurrDoc, m_TempPath);
+                if (objData.BDEData.Count() > 0) objData.UpdateBDEData(CurrDoc, m_TempPath);
             }
             catch
             {
@@ -233,7 +233,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
                 AInpStreamWriter.WriteLine(sbIDEQUA2);
                 AInpStreamWriter.WriteLine("");
-                objData.UpdatePolynominalData(CurrDoc, m_TempPath);
+                if (objData.PolynomialData.Count() > 0) objData.UpdatePolynominalData(CurrDoc, m_TempPath);
             }
             catch
             {
@@ -300,7 +300,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 AInpStreamWriter.WriteLine(sbIDEData);
                 AInpStreamWriter.WriteLine("");
-                objIDF.UpdateDatabase(CurrDoc, m_TempPath);
+                if (objIDF.IDFCurveData.Count() > 0) objIDF.UpdateDatabase(CurrDoc, m_TempPath);
             }
             catch
             {

@@ -93,7 +93,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 strSplitterDummy = strSplitterDummy.PadRight(sb.Length, '-');
                 sb.Append(strSplitterDummy);
                 sb.AppendLine();
-                foreach (Autodesk.SOLLETRO.SSA.Data.Others.CCSCurve oCurve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CCS))
+                foreach (Autodesk.SOLLETRO.SSA.Data.Others.CCSCurve oCurve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_XSECTION))
                 {
                     sb.AppendFormat("  {0, -7}", oCurve.Label);
                     sb.AppendFormat(" {0, -13}", StringEnum.GetStringValue(oCurve.CurveType));
@@ -136,7 +136,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 strSplitterDummy = strSplitterDummy.PadRight(sb.Length, '-');
                 sb.Append(strSplitterDummy);
                 sb.AppendLine();
-                foreach (Autodesk.SOLLETRO.SSA.Data.Others.CCSCurve oCurve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CCS))
+                foreach (Autodesk.SOLLETRO.SSA.Data.Others.CCSCurve oCurve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_XSECTION))
                 {
                     sb.AppendFormat("  {0, -11}", oCurve.Label);
                     sb.AppendFormat("  {0, -11}", oCurve.Length.ToString());
@@ -321,7 +321,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 sb.AppendLine();
                 if (CurrDoc.ProjectOptions.UKOptions.TopNodeHandle > 0)
                 {
-                    sb.AppendFormat(strFormatter, AINP_UK_SIZING_SURCHARGING_OPTIONS_TAGS.TOP_NODE_ID.ToString(), CurrDoc.GetNode(NODE_SEARCH_ON.HANDLE, CurrDoc.ProjectOptions.UKOptions.TopNodeHandle).Label);
+                    sb.AppendFormat(strFormatter, AINP_UK_SIZING_SURCHARGING_OPTIONS_TAGS.TOP_NODE_ID.ToString(), CurrDoc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, CurrDoc.ProjectOptions.UKOptions.TopNodeHandle).Label);
                     sb.AppendLine();
                 }
                 sb.AppendFormat(strFormatter, AINP_UK_SIZING_SURCHARGING_OPTIONS_TAGS.SIZING_RISIZE_ALL_PIPES.ToString(), CurrDoc.ProjectOptions.UKOptions.IsResizeAllPipes == true ? "-1" : "0");

@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using Autodesk.SOLLETRO.SSA.Data;
+using ICSharpCode.SharpZipLib.Zip;
+
+namespace Autodesk.SOLLETRO.SSA.IO
+{
+    /// <summary>
+    /// Makes and extracts the zip files of the product: the .spf project file, which holds the model's .inp and
+    /// .ainp under the .spf file's own name.
+    /// </summary>
+    [ComVisible(false)]
+    public class Compression
+    {
+        /// <summary>
+        /// Writes the document's .inp and .ainp into the temp folder and zips them into the .spf file.
+        /// </summary>
+        /// <param name="Document">Document to write</param>
+        /// <param name="TargetFile">.spf file to make</param>
+        /// <param name="TempPath">Folder for the .inp and .ainp written on the way</param>
+        /// <param name="OverWrite">Replace the target file when it exists</param>
+        /// <returns>Result code of the zip</returns>
+        public ZIP_WRITE_ERROR_CODES MakeSPF(SSADocument Document, string TargetFile, string TempPath, bool OverWrite)
+        {
+            if (Document == null)
+                return ZIP_WRITE_ERROR_CODES.EMPTY_DOCUMENT;
+            if (string.IsNullOrEmpty(TargetFile))
+                return ZIP_WRITE_ERROR_CODES.TARGET_PATH_MISSING;
+            if (File.Exists(TargetFile) && !OverWrite)
+                return ZIP_WRITE_ERROR_CODES.FILE_ALREADY_PRESENT;
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(TargetFile))) || string.IsNullOrEmpty(TempPath))
+                return ZIP_WRITE_ERROR_CODES.DIR_NOT_PRESENT;
+            try
+            {
+                if (!Directory.Exists(TempPath))
+                    Directory.CreateDirectory(TempPath);
+                string INPFile = Path.Combine(TempPath, Path.ChangeExtension(Path.GetFileName(TargetFile), "INP"));
+                string AINPFile = Path.ChangeExtension(INPFile, "AINP");
+                if (new InpAccess().Write(Document, INPFile, INP.WRITING_MODE.DEFAULT, AINP.SECTION_WRITING_MODE.INP) != WRITE_ERROR_CODES.SUCCESS
+                    || new AINPAccess().Write(Document, AINPFile, TempPath, AINP.SECTION_WRITING_MODE.AINP) != WRITE_ERROR_CODES.SUCCESS)
+                    return ZIP_WRITE_ERROR_CODES.UNHANDLED_EXCEPTION;
+                if (!File.Exists(INPFile) || !File.Exists(AINPFile))
+                    return ZIP_WRITE_ERROR_CODES.CONTENT_FILE_MISSING;
+                return MakeZip(TargetFile, new string[] { INPFile, AINPFile }, null);
+            }
+            catch
+            {
+                return ZIP_WRITE_ERROR_CODES.UNHANDLED_EXCEPTION;
+            }
+        }
+
+        /// <summary>
+        /// Extracts the files of an .spf file into a folder.
+        /// </summary>
+        /// <param name="ZipFilePath">.spf file</param>
+        /// <param name="ExtractPath">Folder the files are written to (its path is joined to the file names as it is)</param>
+        /// <returns>Result code of the extraction</returns>
+        public ZIP_READ_ERROR_CODES ExtractSPF(string ZipFilePath, string ExtractPath)
+        {
+            return ExtractZip(ZipFilePath, ExtractPath);
+        }
+
+        /// <summary>
+        /// Zips the files under their own names into the target file, with an optional zip comment.
+        /// </summary>
+        private ZIP_WRITE_ERROR_CODES MakeZip(string TargetFile, string[] Files, string Comment)
+        {
+            string TempZip = TargetFile + ".tmp";
+            using (ZipOutputStream ZipStream = new ZipOutputStream(File.Create(TempZip)))
+            {
+                ZipStream.SetLevel(9);
+                if (Comment != null)
+                    ZipStream.SetComment(Comment);
+                foreach (string CurrFile in Files)
+                {
+                    if (!File.Exists(CurrFile))
+                        return ZIP_WRITE_ERROR_CODES.CONTENT_FILE_MISSING;
+                    ZipEntry Entry = new ZipEntry(Path.GetFileName(CurrFile));
+                    Entry.DateTime = File.GetLastWriteTime(CurrFile);
+                    ZipStream.PutNextEntry(Entry);
+                    using (FileStream Source = File.OpenRead(CurrFile))
+                    {
+                        Source.CopyTo(ZipStream);
+                    }
+                    ZipStream.CloseEntry();
+                }
+            }
+            if (File.Exists(TargetFile))
+                File.Delete(TargetFile);
+            File.Move(TempZip, TargetFile);
+            return ZIP_WRITE_ERROR_CODES.SUCCESS;
+        }
+
+        /// <summary>
+        /// Extracts every file entry of the zip to ExtractPath + entry name.
+        /// </summary>
+        private ZIP_READ_ERROR_CODES ExtractZip(string ZipFilePath, string ExtractPath)
+        {
+            if (string.IsNullOrEmpty(ZipFilePath) || !File.Exists(ZipFilePath))
+                return ZIP_READ_ERROR_CODES.FILE_NOT_PRESENT;
+            if (string.IsNullOrEmpty(ExtractPath))
+                return ZIP_READ_ERROR_CODES.WRONG_EXTRACT_PATH;
+            try
+            {
+                if (!Directory.Exists(ExtractPath))
+                    Directory.CreateDirectory(ExtractPath);
+                using (ZipFile Zip = new ZipFile(ZipFilePath))
+                {
+                    foreach (ZipEntry Entry in Zip)
+                    {
+                        if (!Entry.IsFile)
+                            continue;
+                        using (Stream Source = Zip.GetInputStream(Entry))
+                        using (FileStream Target = File.Create(ExtractPath + Path.GetFileName(Entry.Name)))
+                        {
+                            Source.CopyTo(Target);
+                        }
+                    }
+                }
+            }
+            catch (ZipException)
+            {
+                return ZIP_READ_ERROR_CODES.ZIP_INVALID;
+            }
+            catch (IOException)
+            {
+                return ZIP_READ_ERROR_CODES.WRONG_EXTRACT_PATH;
+            }
+            catch
+            {
+                return ZIP_READ_ERROR_CODES.UNHANDLED_EXCEPTION;
+            }
+            return ZIP_READ_ERROR_CODES.SUCCESS;
+        }
+    }
+}
