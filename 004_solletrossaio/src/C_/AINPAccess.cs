@@ -280,7 +280,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						}
 						else
 						{
-							inCurInlet.PartNumber = strs[2].Trim();
+							inCurInlet.PartNumber = strs[2].Trim().Replace(m_DoubleQuote, "\"");
 						}
 
 						inCurInlet.NumberOfInlets = Convert.ToInt32(strs[3].Trim()); //3
