@@ -17,7 +17,7 @@ namespace SSAConvert
         {
             if (args.Length != 2)
             {
-                Console.WriteLine("usage: mono SSAConvert.exe <model in> <model out>   (.inp)");
+                Console.WriteLine("usage: mono SSAConvert.exe <model in> <model out>   (.inp, .spf in; .inp, .ainp, .spf out)");
                 return 2;
             }
             SSADocument doc = new SSADocument();
@@ -26,6 +26,9 @@ namespace SSAConvert
             {
                 case ".inp":
                     result = new InpAccess().Read(doc, args[0]).ToString();
+                    break;
+                case ".spf":
+                    result = new SpfAccess().ReadSpfFile(doc, args[0]).ToString();
                     break;
                 default:
                     Console.WriteLine("unknown input format: " + args[0]);
@@ -53,6 +56,12 @@ namespace SSAConvert
             {
                 case ".inp":
                     result = new InpAccess().Write(doc, Path.GetFullPath(args[1]), Autodesk.SOLLETRO.SSA.IO.INP.WRITING_MODE.DEFAULT, Autodesk.SOLLETRO.SSA.IO.AINP.SECTION_WRITING_MODE.INP).ToString();
+                    break;
+                case ".ainp":
+                    result = new AINPAccess().Write(doc, Path.GetFullPath(args[1]), doc.DocTempPath, Autodesk.SOLLETRO.SSA.IO.AINP.SECTION_WRITING_MODE.AINP).ToString();
+                    break;
+                case ".spf":
+                    result = new SpfAccess().WriteSpfFile(doc, Path.GetFullPath(args[1]), doc.DocTempPath).ToString();
                     break;
                 default:
                     Console.WriteLine("unknown output format: " + args[1]);
