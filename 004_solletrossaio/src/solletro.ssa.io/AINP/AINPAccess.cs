@@ -232,7 +232,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 foreach (TimeSeries CurrTimeseries in CurrDoc.TimeSeriesList)
                 {
-                    if (CurrTimeseries.RainfallData.GetHashCode() != -1)
+                    if (!string.IsNullOrEmpty(CurrTimeseries.RainfallData.State))
                     {
                         OutLine.AppendFormat("  {0, -12}", (CurrTimeseries as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
                         OutLine.AppendFormat(" {0, -13}", Convert.ToString(CurrTimeseries.RainfallData.RainfallType).ToLower());
