@@ -6,5 +6,6 @@ cd "$(dirname "$0")"
 mkdir -p lib
 for src in *.c; do
   [ -e "$src" ] || continue
+  [ "lib/lib${src%.c}.so" -nt "$src" ] && continue
   gcc -shared -fPIC -O2 -o "lib/lib${src%.c}.so" "$src"
 done
