@@ -8,6 +8,7 @@ using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydrology;
+using Autodesk.SOLLETRO.SSA.IO;
 using Xunit;
 
 namespace Autodesk.SOLLETRO.Tests
@@ -91,6 +92,24 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal((short)FLOW_DIVERSION_ATTRIBUTES.DIVERTED_LINK, div.AttributeType);
             Assert.Equal("P1", div.InitialValue);
             Assert.Equal("P2", div.FinalValue);
+        }
+
+        [Fact]
+        public void ComparesTwoSpfFiles()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cmpspf-" + System.Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(dir);
+            SSADocument curr = Model();
+            curr.Nodes.First(n => n.Label == "J1").InvertElevation = 102;
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new SpfAccess().WriteSpfFile(Model(), dir + "prev.spf", dir + "t1"));
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new SpfAccess().WriteSpfFile(curr, dir + "curr.spf", dir + "t2"));
+
+            CompareSSADoc cmp = new CompareSSADoc();
+            Assert.True(cmp.Compare(dir + "prev.spf", dir + "curr.spf", dir + "cmp/", PROJECT_MODE.ELEVATION));
+            Assert.Equal(new[] { "MODIFIED JUNCTION J1 0 100|102" }, cmp.ListUpdatedData.Select(c => c.Status + " " + c.EntityType + " " + c.EntityLabel + " " + c.AttributeType + " " + c.InitialValue + "|" + c.FinalValue));
+            Assert.False(new CompareSSADoc().Compare(dir + "prev.spf", dir + "none.spf", dir + "cmp/", PROJECT_MODE.ELEVATION));
+            File.WriteAllText(dir + "bad.spf", "not a zip"); // mended: a file that can't be read is no longer compared as empty
+            Assert.False(new CompareSSADoc().Compare(dir + "prev.spf", dir + "bad.spf", dir + "cmp/", PROJECT_MODE.ELEVATION));
         }
     }
 }

@@ -4,9 +4,7 @@ using System.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
-#if SPF_ACCESS
 using Autodesk.SOLLETRO.SSA.IO;
-#endif
 
 namespace Autodesk.SOLLETRO.SSA.Data.Compare
 {
@@ -109,10 +107,6 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
         /// <param name="ProjectMode">Mode of the projects</param>
         public bool Compare(string PreviousSpfPath, string ExistingSpfPath, string TempPath, PROJECT_MODE ProjectMode)
         {
-#if !SPF_ACCESS
-            // part 004's SpfAccess is not in the build yet (see the 003 project file): no .spf file can be read
-            return false;
-#else
             SpfAccess objSpfAccess = null;
             try
             {
@@ -159,7 +153,6 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
             {
             }
             return false;
-#endif
         }
 
         #region Private Methods
