@@ -6,6 +6,7 @@ using Autodesk.SOLLETRO.SSA.Data;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links;
 using Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes;
+using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 using Autodesk.SOLLETRO.SSA.IO;
 using Xunit;
 using INP = Autodesk.SOLLETRO.SSA.IO.INP;
@@ -167,9 +168,119 @@ OUT1 500 100
             Assert.Equal(Signature(doc), Signature(back));
         }
 
+        /// <summary>The sections the first model leaves out: climate, snow, transects, quality, inflows, RDII, controls.</summary>
+        private const string More = @"[EVAPORATION]
+MONTHLY 1 2 3 4 5 6 7 8 9 10 11 12
+[TEMPERATURE]
+WINDSPEED MONTHLY 1 1 1 1 1 1 1 1 1 1 1 2
+SNOWMELT 34 0.5 0.6 10 50 0
+ADC IMPERVIOUS 1 1 1 1 1 1 1 1 1 0.5
+TIMESERIES TS1
+[SNOWPACKS]
+SP1 PLOWABLE 0.001 0.002 32 0.1 0 0 0.1 0.5
+SP1 IMPERVIOUS 0.001 0.002 32 0.1 0 0 10
+SP1 PERVIOUS 0.003 0.004 31 0.2 0 0 12
+SP1 REMOVAL 1 0.1 0.2 0.3 0.1 0.3 S2
+[TRANSECTS]
+NC 0.05 0.06 0.03
+X1 TR1 4 10 30 0 0 1.5 2
+GR 10 0 5 10 5 30 10 40
+[DIV_INL_PROPS]
+IN1 97 103 0 0 YES * IN1-BYPASS ON_GRADE
+[PUMPS]
+P2 J3 J4 * OFF 2.5 0.5
+[LANDUSES]
+Commercial 7 0.5 3
+[BUILDUP]
+Residential TSS POW 50 0.5 2 CURB
+Commercial TSS EXP 40 0.3 0 AREA
+[WASHOFF]
+Commercial TSS EMC 5 0 0 0
+Residential TSS EXP 0.1 1.5 20 10
+[LOADINGS]
+S1 TSS 2.5
+[INFLOWS]
+J1 FLOW TS1 FLOW 1.0 2 0.5 DP1
+J1 TSS TS1 CONCEN 1.0 1 10
+[DWF]
+J2 FLOW 0.4 ""DP1""
+J2 TSS 12 ""DP1""
+[HYDROGRAPHS]
+UH1 RG1
+UH1 All Short 0.1 1 2 0.5 0.1 0
+UH1 All Medium 0.2 3 4 0 0 0
+UH1 All Long 0.3 5 6 0 0 0
+[RDII]
+J3 UH1 40
+[CONTROLS]
+RULE R1
+IF NODE ST1 DEPTH > 5
+THEN PUMP P1 STATUS = ON
+[REPORT]
+INPUT NO
+CONTROLS YES
+";
+
+        /// <summary>What a round trip must keep of the sections in More.</summary>
+        private static string Values(SSADocument doc, bool report)
+        {
+            string L(System.Collections.Generic.IEnumerable<SOLLETROObject> list, long handle) => list.FirstOrDefault(o => o.EntityHandle == handle)?.Label;
+            var c = doc.Climatology;
+            var sp = doc.SnowPacks.Single();
+            var tr = doc.IrregularXSectList.Single();
+            var inlet = (Inlet)doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "IN1");
+            var p2 = (Pump)doc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, "P2");
+            var lus = doc.PollutantLandTypes.Select(u => $"{u.Label}:{u.SweepingInterval.TotalDays}:{u.Availability}:{u.LastSwept.TotalDays}:" + string.Join(",", u.LstPollutantDefinations.Select(d =>
+                $"{L(doc.Pollutants, d.PollutantHandle)}/{d.BuildUpData.FunctionType}/{d.BuildUpData.MaxBuildUp}/{d.BuildUpData.RateConstant}/{d.BuildUpData.PowerConstant}/{d.BuildUpData.NormalizerType}" +
+                $"/{d.WashOffData.FunctionType}/{d.WashOffData.C1Cofficent}/{d.WashOffData.C2Cofficent}/{d.WashOffData.CleaningEfficency}/{d.WashOffData.BMPEfficency}")));
+            var loads = doc.Areas.Cast<Subbasin>().SelectMany(a => a.Epaswmm.InitialPollutant.Select(i => $"{a.Label}/{L(doc.Pollutants, i.PollutantHandle)}/{i.InitialBuildup}"));
+            var inflows = doc.Inflows.Select(f => $"{L(doc.Nodes.Cast<SOLLETROObject>(), f.NodeHandle)}:{f.EntityHandle > 0}:{f.DirectFlowData.BaselineInflow}/{f.DirectFlowData.ScaleFactor}/{L(doc.TimeSeriesList, f.DirectFlowData.TimeSeriesHandle)}/{L(doc.Patterns, f.DirectFlowData.BaseLinePatternHandle)}:" +
+                string.Join(",", f.LstDirectInflows.Select(d => $"{L(doc.Pollutants, d.PollutantHandle)}/{d.InflowType}/{d.ConversionFactor}/{d.FlowData.BaselineInflow}/{d.FlowData.ScaleFactor}/{L(doc.TimeSeriesList, d.FlowData.TimeSeriesHandle)}")) +
+                $":{f.DryWheatherFlowData.AverageInflow}/{L(doc.Patterns, f.DryWheatherFlowData.TimePattern1Handle)}:" +
+                string.Join(",", f.LstDryWheatherInflows.Select(d => $"{L(doc.Pollutants, d.PollutantHandle)}/{d.AverageInflow}/{L(doc.Patterns, d.TimePatternHandle.FirstOrDefault())}")) +
+                $":{L(doc.RDIIHydrographs, f.RDIIHydroHandle)}/{f.SewershedArea}");
+            var uh = doc.RDIIHydrographs.Single();
+            var d0 = uh.Data[0];
+            return $"evap={c.EvaporationData.Type}/{c.EvaporationData.MonthlyAverages.JanData}/{c.EvaporationData.MonthlyAverages.DecData}" +
+                $" temp={c.TempratureData.Type}/{L(doc.TimeSeriesList, c.TempratureData.TimeSeriesHandle)} wind={c.WindSpeedData.WindSpeedType}/{c.WindSpeedData.MonthlyAverages.DecData}" +
+                $" melt={c.SnowMeltData.RainSnowTemp}/{c.SnowMeltData.ElevAboveMSL} adc={c.ImperviousADCData[9]}" +
+                $" snow={sp.Label}/{sp.PlowableParameters.Max_Melting_Coeff}/{sp.Impervious_Plowable_Area}/{sp.PerviousParameters.Base_Temp}/{sp.PerviousParameters.Full_Cover_Depth}/{sp.SnowRemovalDepth}/{sp.AnotherSubbasin}/{L(doc.Areas.Cast<SOLLETROObject>(), sp.SubbasinHandle)}" +
+                $" tr={tr.Label}/{tr.LeftRoughness}/{tr.RightRoughness}/{tr.ChannelRoughness}/{tr.LeftStation}/{tr.RightStation}/{tr.ElevationsModifier}/{tr.StationsModifier}/{tr.Data.Count()}" +
+                $" inlet={inlet.IsSelected}/{inlet.Location}/{inlet.RimElevation} pump={p2.StartupDepth}/{p2.ShutoffDepth}/{p2.IntialStatus}" +
+                $" lu={string.Join(" ", lus)} load={string.Join(" ", loads)} in={string.Join(" ", inflows)}" +
+                $" uh={uh.Label}/{L(doc.RainGages, uh.RainGageHandle)}/{d0.RTKShortTermsParams.ResponseRatio}/{d0.IntialShortTermParams.MaxDepth}/{d0.RTKMediumTermsParams.TimeToPeak}/{d0.RTKLongTermsParams.RecessionLimbRatio}/{uh.Data.Count(x => x.IsEnabled)}" +
+                $" rules={doc.ControlRules.Replace("\n", "|")}" + (report ? $" rep={doc.ProjectOptions.IsIncInputInOutputInOutRep}/{doc.ProjectOptions.IsIncControlActionInOutRep}" : "");
+        }
+
+        [Theory]
+        [InlineData(INP.WRITING_MODE.DEFAULT, AINP.SECTION_WRITING_MODE.INP)]
+        [InlineData(INP.WRITING_MODE.EPASWMM, AINP.SECTION_WRITING_MODE.INP)]
+        [InlineData(INP.WRITING_MODE.INPUT_DETAIL, AINP.SECTION_WRITING_MODE.INP)]
+        [InlineData(INP.WRITING_MODE.DEFAULT, AINP.SECTION_WRITING_MODE.SIMULATION)]
+        public void MoreSectionsSurviveTheRoundTrip(INP.WRITING_MODE mode, AINP.SECTION_WRITING_MODE sectionMode)
+        {
+            bool report = sectionMode == AINP.SECTION_WRITING_MODE.SIMULATION;   // [REPORT] is written for simulation only
+            SSADocument doc = Read(Model + More, out READ_ERROR_CODES code);
+            Assert.Equal(READ_ERROR_CODES.SUCCESS, code);
+            string values = Values(doc, report), none = double.MinValue.ToString();
+            Assert.Equal("evap=MONTHLY_AVERAGES/1/12 temp=TIME_SERIES/TS1 wind=MONTHLY_AVERAGES/2 melt=34/10 adc=0.5 snow=SP1/0.002/0.5/31/12/1/0.3/S2" +
+                " tr=TR1/0.05/0.06/0.03/10/30/1.5/2/4 inlet=True/ON_GRADE/103 pump=2.5/0.5/OFF" +
+                " lu=Residential:0:0:0:TSS/POWER/50/0.5/2/CURB_LENGTH/EXPONENTIAL/0.1/1.5/20/10 Commercial:7:0.5:3:TSS/EXPONENTIAL/40/0.3/0/LAND_AREA/EVENT_MEAN/5/0/0/0" +
+                $" load=S1/TSS/2.5 in=J1:True:0.5/2/TS1/DP1:TSS/CONCEN/1/10/1/TS1:{none}/::/0 J2:True:{none}/1//::0.4/DP1:TSS/12/DP1:/0 J3:True:{none}/1//::{none}/::UH1/40" +
+                " uh=UH1/RG1/0.1/0.5/3/6/1 rules=RULE R1|IF NODE ST1 DEPTH > 5|THEN PUMP P1 STATUS = ON|" + (report ? " rep=False/True" : ""), values);
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".inp");
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new InpAccess().Write(doc, path, mode, sectionMode));
+            string written = File.ReadAllText(path);
+            File.Delete(path);
+            SSADocument back = Read(written, out code);
+            Assert.Equal(READ_ERROR_CODES.SUCCESS, code);
+            Assert.Equal(values, Values(back, report));
+        }
+
         [Theory]
         [InlineData("[JUNCTIONS]\nJ1 100\n")]
         [InlineData("[OPTIONS]\nNO_SUCH_OPTION 1\n")]
+        [InlineData("[BUILDUP]\nR TSS POW 50 0.5 2 LENGTH\n")]   // no longer swallowed by ImportPollutantLandType
         public void BadLinesGiveAnErrorCode(string text)
         {
             Read(text, out READ_ERROR_CODES code);

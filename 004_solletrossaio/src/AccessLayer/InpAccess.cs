@@ -120,7 +120,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     }
 
                     //2) write plowable properties
-                    if (objSnowPackScheme.PlowableParameters.GetHashCode() != -1)
                     {
                         sbToInp.AppendFormat("{0,-16}", objSnowPackScheme.Label.Replace("ï¿½", " "));
                         sbToInp.AppendFormat(" {0,-10}", "PLOWABLE");
@@ -136,7 +135,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     }
 
                     //3) write Impervious properties
-                    if (objSnowPackScheme.ImperviousParameters.GetHashCode() != -1)
                     {
                         sbToInp.AppendFormat("{0,-16}", objSnowPackScheme.Label);
                         sbToInp.AppendFormat(" {0,-10}", "IMPERVIOUS");
@@ -151,7 +149,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     }
 
                     //4) write previous properties
-                    if (objSnowPackScheme.PerviousParameters.GetHashCode() != -1)
                     {
                         sbToInp.AppendFormat("{0,-16}", objSnowPackScheme.Label);
                         sbToInp.AppendFormat(" {0,-10}", "PERVIOUS");

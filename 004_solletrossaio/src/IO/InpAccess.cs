@@ -108,6 +108,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     arrValue = data.Line.Split(arrSplit, StringSplitOptions.RemoveEmptyEntries);
                     if (arrValue.Length > 0)
                     {
+                        currArea = null; currPollutant = null;
                         areaLabel = Convert.ToString(arrValue[(int)(INP_LOADINGS_PROPERTIES.SUBBASIN_LABEL)]);
                         if (CurrDoc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, areaLabel) != null)
                         {

@@ -382,7 +382,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             string strCommentPrefix = ";;";
             StringBuilder strReadLine;
             string strTagFormat1 = "{0, -18} {1,-16} {2,-27} {3,-10} {4,-10} {5,-10} {6,-10} {7,-7}";
-            string strTagFormat2 = "{0, -18} {1,-16} {2,-16} {3,-10} {4,-10} {5,-10} {6,-10} {7,-10} {7,-7}";
+            string strTagFormat2 = "{0, -18} {1,-16} {2,-16} {3,-10} {4,-10} {5,-10} {6,-10} {7,-10} {8,-7}";
             string[] strForUsers = new string[8] { strCommentPrefix, "Inlet", "Outlet", "Manning", "Inlet", "Outlet", "Init.", "Maximum" };
             string[] strHeading = new string[9] { strCommentPrefix + "Name", "Node", "Node", "Length", "N", "Height", "Height", "Flow", "Flow" };
 

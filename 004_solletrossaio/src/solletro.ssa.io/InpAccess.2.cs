@@ -166,6 +166,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             {
                                 PumpCNode.PumpCurveHandle = -1;
                             }
+                        }
                             if (Linedata.Length > ((int)INP_PUMP_PROPERTIES.STARTUP_DEPTH))
                             {
                                 PumpCNode.StartupDepth = Linedata[(int)INP_PUMP_PROPERTIES.STARTUP_DEPTH].ToDoubleDef(0);
@@ -176,7 +177,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 PumpCNode.StartupDepth = 0;
                                 PumpCNode.ShutoffDepth = 0;
                             }
-                        }
                         CurrDoc.ControlNodes.Add(PumpCNode);
                     }
                 }

@@ -355,6 +355,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     data = Line.Line.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
                     if (data.Length > 0)
                     {
+                        istrue = false;
                         if (data[0].ToUpper() == "WINDSPEED".ToUpper())
                         {
                             WIND_SPEED WindSpeedData = CurrDoc.Climatology.WindSpeedData;
@@ -426,7 +427,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             istrue = true;
                         }
 
-                        if (!istrue && countercheck == 0)
+                        if (!istrue)
                         {
                             TEMPRATURE Temperature = CurrDoc.Climatology.TempratureData;
                             tempType = (int)Enum.Parse(typeof(INP_TEMPRATURE_TYPE), data[0].ToUpper());

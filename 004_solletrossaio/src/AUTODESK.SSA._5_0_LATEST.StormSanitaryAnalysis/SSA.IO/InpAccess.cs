@@ -406,7 +406,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 WriteSectionTag(INP_SECTIONS.REPORT.ToString(), InpStreamWriter, Description);
                 ReportData.AppendFormat(FmtStr, INP_OPTION_TAGS.INPUT.ToString(), CurrDoc.ProjectOptions.IsIncInputInOutputInOutRep ? "YES" : "NO");
                 ReportData.AppendLine();
-                ReportData.AppendFormat(FmtStr, INP_OPTION_TAGS.CONTROLS.ToString(), CurrDoc.ProjectOptions.IsIncInputInOutputInOutRep ? "YES" : "NO");
+                ReportData.AppendFormat(FmtStr, INP_OPTION_TAGS.CONTROLS.ToString(), CurrDoc.ProjectOptions.IsIncControlActionInOutRep ? "YES" : "NO");
                 ReportData.AppendLine();
                 InpStreamWriter.WriteLine(ReportData);
                 InpStreamWriter.WriteLine("");

@@ -248,10 +248,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     WriteSectionTag(INP.INP_SECTIONS.TEMPERATURE.ToString(), InpStreamWriter, SectionDescription);
                     if (SSAClimate.TempratureData.TimeSeriesHandle > 0)
                     {
-                        sb.AppendFormat("  {0,-13}, {1,1}", "TIMESERIES", CurrDoc.TimeSeriesList.Cast<SOLLETROObject>().GetLabelDef(SSAClimate.TempratureData.TimeSeriesHandle, string.Empty));
+                        sb.AppendFormat("  {0,-13} {1,1}", "TIMESERIES", CurrDoc.TimeSeriesList.Cast<SOLLETROObject>().GetLabelDef(SSAClimate.TempratureData.TimeSeriesHandle, string.Empty));
                         sb.AppendLine();
                     }
-                    if (!(SSAClimate.WindSpeedData.GetHashCode().Equals(-1)))
                     {
                         if (SSAClimate.TempratureData.ExternalClimateFile != null && SSAClimate.TempratureData.ExternalClimateFile.Length != 0)
                         {
@@ -285,7 +284,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sb.AppendLine();                            
                         }
                     }
-                    if (!(SSAClimate.SnowMeltData.GetHashCode().Equals(-1)))
                     {
                         sb.AppendFormat("  {0,-23}", "SNOWMELT");
                         sb.AppendFormat(" {0, -3}", Convert.ToString(SSAClimate.SnowMeltData.RainSnowTemp));

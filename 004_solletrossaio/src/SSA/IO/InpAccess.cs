@@ -340,7 +340,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             }
                             else if (pLanduse.LstPollutantDefinations[iPollutantCount].BuildUpData.NormalizerType == BUILDUP_NORMALIZER_TYPE.CURB_LENGTH)
                             {
-                                sbInfo.AppendFormat(" {0, -6}", "LENGTH");
+                                sbInfo.AppendFormat(" {0, -6}", "CURB");
                             }
                             sbInfo.AppendLine();
                         }

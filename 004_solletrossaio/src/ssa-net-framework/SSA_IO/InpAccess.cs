@@ -39,7 +39,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             try
             {
-                lstNodes = currSSADoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_ENTITY_HANDLE, NODE_TYPE.INLET);
+                lstNodes = currSSADoc.Nodes.SearchNodes(NODE_SEARCH_ON.ON_NODE_TYPE, NODE_TYPE.INLET);
                 sbDataLine = new StringBuilder();
                 WriteSectionTag(INP_SECTIONS.ROADLINKS.ToString(), InpStreamWriter, strEchoData);
                 switch (m_WritingMode)
@@ -366,9 +366,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 foreach (var currSub in CurrDoc.Areas)
                 {
                     oSub = (Subbasin)currSub;
-                    if (oSub.LstInitialPollutant != null && oSub.LstInitialPollutant.Count() > 0)
+                    if (oSub.Epaswmm.InitialPollutant != null && oSub.Epaswmm.InitialPollutant.Count() > 0)
                     {
-                        for (iCounter = 0; iCounter < oSub.LstInitialPollutant.Count(); iCounter++)
+                        for (iCounter = 0; iCounter < oSub.Epaswmm.InitialPollutant.Count(); iCounter++)
                         {
                             if (oSub.EntityHandle > 0)
                             {
@@ -379,16 +379,16 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 sbDataLine.AppendFormat("  {0, -16}", "*");
                             }
 
-                            if (oSub.LstInitialPollutant[iCounter].PollutantHandle > 0)
+                            if (oSub.Epaswmm.InitialPollutant[iCounter].PollutantHandle > 0)
                             {
-                                sbDataLine.AppendFormat(" {0, -16}", CurrDoc.Pollutants.Cast<SOLLETROObject>().GetLabelDef(oSub.LstInitialPollutant[iCounter].PollutantHandle, "*"));
+                                sbDataLine.AppendFormat(" {0, -16}", CurrDoc.Pollutants.Cast<SOLLETROObject>().GetLabelDef(oSub.Epaswmm.InitialPollutant[iCounter].PollutantHandle, "*"));
                             }
                             else
                             {
                                 sbDataLine.AppendFormat(" {0, -16}", "*");
                             }
 
-                            sbDataLine.AppendFormat(" {0, -7}", Convert.ToString(oSub.LstInitialPollutant[iCounter].InitialBuildup));
+                            sbDataLine.AppendFormat(" {0, -7}", Convert.ToString(oSub.Epaswmm.InitialPollutant[iCounter].InitialBuildup));
 
                             sbDataLine.AppendLine();
                         }
@@ -490,7 +490,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     foreach (var currDI in lstDInflow)
                     {
                         oDInflow = currDI;
-                        if (inflow.DirectFlowData.BaselineInflow.IsEqual(double.MinValue))
+                        if (oDInflow.FlowData.BaselineInflow.IsEqual(double.MinValue))
                         {
                             continue;
                         }
@@ -518,7 +518,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                     sbDataLine.AppendFormat(" {0, -16}", "\"\"");
                                 }
                             }
-                            else if (inflow.DirectFlowData.GetHashCode() != -1)
+                            else
                             {
                                 if (oDInflow.FlowData.TimeSeriesHandle > 0)
                                 {
@@ -538,9 +538,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             sbDataLine.AppendFormat(" {0, -8}", Convert.ToString(oDInflow.ConversionFactor));
                             sbDataLine.AppendFormat(" {0, -8}", Convert.ToString(oDInflow.FlowData.ScaleFactor));
 
-                            if (inflow.DirectFlowData.BaselineInflow.IsNE(double.MinValue))
+                            if (oDInflow.FlowData.BaselineInflow.IsNE(double.MinValue))
                             {
-                                sbDataLine.AppendFormat(" {0, -8}", Convert.ToString(inflow.DirectFlowData.BaselineInflow));
+                                sbDataLine.AppendFormat(" {0, -8}", Convert.ToString(oDInflow.FlowData.BaselineInflow));
                             }
                             else
                             {

@@ -177,6 +177,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     continue;
                 }
 
+                nodeHandle = -1L;
                 string nodeName = fields[(int)INP.INP_INFLOW_PROPERTIES.NODE];
                 var node = CurrDoc.GetNode(NODE_SEARCH_ON.ON_LABEL, nodeName);
                 if (node != null)
@@ -187,7 +188,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 DRY_WHEATHER_DATA dryWeatherData;
                 DRY_WHEATHER_FLOW_DATA dryWeatherFlowData;
 
-                Inflow existingInflow = CurrDoc.Inflows.GetInflow(INFLOW_SEARCH_ON.ON_NODE_HANDLE, nodeHandle);
+                Inflow existingInflow = CurrDoc.Inflows.GetInflow(INFLOW_SEARCH_ON.ON_NODE_HANDLE, nodeHandle) ?? inflows.GetInflow(INFLOW_SEARCH_ON.ON_NODE_HANDLE, nodeHandle);
                 if (existingInflow != null)
                 {
                     inflow = existingInflow;
@@ -197,6 +198,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 else
                 {
                     inflow = new Inflow();
+                    inflow.EntityHandle = CurrDoc.GetNextHandle();
                     if (!inflows.Contains(inflow))
                     {
                         inflows.Add(inflow);
@@ -286,7 +288,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             if (inflows.Count > 0)
             {
-                inflows.Add(inflow);
                 CurrDoc.Inflows.AddRange(inflows);
             }
         }

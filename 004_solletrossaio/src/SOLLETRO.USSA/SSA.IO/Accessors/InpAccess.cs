@@ -73,11 +73,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     for (i = 0; i < CurrHydrographitem.Data.Count<UNIT_HYDRO_GRAPH_DATA>(); i++)
                     {
-                        if (CurrHydrographitem.Description.Length > 0)
+                        if (i == 0 && CurrHydrographitem.Description.Length > 0)
                         {
                             contentString.Append(";" + CurrHydrographitem.Description.Replace("\n", "\n;"));
                             contentString.AppendLine();
                         }
+                        if (!CurrHydrographitem.Data[i].IsEnabled) continue;
                         // Show RTK as three separate lines.
                         for (j = 0; j < 3; j++)
                         {
@@ -91,7 +92,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 {
                                     contentString.AppendFormat("{0, -16}", rgResult.Label);
                                     contentString.AppendLine();
-                                    break;
+                                    contentString.AppendFormat("{0, -16}", CurrHydrographitem.Label.Replace("ï¿½", " "));
                                 }
                             }
 
@@ -130,7 +131,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 contentString.AppendFormat("{0, -16}", month);
                             }
                             // Write ShortTermSeries if it exist.
-                            if (CurrHydrographitem.Data[i].RTKShortTermsParams.GetHashCode() != -1 &&
+                            if (
                                 j == 0 && CurrHydrographitem.Data[i].IsEnabled)
                             {
                                 contentString.AppendFormat(" {0, -16}", "Short");
@@ -144,7 +145,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             }
                             // Write MediumTermSeries if it exist.
                             else
-                                if (CurrHydrographitem.Data[i].RTKMediumTermsParams.GetHashCode() != -1 &&
+                                if (
                                 j == 1 && CurrHydrographitem.Data[i].IsEnabled)
                                 {
                                     contentString.AppendFormat(" {0, -16}", "Medium");
@@ -158,7 +159,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             }
                             // Write LongTermSeries if it exist.
                             else
-                                if (CurrHydrographitem.Data[i].RTKLongTermsParams.GetHashCode() != -1 &&
+                                if (
                                 j == 2 && CurrHydrographitem.Data[i].IsEnabled)
                             {
                                 contentString.AppendFormat(" {0, -16}", "Long");
@@ -219,6 +220,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         foreach (Inflow curInflowItem in CurrDoc.Inflows)
                         {
+                            if (curInflowItem.RDIIHydroHandle <= 0L) continue;
                             if (curInflowItem.NodeHandle > 0)
                             {
                                 contentString.AppendFormat("{0, -16}", CurrDoc.Nodes.Cast<SOLLETROObject>().

@@ -58,7 +58,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         structPollutantData.BuildUpData = structBuildupData;
 
                         //work on washoff parameters also
-                        ImportWashoff(CurrDoc, ((List<SECTION_PARAMETERS>)m_INPData[INP_SECTIONS.WASHOFF]).ElementAt(i).Line, ref structPollutantData);
+                        ImportWashoff(CurrDoc, ((List<SECTION_PARAMETERS>)m_INPData[INP_SECTIONS.WASHOFF]).First(w => w.Line.Split(strSplitChar, StringSplitOptions.RemoveEmptyEntries).Take(2).SequenceEqual(strElements.Take(2))).Line, ref structPollutantData);
 
                         i++;
                         PolltLandType.LstPollutantDefinations.Add(structPollutantData);
@@ -139,20 +139,20 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             InpPollutantLandType.Availability = strElements[(int)INP_LANDUSE_PROPERTIES.FRACTION_AVAILABLE].ToDoubleDef(0);
                             //Last Swept
 
-                            if (!strElements[(int)INP_LANDUSE_PROPERTIES.LAST_CLEANED].Contains(':'))
+                            if (strElements[(int)INP_LANDUSE_PROPERTIES.LAST_CLEANED].Length > 0)
                             {
                                 string[] arrSplitted;
                                 arrSplitted = strElements[(int)INP_LANDUSE_PROPERTIES.LAST_CLEANED].Split(new char[] { ':' });
 
                                 if (arrSplitted.Length == 3)
                                 {
-                                    arrSplitted[1] = Convert.ToString(arrSplitted[2].ToDoubleDef(0) / 60);
-                                    arrSplitted[0] = Convert.ToString(arrSplitted[1].ToDoubleDef(0) / 60);
-                                    dblSweepDays = arrSplitted[0].ToDoubleDef(0);
+                                    arrSplitted[1] = Convert.ToString(arrSplitted[1].ToDoubleDef(0) + arrSplitted[2].ToDoubleDef(0) / 60);
+                                    arrSplitted[0] = Convert.ToString(arrSplitted[0].ToDoubleDef(0) + arrSplitted[1].ToDoubleDef(0) / 60);
+                                    dblSweepDays = arrSplitted[0].ToDoubleDef(0) / 24;
                                 }
                                 else
                                 {
-                                    dblSweepDays = strElements[1].Replace(':', '.').ToDoubleDef(0);
+                                    dblSweepDays = strElements[(int)INP_LANDUSE_PROPERTIES.LAST_CLEANED].Replace(':', '.').ToDoubleDef(0);
                                 }
 
                                 InpPollutantLandType.LastSwept = TimeSpan.FromDays(dblSweepDays);
@@ -189,7 +189,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
 
             }
-            catch { }
+            catch { throw; }
         }
         #endregion
         #region Import Hydraulics

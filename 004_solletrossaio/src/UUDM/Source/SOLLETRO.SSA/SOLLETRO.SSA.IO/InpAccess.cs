@@ -70,17 +70,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
 							continue;
 						}
 						stringBuilder.AppendFormat("{0, -16}", ElementUtils.ExtensionMethods.GetLabelDef(((SOLLETRO.Data.SOLLETRODocument)CurrDoc).Nodes.Cast<SOLLETRO.Data.SOLLETROObject>(), item.NodeHandle, "*"));
-						if (item.DryWheatherData.GetHashCode() != -1)
 						{
 							if (item.DryWheatherData.PollutantHandle > 0)
 							{
-								stringBuilder.AppendFormat(" {0, -16}", ElementUtils.ExtensionMethods.GetLabelDef(CurrDoc.Pollutants.Cast<SOLLETRO.Data.SOLLETROObject>(), item.DryWheatherData.PollutantHandle, "FLOW"));
+								stringBuilder.AppendFormat(" {0, -16}", "FLOW");
 							}
 							else
 							{
 								stringBuilder.AppendFormat(" {0, -16}", "FLOW");
 							}
-							if (item.DryWheatherData.GetHashCode() != -1)
 							{
 								if (item.DryWheatherFlowData.AverageInflow.IsNE(double.MinValue))
 								{
@@ -131,7 +129,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						num = 0;
 						for (; num < item.LstDryWheatherInflows.Count(); num++)
 						{
-							if (item.DryWheatherFlowData.AverageInflow.IsEqual(double.MinValue))
+							if (item.LstDryWheatherInflows[num].AverageInflow.IsEqual(double.MinValue))
 							{
 								continue;
 							}
@@ -139,7 +137,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
 							if (item.NodeHandle > 0)
 							{
 								stringBuilder.AppendFormat("{0, -16}", ElementUtils.ExtensionMethods.GetLabelDef(((SOLLETRO.Data.SOLLETRODocument)CurrDoc).Nodes.Cast<SOLLETRO.Data.SOLLETROObject>(), item.NodeHandle, "*"));
-								if (item.DryWheatherData.GetHashCode() != -1)
 								{
 									if (item.DryWheatherData.PollutantHandle > 0)
 									{
@@ -149,11 +146,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
 									{
 										stringBuilder.AppendFormat(" {0, -16}", "FLOW");
 									}
-									if (item.DryWheatherData.GetHashCode() != -1)
 									{
-										if (item.DryWheatherFlowData.AverageInflow.IsNE(double.MinValue))
+										if (item.DryWheatherData.AverageInflow.IsNE(double.MinValue))
 										{
-											stringBuilder.AppendFormat(" {0, -10}", System.Convert.ToString(item.DryWheatherFlowData.AverageInflow));
+											stringBuilder.AppendFormat(" {0, -10}", System.Convert.ToString(item.DryWheatherData.AverageInflow));
 										}
 										else
 										{
