@@ -12,23 +12,24 @@ namespace Autodesk.SOLLETRO.Tests
     public class STMTests
     {
         // one line of a Hydraflow Storm Sewers .stm file: line 1 ends at the outfall, 2 and 3 run into line 1
-        private static void AppendLine(StringBuilder sb, int no, int down, double xUp, double area, int juncType, string node)
+        private static void AppendLine(StringBuilder sb, int no, int down, double xUp, double area, int juncType, string node, string p)
         {
             Action<string, string> t = (tag, v) => sb.AppendLine("\"" + tag + "\"," + v);
-            t("Line No. =", no.ToString()); t("Line ID =", "\"Pipe-" + no + "\""); t("Downstream Line No. =", down.ToString());
+            t("Line No. =", no.ToString()); t("Line ID =", "\"" + p + "Pipe-" + no + "\""); t("Downstream Line No. =", down.ToString());
             t("X,Y Coord Dn =", (xUp - 100) + ",0"); t("X,Y Coord Up =", xUp + ",0"); t("Known Q =", "0");
             t("Sub Drainage Area 1 =", "0"); t("Sub Drainage Area 2 =", "0"); t("Sub Drainage Area 3 =", "0");
             t("Drainage Area =", area.ToString()); t("Runoff Coeff. =", "0.5"); t("Inlet Time =", "10");
             t("Line Length =", "100"); t("Invert Elev Dn =", (90 + no).ToString()); t("Invert Elev Up =", (91 + no).ToString());
             t("Rise =", "1.5"); t("Span =", "1.5"); t("No. Barrels =", "1"); t("N-Value =", "0.013"); t("Line Type =", "Cir");
-            t("Ground / Rim Elev Up =", (100 + no).ToString()); t("Junction Type =", juncType.ToString()); t("Inlet ID =", node);
+            t("Ground / Rim Elev Up =", (100 + no).ToString()); t("Junction Type =", juncType.ToString()); t("Inlet ID =", p + node);
             t("Downstream Inlet No. =", "0"); t("Inlet Length =", "5"); t("Inlet throat height =", "6"); t("Grate Width =", "2");
             t("Grate Length =", "2"); t("Known Capacity =", "0"); t("Gutter Width =", "2"); t("Gutter Slope =", "0.01");
             t("Inlet Cross Slope Sw =", "0.05"); t("Inlet Cross Slope Sx =", "0.02"); t("Inlet Sag =", "1"); t("Local Inlet Depression =", "2");
             t("Gutter N-Value =", "0.016"); t("Structure Length =", "4"); t("Structure Width =", "4");
         }
 
-        private static string WriteStm(string dir)
+        // p: prefix of the line and node names (the import log keeps its entries by name across imports)
+        private static string WriteStm(string dir, string p = "")
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("\"Hydraflow Storm Sewers 2008\"");
@@ -36,9 +37,9 @@ namespace Autodesk.SOLLETRO.Tests
             sb.AppendLine("\"SI Units?\",#FALSE#");
             sb.AppendLine("\"Total No. Lines =\",3");
             sb.AppendLine("\"Return Period Index =\",10");
-            AppendLine(sb, 1, 0, 100, 0, 0, "MH-1");
-            AppendLine(sb, 2, 1, 200, 2.5, 1, "Inlet-2");
-            AppendLine(sb, 3, 1, 300, 0, 0, "MH-3");
+            AppendLine(sb, 1, 0, 100, 0, 0, "MH-1", p);
+            AppendLine(sb, 2, 1, 200, 2.5, 1, "Inlet-2", p);
+            AppendLine(sb, 3, 1, 300, 0, 0, "MH-3", p);
             // FHA IDF block: B, D and E for the 8 return periods, then 8 rows of curve data
             sb.AppendLine("\"FHA\"");
             sb.AppendLine("40,45,50,55,60,65,70,75");
@@ -86,6 +87,29 @@ namespace Autodesk.SOLLETRO.Tests
             Dictionary<string, int> after = LogCounts(dir);
             Assert.Equal(new[] { 1, 2, 1, 3 }, new[] { "subbasins", "junctions", "inlets", "channel-pipe" }.Select(k => after[k] - before[k]));
             Assert.Equal(1, after["outfalls"]);
+        }
+
+        [Fact]
+        public void ExportedStmFileImportsToTheSameLines()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
+            XMLMappingTests.ShippedMappingFile("Civil");
+            SSADocument doc = NewDoc(dir);
+            doc.FilePath = Path.Combine(dir, "test.spf");
+            Assert.True(new STMInterop().ImportSTMFile(WriteStm(dir, "R"), doc, false));
+
+            // a lone node ahead of the outfall is an empty network: the network still takes the outfall's name
+            doc.Nodes.Insert(0, new Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Junction { Label = "Lone" });
+            string exported = Path.Combine(dir, "out", "export.stm");
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new STMExport().ExportSTMFile(doc, exported));
+            Assert.Contains("\"Network Name = \",\"Out-1RPipe-1\"", File.ReadAllLines(exported));
+            SSADocument again = NewDoc(dir);
+            Assert.True(new STMInterop().ImportSTMFile(exported, again, false));
+
+            Func<SSADocument, IEnumerable<string>> lines = d => d.Links.Cast<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.SSALink>().OrderBy(l => l.Label)
+                .Select(l => string.Join("|", l.Label, l.FromNode.Label, l.ToNode.NodeType, l.PhysicalProps.Length, l.PhysicalProps.InletInvertElevation, l.PhysicalProps.OutletInvertElevation, l.PhysicalProps.ManningRoughness));
+            Assert.Equal(lines(doc), lines(again));
+            Assert.Equal(doc.IDFCurveData.IDFCurveData[100], again.IDFCurveData.IDFCurveData[100]);
         }
 
         // the "Number of X = n" rows of the elements-imported section of StormSTM.log

@@ -355,16 +355,16 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_HORIZ_BASIC:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_REC_CHANNEL:
+                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_TRAPEZOIDAL:
+                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.TRAPEZOIDAL:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_TRIANGULAR:
+                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.TRIANGULAR:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_USER_DEFINED:
+                            case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION:
                                 DefValue = 0;
                                 break;
                         }
@@ -382,10 +382,10 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         ssaPipe.GetShapeParam(ssaPipe.ShapeType, ShapeParams);
                         switch (ssaPipe.ShapeType)
                         {
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_CIRCULAR:
+                            case SSA.Data.PIPE_SHAPE_TYPE.CIRCULAR:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_EGG_1:
+                            case SSA.Data.PIPE_SHAPE_TYPE.EGG:
                                 DefValue = ShapeParams[0];
                                 break;
                             case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_EGG_2:
@@ -394,13 +394,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_EGG_3:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_HORIZ_ELLIPSE:
+                            case SSA.Data.PIPE_SHAPE_TYPE.HORIZONTAL_ELLIPSE:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_VERT_ELLIPSE:
+                            case SSA.Data.PIPE_SHAPE_TYPE.VERTICAL_ELLIPSE:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_HORSESHOE:
+                            case SSA.Data.PIPE_SHAPE_TYPE.HORSE_SHOE:
                                 DefValue = ShapeParams[0];
                                 break;
                             case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_INV_EGG_1:
@@ -421,19 +421,19 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_OCTAGONAL:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_ARCH:
+                            case SSA.Data.PIPE_SHAPE_TYPE.ARCH:
                                 DefValue = ShapeParams[0];
                                 break;
                             case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_PEAR:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_SEMI_CIRCULAR:
+                            case SSA.Data.PIPE_SHAPE_TYPE.SEMI_CIRCULAR:
                                 DefValue = ShapeParams[0];
                                 break;
                             case SSA.Data.PIPE_SHAPE_TYPE.RECTANGULAR:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_USER_DEFINED:
+                            case SSA.Data.PIPE_SHAPE_TYPE.CUSTOM_GEOMETRY:
                             {
                                 if (ShapeParams.Count() >= 1)
                                 {
@@ -472,7 +472,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             case SSA.Data.CULVERT_SHAPE_TYPE.REC_CHANNEL:
                                 DefValue = ShapeParams[0];
                                 break;
-                            case SSA.Data.CULVERT_SHAPE_TYPE.REC_CLOSED:
+                            case SSA.Data.CULVERT_SHAPE_TYPE.BOX:
                                 DefValue = ShapeParams[0];
                                 break;
                             case SSA.Data.CULVERT_SHAPE_TYPE.USER_DEFINED:
@@ -542,19 +542,19 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                                         DefChord = ShapeParams[1];
                                     }
                                     break;
-                                case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_REC_CHANNEL:
+                                case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.RECTANGULAR:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];
                                     }
                                     break;
-                                case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_TRAPEZOIDAL:
+                                case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.TRAPEZOIDAL:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];
                                     }
                                     break;
-                                case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.OC_SHAPE_TRIANGULAR:
+                                case SSA.Data.OPEN_CHANNEL_SHAPE_TYPE.TRIANGULAR:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];
@@ -575,13 +575,13 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             ssaPipe.GetShapeParam(ssaPipe.ShapeType, ShapeParams);
                             switch (ssaPipe.ShapeType)
                             {
-                                case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_HORIZ_ELLIPSE:
+                                case SSA.Data.PIPE_SHAPE_TYPE.HORIZONTAL_ELLIPSE:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];
                                     }
                                     break;
-                                case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_HORSESHOE:
+                                case SSA.Data.PIPE_SHAPE_TYPE.HORSE_SHOE:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];
@@ -617,14 +617,14 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                                         DefChord = ShapeParams[1];
                                     }
                                     break;
-                                case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_ARCH:
+                                case SSA.Data.PIPE_SHAPE_TYPE.ARCH:
                                 case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_PEAR:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];
                                     }
                                     break;
-                                case SSA.Data.PIPE_SHAPE_TYPE.PIPE_SHAPE_USER_DEFINED:
+                                case SSA.Data.PIPE_SHAPE_TYPE.CUSTOM_GEOMETRY:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];
@@ -663,7 +663,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                                         DefChord = ShapeParams[1];
                                     }
                                     break;
-                                case SSA.Data.CULVERT_SHAPE_TYPE.REC_CLOSED:
+                                case SSA.Data.CULVERT_SHAPE_TYPE.BOX:
                                     if (ShapeParams.Count() >= 1)
                                     {
                                         DefChord = ShapeParams[1];

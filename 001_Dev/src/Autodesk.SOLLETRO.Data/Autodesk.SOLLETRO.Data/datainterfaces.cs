@@ -471,7 +471,8 @@ namespace Autodesk.SOLLETRO.Data
         NODE = 0,
         LINK = 1,
         AREA = 2,
-        CONTROL_NODE = 3
+        CONTROL_NODE = 3,
+        Reservoir = 4
     }
 
     public enum CONTROL_NODE_TYPE

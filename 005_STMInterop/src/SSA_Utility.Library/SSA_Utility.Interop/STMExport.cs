@@ -74,7 +74,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 			try
 			{
 				StringBuilder textLine = new StringBuilder();
-				var currLink = m_ListLinkInfo.FirstOrDefault(p => p.LinkID == Link.Label);
+				var currLink = m_ListLinkInfo.FirstOrDefault(p => p.ObjLink.Label == Link.Label);
 				textLine.Append(string.Format("\"Line No. = \",{0}", currLink.LinkNo));
 				textLine.AppendLine();
 				if (linkData.LinkID == string.Empty) {
@@ -616,7 +616,6 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 				textLine.Remove(textLine.Length - 1, 1);
 				textLine.AppendLine();
 			}
-			textLine.Remove(textLine.Length - 1, 1);
 			textLine.Append(m_CurrProjectData.IDFFileName);
 			textLine.AppendLine();
 			textLine.Append("#FALSE#,\"\",\"\"");
@@ -654,7 +653,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 				m_STMLogWriter.WriteLine("GetDownstreamLinkNum end");
 				return 0;
 			}
-			currentLink = m_ListLinkInfo.FirstOrDefault(p => p.LinkID == DownstreamLink.Label);
+			currentLink = m_ListLinkInfo.FirstOrDefault(p => p.ObjLink.Label == DownstreamLink.Label);
 			m_STMLogWriter.WriteLine("GetDownstreamLinkNum end");
 			return currentLink.LinkNo;
 		}

@@ -507,7 +507,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 {
                     CurrentLinkData.NoOfBarrels = GetValue(CurrLine);
                 }
-                else if (CurrLine.Contains("N-Value"))
+                else if (CurrLine.Contains("\"N-Value"))
                 {
                     CurrentLinkData.NVal = GetValue(CurrLine);
                 }
@@ -826,7 +826,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 Link CurrLink = Link as Link;
                 if (CurrLink != null)
                 {
-                    subbasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.IntersectedNameExBases == CurrLink);
+                    subbasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.OutletHandle == CurrLink.EntityHandle);
                 }
             }
             else if (Link.EntityType == ENTITY_TYPE.CONTROL_NODE)
@@ -834,7 +834,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 ControlNode CurrCNode = Link as ControlNode;
                 if (CurrCNode != null)
                 {
-                    subbasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.IntersectedNameExBases == CurrCNode);
+                    subbasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.OutletHandle == CurrCNode.EntityHandle);
                 }
             }
             m_STMLogWriter.WriteLine("GetSubbasin end");
@@ -852,7 +852,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
         {
             IEnumerable<Subbasin> subBasin = null;
             m_STMLogWriter.WriteLine("GetSubbasin begin");
-            subBasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.IntersectedNameExBases == ConnectedNode);
+            subBasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.OutletHandle == ConnectedNode.EntityHandle);
             m_STMLogWriter.WriteLine("GetSubbasin end");
             return subBasin;
         }

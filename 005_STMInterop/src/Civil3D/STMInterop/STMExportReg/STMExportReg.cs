@@ -160,7 +160,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         foreach (var item in m_ExistingNetworks)
                         {
                             NetworkInfo candidate = item;
-                            Entity currLink = EntityList.FirstOrDefault(Ent => Ent == candidate.LinkRef);
+                            Entity currLink = EntityList.FirstOrDefault(Ent => Ent.Label.ReplaceAlt255() == candidate.LinkID);
                             if (null != currLink)
                             {
                                 currNwrkInfo = candidate;
@@ -431,21 +431,21 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     NetworkName = string.Empty;
                     if (NodeList.Count > NodeListIndex && EntityList.Count > 0)
                     {
-                        currNwrkInfo = m_ExistingNetworks.FirstOrDefault(NwkInfo => NwkInfo.LinkRef == EntityList.FirstOrDefault());
+                        currNwrkInfo = m_ExistingNetworks.FirstOrDefault(NwkInfo => NwkInfo.LinkID == EntityList.FirstOrDefault().Label.ReplaceAlt255());
                         if (null != currNwrkInfo.Network)
                         {
                             NetworkName = String.Format("\"{0}{1}{2}\"", CONST_NETWORKNAME, "\",\"", currNwrkInfo.Network);
                         }
                         else
                         {
-                            outfallInfo = m_NetworkInfoOutfall.FirstOrDefault(OutInfo => OutInfo.OutfallID == NodeList[NodeListIndex].Label);
+                            outfallInfo = m_NetworkInfoOutfall.FirstOrDefault(OutInfo => OutInfo.OutfallID == NodeList[NodeListIndex].Label.ReplaceAlt255());
                             if (null != outfallInfo.Network)
                             {
                                 NetworkName = String.Format("\"{0}{1}{2}\"", CONST_NETWORKNAME, "\",\"", outfallInfo.Network);
                             }
                             else
                             {
-                                if (NodeList[NodeListIndex].NodeType == NODE_TYPE.POND)
+                                if (NodeList[NodeListIndex].NodeType == NODE_TYPE.STORAGE)
                                 {
                                     NetworkName = String.Format("\"{0}{1}{2}\"", CONST_NETWORKNAME, CONST_NETWORK, NodeList[NodeListIndex].Label);
                                 }
@@ -456,8 +456,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             }
                         }
                         STMStreamWriter.WriteLine(NetworkName);
-                        NodeListIndex++;
                     }
+                    NodeListIndex++;
                     foreach (Entity Link in EntityList)
                     {
                         WriteLinkData(STMStreamWriter, Link, GetDownstreamLinkNum(Link));

@@ -274,7 +274,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
 
                         // La altura de la abertura viene en pie o en metros..., eso sí, solo tiene una propiedad de altura
-                        if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SIUS)
+                        if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
                         {
                             dVal = (Calinlet as Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.CaltransInlet).CurbProps.OpeningHeight;
                         }
@@ -565,7 +565,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return dVal;
             }
 
-            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.SIUS)
+            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
             {
                 dVal = (inlet as SSA.Data.Hydraulics.Nodes.Inlet).RoadwayGutterProps.GutterDepression;
             }

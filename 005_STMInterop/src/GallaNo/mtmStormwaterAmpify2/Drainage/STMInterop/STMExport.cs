@@ -219,7 +219,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
                 if (m_IsCivilMappingFileFound == false)
                 {
-                    STMLog.AppendLine(string.Format("{0}{1}\"", Properties.Resources.rsCouldNotFindMappingDefinitionFile, GetCivilMappingDefinitionFile()));
+                    STMLog.AppendLine(string.Format(Properties.Resources.rsCouldNotFindMappingDefinitionFile, GetCivilMappingDefinitionFile()));
                 }
 
                 switch (m_SSADoc.ProjectOptions.TimeofConc)
@@ -229,7 +229,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     case TOC_METHOD.NRCS_UPLAND_OVERLAND_FLOW:
                     case TOC_METHOD.USER_DEFINED:
                     case TOC_METHOD.WEIGHTED_SUB:
-                        STMLog.AppendLine(string.Format(Properties.Resources.rsTimeOfConcentrationMethodIsAndExportedAs, m_SSADoc.ProjectOptions.TimeofConc));
+                        STMLog.AppendLine(string.Format(Properties.Resources.rsTimeOfConcentrationMethodIsAndExportedAs, m_SSADoc.ProjectOptions.TimeofConc, Properties.Resources.rsTOCMethodUser));
                         isTOCEstExport = true;
                         break;
                 }

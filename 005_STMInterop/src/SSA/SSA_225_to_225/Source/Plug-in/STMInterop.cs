@@ -172,7 +172,7 @@ namespace  Autodesk.SOLLETRO.SSA.STMInterop
                                         shapeHeight = (objOC.ShapeProps as Power).Height;
                                         break;
 
-                                    case OPEN_CHANNEL_SHAPE_TYPE.CUSTOM_GEOMETRY:
+                                    case OPEN_CHANNEL_SHAPE_TYPE.IRREGULAR_CROSS_SECTION:
                                         shapeHeight = 0.0;
                                         break;
                                 }

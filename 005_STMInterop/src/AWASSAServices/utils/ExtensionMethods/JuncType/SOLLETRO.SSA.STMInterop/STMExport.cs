@@ -82,7 +82,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return iOut;
             }
 
-            Link ByPassLink = m_ByPassLinkList.FirstOrDefault(Lnk => Lnk == currenInlet.PhysicalProps.ByPassLinkObject);
+            Link ByPassLink = m_ByPassLinkList.FirstOrDefault(Lnk => Lnk.EntityHandle == currenInlet.PhysicalProps.ByPassLinkHandle);
             if (ByPassLink == null)
             {
                 m_STMLogWriter.WriteLine("GetDownstreamInletNum end");
@@ -124,7 +124,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 return iOut;
             }
 
-            LinkInfo dLinkInfo = this.m_ListLinkInfo.FirstOrDefault(lInfo => lInfo.Link == DowStreamLink);
+            LinkInfo dLinkInfo = this.m_ListLinkInfo.FirstOrDefault(lInfo => lInfo.ObjLink == DowStreamLink);
             m_STMLogWriter.WriteLine("GetDownstreamInletNum end");
             return dLinkInfo.LinkNo;
         }
@@ -295,7 +295,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 SubTOCInfo.SecAChannelXSectionArea = tSubbasin.SCSTR55toc.ChannelFlowpathA.XSectionArea;
                 SubTOCInfo.SecAShalloFlowLength = tSubbasin.SCSTR55toc.ShallowFlowpathA.FlowLength;
                 SubTOCInfo.SecAShallowSlope = tSubbasin.SCSTR55toc.ShallowFlowpathA.Slope;
-                SubTOCInfo.SecAShallowSurfaceType = "\"" + tSubbasin.SCSTR55toc.ShallowFlowpathA.SurfaceType.GetStringValue() + "\"";
+                SubTOCInfo.SecAShallowSurfaceType = "\"" + StringEnum.GetStringValue(tSubbasin.SCSTR55toc.ShallowFlowpathA.SurfaceType) + "\"";
                 SubTOCInfo.SecASheetFlowLentgh = tSubbasin.SCSTR55toc.SheetFlowpathA.FlowLength;
                 SubTOCInfo.SecASheetRainfall = tSubbasin.SCSTR55toc.SheetFlowpathA.RainfallIntensity;
                 SubTOCInfo.SecASheetRoughness = tSubbasin.SCSTR55toc.SheetFlowpathA.ManningsRoughness;
@@ -308,7 +308,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 SubTOCInfo.SecBChannelXSectionArea = tSubbasin.SCSTR55toc.ChannelFlowpathB.XSectionArea;
                 SubTOCInfo.SecBShalloFlowLength = tSubbasin.SCSTR55toc.ShallowFlowpathB.FlowLength;
                 SubTOCInfo.SecBShallowSlope = tSubbasin.SCSTR55toc.ShallowFlowpathB.Slope;
-                SubTOCInfo.SecBShallowSurfaceType = "\"" + tSubbasin.SCSTR55toc.ShallowFlowpathB.SurfaceType.GetStringValue() + "\"";
+                SubTOCInfo.SecBShallowSurfaceType = "\"" + StringEnum.GetStringValue(tSubbasin.SCSTR55toc.ShallowFlowpathB.SurfaceType) + "\"";
                 SubTOCInfo.SecBSheetFlowLentgh = tSubbasin.SCSTR55toc.SheetFlowpathB.FlowLength;
                 SubTOCInfo.SecBSheetRainfall = tSubbasin.SCSTR55toc.SheetFlowpathB.RainfallIntensity;
                 SubTOCInfo.SecBSheetRoughness = tSubbasin.SCSTR55toc.SheetFlowpathB.ManningsRoughness;
@@ -321,7 +321,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 SubTOCInfo.SecCChannelXSectionArea = tSubbasin.SCSTR55toc.ChannelFlowpathC.XSectionArea;
                 SubTOCInfo.SecCShalloFlowLength = tSubbasin.SCSTR55toc.ShallowFlowpathC.FlowLength;
                 SubTOCInfo.SecCShallowSlope = tSubbasin.SCSTR55toc.ShallowFlowpathC.Slope;
-                SubTOCInfo.SecCShallowSurfaceType = "\"" + tSubbasin.SCSTR55toc.ShallowFlowpathC.SurfaceType.GetStringValue() + "\"";
+                SubTOCInfo.SecCShallowSurfaceType = "\"" + StringEnum.GetStringValue(tSubbasin.SCSTR55toc.ShallowFlowpathC.SurfaceType) + "\"";
                 SubTOCInfo.SecCSheetFlowLentgh = tSubbasin.SCSTR55toc.SheetFlowpathC.FlowLength;
                 SubTOCInfo.SecCSheetRainfall = tSubbasin.SCSTR55toc.SheetFlowpathC.RainfallIntensity;
                 SubTOCInfo.SecCSheetRoughness = tSubbasin.SCSTR55toc.SheetFlowpathC.ManningsRoughness;
@@ -365,7 +365,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     m_STMLogWriter.WriteLine("IsEntCulvert end");
                     return false;
                 }
-                if (SSALnk.Type == CONVEYANCE_TYPE.CONVEYANCE_PIPE_CULVERT)
+                if (SSALnk.Type == CONVEYANCE_TYPE.CULVERT)
                 {
                     m_STMLogWriter.WriteLine("IsEntCulvert end");
                     return true;
