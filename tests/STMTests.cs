@@ -9,6 +9,11 @@ using Xunit;
 
 namespace Autodesk.SOLLETRO.Tests
 {
+    /// <summary>The STM tests write the mapping file's registry value, which Mono's registry can't take from two threads: they run alone.</summary>
+    [CollectionDefinition("STM", DisableParallelization = true)]
+    public class STMCollection { }
+
+    [Collection("STM")]
     public class STMTests
     {
         // one line of a Hydraflow Storm Sewers .stm file: line 1 ends at the outfall, 2 and 3 run into line 1
