@@ -1,14 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using Autodesk.SOLLETRO.SSA.Data;
+using Autodesk.SOLLETRO.SSA.IO.Properties;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace Autodesk.SOLLETRO.SSA.IO
 {
     /// <summary>
     /// Makes and extracts the zip files of the product: the .spf project file, which holds the model's .inp and
-    /// .ainp under the .spf file's own name.
+    /// .ainp under the .spf file's own name, and the solution file, which holds the analysis result files and
+    /// the project summary (SolutionAccess).
     /// </summary>
     [ComVisible(false)]
     public class Compression
@@ -58,6 +62,64 @@ namespace Autodesk.SOLLETRO.SSA.IO
         /// <returns>Result code of the extraction</returns>
         public ZIP_READ_ERROR_CODES ExtractSPF(string ZipFilePath, string ExtractPath)
         {
+            return ExtractZip(ZipFilePath, ExtractPath);
+        }
+
+        /// <summary>
+        /// Writes the document's project summary (SolutionAccess.RELOAD_INI_FILE_NAME) into its temp folder and zips
+        /// it with the result files found there (the files SolutionAccess.LoadResultsToDocument reads) into the solution file.
+        /// </summary>
+        /// <param name="Document">Document whose results are zipped</param>
+        /// <param name="TargetFile">Solution file to make</param>
+        /// <param name="OverWrite">Replace the target file when it exists</param>
+        /// <returns>Result code of the zip</returns>
+        public ZIP_WRITE_ERROR_CODES MakeSolution(SSADocument Document, string TargetFile, bool OverWrite)
+        {
+            if (Document == null)
+                return ZIP_WRITE_ERROR_CODES.EMPTY_DOCUMENT;
+            if (string.IsNullOrEmpty(TargetFile))
+                return ZIP_WRITE_ERROR_CODES.TARGET_PATH_MISSING;
+            if (File.Exists(TargetFile) && !OverWrite)
+                return ZIP_WRITE_ERROR_CODES.FILE_ALREADY_PRESENT;
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(TargetFile))) || !Directory.Exists(Document.DocTempPath))
+                return ZIP_WRITE_ERROR_CODES.DIR_NOT_PRESENT;
+            try
+            {
+                string ReloadFile = Path.Combine(Document.DocTempPath, SolutionAccess.RELOAD_INI_FILE_NAME);
+                if (File.Exists(ReloadFile))
+                    File.Delete(ReloadFile);
+                if (!new SolutionAccess().WriteProjectSummary(Document, ReloadFile))
+                    return ZIP_WRITE_ERROR_CODES.CONTENT_FILE_MISSING;
+                List<string> Files = new List<string>();
+                Files.Add(ReloadFile);
+                foreach (string ResultFile in new string[] { SolutionAccess.FILENAME_JUNCTIONS, SolutionAccess.FILENAME_OUTFALLS,
+                    SolutionAccess.FILENAME_FLOWDIVERSIONS, SolutionAccess.FILENAME_INLETS, SolutionAccess.FILENAME_STORAGENODES,
+                    SolutionAccess.FILENAME_PIPES_N_CHANNELS, SolutionAccess.FILENAME_XSECTIONS, SolutionAccess.FILENAME_OUTLETS,
+                    SolutionAccess.FILENAME_ORIFICES, SolutionAccess.FILENAME_WEIRS, SolutionAccess.FILENAME_SUBBASINS })
+                {
+                    if (File.Exists(Path.Combine(Document.DocTempPath, ResultFile)))
+                        Files.Add(Path.Combine(Document.DocTempPath, ResultFile));
+                }
+                AssemblyName Product = Assembly.GetExecutingAssembly().GetName();
+                return MakeZip(TargetFile, Files.ToArray(), string.Format(Resources.SolutionComment, Product.Name, Product.Version, DateTime.Now));
+            }
+            catch
+            {
+                return ZIP_WRITE_ERROR_CODES.UNHANDLED_EXCEPTION;
+            }
+        }
+
+        /// <summary>
+        /// Extracts the files of a solution file into a folder.
+        /// </summary>
+        /// <param name="ZipFilePath">Solution file</param>
+        /// <param name="ExtractPath">Folder the files are written to (joined to the file names as Path.Combine does,
+        /// the way SolutionAccess reads them)</param>
+        /// <returns>Result code of the extraction</returns>
+        public ZIP_READ_ERROR_CODES ExtractSolution(string ZipFilePath, string ExtractPath)
+        {
+            if (!string.IsNullOrEmpty(ExtractPath) && !ExtractPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                ExtractPath += Path.DirectorySeparatorChar;
             return ExtractZip(ZipFilePath, ExtractPath);
         }
 

@@ -187,7 +187,14 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 TR20 = 5,
                 TR55M = 6,
                 HEC_1 = 7,
-                UK_MOD_RATIONAL = 8
+                UK_MOD_RATIONAL = 8,
+                SCS_TYPE_1_STORM = 9,
+                SCS_TYPE_1A_STORM = 10,
+                EXTERNAL_HYDROLOGY_RTK = 11,
+                EXTERNAL_HYDROLOGY_RT_DELAY = 12,
+                EXTERNAL_HYDROLOGY_TRAVEL_TIME = 13,
+                NRCS_TR55_MSE3 = 14,
+                NONE = 15
 			}
                                 
 			public enum IDF_CURVE_TYPE
@@ -482,7 +489,8 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 CATENARY = 19,
                 PARABLOIC = 20,
                 POWER = 21,
-                MODIFIED_BASKET_HANDLE = 22
+                MODIFIED_BASKET_HANDLE = 22,
+                Undefined = 23
 			}
  
 			public enum STORAGE_CHAMBERS_TYPE
@@ -594,7 +602,11 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 CFM_TR21 = 8,
                 TR55_SHEET_FLOW = 9,
                 NRCS_UPLAND_OVERLAND_FLOW = 10,
-                WEIGHTED_SUB = 11
+                WEIGHTED_SUB = 11,
+                COMBINED_EQUATION_METHOD = 12,
+                MORGALI_METHOD = 13,
+                HAYFORD_METHOD = 14,
+                EXTERNAL_VELOCITY_METHOD = 15
             }
 
             public enum WIND_SPEED_TYPE

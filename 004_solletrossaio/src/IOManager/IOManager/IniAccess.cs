@@ -817,11 +817,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 if (File.Exists(m_IniFilePath))
                 {
                     IniFile myIni = new IniFile(m_IniFilePath);
-                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "State", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.State]));
-                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Left", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.Left]));
-                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Top", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.Top]));
-                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Width", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.Width]));
-                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Height", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.Height]));
+                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "State", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.STATE]));
+                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Left", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.LEFT]));
+                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Top", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.TOP]));
+                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Width", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.WIDTH]));
+                    myIni.IniWriteValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Height", Convert.ToString(ProjectINI.MainForm[MAIN_FORM_PROP.HEIGHT]));
                 }
             }
             catch

@@ -11,24 +11,24 @@ namespace Autodesk.SOLLETRO.SSA.IO {
       try {
         if (ProjectINI.MainForm.Keys.Count() == 0) {
           // default values
-          ProjectINI.MainForm.Add(MAIN_FORM_PROP.State, 2);
-          ProjectINI.MainForm.Add(MAIN_FORM_PROP.Left, 1788);
-          ProjectINI.MainForm.Add(MAIN_FORM_PROP.Top, 152);
-          ProjectINI.MainForm.Add(MAIN_FORM_PROP.Width, 1092);
-          ProjectINI.MainForm.Add(MAIN_FORM_PROP.Height, 704);
+          ProjectINI.MainForm.Add(MAIN_FORM_PROP.STATE, 2);
+          ProjectINI.MainForm.Add(MAIN_FORM_PROP.LEFT, 1788);
+          ProjectINI.MainForm.Add(MAIN_FORM_PROP.TOP, 152);
+          ProjectINI.MainForm.Add(MAIN_FORM_PROP.WIDTH, 1092);
+          ProjectINI.MainForm.Add(MAIN_FORM_PROP.HEIGHT, 704);
         }
         if (File.Exists(m_IniFilePath)) { // an existing (or default) INI file
           MyIni = new IniFile(m_IniFilePath);
-          ProjectINI.MainForm[MAIN_FORM_PROP.State] =
-                 MyIni.IniReadValue(INI_FILE_SECTIONS.MAIN_FORM.GetStringValue(), "State").ToIntDef(2);
-          ProjectINI.MainForm[MAIN_FORM_PROP.Left] =
-                 MyIni.IniReadValue(INI_FILE_SECTIONS.MAIN_FORM.GetStringValue(), "Left").ToIntDef(1788);
-          ProjectINI.MainForm[MAIN_FORM_PROP.Top] =
-                 MyIni.IniReadValue(INI_FILE_SECTIONS.MAIN_FORM.GetStringValue(), "Top").ToIntDef(152);
-          ProjectINI.MainForm[MAIN_FORM_PROP.Width] =
-                 MyIni.IniReadValue(INI_FILE_SECTIONS.MAIN_FORM.GetStringValue(), "Width").ToIntDef(1092);
-          ProjectINI.MainForm[MAIN_FORM_PROP.Height] =
-                 MyIni.IniReadValue(INI_FILE_SECTIONS.MAIN_FORM.GetStringValue(), "Height").ToIntDef(704);
+          ProjectINI.MainForm[MAIN_FORM_PROP.STATE] =
+                 MyIni.IniReadValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "State").ToIntDef(2);
+          ProjectINI.MainForm[MAIN_FORM_PROP.LEFT] =
+                 MyIni.IniReadValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Left").ToIntDef(1788);
+          ProjectINI.MainForm[MAIN_FORM_PROP.TOP] =
+                 MyIni.IniReadValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Top").ToIntDef(152);
+          ProjectINI.MainForm[MAIN_FORM_PROP.WIDTH] =
+                 MyIni.IniReadValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Width").ToIntDef(1092);
+          ProjectINI.MainForm[MAIN_FORM_PROP.HEIGHT] =
+                 MyIni.IniReadValue(StringEnum.GetStringValue(INI_FILE_SECTIONS.MAIN_FORM), "Height").ToIntDef(704);
         }
       } catch { throw; }
     }

@@ -197,7 +197,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
         /// <summary>
         /// Subbasin
         /// </summary>
-        private const string FILENAME_SUBBASINS = "Subbasins.txt";
+        public const string FILENAME_SUBBASINS = "Subbasins.txt";
         #endregion
 
         #endregion
@@ -303,7 +303,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 switch (options.HydrologyMethod)
                 {
-                    case HYDROLOGY_METHOD.EXTERNAL_HYDROLOGY:
+                    case HYDROLOGY_METHOD.EPA_SWMM:
                         _IniFile.IniWriteValue(INI_PROJECTDEFAULTS, INI_KEY_TIMEOFCONCMETHOD, INI_VALUE_NULL);
                         _IniFile.IniWriteValue(INI_PROJECTDEFAULTS, INI_KEY_INFILTRATIONMETHOD, options.InfiltrationMethod.ToString());
                         break;
@@ -498,7 +498,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     _IniFile.IniWriteValue(INI_STORAGES, INI_KEY_Count, INI_VALUE_0);
                 }
 
-                _TempNodes = document.GetNodes(NODE_TYPE.BLANK_NODE_DIVIDER);
+                _TempNodes = document.GetNodes(NODE_TYPE.FLOW_DIVERSION);
                 if (_TempNodes != null)
                 {
                     _IniFile.IniWriteValue(INI_DIVIDERS, INI_KEY_Count, _TempNodes.Count.ToString());
@@ -566,7 +566,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             {
                 IniFile _IniFile = new IniFile(fileName);
 
-                ControlNodes _TempCntNodes = document.GetControlNodes(CONTROL_NODE_TYPE.PUMP_LINK);
+                ControlNodes _TempCntNodes = document.GetControlNodes(CONTROL_NODE_TYPE.PUMP);
 
                 if (_TempCntNodes != null)
                 {
@@ -670,11 +670,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             bool bResult = this.LoadSSANodeResults(document, folderPath);
 
-            bResult = this.LoadSSALinkResults(document, folderPath);
+            bResult &= this.LoadSSALinkResults(document, folderPath);
 
-            bResult = this.LoadControlNodeResults(document, folderPath);
+            bResult &= this.LoadControlNodeResults(document, folderPath);
 
-            bResult = this.LoadSubbasinResults(document, folderPath);
+            bResult &= this.LoadSubbasinResults(document, folderPath);
 
             return bResult;
         }
@@ -787,7 +787,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     iFloodVolume = 8;
                     iTotalFloodTime = 9;
                     break;
-                case NODE_TYPE.BLANK_NODE_DIVIDER:
+                case NODE_TYPE.FLOW_DIVERSION:
                     iFloodOverFlow = 15;
                     iWaterDepth = 5;
                     iWaterElev = 6;
@@ -953,7 +953,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             switch (linkType)
             {
-                case LINK_TYPE.CONDUIT:
+                case LINK_TYPE.CONVEYANCE_LINK:
                     iMaxVelocity = 8;
                     iMaxDesignFlowRatio = 12;
                     iMaxTotalDepthRatio = 13;
@@ -1083,7 +1083,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     iPeakFlow = 4;
                     iTimeOfMaxOccop = 5;
                     break;
-                case CONTROL_NODE_TYPE.PUMP_LINK:
+                case CONTROL_NODE_TYPE.PUMP:
                     iPeakFlow = 4;
                     iTimeOfMaxOccop = 5;
                     break;
@@ -1195,7 +1195,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             switch (document.ProjectOptions.HydrologyMethod)
             {
-                case HYDROLOGY_METHOD.EXTERNAL_HYDROLOGY:
+                case HYDROLOGY_METHOD.EPA_SWMM:
                     iPeakRunOff = 11;
                     iTotalRunOff = 10;
                     iTotalPrecip = 6;
@@ -1204,18 +1204,18 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     iRainfallInt = -1;
                     iAccprecip = -1;
                     break;
-                case HYDROLOGY_METHOD.SCS_HYDROGRAPH:     // Fall Thru
+                case HYDROLOGY_METHOD.TR20:     // Fall Thru
                 case HYDROLOGY_METHOD.SCS_TYPE_1_STORM:     // Fall Thru
                 case HYDROLOGY_METHOD.SCS_TYPE_1A_STORM:
 
                     switch (document.ProjectOptions.TimeofConc)
                     {
-                        case TOC_METHOD.FAA_METHOD:
+                        case TOC_METHOD.FAA:
                         case TOC_METHOD.COMBINED_EQUATION_METHOD:
-                        case TOC_METHOD.NRCS_TR55_METHOD:
-                        case TOC_METHOD.INPUT_TIME_METHOD:
+                        case TOC_METHOD.TR55:
+                        case TOC_METHOD.USER_DEFINED:
                         case TOC_METHOD.MORGALI_METHOD:
-                        case TOC_METHOD.KIRPICH_METHOD:
+                        case TOC_METHOD.KIRPICH:
                         case TOC_METHOD.HAYFORD_METHOD:
                             iPeakRunOff = 7;
                             iTotalRunOff = 6;

@@ -102,7 +102,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     }
                     if (strPondExfiltration.Length > 0)
                     {
-                        if (Enum.IsDefined(typeof(EXFILTRATION_TYPE), strPondExfiltration.ToUpper()) == true)
+                        if (Enum.IsDefined(typeof(POND_EXFILTRATION), strPondExfiltration.ToUpper()) == true)
                         {
                             ProjectINI.Exfiltration = (POND_EXFILTRATION)Enum.Parse(typeof(POND_EXFILTRATION),
                                 strPondExfiltration.ToUpper());
@@ -161,15 +161,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         INI_FILE_SECTIONS.DEFAULTS), "SUBCATCH_SLOPE").ToDoubleDef(0.5));
                     ProjectINI.SUBBASIN_DEFAULTS.ImperviousArea = (objIniFile.IniReadValue(StringEnum.GetStringValue(
                         INI_FILE_SECTIONS.DEFAULTS), "SUBCATCH_IMPERV").ToDoubleDef(0));
-                    ProjectINI.SUBBASIN_DEFAULTS.ImperviousNoDepression = (objIniFile.IniReadValue(StringEnum.GetStringValue(
+                    ProjectINI.SUBBASIN_DEFAULTS.ImperviousRoughness = (objIniFile.IniReadValue(StringEnum.GetStringValue(
                         INI_FILE_SECTIONS.DEFAULTS), "SUBCATCH_IMPERV_N").ToDoubleDef(0.015));
-                    ProjectINI.SUBBASIN_DEFAULTS.PerviousArea = (objIniFile.IniReadValue(StringEnum.GetStringValue(
+                    ProjectINI.SUBBASIN_DEFAULTS.PerviousRoughness = (objIniFile.IniReadValue(StringEnum.GetStringValue(
                         INI_FILE_SECTIONS.DEFAULTS), "SUBCATCH_PERV_N").ToDoubleDef(0.1));
                     ProjectINI.SUBBASIN_DEFAULTS.ImperviousDepressionDepth = (objIniFile.IniReadValue(
                         StringEnum.GetStringValue(INI_FILE_SECTIONS.DEFAULTS), "SUBCATCH_IMPERV_DS").ToDoubleDef(98));
                     ProjectINI.SUBBASIN_DEFAULTS.PerviousDepressionDepth = (objIniFile.IniReadValue(
                         StringEnum.GetStringValue(INI_FILE_SECTIONS.DEFAULTS), "SUBCATCH_PERV_DS").ToDoubleDef(76));
-                    ProjectINI.SUBBASIN_DEFAULTS.PerviousRoughness = (objIniFile.IniReadValue(StringEnum.GetStringValue(
+                    ProjectINI.SUBBASIN_DEFAULTS.ImperviousNoDepression = (objIniFile.IniReadValue(StringEnum.GetStringValue(
                         INI_FILE_SECTIONS.DEFAULTS), "SUBCATCH_PCTZERO").ToDoubleDef(0));
                     ProjectINI.NODE_DEFAULTS.InvertElevation = (objIniFile.IniReadValue(StringEnum.GetStringValue(
                         INI_FILE_SECTIONS.DEFAULTS), "NODE_INVERT").ToDoubleDef(0));
@@ -270,6 +270,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 strUnitSize);
                         }
 
+                        ProjectINI.AvailablePipeSizeOptions.Clear();
                         for (intCounter = 0; intCounter < 50; intCounter++)
                         {
                             objPipeSize = new PIPE_SIZES_OPTIONS();
@@ -313,6 +314,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     objIniFile = new IniFile(m_IniFilePath);
 
+                    ProjectINI.MruList.Clear();
                     ProjectINI.MruList.Add(objIniFile.IniReadValue(StringEnum.GetStringValue(
                         INI_FILE_SECTIONS.MRU), "0"));
                     ProjectINI.MruList.Add(objIniFile.IniReadValue(StringEnum.GetStringValue(
