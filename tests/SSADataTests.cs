@@ -136,6 +136,74 @@ namespace Autodesk.SOLLETRO.Tests
         }
 
         [Fact]
+        public void DocumentCopyIsIndependentOfTheOriginal()
+        {
+            SSADocument doc = BuildModel();
+            Add(doc, new Junction(), "J5", 0, 200);
+            doc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, "PMP1").InsertPoint = new Point3d(0, 50, 0);
+            doc.GetLink(LINK_SEARCH_ON.ON_LABEL, "P-1").Vertices.Add(new Point3d(50, 5, 0));
+            long handle = doc.GetNextHandle();
+            SSADocument copy = new SSADocument(doc);
+            // the original's handle counter is left alone; the copy's collections belong to the copy
+            Assert.Equal(handle + 1, doc.GetNextHandle());
+            Assert.All(new object[] { copy.Nodes.ActiveDocument, copy.Links.ActiveDocument, copy.ControlNodes.ActiveDocument, copy.Areas.ActiveDocument }, d => Assert.Same(copy, d));
+            // control nodes keep their insertion point and join the copy's nodes; their ends can be moved
+            ControlNode pump = copy.SnappedToControlNode(new Point3d(1, 49, 0), 5);
+            Assert.Equal("PMP1", pump.Label);
+            Node fd1 = copy.GetNode(NODE_SEARCH_ON.ON_LABEL, "FD1");
+            Assert.Same(fd1, pump.FromNode);
+            Assert.Contains(pump, fd1.ConnectingLinks.Cast<object>());
+            pump.ToNode = copy.GetNode(NODE_SEARCH_ON.ON_LABEL, "J5");
+            // moving a link vertex in the copy leaves the original's where it was
+            copy.GetLink(LINK_SEARCH_ON.ON_LABEL, "P-1").Vertices.First().XCoor = 60;
+            Assert.Equal(50.0, doc.GetLink(LINK_SEARCH_ON.ON_LABEL, "P-1").Vertices.First().XCoor);
+            new SSADocument().ReCalculateDocExtents();
+        }
+
+        [Fact]
+        public void SSADefaultsAndCopiesKeepTheirValues()
+        {
+            // subbasin defaults are read from the like-named INI defaults
+            SUBBASIN_DEFAULTS defaults = new ProjectOptions().SubbasinDefaults;
+            Assert.Equal(new[] { 0.015, 0.1, 25.0 }, new[] { defaults.ImperviousRoughness, defaults.PerviousRoughness, defaults.ImperviousNoDepression });
+
+            // a subbasin copy keeps its subarea, infiltration and outlet-link display
+            Subbasin sub = new Subbasin { DisplayOutletLink = true, OutletLinkColor = 3 };
+            SUBAREA area = sub.SubArea;
+            area.AverageSlope = 2.0;
+            sub.SubArea = area;
+            INFILTRATION.HORTON_INFIL horton = sub.HortonInfiltration;
+            horton.MaxInfilRate = 9.0;
+            sub.HortonInfiltration = horton;
+            Subbasin subCopy = new Subbasin(sub);
+            Assert.Equal(2.0, subCopy.SubArea.AverageSlope);
+            Assert.Equal(9.0, subCopy.HortonInfiltration.MaxInfilRate);
+            Assert.True(subCopy.DisplayOutletLink);
+            Assert.Equal(3, subCopy.OutletLinkColor);
+            // a duplicated control node without vertices can be moved
+            ((ControlNode)SSADocument.Duplicate(new Pump())).Transform(1, 1);
+
+            // a document copy keeps the snow pack's subbasin and the IDF description
+            SSADocument doc = BuildModel();
+            doc.SnowPacks.Add(new SnowPack { SubbasinHandle = 7 });
+            doc.IDFCurveData.Description = "IDF";
+            SSADocument copy = new SSADocument(doc);
+            Assert.Equal(7, copy.SnowPacks.Single().SubbasinHandle);
+            Assert.Equal("IDF", copy.IDFCurveData.Description);
+
+            // pump curves are numbered among pump curves only
+            doc.Curves.Add(new StorageCurve { Label = "SC1", EntityHandle = doc.GetNextHandle() });
+            doc.ProjectOptions.IDLabelData[(int)ELEMENT_TYPE.PUMP_CURVE] = new ID_LABELS { Prefix = "PC", Digit = 1, Next = 1, Increment = 1 };
+            Assert.Equal("PC1", doc.GetNextID(ELEMENT_TYPE.PUMP_CURVE));
+
+            // a culvert shape without a code of its own falls back to circular, code and all
+            Culvert culvert = new Culvert();
+            culvert.SetShape(CULVERT_SHAPE_TYPE.BOX, 3, 4);
+            culvert.SetShape(CULVERT_SHAPE_TYPE.TRAPEZIODAL, 3);
+            Assert.Equal(1, culvert.CulvertCode);
+        }
+
+        [Fact]
         public void SelectAndSnapOnAnSSAModel()
         {
             SSADocument doc = BuildModel();
@@ -230,6 +298,8 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.True(reader.GetSWMMSubcatchResult("S1", SUBCATCH_OUT_PROPS.GW_RATE, 0, out value));
             Assert.Equal(1040f, value);
             Assert.False(reader.GetSWMMNodeResult("N9", NODE_OUT_PROPS.WATER_DEPTH, 0, out value));
+            Assert.True(reader.GetSWMMSystemResult("", SYS_OUT_PROPS.RAINFALL, 2, out value));
+            Assert.Equal(4012f, value);
 
             // all positive, all negative: the searches start from the float extremes
             reader.GetMaxMinNodeData("N1", NODE_OUT_PROPS.WATER_DEPTH, out max, out min);

@@ -101,11 +101,11 @@ namespace Autodesk.SOLLETRO.SSA.Data
             AverageSlope = ProjectINI.SUBBASIN_DEFAULTS.AverageSlope;
             ImperviousArea = ProjectINI.SUBBASIN_DEFAULTS.ImperviousArea;
             PerviousArea = ProjectINI.SUBBASIN_DEFAULTS.PerviousArea;
-            ImperviousRoughness = ProjectINI.SUBBASIN_DEFAULTS.ImperviousArea;
-            PerviousRoughness = ProjectINI.SUBBASIN_DEFAULTS.PerviousArea;
+            ImperviousRoughness = ProjectINI.SUBBASIN_DEFAULTS.ImperviousRoughness;
+            PerviousRoughness = ProjectINI.SUBBASIN_DEFAULTS.PerviousRoughness;
             ImperviousDepressionDepth = ProjectINI.SUBBASIN_DEFAULTS.ImperviousDepressionDepth;
             PerviousDepressionDepth = ProjectINI.SUBBASIN_DEFAULTS.PerviousDepressionDepth;
-            ImperviousNoDepression = ProjectINI.SUBBASIN_DEFAULTS.ImperviousDepressionDepth;
+            ImperviousNoDepression = ProjectINI.SUBBASIN_DEFAULTS.ImperviousNoDepression;
             AreaUnit = ProjectINI.SUBBASIN_DEFAULTS.AreaUnit;
             CurveNumber = ProjectINI.SUBBASIN_DEFAULTS.CurveNumber;
             RunoffCoefficient = ProjectINI.SUBBASIN_DEFAULTS.RunoffCoefficient;

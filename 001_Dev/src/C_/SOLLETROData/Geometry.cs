@@ -296,6 +296,8 @@ namespace Autodesk.SOLLETRO.Algorithms
         {
             if (LstPolylineVertices.Count <= 0)
                 return null;
+            if (LstPolylineVertices.Count == 1)
+                return new Point3d(LstPolylineVertices.ElementAt(0));
 
             double dTotalDistance = FindPolylineLength(LstPolylineVertices);
 

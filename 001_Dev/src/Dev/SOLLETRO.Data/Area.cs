@@ -93,6 +93,10 @@ namespace Autodesk.SOLLETRO.Data
             m_ListVertices = new VertexIterator(ObjToCopy.ListVertices);
             EntityType = ENTITY_TYPE.AREA;
             m_Area = ObjToCopy.m_Area;
+            m_DisplayOutletLink = ObjToCopy.m_DisplayOutletLink;
+            m_OutletLinkColor = ObjToCopy.m_OutletLinkColor;
+            m_OutletLinkWidth = ObjToCopy.m_OutletLinkWidth;
+            m_OutletLinkStyle = ObjToCopy.m_OutletLinkStyle;
         }
 
         /// <summary>

@@ -52,12 +52,19 @@ namespace Autodesk.SOLLETRO.Data
             get { return m_FromNode; }
             set
             {
-                if (m_FromNode != null)
+                if (m_FromNode != null && m_FromNode.ConnectingLinks != null)
                 {
                     m_FromNode.ConnectingLinks.Remove(this);
                 }
                 m_FromNode = value;
-                m_FromNode.ConnectingLinks.Add(this);
+                if (m_FromNode != null)
+                {
+                    if (m_FromNode.ConnectingLinks == null)
+                    {
+                        m_FromNode.ConnectingLinks = new System.Collections.ArrayList();
+                    }
+                    m_FromNode.ConnectingLinks.Add(this);
+                }
             }
         }
 
@@ -69,12 +76,19 @@ namespace Autodesk.SOLLETRO.Data
             get { return m_ToNode; }
             set
             {
-                if (m_ToNode != null)
+                if (m_ToNode != null && m_ToNode.ConnectingLinks != null)
                 {
                     m_ToNode.ConnectingLinks.Remove(this);
                 }
                 m_ToNode = value;
-                m_ToNode.ConnectingLinks.Add(this);
+                if (m_ToNode != null)
+                {
+                    if (m_ToNode.ConnectingLinks == null)
+                    {
+                        m_ToNode.ConnectingLinks = new System.Collections.ArrayList();
+                    }
+                    m_ToNode.ConnectingLinks.Add(this);
+                }
             }
         }
 

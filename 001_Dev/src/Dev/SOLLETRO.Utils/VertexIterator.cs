@@ -58,6 +58,8 @@ namespace Autodesk.SOLLETRO
         /// <returns>Iterator for the list of points</returns>
         public IEnumerator<Point3d> GetEnumerator()
         {
+            if (m_ListPoints == null)
+                yield break;
             foreach (Point3d pnt in m_ListPoints)
             {
                 yield return pnt;

@@ -49,17 +49,18 @@ namespace Autodesk.SOLLETRO.Data
             // Allocate memory for the private member objects of th document
             AllocMemory();
 
-            m_Links.ActiveDocument = this;
-            m_Nodes.ActiveDocument = this;
-            m_ControlNodes.ActiveDocument = this;
-            m_Areas.ActiveDocument = this;
-
             m_Layers = DocToCopy.Layers;
             m_Nodes = new Nodes(DocToCopy.Nodes);
             m_ControlNodes = new ControlNodes(DocToCopy.ControlNodes);
             m_Links = new Links(DocToCopy.Links);
             Areas = new Areas(DocToCopy.Areas);
-            m_CurrentHandle = DocToCopy.GetNextHandle();
+
+            m_Links.ActiveDocument = this;
+            m_Nodes.ActiveDocument = this;
+            m_ControlNodes.ActiveDocument = this;
+            m_Areas.ActiveDocument = this;
+
+            m_CurrentHandle = DocToCopy.m_CurrentHandle;
             m_DocExtents = DocToCopy.m_DocExtents;
             m_LastZoomExtends = DocToCopy.LastZoomExtends;
             m_LayerDoc = DocToCopy.m_LayerDoc;
@@ -487,6 +488,8 @@ namespace Autodesk.SOLLETRO.Data
             double dXMax = 0.0, dYMax = 0.0, dXMin = 0.0, dYMin = 0.0;
             Point3d pPoint = new Point3d();
 
+            if (Nodes.Count == 0)
+                return;
             dXMax = Nodes[0].InsertPoint.XCoor;
             dYMax = Nodes[0].InsertPoint.YCoor;
             dXMin = Nodes[0].InsertPoint.XCoor;
@@ -588,7 +591,7 @@ namespace Autodesk.SOLLETRO.Data
                     {
                         pCNode.ListVertices.Add(pVert);
                     }
-                    pCNode.InsertPoint = null;
+                    pCNode.InsertPoint = new Point3d(pCNode.InsertPoint);
                 }
                 else
                 {
@@ -629,11 +632,21 @@ namespace Autodesk.SOLLETRO.Data
                 cnd.ConnectingLinks = null;
             }   
 
+            foreach (ControlNode cnd in this.ControlNodes)
+            {
+                if (cnd.FromNode != null)
+                    cnd.FromNode = GetNode(NODE_SEARCH_ON.ON_LABEL, cnd.FromNode.Label) ?? cnd.FromNode;
+                if (cnd.ToNode != null)
+                    cnd.ToNode = GetNode(NODE_SEARCH_ON.ON_LABEL, cnd.ToNode.Label) ?? cnd.ToNode;
+            }
+
             Node tSrcNode,tTargetNode;
             foreach (Link lnk in this.Links)
             {
                 tSrcNode = null;
                 tTargetNode = null;
+                if (lnk.Vertices != null)
+                    lnk.Vertices = new VertexIterator(lnk.Vertices);
                 tSrcNode = GetNode(NODE_SEARCH_ON.ON_LABEL, lnk.FromNode.Label);
                 if (tSrcNode != null)
                     lnk.FromNode = tSrcNode;

@@ -186,7 +186,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Output
         public bool GetSWMMSystemResult(string Label, SYS_OUT_PROPS OutputProperty, long TimePeriodIndex, out float OutputResult)
         {
             long ElementIndex = -1;
-            ElementIndex = GetElementIndex(Label, OUTPUT_OBJECT_TYPE.SYSTEM);
+            ElementIndex = 0;
             if (ElementIndex < 0)
             {
                 OutputResult = 0;

@@ -70,6 +70,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             this.m_BDEData = new Dictionary<int, BDE_VALUES>(ObjToCopy.BDEData);
             this.m_PolynomialData = new Dictionary<int, POLY_VALUES>(ObjToCopy.PolynomialData);
             this.Type = ObjToCopy.Type;
+            this.m_Description = ObjToCopy.Description;
         }
         #endregion
 

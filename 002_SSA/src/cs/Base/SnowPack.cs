@@ -57,6 +57,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             m_PlowableParameters = ObjToCopy.PlowableParameters;
             m_ImperviousParameters = ObjToCopy.ImperviousParameters;
             m_PerviousParameters = ObjToCopy.PerviousParameters;
+            m_SubbasinHandle = ObjToCopy.SubbasinHandle;
         }
         public System.String Description
         {
@@ -152,6 +153,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             SPack.PlowableParameters = this.m_PlowableParameters;
             SPack.ImperviousParameters = this.m_ImperviousParameters;
             SPack.PerviousParameters = this.m_PerviousParameters;
+            SPack.SubbasinHandle = this.m_SubbasinHandle;
 
             return SPack;
         }

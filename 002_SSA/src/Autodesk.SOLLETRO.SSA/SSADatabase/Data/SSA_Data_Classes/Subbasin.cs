@@ -71,10 +71,9 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             this.m_HEC1ShapeProps = ObjToCopy.HEC1ShapeProps;  
             this.m_UserDefinedUH = ObjToCopy.m_UserDefinedUH;
 
-            this.m_Subarea.InitDefaults();  
-            this.m_CurveNumInfiltration.InitDefaults();
-            this.m_GreenAmptInfiltration.InitDefaults();
-            this.m_HortonInfiltration.InitDefaults();
+            this.m_CurveNumInfiltration = ObjToCopy.CurveNumInfiltration;
+            this.m_GreenAmptInfiltration = ObjToCopy.GreenAmptInfiltration;
+            this.m_HortonInfiltration = ObjToCopy.HortonInfiltration;
             this.m_SubbasinResults.InitDefaults();
             this.m_UserDefinedUH.InitDefaults();      
         }

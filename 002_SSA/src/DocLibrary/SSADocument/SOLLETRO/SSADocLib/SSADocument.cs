@@ -1019,7 +1019,7 @@ namespace Autodesk.SOLLETRO.SSA.Data
                     {
                         if (Curves != null)
                         {
-                            return Curves.Count();
+                            return Curves.Count(c => c.CurveType >= CURVE_TYPE.PUMP_TYPE1 && c.CurveType <= CURVE_TYPE.PUMP_TYPE4);
                         }
                         return 0;
                     }

@@ -133,6 +133,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links
                 default:
                     m_ShapeType = CULVERT_SHAPE_TYPE.CIRCULAR;
                     m_ShapeProps = Shape.CreateShape(SHAPE_TYPE.CIRCULAR, Argumentlist);
+                    m_CulvertCode = 1;
                     break;
             }
 
