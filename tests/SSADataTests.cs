@@ -165,7 +165,8 @@ namespace Autodesk.SOLLETRO.Tests
         {
             // subbasin defaults are read from the like-named INI defaults
             SUBBASIN_DEFAULTS defaults = new ProjectOptions().SubbasinDefaults;
-            Assert.Equal(new[] { 0.015, 0.1, 25.0 }, new[] { defaults.ImperviousRoughness, defaults.PerviousRoughness, defaults.ImperviousNoDepression });
+            Assert.Equal(new[] { ProjectINI.SUBBASIN_DEFAULTS.ImperviousRoughness, ProjectINI.SUBBASIN_DEFAULTS.PerviousRoughness, ProjectINI.SUBBASIN_DEFAULTS.ImperviousNoDepression },
+                new[] { defaults.ImperviousRoughness, defaults.PerviousRoughness, defaults.ImperviousNoDepression });
 
             // a subbasin copy keeps its subarea, infiltration and outlet-link display
             Subbasin sub = new Subbasin { DisplayOutletLink = true, OutletLinkColor = 3 };
