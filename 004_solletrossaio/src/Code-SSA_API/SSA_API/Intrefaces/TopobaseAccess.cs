@@ -4,7 +4,6 @@ using Autodesk.SOLLETRO.SSA.Data;
 using System.IO;
 using Autodesk.SOLLETRO.SSA.UUDMInterop;
 using Autodesk.SOLLETRO.Utils;
-using Autodesk.SOLLETRO.SSA.UUDMInterop.Data;
 
 
 namespace Autodesk.SOLLETRO.SSA.IO
