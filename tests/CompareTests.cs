@@ -84,6 +84,9 @@ namespace Autodesk.SOLLETRO.Tests
             curr.Links.Add(Pipe("P2", 7, curr.Nodes.First(), curr.Nodes.Last()));
             prev.Nodes.Add(new FlowDiversion { Label = "D1", EntityHandle = 9, NodeType = NODE_TYPE.FLOW_DIVERSION, DivertedLinkHandle = 3 });
             curr.Nodes.Add(new FlowDiversion { Label = "D1", EntityHandle = 9, NodeType = NODE_TYPE.FLOW_DIVERSION, DivertedLinkHandle = 7 });
+            // I1's upstream roadway link is P1 before and a handle no link has after (threw NullReferenceException)
+            prev.Nodes.Add(new Inlet { Label = "I1", EntityHandle = 10, NodeType = NODE_TYPE.INLET, UpStreamRoadwayLinkHandle = { 3 } });
+            curr.Nodes.Add(new Inlet { Label = "I1", EntityHandle = 10, NodeType = NODE_TYPE.INLET, UpStreamRoadwayLinkHandle = { 77 } });
 
             CompareSSADoc cmp = new CompareSSADoc();
             Assert.Equal(string.Empty, cmp.GetReport());
@@ -92,6 +95,33 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal((short)FLOW_DIVERSION_ATTRIBUTES.DIVERTED_LINK, div.AttributeType);
             Assert.Equal("P1", div.InitialValue);
             Assert.Equal("P2", div.FinalValue);
+            ChangedData roadway = cmp.ListUpdatedData.Single(c => c.EntityLabel == "I1");
+            Assert.Equal((short)INLET_ATTRIBUTES.UPSTREAM_ROADWAY_LINK, roadway.AttributeType);
+            Assert.Equal("P1|", roadway.InitialValue + "|" + roadway.FinalValue);
+        }
+
+        [Fact]
+        public void DepthModeComparesDepthsAndOffsets()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cmpdepth-" + System.Guid.NewGuid().ToString("N")) + "/";
+            SSADocument prev = Model(), curr = Model();
+            foreach (SSADocument doc in new[] { prev, curr })
+                doc.Nodes.Add(new StorageNode { Label = "ST1", EntityHandle = 8, NodeType = NODE_TYPE.STORAGE, InvertElevation = 90, RimElevation = doc == prev ? 100 : 104, InsertPoint = new Point3d(50, 50, 0) });
+            curr.Nodes.First(n => n.Label == "J1").InvertElevation = 102;
+            Directory.CreateDirectory(dir);
+            new SpfAccess().WriteSpfFile(prev, dir + "prev.spf", dir + "t1");
+            new SpfAccess().WriteSpfFile(curr, dir + "curr.spf", dir + "t2");
+
+            CompareSSADoc cmp = new CompareSSADoc();
+            Assert.True(cmp.Compare(dir + "prev.spf", dir + "curr.spf", dir + "cmp", PROJECT_MODE.DEPTH));
+            Assert.Equal(new[]
+            {
+                "CONVEYANCE_LINK P1 4 -100|-102", // LINKS_ATTRIBUTES.INLET_INVERT_OFFSET
+                "JUNCTION J1 0 100|102",
+                "JUNCTION J1 2 10|8",
+                "STORAGE ST1 2 10|14", // STORAGE_ATTRIBUTES.MAX_DEPTH
+                "WEIR W1 4 5|3", // WEIR_ATTRIBUTES.CREST_INLET_OFFSET
+            }, cmp.ListUpdatedData.Select(c => c.EntityType + " " + c.EntityLabel + " " + c.AttributeType + " " + c.InitialValue + "|" + c.FinalValue).OrderBy(s => s));
         }
 
         [Fact]

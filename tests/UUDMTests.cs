@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
@@ -10,6 +11,7 @@ using Autodesk.SOLLETRO.SSA.UUDMInterop;
 using Topobase.Data;
 using Topobase.Data.UnitSupport;
 using Topobase.Graphic;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Autodesk.SOLLETRO.Tests
@@ -25,11 +27,11 @@ namespace Autodesk.SOLLETRO.Tests
             return NewFeature;
         }
 
-        private static LineString Line(params double[] XY)
+        private static LineString Line(double Z, params double[] XY)
         {
             LineString NewLine = new LineString();
             for (int i = 0; i < XY.Length; i += 2)
-                NewLine.Add(new LinePoint(XY[i], XY[i + 1], 0.0));
+                NewLine.Add(new LinePoint(XY[i], XY[i + 1], Z));
             return NewLine;
         }
 
@@ -74,12 +76,12 @@ namespace Autodesk.SOLLETRO.Tests
             Add(Db, "WW_HYD_OUTFALL", 44, null, "FID_PARENT", 18, "FID_INPUT_MANHOLE", 14, "FID_OUTPUT_MANHOLE", 13, "DISCHARGE_COEFFICIENT", 3.1);
 
             Add(Db, "WW_SECTION", 21, null, "NAME_NUMBER", "S1", "FID_START_MANHOLE", 11, "FID_END_MANHOLE", 15, "ID_PROFILE", 1, "DIMENSION_1", 0.3);
-            Add(Db, "WW_SECTION", 22, null, "NAME_NUMBER", "S2", "FID_START_MANHOLE", 15, "FID_END_MANHOLE", 12, "ID_PROFILE", 2, "DIMENSION_1", 0.5, "HYDRAULIC_FRICTION", 0.013);
+            Add(Db, "WW_SECTION", 22, null, "NAME_NUMBER", "S2", "FID_START_MANHOLE", 15, "FID_END_MANHOLE", 12, "ID_PROFILE", 2, "DIMENSION_1", 0.5, "HYDRAULIC_FRICTION", 0.013, "MAX_FLOW", 0.1);
             Add(Db, "WW_SECTION", 23, null, "NAME_NUMBER", "S3", "FID_START_MANHOLE", 12, "FID_END_MANHOLE", 13);
-            // section 21 in two pieces, the far one first
-            Add(Db, "WW_LINE", 51, Line(20, 5, 40, 5, 50, 0), "F_CLASS_ID_ATTR", 6, "FID_ATTR", 21);
-            Add(Db, "WW_LINE", 52, Line(0, 0, 20, 5), "F_CLASS_ID_ATTR", 6, "FID_ATTR", 21);
-            Add(Db, "WW_LINE", 53, Line(100, 0, 200, 0), "F_CLASS_ID_ATTR", 6, "FID_ATTR", 23);
+            // section 21 in two pieces, the far one first; section 23's line has a Z (its ends on the nodes were kept)
+            Add(Db, "WW_LINE", 51, Line(0, 20, 5, 40, 5, 50, 0), "F_CLASS_ID_ATTR", 6, "FID_ATTR", 21);
+            Add(Db, "WW_LINE", 52, Line(0, 0, 0, 20, 5), "F_CLASS_ID_ATTR", 6, "FID_ATTR", 21);
+            Add(Db, "WW_LINE", 53, Line(98.5, 100, 0, 200, 0), "F_CLASS_ID_ATTR", 6, "FID_ATTR", 23);
 
             Add(Db, "WW_SUB_DRAIN_AREA", 31, Rect(0, 0, 100, 100), "NAME_NUMBER", "A1", "FID_MANHOLE", 11);
             Add(Db, "WW_SUB_DRAIN_AREA", 32, Rect(100, 0, 200, 50), "NAME_NUMBER", "A2", "FID_MANHOLE", 12);
@@ -89,9 +91,11 @@ namespace Autodesk.SOLLETRO.Tests
             return Name;
         }
 
-        private static SSADocument Import(MeasuringUnit LengthUnit)
+        private static SSADocument Import(MeasuringUnit LengthUnit, string MappingFile = null)
         {
             XMLMappingTests.ShippedMappingFile("IPRM");
+            if (MappingFile != null)
+                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"Software\Autodesk\SSA\R6.0\IPRM")) k.SetValue("MappingDefinitionLocation", MappingFile);
             UUDMInterop Interop = new UUDMInterop();
             Assert.True(Interop.ImportTopobaseDB("SQLite", Network(LengthUnit), "", "", -1, ""));
             return Interop.CurrentDocument;
@@ -122,6 +126,7 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Empty(Links[2].Vertices);
             Assert.Equal(PIPE_SHAPE_TYPE.EGG, ((Pipe)Links[1]).ShapeType);
             Assert.Equal(0.013, Links[1].PhysicalProps.ManningRoughness);
+            Assert.Equal(0.1, Links[1].FlowProps.MaxFlow);
             // no HYDRAULIC_FRICTION: the model defaults stay
             Assert.Equal(0.015, Links[0].PhysicalProps.ManningRoughness);
             Assert.Equal(0.5, Links[0].FlowProps.EntranceLosses);
@@ -142,6 +147,23 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal(AREA_UNIT.AC, Doc.ProjectOptions.SubbasinDefaults.AreaUnit);
             Assert.Equal(10000 / 4046.8564224, Doc.Areas.Cast<Subbasin>().Single(a => a.EntityHandle == 31).AreaMeasured, 9);
             Assert.Equal(100 / 0.3048, ((SSANode)Doc.GetNode(NODE_SEARCH_ON.ON_ENTITY_HANDLE, 11)).InvertElevation, 9);
+            // m3/s to cfs (was the l/s factor, 1000 times too small)
+            Assert.Equal(0.1 * 35.314667, Doc.Links.Cast<SSALink>().Single(l => l.EntityHandle == 22).FlowProps.MaxFlow, 9);
+        }
+
+        [Fact]
+        public void TypeTheMappingCantBuildGetsTheDefault()
+        {
+            // the profile, outfall and discharge types map to SSA types that don't exist: the section was dropped (and the outfall and discharge)
+            string Shipped = File.ReadAllText(XMLMappingTests.ShippedMappingFile("IPRM"));
+            string Mapping = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            File.WriteAllText(Mapping, Shipped.Replace("SSAType=\"Pipe\" SHAPE=\"EGG\"", "SSAType=\"Sewer\"").Replace("<Outfall Name=\"Weir\" SSAType=\"Weir\"", "<Outfall Name=\"Weir\" SSAType=\"Gate\"").Replace("<Discharge Name=\"Throttle\" SSAType=\"Orifice\"", "<Discharge Name=\"Throttle\" SSAType=\"Valve\""));
+            SSADocument Doc = Import(MeasuringUnit.Meter, Mapping);
+            File.Delete(Mapping);
+
+            Assert.Equal(PIPE_SHAPE_TYPE.CIRCULAR, Assert.IsType<Pipe>(Doc.Links.Cast<SSALink>().Single(l => l.EntityHandle == 22)).ShapeType);
+            Assert.IsType<Weir>(Doc.ControlNodes.Single(c => c.EntityHandle == 17));
+            Assert.IsType<Outlet>(Doc.ControlNodes.Single(c => c.EntityHandle == 18));
         }
 
         [Fact]

@@ -751,7 +751,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
             double retVal = Value;
             if (m_SSADb.SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.US)//FROM SI to US
             {
-                retVal = Value * 0.035314667;
+                retVal = Value * 35.314667;
             }
             return retVal;
         }
@@ -1760,15 +1760,13 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
             if (Link.Vertices.Count() >= 2)
             {
                 if (Link.Vertices.ElementAt(0).XCoor == Link.FromNode.InsertPoint.XCoor
-                    && Link.Vertices.ElementAt(0).YCoor == Link.FromNode.InsertPoint.YCoor
-                    && Link.Vertices.ElementAt(0).ZCoor == Link.FromNode.InsertPoint.ZCoor)
+                    && Link.Vertices.ElementAt(0).YCoor == Link.FromNode.InsertPoint.YCoor)
                 {
                     Link.Vertices.RemoveAt(0);
                 }
 
                 if (Link.Vertices.ElementAt(Link.Vertices.Count() - 1).XCoor == Link.ToNode.InsertPoint.XCoor
-                    && Link.Vertices.ElementAt(Link.Vertices.Count() - 1).YCoor == Link.ToNode.InsertPoint.YCoor
-                    && Link.Vertices.ElementAt(Link.Vertices.Count() - 1).ZCoor == Link.ToNode.InsertPoint.ZCoor)
+                    && Link.Vertices.ElementAt(Link.Vertices.Count() - 1).YCoor == Link.ToNode.InsertPoint.YCoor)
                 {
                     Link.Vertices.RemoveAt(Link.Vertices.Count() - 1);
                 }

@@ -261,20 +261,24 @@ namespace Autodesk.SOLLETRO.SSA.XMLMapping
             foreach (XmlElement CurrMap in MappingDoc.SelectNodes("/MappingDefinitions/IPRM/*"))
             {
                 string IPRMName = CurrMap.GetAttribute("Name").ToUpper();
+                // a type that names no SSA element is left unmapped: the import gives it its default element
+                Entity Template = CreateTemplate(CurrMap);
+                if (Template == null)
+                    continue;
 
                 switch (CurrMap.Name)
                 {
                     case "Manhole":
-                        m_MapIPRMManholeToSSAType[IPRMName] = CreateTemplate(CurrMap);
+                        m_MapIPRMManholeToSSAType[IPRMName] = Template;
                         break;
                     case "Outfall":
-                        m_MapIPRMOutfallToSSAType[IPRMName] = CreateTemplate(CurrMap);
+                        m_MapIPRMOutfallToSSAType[IPRMName] = Template;
                         break;
                     case "Discharge":
-                        m_MapIPRMDischargeToSSAType[IPRMName] = CreateTemplate(CurrMap);
+                        m_MapIPRMDischargeToSSAType[IPRMName] = Template;
                         break;
                     case "Section":
-                        m_MapIPRMSectionToSSAType[IPRMName] = CreateTemplate(CurrMap);
+                        m_MapIPRMSectionToSSAType[IPRMName] = Template;
                         break;
                 }
             }

@@ -40,7 +40,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Compare
                     existLink = m_ExistingDocument.Links.FirstOrDefault(Link => Link.EntityHandle == CurrUpStreamRoadwayLinks[LinkIndex]);
                     prevLink = m_PreviousDocument.Links.FirstOrDefault(Link => Link.EntityHandle == PrevUpStreamRoadwayLinks[LinkIndex]);
 
-                    if (existLink.Label != prevLink.Label)
+                    if (existLink?.Label != prevLink?.Label)
                     {
                         return false;
                     }
