@@ -31,15 +31,20 @@ namespace Autodesk.SOLLETRO.Tests
             t("Grate Length =", "2"); t("Known Capacity =", "0"); t("Gutter Width =", "2"); t("Gutter Slope =", "0.01");
             t("Inlet Cross Slope Sw =", "0.05"); t("Inlet Cross Slope Sx =", "0.02"); t("Inlet Sag =", "1"); t("Local Inlet Depression =", "2");
             t("Gutter N-Value =", "0.016"); t("Structure Length =", "4"); t("Structure Width =", "4");
+            if (juncType != 1) return;
+            // TR-55 flow paths (36 rows, shallow flow A: 4 % paved) and the line the block's reader takes with it
+            sb.AppendLine("\"TR55\"");
+            for (int i = 0; i < 36; i++) sb.AppendLine(i == 5 ? "4" : i == 6 ? "\"Paved\"" : "0.1");
+            sb.AppendLine("\"HGL Down =\",0");
         }
 
         // p: prefix of the line and node names (the import log keeps its entries by name across imports)
-        private static string WriteStm(string dir, string p = "")
+        private static string WriteStm(string dir, string p = "", bool si = false)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("\"Hydraflow Storm Sewers 2008\"");
             sb.AppendLine("\"Project Name =\",\"Test\"");
-            sb.AppendLine("\"SI Units?\",#FALSE#");
+            sb.AppendLine("\"SI Units?\"," + (si ? "#TRUE#" : "#FALSE#"));
             sb.AppendLine("\"Total No. Lines =\",3");
             sb.AppendLine("\"Return Period Index =\",10");
             AppendLine(sb, 1, 0, 100, 0, 0, "MH-1", p);
@@ -94,20 +99,34 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal(1, after["outfalls"]);
         }
 
-        [Fact]
-        public void ExportedStmFileImportsToTheSameLines()
+        // inlet sizes (ft, in) and TR-55 velocities are US in the file; an SI document gets them in metres
+        [Theory, InlineData(false), InlineData(true)]
+        public void ExportedStmFileImportsToTheSameLines(bool si)
         {
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
             XMLMappingTests.ShippedMappingFile("Civil");
             SSADocument doc = NewDoc(dir);
             doc.FilePath = Path.Combine(dir, "test.spf");
-            Assert.True(new STMInterop().ImportSTMFile(WriteStm(dir, "R"), doc, false));
+            Assert.True(new STMInterop().ImportSTMFile(WriteStm(dir, "R", si), doc, false));
+            double m = si ? 0.3048 : 1;
+            Assert.Equal(si ? UNIT_SYSTEM.METRIC : UNIT_SYSTEM.US, doc.ProjectOptions.UnitSystem);
+            Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Inlet inlet = doc.Nodes.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Inlet>().Single();
+            Assert.Equal(0.5 * m, ((Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet)inlet.InletSpecification).CurbProps.OpeningHeight, 6);
+            Assert.Equal(2 * m, ((Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet)inlet.InletSpecification).GrateProps.GrateLength, 6);
+            Assert.Equal(20.3282 * 0.2 * m, ((Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin)doc.Areas.Single()).SCSTR55toc.ShallowFlowpathA.Velocity, 6);
 
             // a lone node ahead of the outfall is an empty network: the network still takes the outfall's name
             doc.Nodes.Insert(0, new Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Junction { Label = "Lone" });
             string exported = Path.Combine(dir, "out", "export.stm");
-            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new STMExport().ExportSTMFile(doc, exported));
-            Assert.Contains("\"Network Name = \",\"Out-1RPipe-1\"", File.ReadAllLines(exported));
+            STMExport exporter = new STMExport();
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, exporter.ExportSTMFile(doc, exported + "0"));
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, exporter.ExportSTMFile(doc, exported)); // the same exporter twice writes the same file
+            Assert.Equal(File.ReadAllText(exported + "0"), File.ReadAllText(exported));
+            string[] written = File.ReadAllLines(exported);
+            Assert.Contains("\"Network Name = \",\"Out-1RPipe-1\"", written);
+            Assert.Contains("\"SI Units? = \"," + (si ? "#TRUE#" : "#FALSE#"), written);
+            foreach (string row in new[] { "Drainage Area = \",2.5", "Inlet throat height = \",6", "Local Inlet Depression = \",2", "Grate Length = \",2", "Inlet Length = \",5" })
+                Assert.Contains("\"" + row, written);
             SSADocument again = NewDoc(dir);
             Assert.True(new STMInterop().ImportSTMFile(exported, again, false));
 

@@ -165,6 +165,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             double InclinationAngle = 0.0;
             double YDist = 0.0;
             double XDist = 0.0;
+            FromNodeInsertionPt = new Point3d(FromNodeInsertionPt);
 
             if ((FromNodeInsertionPt.XCoor == TONodeInsertionPt.XCoor) &&
                 (FromNodeInsertionPt.YCoor == TONodeInsertionPt.YCoor))
@@ -826,7 +827,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 Link CurrLink = Link as Link;
                 if (CurrLink != null)
                 {
-                    subbasin = m_SSADoc.Areas.Cast<Subbasin>().Where(x => x.OutletHandle == CurrLink.EntityHandle);
+                    subbasin = GetSubbasin(GetConnectedNode(CurrLink, NodePOS.UP));
                 }
             }
             else if (Link.EntityType == ENTITY_TYPE.CONTROL_NODE)

@@ -48,7 +48,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             {
                 if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CMS)
                 {
-                    TR55_VELOCITY_CONVERSION = UnitMapper.get_ConversionFactor(7, 2, 5);
+                    TR55_VELOCITY_CONVERSION = 1 / UnitMapper.get_ConversionFactor(7, 2, 5);
                 }
                 else
                 {

@@ -247,6 +247,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         // IP
                         Document.ProjectOptions.FlowUnit = FLOW_UNITS.CFS;
                         Document.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.CFS;
+                        Document.ProjectOptions.UnitSystem = UNIT_SYSTEM.US;
                         LinkDefaults.DiaUnit = DIAMETER_UNIT.FT;
                         SubBasinDefaults.AreaUnit = AREA_UNIT.SQ_FT;
                     }
@@ -255,6 +256,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         // SI
                         Document.ProjectOptions.FlowUnit = FLOW_UNITS.CMS;
                         Document.ProjectOptions.GlobalFlowUnit = FLOW_UNITS.CMS;
+                        Document.ProjectOptions.UnitSystem = UNIT_SYSTEM.METRIC;
                         LinkDefaults.DiaUnit = DIAMETER_UNIT.MM;
                         SubBasinDefaults.AreaUnit = AREA_UNIT.SQ_M;
                     }

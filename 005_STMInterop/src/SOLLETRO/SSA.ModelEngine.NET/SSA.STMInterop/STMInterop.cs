@@ -331,7 +331,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             }
 
             m_STMLogWriter.WriteLine("GetInletThroatHeight end");
-            return dVal * dConvFactorLength * 12.0;
+            return dVal * dConvFactor * 12.0;
         }
 
         private double GetGutterWidth(Entity Link)
@@ -523,8 +523,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
             {
                 dConvFactor = Lookup.get_ConversionFactor((short)7 //UNIT_TYPE::UT_LENGTH
-                            , (short)3 // unitsSystemCustomary
-                            , (short)9); // unitsLengthInch
+                            , (short)2 // unitsSystemSI
+                            , (short)5); // unitsLengthFoot
             }
             else
             {

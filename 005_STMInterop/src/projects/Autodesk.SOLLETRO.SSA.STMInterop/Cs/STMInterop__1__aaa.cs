@@ -89,11 +89,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             {
                 _with1.PondedArea = 10;
             }
-            if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CFS)
+            if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CMS)
             {
-                ConvFactorCFSToCMS = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_TYPE.UNIT_FLOWS, (short)UnitMapperLib.UNIT_SUBTYPE.FLOW_CUBFT_SEC];
-                ConvFactorFeetToInch = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_INCH];
-                ConvFactorFeetToMeter = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SUBTYPE.LENGTH_FT];
+                ConvFactorCFSToCMS = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_TYPE.UNIT_FLOWS, (short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_SYSTEM_TYPE.METRIC];
+                ConvFactorFeetToInch = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_SYSTEM_TYPE.METRIC];
+                ConvFactorFeetToMeter = ObjectUnitLookup.ConversionFactor[(short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UnitMapperLib.UNIT_SYSTEM_TYPE.US, (short)UnitMapperLib.UNIT_SYSTEM_TYPE.METRIC];
 
             }
             else

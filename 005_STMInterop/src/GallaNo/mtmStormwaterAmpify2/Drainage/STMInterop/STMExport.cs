@@ -538,6 +538,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 SSA.Data.Utils.SetThreadCulture(Thread.CurrentThread);
 
                 m_SSADoc = SSADocument;
+                m_NetworkLinkList.Clear();
+                m_CheckedLinkList.Clear();
+                m_NetworkInfoOutfall.Clear();
 
                 // Define path for log file
                 m_STMLogWriter = new StreamWriter(Path.Combine(Path.GetDirectoryName(m_SSADoc.FilePath), "STMLog.log"), false, Encoding.Default);

@@ -431,7 +431,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             m_STMLogWriter.WriteLine("GetInletLength begin");
             double tFactor;
             if (this.m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
-                tFactor = tUnitLookUp.get_ConversionFactor((short)UnitSystemConstants.UnitLookupClassSystemActual, (short)UnitQuantityConstants.UnitLookupClassDistance, (short)UnitTypeConstants.UnitLookupClassDistanceInch);
+                tFactor = tUnitLookUp.get_ConversionFactor((short)7, (short)2, (short)5);
             else
                 tFactor = 1.00f;
 
@@ -512,7 +512,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             m_STMLogWriter.WriteLine("GetGrateWidth begin");
             double tFactor;
             if (this.m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
-                tFactor = tUnitLookUp.get_ConversionFactor((short)UnitSystemConstants.UnitLookupClassSystemActual, (short)UnitQuantityConstants.UnitLookupClassDistance, (short)UnitTypeConstants.UnitLookupClassDistanceInch);
+                tFactor = tUnitLookUp.get_ConversionFactor((short)7, (short)2, (short)5);
             else
                 tFactor = 1.00f;
 
