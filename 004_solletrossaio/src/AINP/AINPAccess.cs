@@ -452,9 +452,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 BufferString.Append(InfoMessage);
                 BufferString.AppendLine();
                 Batchoptions = CurrDoc.AnalysisOption.BatchRunOptions;
-                if (CurrDoc.IsRaingageRequired())
+                if (!CurrDoc.IsRaingageRequired())
                 {
-                    foreach (Data.MULTIPLE_STROM_OPTIONS o in Batchoptions.RaingageMultipleStormOptions)
+                    foreach (Data.MULTIPLE_STROM_OPTIONS o in (CurrDoc.ProjectOptions.HydrologyMethod == HYDROLOGY_METHOD.UK_MOD_RATIONAL ? Batchoptions.UKMultipleStormOptions : Batchoptions.IDFMultipleStormOptions))
                     {
                         Data.MULTIPLE_STROM_OPTIONS item = o;
                         BufferString.AppendFormat("  {0, -24}", item.StormOptions.ReturnPeriod);
@@ -474,7 +474,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 }
                 else
                 {
-                    foreach (Data.MULTIPLE_STROM_OPTIONS o in Batchoptions.IDFMultipleStormOptions)
+                    foreach (Data.MULTIPLE_STROM_OPTIONS o in Batchoptions.RaingageMultipleStormOptions)
                     {
                         Data.MULTIPLE_STROM_OPTIONS item = o;
                         TSeries = CurrDoc.TimeSeriesList.GetTimeSeries(Data.TIMESERIES_SEARCH_ON.ON_ENTITY_HANDLE, item.StormOptions.TimeSeriesHandle);
@@ -484,7 +484,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else
                         {
-                            BufferString.AppendFormat("  {0, -24}", string.Empty);
+                            BufferString.AppendFormat("  {0, -24}", "-");
                         }
                         if (!string.IsNullOrEmpty(item.StormOptions.Description))
                         {
@@ -503,7 +503,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else
                         {
-                            BufferString.AppendFormat(" {0, 1}", string.Empty);
+                            BufferString.AppendFormat(" {0, 1}", "-");
                         }
                         BufferString.AppendLine();
                     }
@@ -541,7 +541,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             try
             {
                 BufferString = new System.Text.StringBuilder();
-                WriteSectionTag("CO-ORDINATES", AInpStreamWriter);
+                WriteSectionTag(AINP.AINP_SECTIONS.ZOOMCOORDINATES.ToString(), AInpStreamWriter);
 
                 BufferString.AppendFormat(headerStringFormat, headerStringArray);
                 BufferString.AppendLine();

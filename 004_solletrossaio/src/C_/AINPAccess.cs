@@ -282,6 +282,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						{
 							inCurInlet.PartNumber = strs[2].Trim().Replace(m_DoubleQuote, "\"");
 						}
+						if (inCurInlet.PartNumber == "-")
+							inCurInlet.PartNumber = string.Empty;
 
 						inCurInlet.NumberOfInlets = Convert.ToInt32(strs[3].Trim()); //3
 						inCurInlet.Type = GetInletType(strs[4]);  //4

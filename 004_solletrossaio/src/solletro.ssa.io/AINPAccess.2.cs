@@ -129,20 +129,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         strSemiColon = ";;";
                         strAinpLineFormat = "{0, -18} {1, -16} {2, -16} {3, -32} {4, 1}";
                         strAinpFormat = "{0, -18} {1, -16} {2, -16} {3, -16} {4, -15} {5, 1}";
-                        nameSemolon1 = new string[] { ";;", "Initial Loss", "Initial Rain", "Rain Loss", "Impervious" };
-                        nameSemolon2 = new string[] { ";;Name", "Coeff.", "Loss", "RateA", "Exponent", "Area" };
-                        foreach (CCSCurve _curve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.CURVE_TYPES_GREEN_AMPT))
-                        {
-                            newStringbuilder.AppendFormat("  {0, -16}", _curve.Label);
-                            newStringbuilder.AppendFormat(" {0, -10}", StringEnum.GetStringValue(_curve.CurveType));
-                            newStringbuilder.AppendFormat(strAinpLineFormat, nameSemolon1);
-                            newStringbuilder.AppendLine();
-                            newStringbuilder.AppendFormat(strAinpFormat, nameSemolon2);
-                            newStringbuilder.AppendLine();
-                            strSemiColon = strSemiColon.PadRight(newStringbuilder.Length / 2, '-');
-                            newStringbuilder.Append(strSemiColon);
-                            newStringbuilder.AppendLine();
-                        }
+                        nameSemolon1 = new string[] { ";;", "Initial", "Initial", "Suction", "Impervious" };
+                        nameSemolon2 = new string[] { ";;Name", "Loss", "Deficit", "Head", "Conductivity", "Area" };
+                        newStringbuilder.AppendFormat(strAinpLineFormat, nameSemolon1);
+                        newStringbuilder.AppendLine();
+                        newStringbuilder.AppendFormat(strAinpFormat, nameSemolon2);
+                        newStringbuilder.AppendLine();
+                        strSemiColon = strSemiColon.PadRight(newStringbuilder.Length / 2, '-');
+                        newStringbuilder.Append(strSemiColon);
+                        newStringbuilder.AppendLine();
                         break;
 
                     // Holton Loss Method
@@ -399,7 +394,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 strSmicolonString = strSmicolonString.PadRight(sbr.Length, '-');
                 sbr.Append(strSmicolonString);
                 sbr.AppendLine();
-                foreach (CCSCurve curve in CurrDoc.Curves)
+                foreach (Curve curve in CurrDoc.Curves.Where(c => c.CurveType == CURVE_TYPE.HEC1_TIME_AREA || c.CurveType == CURVE_TYPE.HEC1_UNIT_HYDROGRAPH || c.CurveType == CURVE_TYPE.HEC1_MARICOPA_COUNTY))
                 {
                     sbr.AppendFormat("  {0, -16}", curve.Label);
                     sbr.AppendFormat(" {0, -10}", StringEnum.GetStringValue(curve.CurveType));
@@ -506,19 +501,6 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         sbr.AppendFormat(" {0, -10}", subbasin.HEC1.Snyder.IsTimeAreaCurve == true ? "1" : "0");
                         sbr.AppendLine();
-                    }
-                    foreach (CCSCurve curve in CurrDoc.Curves.GetCurveByType(CURVE_TYPE.HEC1_UNIT_HYDROGRAPH))
-                    {
-                        sbr.AppendFormat("  {0, -7}", curve.Label);
-                        sbr.AppendFormat(" {0, -13}", StringEnum.GetStringValue(curve.CurveType));
-                        for (Inttemp = 0; Inttemp < curve.CurveData.Count(); Inttemp++)
-                        {
-                            if (Inttemp != 0)
-                            {
-                                sbr.AppendFormat("  {0, -7}", curve.Label);
-                                sbr.AppendFormat(" {0, -13}", "");
-                            }
-                        }
                     }
                 }
                 AInpStreamWriter.WriteLine(sbr);

@@ -33,7 +33,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (aryLineParts.Length > 0)
                     {
                         strToken = aryLineParts[0];
-                        strValue = aryLineParts[1];
+                        strValue = aryLineParts.Length > 1 ? aryLineParts[1] : string.Empty; // an empty postal code or town is written as the tag alone
 
                         switch ((AINP_UK_HYDROLOGY_OPTIONS_TAGS)Enum.Parse(typeof(AINP.AINP_UK_HYDROLOGY_OPTIONS_TAGS), strToken))
                         {
@@ -95,31 +95,31 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_SAAR:
-                                UKOptions.IsARF = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
+                                UKOptions.IsSAAR = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_WRAP:
-                                UKOptions.IsARF = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
+                                UKOptions.IsWRAP = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_M5_60:
-                                UKOptions.IsARF = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
+                                UKOptions.IsM5_60 = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_RRATIO:
-                                UKOptions.IsARF = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
+                                UKOptions.IsRRatio = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_POSTAL:
-                                UKOptions.IsARF = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
+                                UKOptions.IsPostalCode = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_TOWN:
-                                UKOptions.IsARF = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
+                                UKOptions.IsTownCity = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_LOCATION:
-                                UKOptions.IsARF = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
+                                UKOptions.IsPickFromMap = (strValue.ToDoubleDef(0.0f) < 0.0f) ? true : false;
                                 break;
                         }
                     }
@@ -299,8 +299,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     objCurve.Slope = aryLineParts[2].ToDoubleDef(0.0);
                     objCurve.MaxElevation = aryLineParts[3].ToDoubleDef(0.0);
                     objCurve.LeftManningRougness = aryLineParts[4].ToDoubleDef(0.0);
-                    objCurve.RightManningRougness = aryLineParts[5].ToDoubleDef(0.0);
-                    objCurve.ChannelManningRougness = aryLineParts[6].ToDoubleDef(0.0);
+                    objCurve.ChannelManningRougness = aryLineParts[5].ToDoubleDef(0.0);
+                    objCurve.RightManningRougness = aryLineParts[6].ToDoubleDef(0.0);
                 }
             }
         }
@@ -331,6 +331,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     objCurveData.YCoor = aryLineParts[3].ToDoubleDef(0.0);
                     objCurve.CurveData.Add(objCurveData);
 
+                    Document.Curves.RemoveAll(c => c.Label == objCurve.Label); // the .inp [CURVES] copy is a plain Curve
                     Document.Curves.Add(objCurve);
                 }
                 else if (aryLineParts.Count() == 3)
@@ -443,9 +444,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 objCurveData = new Point3d();
 
-                if (aryLineParts.Count() == 6)
+                if (aryLineParts.Count() == 5)
                 {
                     objStorageCurve = (StorageCurve)Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, aryLineParts[0].Trim());
+                    objDepthVsVolume = null; // a curve the .inp has not (no depth-area points) takes no further rows
 
                     if (objStorageCurve != null)
                     {
@@ -456,7 +458,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         objCurveData.XCoor = aryLineParts[2].ToDoubleDef(0.0);
                         objCurveData.YCoor = aryLineParts[3].ToDoubleDef(0.0);
 
-                        objStorageCurve.StorageDataType = (STORAGE_DATA_TYPE)Enum.Parse(typeof(STORAGE_DATA_TYPE), aryLineParts[5].Trim());
+                        objStorageCurve.StorageDataType = (STORAGE_DATA_TYPE)Enum.Parse(typeof(STORAGE_DATA_TYPE), aryLineParts[4].Trim());
 
                         objDepthVsVolume.Add(objCurveData);
 
@@ -465,7 +467,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         objStorageCurve.StorageVolumeData = objStorageVolume;
                     }
                 }
-                else if (aryLineParts.Count() == 3)
+                else if (aryLineParts.Count() == 3 && objDepthVsVolume != null)
                 {
                     objCurveData.XCoor = aryLineParts[1].ToDoubleDef(0.0);
                     objCurveData.YCoor = aryLineParts[2].ToDoubleDef(0.0);

@@ -275,6 +275,18 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     ImportDimensionlessHEC1(Document);
                 }
+                if (m_AINPData[AINP.AINP_SECTIONS.SNYDER_HEC1] != null)
+                {
+                    ImportSnyderHEC1(Document);
+                }
+                if (m_AINPData[AINP.AINP_SECTIONS.USER_DEFINED_HEC1] != null)
+                {
+                    ImportUserDefindUHHEC1(Document);
+                }
+                if (m_AINPData[AINP.AINP_SECTIONS.PHYSICAL_HEC1] != null)
+                {
+                    ImportHEC1PhysicalProps(Document);
+                }
                 if (m_AINPData[AINP.AINP_SECTIONS.CLARK_HEC1] != null)
                 {
                     if (Document.ProjectOptions.HydrologyMethod == Autodesk.SOLLETRO.SSA.Data.HYDROLOGY_METHOD.HEC_1)
@@ -350,10 +362,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 Autodesk.SOLLETRO.SSA.Data.MULTIPLE_STROM_OPTIONS multipleStrom;
 
                 Autodesk.SOLLETRO.SSA.Data.BATCH_ANALYSIS_OPTIONS batchStormOption = Document.AnalysisOption.BatchRunOptions;
+                batchStormOption.IsBatchRun = true;
                 foreach (var Line in (List<SECTION_PARAMETERS>)m_AINPData[AINP.AINP_SECTIONS.MULTIPLE_STORM_ANALYSIS])
                 {
 
-                    strData = (from field in Line.Line.SpiltEx()
+                    strData = (from field in Line.Line.SpiltEx(' ')
                                select field).ToArray();
                     if (strData.Length > 0)
                     {
@@ -456,7 +469,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 foreach (var Line in LstData)
                 {
 
-                    strData = (from field in Line.Line.SpiltEx()
+                    strData = (from field in Line.Line.SpiltEx(' ')
                                select field).ToArray();
 
                     if (strData.Length > 0)

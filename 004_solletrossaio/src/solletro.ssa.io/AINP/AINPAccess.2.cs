@@ -85,14 +85,15 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                         InputEditStrBuilder.AppendFormat(" {0, -25}", Convert.ToString(strManufacturer));
 
+                        strTemp = CurrInlet.PartNumber.Length > 0 ? CurrInlet.PartNumber : "-"; // escaped in the file only, the model keeps its part number; "-" keeps the column of an empty one
                         if (CurrInlet.PartNumber.Length > 0)
                         {
-                            CurrInlet.PartNumber = CurrInlet.PartNumber.Replace(" ", "_");
-                            CurrInlet.PartNumber = CurrInlet.PartNumber.Replace("\"", m_DoubleQuote);
+                            strTemp = strTemp.Replace(" ", "_");
+                            strTemp = strTemp.Replace("\"", m_DoubleQuote);
                         }
 
                         //3. Manufac. Part No.
-                        InputEditStrBuilder.AppendFormat(" {0, -16}", Convert.ToString(CurrInlet.PartNumber));
+                        InputEditStrBuilder.AppendFormat(" {0, -16}", Convert.ToString(strTemp));
 
                         //4 No. Of Inlet     
                         InputEditStrBuilder.AppendFormat(" {0, -10}", Convert.ToString(CurrInlet.NumberOfInlets));

@@ -191,10 +191,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         for (i = 0; i < CurrCrv.StorageVolumeData.Data.Count(); i++)                       
                         {
                             OutLine.AppendFormat("  {0, -16}", (CurrCrv as Autodesk.SOLLETRO.Data.SOLLETROObject).Label);
-                            OutLine.AppendFormat("  {0, -10}", Convert.ToString(CurrCrv.StorageVolumeData.IntialArea));
+                            if (i == 0) // the first row of a curve holds its area and type; the reader takes 3 tokens as a further row
+                                OutLine.AppendFormat("  {0, -10}", Convert.ToString(CurrCrv.StorageVolumeData.IntialArea));
                             OutLine.AppendFormat("  {0, -8}", Convert.ToString(CurrCrv.StorageVolumeData.Data[i].XCoor));
                             OutLine.AppendFormat("  {0, -13}", Convert.ToString(CurrCrv.StorageVolumeData.Data[i].YCoor));
-                            OutLine.AppendFormat("  {0, -8}", Convert.ToString(CurrCrv.StorageDataType));
+                            if (i == 0)
+                                OutLine.AppendFormat("  {0, -8}", Convert.ToString(CurrCrv.StorageDataType));
                             OutLine.AppendLine();
 
                         }

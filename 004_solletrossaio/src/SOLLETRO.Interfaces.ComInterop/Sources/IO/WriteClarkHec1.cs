@@ -129,25 +129,25 @@ namespace Autodesk.SOLLETRO.SSA.IO
 								HEC1LOSS.EXPONENTIAL oExp = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.ExponentialLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oExp.InitialLossCoeff));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oExp.InitialRainfallLoss));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oExp.RainLossRate));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oExp.Exponent));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								break;
 							case HEC1_LOSS_METHOD.GREEN_AMPT:
 								HEC1LOSS.GREEN_AMPT oGA = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.GreenAmptLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oGA.InitialLoss));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oGA.InitialDeficit));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oGA.SuctionHead));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oGA.Conductivity));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								break;
 							case HEC1_LOSS_METHOD.HOLTAN:
 								HEC1LOSS.HOLTAN oHol = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.HoltanLoss;
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oHol.LossRate));
 								sBuilder.AppendFormat(" {0, -16}", Convert.ToString(oHol.InfiltrationRate));
-								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oHol.InitialStorage));
 								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oHol.Exponent));
+								sBuilder.AppendFormat(" {0, -10}", Convert.ToString(oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.PercentImperviousArea));
 								break;
 							case HEC1_LOSS_METHOD.SCS_CURVE_NUMBER:
 								HEC1LOSS.SCS_CURVE_NUMBER oScs = oSubBasin.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY].HEC1LossMethod.CurveNumberLoss;

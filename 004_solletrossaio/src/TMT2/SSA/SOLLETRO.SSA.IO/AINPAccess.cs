@@ -106,6 +106,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
         /// <returns>STORAGE_CHAMBERS_TYPE.</returns>
         private STORAGE_CHAMBERS_TYPE GetStorageChamberType(string ChamberType)
         {
+            if (Enum.IsDefined(typeof(STORAGE_CHAMBERS_TYPE), ChamberType)) // the writer writes the enum name
+                return (STORAGE_CHAMBERS_TYPE)Enum.Parse(typeof(STORAGE_CHAMBERS_TYPE), ChamberType);
             switch (ChamberType.ToUpper())
             {
                 case "ADS_STORMTECH_SC_310":
@@ -195,14 +197,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             Document.DUHydroGraph.Label = sLineAsTokens[0].Trim();
                             Document.DUHydroGraph.Type = GetDHUType(sLineAsTokens[1].Trim());
-                            Document.DUHydroGraph.PeakRateFactor = sLineAsTokens[2].ToIntDef(0);
+                            Document.DUHydroGraph.PeakRateFactor = sLineAsTokens[2].ToDoubleDef(0);
                         }
 
                         var points = new DH_POINTS();
-                        points.APoint = sLineAsTokens[3].ToIntDef(0);
-                        points.BPoint = sLineAsTokens[4].ToIntDef(0);
-                        points.CPoint = sLineAsTokens[5].ToIntDef(0);
-                        points.DPoint = sLineAsTokens[6].ToIntDef(0);
+                        points.APoint = sLineAsTokens[3].ToDoubleDef(0);
+                        points.BPoint = sLineAsTokens[4].ToDoubleDef(0);
+                        points.CPoint = sLineAsTokens[5].ToDoubleDef(0);
+                        points.DPoint = sLineAsTokens[6].ToDoubleDef(0);
 
                         Document.DUHydroGraph.DHPoints.Add(points);
                     }
@@ -221,7 +223,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
         /// <returns>DUH_TYPE.</returns>
         private DUH_TYPE GetDHUType(string DHUType)
         {
-            switch (DHUType.ToUpper())
+            switch (DHUType.ToUpper().Replace('_', '-')) // the writer writes the enum name (USER_DEFINED)
             {
                 case "USER-DEFINED":
                     return DUH_TYPE.USER_DEFINED;

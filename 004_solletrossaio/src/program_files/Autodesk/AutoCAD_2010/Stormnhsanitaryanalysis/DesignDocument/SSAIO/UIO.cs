@@ -180,6 +180,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     if (!oSubBasin.HEC1.UserDefinedUH.Equals(uhCheck))
                     {
                         sb.AppendFormat("  {0, -14}", oSubBasin.Label);
+                        sb.AppendFormat(" {0, -15}", oSubBasin.HEC1.UserDefinedUH.UnitHydrographHandle.ToString());
                         sb.AppendFormat(" {0, -20}", oSubBasin.HEC1.UserDefinedUH.IsMaricopaCounty == true ? "1" : "0");
                         sb.AppendFormat("  {0, -11}", oSubBasin.HEC1.UserDefinedUH.SGraphType.ToString());
                         sb.AppendFormat("  {0, -11}", oSubBasin.HEC1.UserDefinedUH.LagTime.ToString());
@@ -371,6 +372,20 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.RAINFALL_PROFILE.ToString(), CurrDoc.ProjectOptions.UKOptions.RainfallProfile.ToString());
                 sb.AppendLine();
                 sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.ARF.ToString(), CurrDoc.ProjectOptions.UKOptions.IsARF == true ? "-1" : "0");
+                sb.AppendLine();
+                sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_SAAR.ToString(), CurrDoc.ProjectOptions.UKOptions.IsSAAR == true ? "-1" : "0");
+                sb.AppendLine();
+                sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_WRAP.ToString(), CurrDoc.ProjectOptions.UKOptions.IsWRAP == true ? "-1" : "0");
+                sb.AppendLine();
+                sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_M5_60.ToString(), CurrDoc.ProjectOptions.UKOptions.IsM5_60 == true ? "-1" : "0");
+                sb.AppendLine();
+                sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_RRATIO.ToString(), CurrDoc.ProjectOptions.UKOptions.IsRRatio == true ? "-1" : "0");
+                sb.AppendLine();
+                sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_POSTAL.ToString(), CurrDoc.ProjectOptions.UKOptions.IsPostalCode == true ? "-1" : "0");
+                sb.AppendLine();
+                sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_TOWN.ToString(), CurrDoc.ProjectOptions.UKOptions.IsTownCity == true ? "-1" : "0");
+                sb.AppendLine();
+                sb.AppendFormat(strFormatter, AINP_UK_HYDROLOGY_OPTIONS_TAGS.CHECKED_LOCATION.ToString(), CurrDoc.ProjectOptions.UKOptions.IsPickFromMap == true ? "-1" : "0");
                 sb.AppendLine();
                 AInpStreamWriter.WriteLine(sb);
                 AInpStreamWriter.WriteLine("");
