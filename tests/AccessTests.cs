@@ -80,5 +80,43 @@ namespace Autodesk.SOLLETRO.Tests
 
             Assert.Equal((int)IMPORT_STATUS.INVALID_INPUT, new TopobaseAccess().ImportTopobaseData("Access", "x", "", "", -1, "", ainp, inp, IntPtr.Zero));
         }
+
+        [Fact]
+        public void StmImportWritesInpAndAinpAndExportFromSpfWritesStm()
+        {
+            string dir = TempDir(), inp = Path.Combine(dir, "stm.inp"), ainp = Path.Combine(dir, "stm.ainp"), map = Path.Combine(dir, "map.xml");
+            // the shipped mapping file with its capture curve ID written without spaces: an .inp label can't hold them
+            File.WriteAllText(map, File.ReadAllText(XMLMappingTests.ShippedMappingFile("Civil")).Replace("Curb Inlet Capture", "Curb_Inlet_Capture"));
+            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Autodesk\SSA\R6.0\Civil")) key.SetValue("MappingDefinitionLocation", map);
+            // the .stm file of STMTests (three lines: junction, inlet with a subbasin, junction) with an empty IDF block:
+            // the .ainp writer hands IDF values to the Jet database (not under Mono)
+            string stm = (string)typeof(STMTests).GetMethod("WriteStm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { dir, "A", false });
+            File.WriteAllText(stm, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(stm), "(?<=\"FHA\"\\s+)[^\"]*", ""));
+            Assert.Equal((int)WRITE_ERROR_CODES.SUCCESS, new StmAccess().ImportSTMFile(stm, "site.dwg", ainp, inp, false));
+
+            SSADocument doc = ReadBack(inp, ainp);
+            Assert.Equal(new[] { "APipe-1", "APipe-2", "APipe-3" }, doc.Links.Select(l => l.Label).OrderBy(l => l));
+            Assert.Equal(NODE_TYPE.INLET, doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "AInlet-2").NodeType);
+            Assert.Single(doc.Areas);
+            Assert.True(File.Exists(Path.Combine(dir, "StormSTM.log")));
+
+            // export: the .spf of that document to .stm, which imports to the same lines
+            string spf = Path.Combine(dir, "STM_Project.spf"), exported = Path.Combine(dir, "out.stm");
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new SpfAccess().WriteSpfFile(doc, spf, Path.Combine(dir, "tmp")));
+            Assert.True(new StmAccess().ExportSTMFile(spf, exported, string.Empty));
+            SSADocument again = new SSADocument();
+            Assert.True(new StmAccess().ImportSTMFile(exported, again, false));
+            Assert.Equal(doc.Links.Select(l => l.Label).OrderBy(l => l), again.Links.Select(l => l.Label).OrderBy(l => l));
+
+            // update: the project STM_Project.spf next to the .ainp is read and the .stm lines update its elements
+            Assert.Equal((int)WRITE_ERROR_CODES.SUCCESS, new StmAccess().ImportSTMFile(stm, "", ainp, inp, true));
+            Assert.Equal(doc.Links.Select(l => l.Label).OrderBy(l => l), ReadBack(inp, ainp).Links.Select(l => l.Label).OrderBy(l => l));
+            File.Delete(spf);
+
+            // no STM_Project.spf next to the .ainp to update, no .stm file, no .spf file
+            Assert.Equal((int)IMPORT_STATUS.INVALID_INPUT, new StmAccess().ImportSTMFile(stm, "", ainp, inp, true));
+            Assert.Equal((int)IMPORT_STATUS.INVALID_INPUT, new StmAccess().ImportSTMFile(Path.Combine(dir, "none.stm"), "", ainp, inp, false));
+            Assert.False(new StmAccess().ExportSTMFile(Path.Combine(dir, "none.spf"), exported, string.Empty));
+        }
     }
 }

@@ -4,7 +4,6 @@ using Autodesk.SOLLETRO.SSA.Data;
 using System.IO;
 using Autodesk.SOLLETRO.SSA.STMInterop;
 using Autodesk.SOLLETRO.Utils;
-using Autodesk.SOLLETRO.SSA.STMInterop.Data;
 
 namespace Autodesk.SOLLETRO.SSA.IO
 {
@@ -102,7 +101,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
             STMInterop.STMExport STMExportIE = new STMInterop.STMExport();
 
-            status = STMExportIE.ExportSTMFile(CurrSSADocument, STMFilepath);
+            // 005 declares its own WRITE_ERROR_CODES with the same members and numbers as this one
+            status = (WRITE_ERROR_CODES)STMExportIE.ExportSTMFile(CurrSSADocument, STMFilepath);
 
             return (status);
         }
