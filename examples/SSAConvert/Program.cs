@@ -17,7 +17,7 @@ namespace SSAConvert
         {
             if (args.Length != 2)
             {
-                Console.WriteLine("usage: mono SSAConvert.exe <model in> <model out>   (.inp, .spf in; .inp, .ainp, .spf out)");
+                Console.WriteLine("usage: mono SSAConvert.exe <model in> <model out>   (.inp, .spf, .stm in; .inp, .ainp, .spf, .stm out)");
                 return 2;
             }
             SSADocument doc = new SSADocument();
@@ -29,6 +29,9 @@ namespace SSAConvert
                     break;
                 case ".spf":
                     result = new SpfAccess().ReadSpfFile(doc, args[0]).ToString();
+                    break;
+                case ".stm":
+                    result = new StmAccess().ImportSTMFile(args[0], doc, false) ? "SUCCESS" : "FAILED";
                     break;
                 default:
                     Console.WriteLine("unknown input format: " + args[0]);
@@ -62,6 +65,10 @@ namespace SSAConvert
                     break;
                 case ".spf":
                     result = new SpfAccess().WriteSpfFile(doc, Path.GetFullPath(args[1]), doc.DocTempPath).ToString();
+                    break;
+                case ".stm":
+                    doc.FilePath = Path.GetFullPath(args[1]); // the exporter writes its STMLog.log beside the document's file
+                    result = new StmAccess().ExportSTMFile(doc, Path.GetFullPath(args[1])).ToString();
                     break;
                 default:
                     Console.WriteLine("unknown output format: " + args[1]);
