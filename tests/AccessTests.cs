@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Autodesk.SOLLETRO.Data;
 using Autodesk.SOLLETRO.SSA.Data;
+using Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes;
 using Autodesk.SOLLETRO.SSA.IO;
 using Topobase.Data;
 using Topobase.Graphic;
@@ -27,8 +28,8 @@ namespace Autodesk.SOLLETRO.Tests
             Db.FeatureClasses[ClassName].Add(NewFeature);
         }
 
-        // manholes 11 and 12 (12 a free outfall), section 21 between them with its line, sub-drain area 31 to 11;
-        // the .inp writer needs each element's description (the NARRATIVE)
+        // manholes 11 and 12 (12 a free outfall), section 21 between them with its line, sub-drain area 31 to 11,
+        // outfall 18 (11 to 12) mapped to a weir; only 11 has a NARRATIVE
         private static string TopobaseNetwork()
         {
             Database Db = new Database();
@@ -39,10 +40,13 @@ namespace Autodesk.SOLLETRO.Tests
             foreach (string d in new[] { "WW_BOUNDARY_CONDITION_TBD", "WW_OUTFALL_TYPE_TBD", "WW_DISCHARGE_TYPE_TBD", "WW_PROFILE_TBD" })
                 Db.Domains.Add(new Domain(d));
             Db.Domains["WW_BOUNDARY_CONDITION_TBD"].Entries.Add(1, "Free outfall");
+            Db.Domains["WW_OUTFALL_TYPE_TBD"].Entries.Add(1, "Weir");
             Add(Db, "WW_POINT", 11, new Topobase.Graphic.Point(0, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH11", "NARRATIVE", "top", "BOTTOM_ELEVATION", 100.0, "DEPTH", 3.0);
-            Add(Db, "WW_POINT", 12, new Topobase.Graphic.Point(100, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH12", "NARRATIVE", "", "BOTTOM_ELEVATION", 99.0, "DEPTH", 3.0);
+            Add(Db, "WW_POINT", 12, new Topobase.Graphic.Point(100, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH12", "BOTTOM_ELEVATION", 99.0, "DEPTH", 3.0);
             Add(Db, "WW_HYD_FREE_OUTFALL", 41, null, "FID_PARENT", 12, "ID_BOUNDARY_CONDITION", 1);
-            Add(Db, "WW_SECTION", 21, null, "NAME_NUMBER", "S1", "NARRATIVE", "", "FID_START_MANHOLE", 11, "FID_END_MANHOLE", 12);
+            Add(Db, "WW_POINT", 18, new Topobase.Graphic.Point(50, 20), "F_CLASS_ID_ATTR", 4, "NAME_NUMBER", "O1", "ID_OUTFALL_TYPE", 1);
+            Add(Db, "WW_HYD_OUTFALL", 44, null, "FID_PARENT", 18, "FID_INPUT_MANHOLE", 11, "FID_OUTPUT_MANHOLE", 12);
+            Add(Db, "WW_SECTION", 21, null, "NAME_NUMBER", "S1", "FID_START_MANHOLE", 11, "FID_END_MANHOLE", 12);
             LineString Line = new LineString();
             foreach (double x in new[] { 0.0, 50, 100 }) Line.Add(new LinePoint(x, x == 50 ? 5 : 0, 0.0));
             Add(Db, "WW_LINE", 51, Line, "F_CLASS_ID_ATTR", 6, "FID_ATTR", 21);
@@ -77,6 +81,9 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal("S1{21}", doc.Links.Single().Label);
             Assert.Equal(new[] { 50.0 }, doc.Links.Single().Vertices.Select(v => v.XCoor));
             Assert.Equal("A1{31}", doc.Areas.Single().Label);
+            Weir weir = Assert.IsType<Weir>(doc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, "O1{18}")); // the mapping's weir, its shape with its type
+            Assert.Equal(WEIR_TYPE.TRANSVERSE, weir.Type);
+            Assert.IsType<Autodesk.SOLLETRO.SSA.Data.Shapes.Rectangular>(weir.ShapeProps);
 
             Assert.Equal((int)IMPORT_STATUS.INVALID_INPUT, new TopobaseAccess().ImportTopobaseData("Access", "x", "", "", -1, "", ainp, inp, IntPtr.Zero));
         }
@@ -84,20 +91,20 @@ namespace Autodesk.SOLLETRO.Tests
         [Fact]
         public void StmImportWritesInpAndAinpAndExportFromSpfWritesStm()
         {
-            string dir = TempDir(), inp = Path.Combine(dir, "stm.inp"), ainp = Path.Combine(dir, "stm.ainp"), map = Path.Combine(dir, "map.xml");
-            // the shipped mapping file with its capture curve ID written without spaces: an .inp label can't hold them
-            File.WriteAllText(map, File.ReadAllText(XMLMappingTests.ShippedMappingFile("Civil")).Replace("Curb Inlet Capture", "Curb_Inlet_Capture"));
-            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Autodesk\SSA\R6.0\Civil")) key.SetValue("MappingDefinitionLocation", map);
+            string dir = TempDir(), inp = Path.Combine(dir, "stm.inp"), ainp = Path.Combine(dir, "stm.ainp");
+            XMLMappingTests.ShippedMappingFile("Civil");
             // the .stm file of STMTests (three lines: junction, inlet with a subbasin, junction) with an empty IDF block:
             // the .ainp writer hands IDF values to the Jet database (not under Mono)
-            string stm = (string)typeof(STMTests).GetMethod("WriteStm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { dir, "A", false });
-            File.WriteAllText(stm, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(stm), "(?<=\"FHA\"\\s+)[^\"]*", ""));
+            string stm = STMTests.WriteStm(dir, "A", false);
+            // with the inlet mapped to the shipped part that has a capture curve (its look-up by label threw)
+            File.WriteAllText(stm, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(stm), "(?<=\"FHA\"\\s+)[^\"]*", "").Replace("AInlet-2", "AInlet-2\n\"Junction Part ID =\",\"Curb Inlet\""));
             Assert.Equal((int)WRITE_ERROR_CODES.SUCCESS, new StmAccess().ImportSTMFile(stm, "site.dwg", ainp, inp, false));
 
             SSADocument doc = ReadBack(inp, ainp);
             Assert.Equal(new[] { "APipe-1", "APipe-2", "APipe-3" }, doc.Links.Select(l => l.Label).OrderBy(l => l));
             Assert.Equal(NODE_TYPE.INLET, doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "AInlet-2").NodeType);
             Assert.Single(doc.Areas);
+            Assert.NotNull(doc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, "Curb\u00A0Inlet\u00A0Capture")); // the mapping's capture curve, its spaces non-breaking
             Assert.True(File.Exists(Path.Combine(dir, "StormSTM.log")));
 
             // export: the .spf of that document to .stm, which imports to the same lines

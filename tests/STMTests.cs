@@ -39,7 +39,7 @@ namespace Autodesk.SOLLETRO.Tests
         }
 
         // p: prefix of the line and node names (the import log keeps its entries by name across imports)
-        private static string WriteStm(string dir, string p = "", bool si = false)
+        internal static string WriteStm(string dir, string p = "", bool si = false)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("\"Hydraflow Storm Sewers 2008\"");

@@ -836,7 +836,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         NewNode.EntityHandle = Mhole.FID;
                         NewNode.EntityType = ENTITY_TYPE.NODE;
                         NewNode.Label = Mhole.NameNumber.Replace(' ', (char)160) + "{" + Mhole.FID.ToString() + "}";
-                        NewNode.Description = Mhole.Narrative;
+                        NewNode.Description = Mhole.Narrative ?? string.Empty;
 
                         if (Mhole.Depth.HasValue)
                         {
@@ -948,7 +948,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         NewNode.EntityHandle = Intermediate.FID;
                         NewNode.EntityType = ENTITY_TYPE.NODE;
                         NewNode.Label = Intermediate.NameNumber.Replace(' ', (char)160) + "{" + Intermediate.FID.ToString() + "}";
-                        NewNode.Description = Intermediate.Narrative;
+                        NewNode.Description = Intermediate.Narrative ?? string.Empty;
 
                         NewNode.IntialWSEL = NewNode.InvertElevation;
                         ((Junction)NewNode).SurchargeElevation = NewNode.RimElevation;
@@ -1044,7 +1044,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         NewNode.EntityHandle = Fitting.FID;
                         NewNode.EntityType = ENTITY_TYPE.NODE;
                         NewNode.Label = Fitting.NameNumber.Replace(' ', (char)160) + "{" + Fitting.FID.ToString() + "}";
-                        NewNode.Description = Fitting.Narrative;
+                        NewNode.Description = Fitting.Narrative ?? string.Empty;
 
                         NewNode.IntialWSEL = NewNode.InvertElevation;
                         ((Junction)NewNode).SurchargeElevation = NewNode.RimElevation;
@@ -1178,7 +1178,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         NewCtrlNode.ACADNWHandle = "";
                         NewCtrlNode.EntityHandle = Outfall_Node.FID;
                         NewCtrlNode.Label = Outfall_Node.NameNumber.Replace(' ', (char)160) + "{" + Outfall_Node.FID.ToString() + "}";
-                        NewCtrlNode.Description = Outfall_Node.Narrative;
+                        NewCtrlNode.Description = Outfall_Node.Narrative ?? string.Empty;
                         NewCtrlNode.FromNode = FromNode;
                         NewCtrlNode.ToNode = ToNode;
 
@@ -1309,7 +1309,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         NewCtrlPump.EntityType = ENTITY_TYPE.CONTROL_NODE;
                         NewCtrlPump.ControlNodeType = CONTROL_NODE_TYPE.PUMP;
                         NewCtrlPump.Label = Pump.NameNumber.Replace(' ', (char)160) + "{" + Pump.FID.ToString() + "}";
-                        NewCtrlPump.Description = Pump.Narrative;
+                        NewCtrlPump.Description = Pump.Narrative ?? string.Empty;
                         NewCtrlPump.FromNode = FromNode;
                         NewCtrlPump.ToNode = ToNode;
 
@@ -1419,7 +1419,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         NewCtrlNode.ACADNWHandle = "";
                         NewCtrlNode.EntityHandle = Discharg.FID;
                         NewCtrlNode.Label = Discharg.NameNumber.Replace(' ', (char)160) + "{" + Discharg.FID.ToString() + "}";
-                        NewCtrlNode.Description = Discharg.Narrative;
+                        NewCtrlNode.Description = Discharg.Narrative ?? string.Empty;
                         NewCtrlNode.FromNode = FromNode;
                         NewCtrlNode.ToNode = ToNode;
 
@@ -1867,7 +1867,7 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
 
                         NewLink.EntityHandle = Section.FID;
                         NewLink.Label = Section.NameNumber.Replace(' ', (char)160) + "{" + Section.FID.ToString() + "}";
-                        NewLink.Description = Section.Narrative;
+                        NewLink.Description = Section.Narrative ?? string.Empty;
 
                         NewLink.FromNode = FromNode;
                         NewLink.ToNode = ToNode;

@@ -245,7 +245,8 @@ namespace Autodesk.SOLLETRO.SSA.XMLMapping
             foreach (XmlElement CurrCurveElem in MappingDoc.SelectNodes("/MappingDefinitions/Civil/CaptureCurve"))
             {
                 Curve CaptureCurve = new Curve();
-                CaptureCurve.Label = CurrCurveElem.GetAttribute("ID");
+                // an .inp label holds no space: a non-breaking one, as the importers give element names
+                CaptureCurve.Label = CurrCurveElem.GetAttribute("ID").Replace(' ', (char)160);
                 CaptureCurve.Description = CurrCurveElem.GetAttribute("Description");
                 CaptureCurve.CurveType = CURVE_TYPE.INLET;
 
@@ -363,6 +364,8 @@ namespace Autodesk.SOLLETRO.SSA.XMLMapping
                     Weir NewWeir = new Weir();
                     if (MapElement.HasAttribute("TYPE"))
                         NewWeir.Type = GetEnum<WEIR_TYPE>(MapElement, "TYPE");
+                    // the shape goes with the type (as the .inp reader sets it), sized as the default weir's
+                    NewWeir.SetShape(NewWeir.Type, new double[] { 1, 1, 1, 1 });
                     return NewWeir;
 
                 case "Orifice":
@@ -392,7 +395,7 @@ namespace Autodesk.SOLLETRO.SSA.XMLMapping
                     if (MapElement.HasAttribute("ss_location"))
                         NewInlet.Location = GetEnum<INLET_LOCATION>(MapElement, "ss_location");
                     if (MapElement.HasAttribute("CAPTURE_CURVE"))
-                        m_MapInletToCaptureCurve[NewInlet] = MapElement.GetAttribute("CAPTURE_CURVE");
+                        m_MapInletToCaptureCurve[NewInlet] = MapElement.GetAttribute("CAPTURE_CURVE").Replace(' ', (char)160);
                     return NewInlet;
 
                 case "Outfall":

@@ -55,7 +55,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 ChangeNodeToInlet = true;
                 if (((SSANode)CurrentEntity).NodeType == NODE_TYPE.INLET && XMLMap.m_MapInletToCaptureCurve.Contains(CurrentEntity))
                 {
-                    Curve _capturecurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_ENTITY_HANDLE, XMLMap.m_MapInletToCaptureCurve[CurrentEntity]);
+                    Curve _capturecurve = Document.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, XMLMap.m_MapInletToCaptureCurve[CurrentEntity]);
                     if (_capturecurve != null)
                     {
                         ((Inlet)SSANode).CurveHandle = _capturecurve.EntityHandle;
