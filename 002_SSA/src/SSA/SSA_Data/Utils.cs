@@ -135,7 +135,6 @@ namespace Autodesk.SOLLETRO.SSA.Data
                 FLOODING_WEIR = 22,
                 UNDEFINED = 23,
                 HEC1 = 24,
-                CURVE_TYPES_GREEN_AMPT = 25,
             }
 
 			public enum CULVERT_SHAPE_TYPE
