@@ -1,6 +1,6 @@
 // Stand-in for the enums of the UnitMapper COM type library (UnitMapperLib), which can't be had here.
-// Every code is a short, as the COM interface takes them. Systems are 1..3; quantities and units are
-// numbered from 4 up, so UnitLookupClass can tell a system from a unit in any argument. The numbers
+// Every code is a short, as the COM interface takes them. Systems are 2 and 3; quantities and units are
+// numbered from 4 up, so UnitLookupClass can tell a system from a unit. The numbers
 // 7 (length), 2 (SI), 3 (customary), 5 (foot) and 9 (inch) are the ones the callers write as literals.
 namespace UnitMapperLib
 {
@@ -26,16 +26,6 @@ namespace UnitMapperLib
     }
 
     /// <summary>
-    /// Length and flow units.
-    /// </summary>
-    public enum UNIT_SUBTYPE : short
-    {
-        LENGTH_FT = 5,
-        LENGTH_INCH = 9,
-        FLOW_CUBFT_SEC = 22
-    }
-
-    /// <summary>
     /// Quantities and units for the (quantity, from, to) form.
     /// </summary>
     public enum ManageUnits : short
@@ -43,30 +33,6 @@ namespace UnitMapperLib
         UM_MILLIMETER = 6,
         UM_DISTANCE = 7,
         UM_INCH = 9
-    }
-
-    /// <summary>
-    /// Unit systems for the (system, quantity, unit) form. Actual is the system the model stores: SI.
-    /// </summary>
-    public enum UnitSystemConstants : short
-    {
-        UnitLookupClassSystemActual = 1
-    }
-
-    /// <summary>
-    /// Quantities for the (system, quantity, unit) form.
-    /// </summary>
-    public enum UnitQuantityConstants : short
-    {
-        UnitLookupClassDistance = 7
-    }
-
-    /// <summary>
-    /// Units for the (system, quantity, unit) form.
-    /// </summary>
-    public enum UnitTypeConstants : short
-    {
-        UnitLookupClassDistanceInch = 9
     }
 
     /// <summary>

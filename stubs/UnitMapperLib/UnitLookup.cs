@@ -1,9 +1,7 @@
 // Stand-in for the UnitLookup interface and the UnitLookupClass coclass of the UnitMapper COM type
 // library (UnitMapperLib), which can't be had here. It converts lengths, areas and flows with the
-// real factors. The callers ask in three argument orders, all served:
-//   (quantity, from, to)    from/to a unit, or a system standing for its base unit of the quantity;
-//   (system, quantity, unit) the factor from the system's base unit to the unit;
-//   [quantity, from system, to system] through the ConversionFactor indexer.
+// real factors. The callers ask for (quantity, from, to), from/to a unit or a system standing for its
+// base unit of the quantity, directly or through the ConversionFactor indexer.
 // A factor f converts a value so that value_in_from * f = value_in_to.
 using System.Collections.Generic;
 
@@ -30,7 +28,6 @@ namespace UnitMapperLib
     /// </summary>
     public class UnitLookupClass : UnitLookup
     {
-        private const short SYSTEM_ACTUAL = 1;
         private const short SYSTEM_SI = 2;
         private const short SYSTEM_US = 3;
 
@@ -85,15 +82,10 @@ namespace UnitMapperLib
         }
 
         /// <summary>
-        /// Factor for (system, quantity, unit) when the first argument is a system, else for
-        /// (quantity, from, to).
+        /// Factor for (quantity, from, to).
         /// </summary>
         public double get_ConversionFactor(short Arg1, short Arg2, short Arg3)
         {
-            if (IsSystem(Arg1))
-            {
-                return Factor(Arg2, Arg1, Arg3);
-            }
             return Factor(Arg1, Arg2, Arg3);
         }
 
@@ -107,7 +99,7 @@ namespace UnitMapperLib
 
         private static bool IsSystem(short Code)
         {
-            return Code == SYSTEM_ACTUAL || Code == SYSTEM_SI || Code == SYSTEM_US;
+            return Code == SYSTEM_SI || Code == SYSTEM_US;
         }
 
         private static double Factor(short Quantity, short From, short To)
