@@ -136,6 +136,39 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal(doc.IDFCurveData.IDFCurveData[100], again.IDFCurveData.IDFCurveData[100]);
         }
 
+        // an .inp model: C2 and weir W1 both leave J2 for the outfall (each line was written twice), C1 is a mapped circular part (span 0 in the file)
+        [Fact]
+        public void InpModelWithWeirExportsEachLineOnceAndKeepsSizes()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
+            XMLMappingTests.ShippedMappingFile("Civil");
+            string inp = Path.Combine(dir, "m.inp");
+            File.WriteAllText(inp, "[JUNCTIONS]\nJ1 100 10 0 0 0\nJ2 98 10 0 0 0\n[OUTFALLS]\nOUT1 90 FREE NO\n[CONDUITS]\nC1 J1 J2 400 0.013 0 0 0 0\n"
+                + "C2 J2 OUT1 200 0.013 0 0 0 0\n[WEIRS]\nW1 J2 OUT1 TRANSVERSE 4 3.33 NO 0 0\n[XSECTIONS]\nC1 CIRCULAR 1.5 0 0 0 1\nC2 RECT_CLOSED 2 3 0 0 1\n"
+                + "W1 RECT_OPEN 2 6 0 0\n[COORDINATES]\nJ1 0 0\nJ2 100 0\nOUT1 200 0\n");
+            SSADocument doc = NewDoc(dir);
+            Assert.Equal(Autodesk.SOLLETRO.SSA.IO.READ_ERROR_CODES.SUCCESS, new Autodesk.SOLLETRO.SSA.IO.InpAccess().Read(doc, inp));
+            doc.FilePath = Path.Combine(dir, "m.spf");
+            string stm = Path.Combine(dir, "m.stm");
+            Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new STMExport().ExportSTMFile(doc, stm));
+            string[] ids = File.ReadAllLines(stm).Where(l => l.StartsWith("\"Line ID")).ToArray();
+            Assert.Equal(3, ids.Length);
+            Assert.Equal(ids.Length, ids.Distinct().Count());
+            Assert.Contains("\"Total No. Lines = \",3", File.ReadAllLines(stm));
+
+            SSADocument again = NewDoc(dir);
+            Assert.True(new STMInterop().ImportSTMFile(stm, again, false));
+            double[] c1 = new double[4], c2 = new double[4];
+            Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Pipe p1 = again.Links.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Pipe>().Single(l => l.Label == "C1");
+            p1.GetShapeParam(p1.ShapeType, c1);
+            Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Pipe p2 = again.Links.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links.Pipe>().Single(l => l.Label == "C2");
+            p2.GetShapeParam(p2.ShapeType, c2);
+            Assert.Equal(new[] { 1.5, 3.0 }, new[] { c1[0], c2[1] });
+            Assert.All(again.Nodes.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Junction>(), j => Assert.Equal(0, j.SurchargeDepth));
+            Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Weir w1 = again.ControlNodes.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Weir>().Single();
+            Assert.Equal(w1.FromNode.InvertElevation, w1.CrestInvertElevation);
+        }
+
         // the "Number of X = n" rows of the elements-imported section of StormSTM.log
         private static Dictionary<string, int> LogCounts(string dir)
         {

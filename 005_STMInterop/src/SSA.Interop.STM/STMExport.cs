@@ -575,6 +575,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             ssaPipe.GetShapeParam(ssaPipe.ShapeType, ShapeParams);
                             switch (ssaPipe.ShapeType)
                             {
+                                case SSA.Data.PIPE_SHAPE_TYPE.RECTANGULAR:
                                 case SSA.Data.PIPE_SHAPE_TYPE.HORIZONTAL_ELLIPSE:
                                     if (ShapeParams.Count() >= 1)
                                     {

@@ -259,6 +259,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     physicalProps.OutletInvertElevation = mLine[LINE_FIELDS.INVERT_ELEV_DN].ToString().ToDoubleDef(0d);
                     vYSym = mLine[LINE_FIELDS.RISE].ToString().ToDoubleDef(1d);
                     vXSym = mLine[LINE_FIELDS.SPAN].ToString().ToDoubleDef(1d);
+                    if (vXSym <= 0) vXSym = 1d; // as GetLink does: a circular line's span may be 0
 
                     if (vYSym > 0 && vXSym > 0)
                     {
@@ -353,6 +354,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 else
                 {
                     ((ControlNode)vLinkEntityExisting).InvertElevation = mLine[LINE_FIELDS.INVERT_ELEV_UP].ToString().ToDoubleDef(0d);
+                    if (vLinkEntityExisting is SSA.Data.Hydraulics.ControlNodes.Weir) ((SSA.Data.Hydraulics.ControlNodes.Weir)vLinkEntityExisting).CrestInvertElevation = ((ControlNode)vLinkEntityExisting).InvertElevation;
+                    if (vLinkEntityExisting is SSA.Data.Hydraulics.ControlNodes.Orifice) ((SSA.Data.Hydraulics.ControlNodes.Orifice)vLinkEntityExisting).CrestElevation = ((ControlNode)vLinkEntityExisting).InvertElevation;
                     if (DSNode != null)
                     {
                         ElementUtils.ElementUtils.SetNodeByPosition(vLinkEntityExisting, ElementUtils.ElementUtils.GetNodeByPosition(DSNode, NODEPOSITION.UPSTREAM_NODE), NODEPOSITION.DOWNSTREAM_NODE);

@@ -186,7 +186,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
         private void CreateNetworkList(Entity Link, Node FromNode, List<Entity> List, List<Link> ByPassLinks, String OutfallID)
         {
             m_STMLogWriter.WriteLine("CreateNetworkList begin");
-            if (CheckDuplicateLink(Link))
+            if (CheckDuplicateLink(Link) || List.Contains(Link))
             {
                 m_STMLogWriter.WriteLine("CreateNetworkList end");
                 return;

@@ -230,6 +230,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             STMInteropLog.AddJunction(SSANode.Label, GetSTMNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), GetLogImportNodeType(CurrLine[LINE_FIELDS.JUNCTION_TYPE].ToString().ToIntDef()), false);
                         }
                     }
+                    if (SSANode is Junction) ((Junction)SSANode).SurchargeElevation = SSANode.RimElevation;
                     Document.Nodes.Add(SSANode);
                     ElementUtils.ElementUtils.UpdateToNodeRefrences(Document, ElementUtils.ElementUtils.GetNodeByPosition(CurrEntLink, NODEPOSITION.UPSTREAM_NODE), SSANode);
                     ElementUtils.ElementUtils.SetNodeByPosition(CurrEntLink, SSANode, NODEPOSITION.UPSTREAM_NODE);
