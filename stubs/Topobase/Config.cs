@@ -20,11 +20,6 @@ namespace Topobase.Utilities
     {
         private static Topobase.Config.Product m_CurrentlyRunningProduct;
 
-        public static Topobase.Config.Product CurrentlyRunningProduct
-        {
-            get { return m_CurrentlyRunningProduct; }
-        }
-
         public static void SetCurrentlyRunningProduct(Topobase.Config.Product RunningProduct)
         {
             m_CurrentlyRunningProduct = RunningProduct;

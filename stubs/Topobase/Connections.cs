@@ -76,6 +76,7 @@ namespace Topobase.Data.Sys
     {
         private readonly ConnectionIdentifier m_Identifier;
         private Database m_Database;
+        private string m_SelectedUser;
 
         public SysConnection(ConnectionIdentifier Identifier)
         {
@@ -83,8 +84,6 @@ namespace Topobase.Data.Sys
         }
 
         public bool IsOpen { get; private set; }
-
-        public string SelectedUser { get; private set; }
 
         internal Database Database
         {
@@ -109,7 +108,7 @@ namespace Topobase.Data.Sys
         /// </summary>
         public void SetSelectedUser(string UserName, string Password)
         {
-            SelectedUser = UserName;
+            m_SelectedUser = UserName;
         }
 
         /// <summary>
