@@ -20,39 +20,23 @@ namespace Autodesk.SOLLETRO.Tests
             return dir;
         }
 
-        private static void Add(Database Db, string ClassName, long FID, Geometry Geom, params object[] NameValues)
-        {
-            Feature NewFeature = new Feature(FID, Geom);
-            for (int i = 0; i < NameValues.Length; i += 2)
-                NewFeature.Attributes.Add((string)NameValues[i], NameValues[i + 1]);
-            Db.FeatureClasses[ClassName].Add(NewFeature);
-        }
-
         // manholes 11 and 12 (12 a free outfall), section 21 between them with its line, sub-drain area 31 to 11,
         // outfall 18 (11 to 12) mapped to a weir; only 11 has a NARRATIVE
         private static string TopobaseNetwork()
         {
-            Database Db = new Database();
-            string[] Names = { "WW_MANHOLE", "WW_PUMP", "WW_DISCHARGE", "WW_OUTFALL", "WW_SUB_DRAIN_AREA", "WW_SECTION", "WW_INTERMEDIATE_POINT", "WW_FITTING" };
-            Db.Tables["TB_DICTIONARY"] = Names.Select((n, i) => { Row r = new Row(); r.Attributes.Add("F_CLASS_ID", i + 1); r.Attributes.Add("F_CLASS_NAME", n); return r; }).ToList();
-            foreach (string n in new[] { "WW_POINT", "WW_LINE", "WW_SECTION", "WW_SUB_DRAIN_AREA", "WW_HYD_FREE_OUTFALL", "WW_HYD_OUTFALL", "WW_HYD_PUMP", "WW_HYD_DISCHARGE" })
-                Db.FeatureClasses.Add(new FeatureClass(n, n == "WW_SECTION" ? 6 : n == "WW_SUB_DRAIN_AREA" ? 5 : 100 + Db.FeatureClasses.Count()));
-            foreach (string d in new[] { "WW_BOUNDARY_CONDITION_TBD", "WW_OUTFALL_TYPE_TBD", "WW_DISCHARGE_TYPE_TBD", "WW_PROFILE_TBD" })
-                Db.Domains.Add(new Domain(d));
-            Db.Domains["WW_BOUNDARY_CONDITION_TBD"].Entries.Add(1, "Free outfall");
-            Db.Domains["WW_OUTFALL_TYPE_TBD"].Entries.Add(1, "Weir");
-            Add(Db, "WW_POINT", 11, new Topobase.Graphic.Point(0, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH11", "NARRATIVE", "top", "BOTTOM_ELEVATION", 100.0, "DEPTH", 3.0);
-            Add(Db, "WW_POINT", 12, new Topobase.Graphic.Point(100, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH12", "BOTTOM_ELEVATION", 99.0, "DEPTH", 3.0);
-            Add(Db, "WW_HYD_FREE_OUTFALL", 41, null, "FID_PARENT", 12, "ID_BOUNDARY_CONDITION", 1);
-            Add(Db, "WW_POINT", 18, new Topobase.Graphic.Point(50, 20), "F_CLASS_ID_ATTR", 4, "NAME_NUMBER", "O1", "ID_OUTFALL_TYPE", 1);
-            Add(Db, "WW_HYD_OUTFALL", 44, null, "FID_PARENT", 18, "FID_INPUT_MANHOLE", 11, "FID_OUTPUT_MANHOLE", 12);
-            Add(Db, "WW_SECTION", 21, null, "NAME_NUMBER", "S1", "FID_START_MANHOLE", 11, "FID_END_MANHOLE", 12);
+            Database Db = UUDMTests.Schema();
+            UUDMTests.Add(Db, "WW_POINT", 11, new Topobase.Graphic.Point(0, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH11", "NARRATIVE", "top", "BOTTOM_ELEVATION", 100.0, "DEPTH", 3.0);
+            UUDMTests.Add(Db, "WW_POINT", 12, new Topobase.Graphic.Point(100, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH12", "BOTTOM_ELEVATION", 99.0, "DEPTH", 3.0);
+            UUDMTests.Add(Db, "WW_HYD_FREE_OUTFALL", 41, null, "FID_PARENT", 12, "ID_BOUNDARY_CONDITION", 1);
+            UUDMTests.Add(Db, "WW_POINT", 18, new Topobase.Graphic.Point(50, 20), "F_CLASS_ID_ATTR", 4, "NAME_NUMBER", "O1", "ID_OUTFALL_TYPE", 1);
+            UUDMTests.Add(Db, "WW_HYD_OUTFALL", 44, null, "FID_PARENT", 18, "FID_INPUT_MANHOLE", 11, "FID_OUTPUT_MANHOLE", 12);
+            UUDMTests.Add(Db, "WW_SECTION", 21, null, "NAME_NUMBER", "S1", "FID_START_MANHOLE", 11, "FID_END_MANHOLE", 12);
             LineString Line = new LineString();
             foreach (double x in new[] { 0.0, 50, 100 }) Line.Add(new LinePoint(x, x == 50 ? 5 : 0, 0.0));
-            Add(Db, "WW_LINE", 51, Line, "F_CLASS_ID_ATTR", 6, "FID_ATTR", 21);
+            UUDMTests.Add(Db, "WW_LINE", 51, Line, "F_CLASS_ID_ATTR", 6, "FID_ATTR", 21);
             Polygon Area = new Polygon();
             foreach (double[] p in new[] { new[] { 0.0, 0 }, new[] { 100.0, 0 }, new[] { 100.0, 100 } }) Area.Add(new Topobase.Graphic.Point(p[0], p[1]));
-            Add(Db, "WW_SUB_DRAIN_AREA", 31, Area, "NAME_NUMBER", "A1", "FID_MANHOLE", 11);
+            UUDMTests.Add(Db, "WW_SUB_DRAIN_AREA", 31, Area, "NAME_NUMBER", "A1", "FID_MANHOLE", 11);
             string Name = "access-" + Guid.NewGuid() + ".sqlite";
             Database.Register(Name, Db);
             return Name;

@@ -18,7 +18,7 @@ namespace Autodesk.SOLLETRO.Tests
 {
     public class UUDMTests
     {
-        private static Feature Add(Database Db, string ClassName, long FID, Geometry Geom, params object[] NameValues)
+        internal static Feature Add(Database Db, string ClassName, long FID, Geometry Geom, params object[] NameValues)
         {
             Feature NewFeature = new Feature(FID, Geom);
             for (int i = 0; i < NameValues.Length; i += 2)
@@ -43,6 +43,23 @@ namespace Autodesk.SOLLETRO.Tests
             return NewArea;
         }
 
+        /// <summary>A wastewater database in the Topobase stand-in: its class dictionary, feature classes and type domains</summary>
+        internal static Database Schema()
+        {
+            Database Db = new Database();
+            string[] Names = { "WW_MANHOLE", "WW_PUMP", "WW_DISCHARGE", "WW_OUTFALL", "WW_SUB_DRAIN_AREA", "WW_SECTION", "WW_INTERMEDIATE_POINT", "WW_FITTING" };
+            Db.Tables["TB_DICTIONARY"] = Names.Select((n, i) => { Row r = new Row(); r.Attributes.Add("F_CLASS_ID", i + 1); r.Attributes.Add("F_CLASS_NAME", n); return r; }).ToList();
+            foreach (string n in new[] { "WW_POINT", "WW_LINE", "WW_SECTION", "WW_SUB_DRAIN_AREA", "WW_HYD_FREE_OUTFALL", "WW_HYD_OUTFALL", "WW_HYD_PUMP", "WW_HYD_DISCHARGE" })
+                Db.FeatureClasses.Add(new FeatureClass(n, n == "WW_SECTION" ? 6 : n == "WW_SUB_DRAIN_AREA" ? 5 : 100 + Db.FeatureClasses.Count()));
+            foreach (string[] d in new[] { new[] { "WW_BOUNDARY_CONDITION_TBD", "Free outfall" }, new[] { "WW_OUTFALL_TYPE_TBD", "Weir" }, new[] { "WW_DISCHARGE_TYPE_TBD", "Throttle" }, new[] { "WW_PROFILE_TBD", "Circular", "Egg" } })
+            {
+                Domain NewDomain = new Domain(d[0]);
+                for (int i = 1; i < d.Length; i++) NewDomain.Entries.Add(i, d[i]);
+                Db.Domains.Add(NewDomain);
+            }
+            return Db;
+        }
+
         /// <summary>
         /// A wastewater document in the Topobase stand-in: manholes 11-14 (13 a free outfall), intermediate
         /// point 15, pump 16 (12 to 14), discharge 17 (14 to 13), outfall 18 (14 to 13), sections 21-23 with
@@ -50,18 +67,8 @@ namespace Autodesk.SOLLETRO.Tests
         /// </summary>
         private static string Network(MeasuringUnit LengthUnit)
         {
-            Database Db = new Database();
-            string[] Names = { "WW_MANHOLE", "WW_PUMP", "WW_DISCHARGE", "WW_OUTFALL", "WW_SUB_DRAIN_AREA", "WW_SECTION", "WW_INTERMEDIATE_POINT", "WW_FITTING" };
-            Db.Tables["TB_DICTIONARY"] = Names.Select((n, i) => { Row r = new Row(); r.Attributes.Add("F_CLASS_ID", i + 1); r.Attributes.Add("F_CLASS_NAME", n); return r; }).ToList();
-            foreach (string n in new[] { "WW_POINT", "WW_LINE", "WW_SECTION", "WW_SUB_DRAIN_AREA", "WW_HYD_FREE_OUTFALL", "WW_HYD_OUTFALL", "WW_HYD_PUMP", "WW_HYD_DISCHARGE" })
-                Db.FeatureClasses.Add(new FeatureClass(n, n == "WW_SECTION" ? 6 : n == "WW_SUB_DRAIN_AREA" ? 5 : 100 + Db.FeatureClasses.Count()));
+            Database Db = Schema();
             Db.DefaultDocumentSettings.UnitSettings.LengthUnit = LengthUnit;
-            foreach (string[] d in new[] { new[] { "WW_BOUNDARY_CONDITION_TBD", "Free outfall" }, new[] { "WW_OUTFALL_TYPE_TBD", "Weir" }, new[] { "WW_DISCHARGE_TYPE_TBD", "Throttle" }, new[] { "WW_PROFILE_TBD", "Circular", "Egg" } })
-            {
-                Domain NewDomain = new Domain(d[0]);
-                for (int i = 1; i < d.Length; i++) NewDomain.Entries.Add(i, d[i]);
-                Db.Domains.Add(NewDomain);
-            }
 
             double[][] Manholes = { new double[] { 11, 0, 0, 100 }, new double[] { 12, 100, 0, 99 }, new double[] { 13, 200, 0, 98 }, new double[] { 14, 100, 50, 99.5 } };
             foreach (double[] m in Manholes)
