@@ -11,18 +11,12 @@ using Autodesk.SOLLETRO.SSA.Data.Hydrology;
 using Autodesk.SOLLETRO.SSA.Data.Others;
 using Autodesk.SOLLETRO.SSA.IO;
 using Xunit;
+using static Autodesk.SOLLETRO.Tests.TestFiles;
 
 namespace Autodesk.SOLLETRO.Tests
 {
     public class AINPSpfTests
     {
-        private static string TempDir()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "ainp-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         // inlet IN1 - pipe - junction J1; subbasins S1, S2 (no hydrology data)
         private static SSADocument Skeleton()
         {

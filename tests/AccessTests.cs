@@ -8,18 +8,12 @@ using Autodesk.SOLLETRO.SSA.IO;
 using Topobase.Data;
 using Topobase.Graphic;
 using Xunit;
+using static Autodesk.SOLLETRO.Tests.TestFiles;
 
 namespace Autodesk.SOLLETRO.Tests
 {
     public class AccessTests
     {
-        private static string TempDir()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "access-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         // manholes 11 and 12 (12 a free outfall), section 21 between them with its line, sub-drain area 31 to 11,
         // outfall 18 (11 to 12) mapped to a weir; only 11 has a NARRATIVE
         private static string TopobaseNetwork()

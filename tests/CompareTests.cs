@@ -127,8 +127,7 @@ namespace Autodesk.SOLLETRO.Tests
         [Fact]
         public void ComparesTwoSpfFiles()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "cmpspf-" + System.Guid.NewGuid().ToString("N")) + "/";
-            Directory.CreateDirectory(dir);
+            string dir = TestFiles.TempDir() + "/";
             SSADocument curr = Model();
             curr.Nodes.First(n => n.Label == "J1").InvertElevation = 102;
             Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new SpfAccess().WriteSpfFile(Model(), dir + "prev.spf", dir + "t1"));

@@ -187,8 +187,7 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.True(access.LoadResultsToDocument(doc, doc.DocTempPath));
             AssertResults(doc);
 
-            string dir = Path.Combine(Path.GetTempPath(), "sol-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestFiles.TempDir();
             string sol = Path.Combine(dir, "run.sol");
             Assert.Equal(sol, access.MakeSolution(doc, sol));
 

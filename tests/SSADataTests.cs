@@ -20,9 +20,7 @@ namespace Autodesk.SOLLETRO.Tests
     {
         private static string TempFile(string name)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ssadata-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return Path.Combine(dir, name);
+            return Path.Combine(TestFiles.TempDir(), name);
         }
 
         private static T Add<T>(SSADocument doc, T node, string label, double x, double y) where T : Node

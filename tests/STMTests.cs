@@ -72,7 +72,7 @@ namespace Autodesk.SOLLETRO.Tests
         [Fact]
         public void ImportStmFileGivesNodesPipesSubbasinAndIdfAndLogCountsThem()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
+            string dir = TestFiles.TempDir();
             SSADocument doc = NewDoc(dir);
             XMLMappingTests.ShippedMappingFile("Civil");
             // the log's lists are static (one import per host run): count what this import adds
@@ -103,7 +103,7 @@ namespace Autodesk.SOLLETRO.Tests
         [Theory, InlineData(false), InlineData(true)]
         public void ExportedStmFileImportsToTheSameLines(bool si)
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
+            string dir = TestFiles.TempDir();
             XMLMappingTests.ShippedMappingFile("Civil");
             SSADocument doc = NewDoc(dir);
             doc.FilePath = Path.Combine(dir, "test.spf");
@@ -140,7 +140,7 @@ namespace Autodesk.SOLLETRO.Tests
         [Fact]
         public void InpModelWithWeirExportsEachLineOnceAndKeepsSizes()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stm" + Guid.NewGuid().ToString("N"))).FullName;
+            string dir = TestFiles.TempDir();
             XMLMappingTests.ShippedMappingFile("Civil");
             string inp = Path.Combine(dir, "m.inp");
             File.WriteAllText(inp, "[JUNCTIONS]\nJ1 100 10 0 0 0\nJ2 98 10 0 0 0\n[OUTFALLS]\nOUT1 90 FREE NO\n[CONDUITS]\nC1 J1 J2 400 0.013 0 0 0 0\n"
