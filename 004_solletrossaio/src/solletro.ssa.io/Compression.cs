@@ -27,13 +27,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
         /// <returns>Result code of the zip</returns>
         public ZIP_WRITE_ERROR_CODES MakeSPF(SSADocument Document, string TargetFile, string TempPath, bool OverWrite)
         {
-            if (Document == null)
-                return ZIP_WRITE_ERROR_CODES.EMPTY_DOCUMENT;
-            if (string.IsNullOrEmpty(TargetFile))
-                return ZIP_WRITE_ERROR_CODES.TARGET_PATH_MISSING;
-            if (File.Exists(TargetFile) && !OverWrite)
-                return ZIP_WRITE_ERROR_CODES.FILE_ALREADY_PRESENT;
-            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(TargetFile))) || string.IsNullOrEmpty(TempPath))
+            ZIP_WRITE_ERROR_CODES TargetCheck = CheckTarget(Document, TargetFile, OverWrite);
+            if (TargetCheck != ZIP_WRITE_ERROR_CODES.SUCCESS)
+                return TargetCheck;
+            if (string.IsNullOrEmpty(TempPath))
                 return ZIP_WRITE_ERROR_CODES.DIR_NOT_PRESENT;
             try
             {
@@ -75,13 +72,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
         /// <returns>Result code of the zip</returns>
         public ZIP_WRITE_ERROR_CODES MakeSolution(SSADocument Document, string TargetFile, bool OverWrite)
         {
-            if (Document == null)
-                return ZIP_WRITE_ERROR_CODES.EMPTY_DOCUMENT;
-            if (string.IsNullOrEmpty(TargetFile))
-                return ZIP_WRITE_ERROR_CODES.TARGET_PATH_MISSING;
-            if (File.Exists(TargetFile) && !OverWrite)
-                return ZIP_WRITE_ERROR_CODES.FILE_ALREADY_PRESENT;
-            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(TargetFile))) || !Directory.Exists(Document.DocTempPath))
+            ZIP_WRITE_ERROR_CODES TargetCheck = CheckTarget(Document, TargetFile, OverWrite);
+            if (TargetCheck != ZIP_WRITE_ERROR_CODES.SUCCESS)
+                return TargetCheck;
+            if (!Directory.Exists(Document.DocTempPath))
                 return ZIP_WRITE_ERROR_CODES.DIR_NOT_PRESENT;
             try
             {
@@ -121,6 +115,22 @@ namespace Autodesk.SOLLETRO.SSA.IO
             if (!string.IsNullOrEmpty(ExtractPath) && !ExtractPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 ExtractPath += Path.DirectorySeparatorChar;
             return ExtractZip(ZipFilePath, ExtractPath);
+        }
+
+        /// <summary>
+        /// Checks the document and the target file of a zip to make: SUCCESS when the zip may be written.
+        /// </summary>
+        private ZIP_WRITE_ERROR_CODES CheckTarget(SSADocument Document, string TargetFile, bool OverWrite)
+        {
+            if (Document == null)
+                return ZIP_WRITE_ERROR_CODES.EMPTY_DOCUMENT;
+            if (string.IsNullOrEmpty(TargetFile))
+                return ZIP_WRITE_ERROR_CODES.TARGET_PATH_MISSING;
+            if (File.Exists(TargetFile) && !OverWrite)
+                return ZIP_WRITE_ERROR_CODES.FILE_ALREADY_PRESENT;
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(TargetFile))))
+                return ZIP_WRITE_ERROR_CODES.DIR_NOT_PRESENT;
+            return ZIP_WRITE_ERROR_CODES.SUCCESS;
         }
 
         /// <summary>
