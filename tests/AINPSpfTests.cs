@@ -56,6 +56,8 @@ namespace Autodesk.SOLLETRO.Tests
             Inlet in1 = (Inlet)doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "IN1");
             in1.PartNumber = "P-12\"A";
             in1.NumberOfInlets = 2;
+            FHWAGenericInlet spec = (FHWAGenericInlet)in1.InletSpecification; GRATEPROPERTIES grate = spec.GrateProps; grate.GrateType = GRATE_TYPE.PARALLEL_BAR_P_1_7_BY_8; spec.GrateProps = grate;
+            SUBBASIN_DEFAULTS defaults = doc.ProjectOptions.SubbasinDefaults; defaults.AreaUnit = AREA_UNIT.SQ_M; doc.ProjectOptions.SubbasinDefaults = defaults;
             Curve c = new Curve { Label = "FC1", EntityHandle = 10, CurveType = CURVE_TYPE.INLET_FLOW, CurveData = new VertexIterator() };
             c.CurveData.Add(new Point3d(0, 0, 0));
             c.CurveData.Add(new Point3d(1.5, 2, 0));
@@ -223,6 +225,8 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal(-0.007, s2.PapadakisKazan.M);
             Assert.Equal(0.07, ((CCSCurve)doc.Curves.GetCurve(CURVE_SEARCH_ON.ON_LABEL, "X1")).RightManningRougness); // the .inp's plain copy of X1 is replaced
             Assert.Equal(HYDROLOGY_METHOD.HEC_1, doc.ProjectOptions.HydrologyMethod);
+            Assert.Equal(AREA_UNIT.SQ_M, doc.ProjectOptions.SubbasinDefaults.AreaUnit);
+            Assert.Equal(GRATE_TYPE.PARALLEL_BAR_P_1_7_BY_8, ((FHWAGenericInlet)((Inlet)doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "IN1")).InletSpecification).GrateProps.GrateType);
 
             // not a zip: INVALID_FILE; a zip without the .ainp: the failed read is reported
             string notSpf = Path.Combine(dir, "model.inp");

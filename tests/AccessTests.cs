@@ -22,7 +22,7 @@ namespace Autodesk.SOLLETRO.Tests
             UUDMTests.Add(Db, "WW_POINT", 11, new Topobase.Graphic.Point(0, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH11", "NARRATIVE", "top", "BOTTOM_ELEVATION", 100.0, "DEPTH", 3.0);
             UUDMTests.Add(Db, "WW_POINT", 12, new Topobase.Graphic.Point(100, 0), "F_CLASS_ID_ATTR", 1, "NAME_NUMBER", "MH12", "BOTTOM_ELEVATION", 99.0, "DEPTH", 3.0);
             UUDMTests.Add(Db, "WW_HYD_FREE_OUTFALL", 41, null, "FID_PARENT", 12, "ID_BOUNDARY_CONDITION", 1);
-            UUDMTests.Add(Db, "WW_POINT", 18, new Topobase.Graphic.Point(50, 20), "F_CLASS_ID_ATTR", 4, "NAME_NUMBER", "O1", "ID_OUTFALL_TYPE", 1);
+            UUDMTests.Add(Db, "WW_POINT", 18, new Topobase.Graphic.Point(50, 20), "F_CLASS_ID_ATTR", 4, "NAME_NUMBER", "O1", "ID_OUTFALL_TYPE", 1, "BOTTOM_ELEVATION", 100.3);
             UUDMTests.Add(Db, "WW_HYD_OUTFALL", 44, null, "FID_PARENT", 18, "FID_INPUT_MANHOLE", 11, "FID_OUTPUT_MANHOLE", 12);
             UUDMTests.Add(Db, "WW_SECTION", 21, null, "NAME_NUMBER", "S1", "FID_START_MANHOLE", 11, "FID_END_MANHOLE", 12);
             LineString Line = new LineString();
@@ -62,6 +62,7 @@ namespace Autodesk.SOLLETRO.Tests
             Weir weir = Assert.IsType<Weir>(doc.GetControlNode(CONTROL_NODE_SEARCH_ON.ON_LABEL, "O1{18}")); // the mapping's weir, its shape with its type
             Assert.Equal(WEIR_TYPE.TRANSVERSE, weir.Type);
             Assert.IsType<Autodesk.SOLLETRO.SSA.Data.Shapes.Rectangular>(weir.ShapeProps);
+            Assert.Equal(100.3, weir.CrestInvertElevation, 6); // the crest at the outfall's bottom, 0.3 above MH11
 
             Assert.Equal((int)IMPORT_STATUS.INVALID_INPUT, new TopobaseAccess().ImportTopobaseData("Access", "x", "", "", -1, "", ainp, inp, IntPtr.Zero));
         }

@@ -32,7 +32,7 @@ S1 RG1 J1 5 50 500 0.5 0
 S2 RG1 J2 3 25 300 1.0 0
 [SUBAREAS]
 S1 0.01 0.1 0.05 0.05 25 OUTLET
-S2 0.01 0.1 0.05 0.05 25 OUTLET
+S2 0.01 0.1 0.05 0.05 25 PERVIOUS 40
 [INFILTRATION]
 S1 3.0 0.5 4 7 0
 S2 3.0 0.5 4 7 0
@@ -118,7 +118,8 @@ OUT1 500 100
             return string.Join(" ", nodes.Concat(links).Concat(cnodes).Concat(curves)) +
                 $" areas={doc.Areas.Count} rg={doc.RainGages.Count()} ts={doc.TimeSeriesList.Count()} pat={doc.Patterns.Count()}" +
                 $" pol={doc.Pollutants.Count()} lu={doc.PollutantLandTypes.Count()} snow={doc.AnalysisOption.IsComputeSnowMelt}" +
-                $" gate={of.IsFlapGate} wsel={fd.IntialWSEL} close={or.OpenCloseTime.TotalSeconds} inf={doc.ProjectOptions.InfiltrationMethod}";
+                $" gate={of.IsFlapGate} wsel={fd.IntialWSEL} close={or.OpenCloseTime.TotalSeconds} inf={doc.ProjectOptions.InfiltrationMethod}" +
+                $" route={((Subbasin)doc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, "S2")).Epaswmm.InternalRouting}";
         }
 
         [Fact]

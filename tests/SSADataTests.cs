@@ -325,6 +325,13 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal(484.0, graph.PeakRateFactor);
             Assert.Equal(new[] { 0, 0.5, 1, 1.5, 2 }, graph.DHPoints.Select(p => p.APoint));
             Assert.Equal(0.1, graph.DHPoints.Last().BPoint);
+            // a file the product saved (space-separated columns) reads again
+            DUHGraph saved = new DUHGraph { PeakRateFactor = 350 };
+            saved.DHPoints.Add(new DH_POINTS { APoint = 1, BPoint = 1 });
+            saved.SaveUnitHydrographData(saved, duh = TempFile("saved.txt"));
+            graph = new DUHGraph();
+            graph.ImportUnitHydrographData(ref graph, duh);
+            Assert.Equal(new[] { 350.0, 1, 1, 0, 0 }, new[] { graph.PeakRateFactor, graph.DHPoints.Single().APoint, graph.DHPoints.Single().BPoint, graph.DHPoints.Single().CPoint, graph.DHPoints.Single().DPoint });
 
             string uh = TempFile("uh.txt");
             CCSCurve curve = new CCSCurve();

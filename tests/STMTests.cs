@@ -31,11 +31,14 @@ namespace Autodesk.SOLLETRO.Tests
             t("Grate Length =", "2"); t("Known Capacity =", "0"); t("Gutter Width =", "2"); t("Gutter Slope =", "0.01");
             t("Inlet Cross Slope Sw =", "0.05"); t("Inlet Cross Slope Sx =", "0.02"); t("Inlet Sag =", "1"); t("Local Inlet Depression =", "2");
             t("Gutter N-Value =", "0.016"); t("Structure Length =", "4"); t("Structure Width =", "4");
-            if (juncType != 1) return;
-            // TR-55 flow paths (36 rows, shallow flow A: 4 % paved) and the line the block's reader takes with it
-            sb.AppendLine("\"TR55\"");
-            for (int i = 0; i < 36; i++) sb.AppendLine(i == 5 ? "4" : i == 6 ? "\"Paved\"" : "0.1");
-            sb.AppendLine("\"HGL Down =\",0");
+            if (juncType == 1)
+            {
+                // TR-55 flow paths (36 rows, shallow flow A: 4 % paved) and the line the block's reader takes with it
+                sb.AppendLine("\"TR55\"");
+                for (int i = 0; i < 36; i++) sb.AppendLine(i == 5 ? "4" : i == 6 ? "\"Paved\"" : "0.1");
+                sb.AppendLine("\"HGL Down =\",0");
+            }
+            sb.AppendLine("\"---------------------------------------\"");
         }
 
         // p: prefix of the line and node names (the import log keeps its entries by name across imports)
@@ -65,7 +68,7 @@ namespace Autodesk.SOLLETRO.Tests
         private static SSADocument NewDoc(string dir)
         {
             SSADocument doc = new SSADocument();
-            doc.DocTempPath = dir + Path.DirectorySeparatorChar; // the importer adds "\\" + file name
+            doc.DocTempPath = dir + Path.DirectorySeparatorChar; // the importer keeps its copy of the .stm there
             return doc;
         }
 
@@ -125,7 +128,7 @@ namespace Autodesk.SOLLETRO.Tests
             string[] written = File.ReadAllLines(exported);
             Assert.Contains("\"Network Name = \",\"Out-1RPipe-1\"", written);
             Assert.Contains("\"SI Units? = \"," + (si ? "#TRUE#" : "#FALSE#"), written);
-            foreach (string row in new[] { "Drainage Area = \",2.5", "Inlet throat height = \",6", "Local Inlet Depression = \",2", "Grate Length = \",2", "Inlet Length = \",5" })
+            foreach (string row in new[] { "Project Name = \",\"Test\"", "Drainage Area = \",2.5", "Inlet throat height = \",6", "Local Inlet Depression = \",2", "Grate Length = \",2", "Inlet Length = \",5" })
                 Assert.Contains("\"" + row, written);
             SSADocument again = NewDoc(dir);
             Assert.True(new STMInterop().ImportSTMFile(exported, again, false));
@@ -149,6 +152,7 @@ namespace Autodesk.SOLLETRO.Tests
             SSADocument doc = NewDoc(dir);
             Assert.Equal(Autodesk.SOLLETRO.SSA.IO.READ_ERROR_CODES.SUCCESS, new Autodesk.SOLLETRO.SSA.IO.InpAccess().Read(doc, inp));
             doc.FilePath = Path.Combine(dir, "m.spf");
+            doc.ProjectOptions.IDFCurveType = IDF_CURVE_TYPE.IDEQUA2;
             string stm = Path.Combine(dir, "m.stm");
             Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new STMExport().ExportSTMFile(doc, stm));
             string[] ids = File.ReadAllLines(stm).Where(l => l.StartsWith("\"Line ID")).ToArray();
@@ -167,6 +171,7 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.All(again.Nodes.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Junction>(), j => Assert.Equal(0, j.SurchargeDepth));
             Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Weir w1 = again.ControlNodes.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.ControlNodes.Weir>().Single();
             Assert.Equal(w1.FromNode.InvertElevation, w1.CrestInvertElevation);
+            Assert.Equal(IDF_CURVE_TYPE.IDEQUA2, again.ProjectOptions.IDFCurveType);
         }
 
         // the "Number of X = n" rows of the elements-imported section of StormSTM.log

@@ -208,7 +208,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 				case "TITLE_BAR30":
 					return GRATE_TYPE.TILT_BAR_30_DEG;
 				default:
-					return GRATE_TYPE.CURVED_VANE;
+					return Enum.TryParse(StrGrateType.Trim(), out GRATE_TYPE GrateType) ? GrateType : GRATE_TYPE.CURVED_VANE;
 
 			}
 		}
@@ -497,6 +497,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 											objSubcatchment.AreaUnit = AREA_UNIT.SQ_FT; break;
 										case "HA":
 											objSubcatchment.AreaUnit = AREA_UNIT.HA; break;
+										case "SQ.M":
 										case "SQ.MT":
 											objSubcatchment.AreaUnit = AREA_UNIT.SQ_M; break;
 										default:

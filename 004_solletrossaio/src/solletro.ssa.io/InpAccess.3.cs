@@ -255,11 +255,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             Pr_SubareaImpervious.NoDepression =
                                 SplitBuff[(int)INP_SUBAREA_PROPERTIES.NO_DEPRESSION].ToDoubleDef();
 
-                            int RouteToVal = (int)Enum.Parse(
+                            INP_INTERNAL_ROUTING RouteTo = (INP_INTERNAL_ROUTING)Enum.Parse(
                                 typeof(INP_INTERNAL_ROUTING),
                                 SplitBuff[(int)INP_SUBAREA_PROPERTIES.ROUTE_TO].ToUpper());
-                            Pr_SubareaEPASWMM.InternalRouting = (INTERNAL_ROUTING)Enum.Parse(
-                                typeof(INTERNAL_ROUTING), RouteToVal.ToString());
+                            Pr_SubareaEPASWMM.InternalRouting = RouteTo == INP_INTERNAL_ROUTING.OUTLET ? INTERNAL_ROUTING.DIRECT_TO_OUTLET
+                                : RouteTo == INP_INTERNAL_ROUTING.IMPERVIOUS ? INTERNAL_ROUTING.PERVIOUS_TO_IMPERVIOUS : INTERNAL_ROUTING.IMPERVIOUS_TO_PERVIOUS;
 
                             //Read only the %routed if internal routing is done
                             if (SplitBuff.Length > (int)INP_SUBAREA_PROPERTIES.PERCENTAGE_ROUTED)

@@ -1194,6 +1194,8 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
                         {
                             NewCtrlNode.InvertElevation = ConvertLengthValue(Outfall_Node.Feature.Attributes["DEPTH"].GetValue()) + FromNode.InvertElevation;
                         }
+                        if (NewCtrlNode is Weir) ((Weir)NewCtrlNode).CrestInvertElevation = NewCtrlNode.InvertElevation;
+                        if (NewCtrlNode is Orifice) ((Orifice)NewCtrlNode).CrestElevation = NewCtrlNode.InvertElevation;
 
                         if (Outfall_Node.HydOutfalls[0].DischargeCoefficient.HasValue && Outfall_Node.HydOutfalls[0].DischargeCoefficient.HasValue)
                         {

@@ -106,7 +106,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             StreamReader lv_strReader;
             String lv_strLine;
             String[] lv_strSpace = { " " };
-            String[] lv_strTab = { "\t" };
+            String[] lv_strTab = { "\t", " " };
             String[] lv_strDUH = null;
             DH_POINTS lv_DHPnt; 
 

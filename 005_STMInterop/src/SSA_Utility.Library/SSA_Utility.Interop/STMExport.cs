@@ -482,7 +482,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 			textLine.AppendLine();
 			textLine.Append("\"IDF Curves\"");
 			textLine.AppendLine();
-			if (m_SSADoc.IDFCurveData.Type == IDF_CURVE_TYPE.IDEQUA2) {
+			if (m_SSADoc.ProjectOptions.IDFCurveType == IDF_CURVE_TYPE.IDEQUA2) {
 				textLine.Append("\"Poly\"");
 			}
 			else {

@@ -406,6 +406,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         m_CurrProjectData.IDFFileName = strCurrLine;
                 }
             }
+            STMStreamReader.Close();
             m_STMLogWriter.WriteLine("ReadDefaultSTMData end");
             #endregion
             #endregion

@@ -83,7 +83,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 
             if (!File.Exists(STMFilePath)) return false;
 
-            string STMTempFile = CurrDoc.DocTempPath + "\\" + "STMProjectFile.stm";
+            string STMTempFile = CurrDoc.DocTempPath + "STMProjectFile.stm";
 
             CopySTMFile(STMFilePath, STMTempFile);
 
