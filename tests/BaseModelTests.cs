@@ -70,6 +70,8 @@ namespace Autodesk.SOLLETRO.Tests
             Assert.Equal(5.0, c.YCoor, 6);
             Assert.True(Geometry.IsPointInPolygon(sub.ListVertices, new Point3d(2, 3, 0)));
             Assert.False(Geometry.IsPointInPolygon(sub.ListVertices, new Point3d(12, 3, 0)));
+            // the test ray through a vertex crosses the outline once
+            Assert.True(Geometry.IsPointInPolygon(Polygon(0, 1, 1, 0, 2, 1, 1, 2), new Point3d(1, 1, 0)));
             // a link with one end so far has its midpoint there; a copied area without vertices can be moved
             Assert.Equal(new Point3d(3, 4, 0), new Link { FromNode = MakeNode("J1", 1, 3, 4, NODE_TYPE.JUNCTION) }.GetLinkMidPoint());
             new Area(new Area()).Transform(1, 1);

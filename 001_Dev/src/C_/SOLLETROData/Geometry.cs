@@ -170,12 +170,12 @@ namespace Autodesk.SOLLETRO.Algorithms
                 IntersectionPoint = null;
                 return false;
             }
-            if (ParameterTwo < 0)
+            if (ParameterTwo < 0 || (ParameterTwo == 0 && DopParameter2 < 0))
             {
                 IntersectionPoint = null;
                 return false;
             }
-            if (ParameterTwo > 1)
+            if (ParameterTwo > 1 || (ParameterTwo == 1 && DopParameter2 > 0))
             {
                 IntersectionPoint = null;
                 return false;
