@@ -110,7 +110,14 @@ namespace Autodesk.SOLLETRO.Data
         /// <param name="bottom">The bottom coordinate of the rectangle</param>
         public void SelectElements(double left, double top, double right, double bottom)
         {
-            m_CurrSelSet = GetEntitiesInRect(left, top, right, bottom, 0);
+            if (m_CurrSelSet != null)
+            {
+                foreach (Entity ent in m_CurrSelSet)
+                {
+                    ent.IsSelected = false;
+                }
+            }
+            m_CurrSelSet = GetEntitiesInRect(left, top, right, bottom, 0) ?? new List<Entity>();
             for (int i = 0; i < m_CurrSelSet.Count; i++)
             {
                 ((Entity)m_CurrSelSet[i]).IsSelected = true;
@@ -201,7 +208,7 @@ namespace Autodesk.SOLLETRO.Data
                 }
             }
             
-            List<Entity> pEntSet = GetEntitiesInRect(SelRect.Left, SelRect.Top, SelRect.Right, SelRect.Bottom, SelAlgo);
+            List<Entity> pEntSet = GetEntitiesInRect(SelRect.Left, SelRect.Top, SelRect.Right, SelRect.Bottom, SelAlgo) ?? new List<Entity>();
             if (IsAppending)
             {
                 foreach (Entity ent in pEntSet)
