@@ -103,7 +103,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
         #region Funcitons
         public void ImportUnitHydrographData(ref DUHGraph DUHGraph, string FilePath)
         {
-            StreamReader lv_strReader;
+            StreamReader lv_strReader = null;
             String lv_strLine;
             String[] lv_strSpace = { " " };
             String[] lv_strTab = { "\t", " " };
@@ -172,6 +172,13 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             {
                 throw;
             }
+            finally
+            {
+                if (lv_strReader != null)
+                {
+                    lv_strReader.Close();
+                }
+            }
 
         }
 
@@ -222,6 +229,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
         {
             DUHGraph lv_DUH = null;
             OleDbConnection lv_cnDest = null;
+            OleDbDataReader daDest = null;
             OleDbCommand lv_cmDest = new OleDbCommand();
             string lv_strPath = string.Empty;
             String lv_strConnectString = string.Empty;
@@ -267,7 +275,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
                 lv_cmDest.Connection = lv_cnDest;
                 lv_cmDest.CommandType = System.Data.CommandType.Text;
                 lv_cmDest.CommandText = "Select " + lv_strColumnName + " from DUH";
-                OleDbDataReader daDest = lv_cmDest.ExecuteReader();
+                daDest = lv_cmDest.ExecuteReader();
 
                 if (daDest.HasRows == true)
                 {
@@ -287,6 +295,18 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             catch
             {
                 throw;
+            }
+            finally
+            {
+                if (daDest != null)
+                {
+                    daDest.Close();
+                }
+                if (lv_cnDest != null)
+                {
+                    lv_cnDest.Close();
+                }
+                lv_cmDest.Dispose();
             }
         }
 
