@@ -75,7 +75,6 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
             this.m_GreenAmptInfiltration = ObjToCopy.GreenAmptInfiltration;
             this.m_HortonInfiltration = ObjToCopy.HortonInfiltration;
             this.m_SubbasinResults.InitDefaults();
-            this.m_UserDefinedUH.InitDefaults();      
         }
              
         #endregion
