@@ -114,6 +114,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
         {
             Infiltration = new INFILTRATION();
             Infiltration.InitDefaults();
+            GrdwaterAquiferAssignment.AquiferHandle = -1;
+            GrdwaterAquiferAssignment.ReceivingNodeHandle = -1;
         }
 
         public struct SUB_LAND_TYPES
