@@ -672,7 +672,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Output
                 return false;
             }
 
-            m_BReader = new BinaryReader(File.Open(FilePath, FileMode.Open));
+            m_BReader = new BinaryReader(File.Open(FilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
             if (m_BReader == null)
             {
                 m_BinaryFileStatus = BINARY_FILE_STATUS.ERROR;
