@@ -133,9 +133,18 @@ namespace Autodesk.SOLLETRO.SSA.Data
 
         ~SSADocument()
         {
-            if (Directory.Exists(m_DocTempPath))
+            try
             {
-                Directory.Delete(m_DocTempPath, true);
+                if (Directory.Exists(m_DocTempPath))
+                {
+                    Directory.Delete(m_DocTempPath, true);
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
             }
             
         }
