@@ -488,6 +488,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
                         }
                         if (daDest.IsDBNull(lv_Cnt))
                         {
+                            lv_intCurveDataValues.Add(0.0);
                             continue;
                         }
                         lv_intCurveDataValues.Add(daDest.GetDouble(lv_Cnt));
