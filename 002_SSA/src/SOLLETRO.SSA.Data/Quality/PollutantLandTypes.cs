@@ -58,7 +58,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Quality
 
         public POLLUTANT_DEFINATION(long Handle)
         {
-            PollutantHandle = -1;
+            PollutantHandle = Handle;
             BuildUpData = new BUILDUP_DATA();
             WashOffData = new WASHOFF_DATA();
             BuildUpData.InitDefaults();
