@@ -57,6 +57,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Links
         {
             m_ShapeType = ObjToCopy.ShapeType;
             m_ShapeProps = ObjToCopy.ShapeProps;
+            m_IsComputedDiaApplied = ObjToCopy.IsComputedDiaApplied;
+            m_ComputedDiameter = ObjToCopy.ComputedDiameter;
             this.Type = CONVEYANCE_TYPE.PIPE;
         }
 
