@@ -39,6 +39,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes
         {
             PollutantHandle = -1;
             FlowData = new DIRECT_FLOW_DATA();
+            FlowData.InitDefaults();
             InflowType = INFLOW_TYPE.CONCEN;
             ConversionFactor = 1.0;
         }
@@ -100,9 +101,9 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes
             m_DirectFlowData = ObjToCopy.DirectFlowData;
             m_LstDirectInflows = new List<DIRECT_INFLOW>(ObjToCopy.LstDirectInflows);
             m_DryWheatherFlowData = ObjToCopy.DryWheatherFlowData;
-            m_LstDryWheatherInflows = new List<DRY_WHEATHER_DATA>(ObjToCopy.LstDryWheatherInflows);
+            m_LstDryWheatherInflows = ObjToCopy.LstDryWheatherInflows.ConvertAll(CopyDryWheatherData);
             m_DirectInflow = ObjToCopy.DirectInflow;
-            m_DryWheatherData = ObjToCopy.DryWheatherData;
+            m_DryWheatherData = CopyDryWheatherData(ObjToCopy.DryWheatherData);
         }
 
         #endregion Constructors
@@ -245,10 +246,19 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes
             LocalInflow.DirectFlowData = DirectFlowData;
             LocalInflow.LstDirectInflows = new List<DIRECT_INFLOW>(LstDirectInflows);
             LocalInflow.DryWheatherFlowData = DryWheatherFlowData;
-            LocalInflow.LstDryWheatherInflows = new List<DRY_WHEATHER_DATA>(LstDryWheatherInflows);
+            LocalInflow.LstDryWheatherInflows = LstDryWheatherInflows.ConvertAll(CopyDryWheatherData);
             LocalInflow.DirectInflow = DirectInflow;
-            LocalInflow.DryWheatherData = DryWheatherData;
+            LocalInflow.DryWheatherData = CopyDryWheatherData(DryWheatherData);
             return LocalInflow;
+        }
+
+        private static DRY_WHEATHER_DATA CopyDryWheatherData(DRY_WHEATHER_DATA Source)
+        {
+            if (Source.TimePatternHandle != null)
+            {
+                Source.TimePatternHandle = new List<long>(Source.TimePatternHandle);
+            }
+            return Source;
         }
 
         #endregion Public Methods
