@@ -139,8 +139,8 @@ namespace Autodesk.SOLLETRO.SSA.Data.Climate
             m_EvaporationData = ObjToCopy.EvaporationData;
             m_WindSpeedData = ObjToCopy.WindSpeedData;
             m_SnowMeltData = ObjToCopy.SnowMeltData;
-            m_ImperviousADCData = ObjToCopy.ImperviousADCData;
-            m_PerviousADCData = ObjToCopy.PerviousADCData;
+            m_ImperviousADCData = ObjToCopy.ImperviousADCData == null ? null : (double[])ObjToCopy.ImperviousADCData.Clone();
+            m_PerviousADCData = ObjToCopy.PerviousADCData == null ? null : (double[])ObjToCopy.PerviousADCData.Clone();
         }
 
         /// <summary>
