@@ -36,7 +36,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
 		{
 			m_RainGageHandle = ObjToCopy.RainGageHandle;
 			m_Description = ObjToCopy.m_Description;
-      m_Data = ObjToCopy.Data;
+      m_Data = ObjToCopy.Data == null ? null : (UNIT_HYDRO_GRAPH_DATA[])ObjToCopy.Data.Clone();
 		}
 		#endregion
 
@@ -68,7 +68,7 @@ namespace Autodesk.SOLLETRO.SSA.Data.Hydrology
       rDIIUnitHydroGraph.EntityHandle = base.EntityHandle;
 			rDIIUnitHydroGraph.RainGageHandle = RainGageHandle;
 			rDIIUnitHydroGraph.Description = m_Description;
-			rDIIUnitHydroGraph.Data = this.Data;
+			rDIIUnitHydroGraph.Data = this.Data == null ? null : (UNIT_HYDRO_GRAPH_DATA[])this.Data.Clone();
 			return rDIIUnitHydroGraph;
 		}
 		#endregion
