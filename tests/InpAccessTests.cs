@@ -23,6 +23,7 @@ FLOW_UNITS CFS
 INFILTRATION horton
 FLOW_ROUTING DYNWAVE
 START_DATE 01/01/2020
+ROUTING_STEP 30
 IGNORE_SNOWMELT YES
 [RAINGAGES]
 RG1 INTENSITY 0:15 1.0 TIMESERIES TS1
@@ -41,7 +42,7 @@ S2 3.0 0.5 4 7 0
 J1 100 10 0 0 0
 J2 98 10 0 0 0
 J3 96 10 0 0 0
-J4 94 10 0 0 0
+J4 94
 [OUTFALLS]
 OUT1 90 FREE YES
 [DIVIDERS]
@@ -129,6 +130,8 @@ OUT1 500 100
             Assert.Equal(READ_ERROR_CODES.SUCCESS, code);
             Assert.Equal(4, doc.GetJunctions().Count);
             Assert.Equal(98, doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "J2").InvertElevation);
+            Assert.Equal(94 + 6, ((SSANode)doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "J4")).RimElevation); // optional depths left out
+            Assert.Equal(30, doc.AnalysisOption.RoutingStep.TotalSeconds); // a plain number is seconds
             Assert.Equal("upstream manhole", doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "J1").Description);
             Assert.Equal(NODE_TYPE.STORAGE, doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "ST1").NodeType);
             Assert.Equal(NODE_TYPE.FLOW_DIVERSION, doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "D1").NodeType);
@@ -279,7 +282,7 @@ CONTROLS YES
         }
 
         [Theory]
-        [InlineData("[JUNCTIONS]\nJ1 100\n")]
+        [InlineData("[JUNCTIONS]\nJ1\n")]
         [InlineData("[OPTIONS]\nNO_SUCH_OPTION 1\n")]
         [InlineData("[BUILDUP]\nR TSS POW 50 0.5 2 LENGTH\n")]   // no longer swallowed by ImportPollutantLandType
         public void BadLinesGiveAnErrorCode(string text)

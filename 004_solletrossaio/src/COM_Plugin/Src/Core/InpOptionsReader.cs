@@ -143,7 +143,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 timeValue = new TimeSpan();
                                 if (!Value.Contains(char.Parse(":")))
                                 {
-                                    timeValue = TimeSpan.FromHours(Value.ToDoubleDef(0));
+                                    timeValue = TimeSpan.FromSeconds(Value.ToDoubleDef(0));
                                 }
                                 else
                                 {
@@ -266,10 +266,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         junction.Label = Convert.ToString(Tokens[(int)JUNCTION_PROPERTIES.JUNCTION_LABEL]);
                         junction.Description = currSecPara.Description;
                         junction.InvertElevation = Tokens[(int)JUNCTION_PROPERTIES.INVERT_ELEVATION].ToDoubleDef(0);
-                        junction.RimElevation = junction.InvertElevation + Tokens[(int)JUNCTION_PROPERTIES.MAX_DEPTH].ToDoubleDef(6);
-                        junction.IntialWSEL = junction.InvertElevation + Tokens[(int)JUNCTION_PROPERTIES.INITIAL_DEPTH].ToDoubleDef(0);
-                        junction.SurchargeElevation = junction.RimElevation + Tokens[(int)JUNCTION_PROPERTIES.SURCHARGE_DEPTH].ToDoubleDef(0);
-                        junction.PondedArea = Tokens[(int)JUNCTION_PROPERTIES.PONDED_AREA].ToDoubleDef(0);
+                        junction.RimElevation = junction.InvertElevation + (Tokens.Length > (int)JUNCTION_PROPERTIES.MAX_DEPTH ? Tokens[(int)JUNCTION_PROPERTIES.MAX_DEPTH].ToDoubleDef(6) : 6);
+                        junction.IntialWSEL = junction.InvertElevation + (Tokens.Length > (int)JUNCTION_PROPERTIES.INITIAL_DEPTH ? Tokens[(int)JUNCTION_PROPERTIES.INITIAL_DEPTH].ToDoubleDef(0) : 0);
+                        junction.SurchargeElevation = junction.RimElevation + (Tokens.Length > (int)JUNCTION_PROPERTIES.SURCHARGE_DEPTH ? Tokens[(int)JUNCTION_PROPERTIES.SURCHARGE_DEPTH].ToDoubleDef(0) : 0);
+                        junction.PondedArea = Tokens.Length > (int)JUNCTION_PROPERTIES.PONDED_AREA ? Tokens[(int)JUNCTION_PROPERTIES.PONDED_AREA].ToDoubleDef(0) : 0;
                         CurrDoc.Nodes.Add(junction);
                     }
                 }
