@@ -428,6 +428,10 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             _GroundwaterBuilder.AppendFormat(" {0, -16}", CurrDoc.Nodes.Cast<Autodesk.SOLLETRO.Data.SOLLETROObject>().GetLabelDef(currSubbasin.Epaswmm.GrdwaterAquiferAssignment.ReceivingNodeHandle, string.Empty));
                         }
+                        else
+                        {
+                            _GroundwaterBuilder.AppendFormat(" {0, -16}", "*");
+                        }
 
                         _GroundwaterBuilder.AppendFormat(" {0, -6}", Convert.ToString(currSubbasin.Epaswmm.GrdwaterAquiferAssignment.SurfaceElevation));
                         _GroundwaterBuilder.AppendFormat(" {0, -6}", Convert.ToString(currSubbasin.Epaswmm.GrdwaterAquiferAssignment.GrdwaterFlowCoeff));
