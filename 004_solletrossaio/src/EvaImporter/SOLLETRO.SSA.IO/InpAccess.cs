@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -388,16 +389,16 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         dblFreq = raingageelement.RecordFrequency.TotalHours;
 
 
-                        if (dblFreq.ToString().Contains('.'))
+                        if (dblFreq.ToString(CultureInfo.InvariantCulture).Contains('.'))
                         {
-                            strFreq = dblFreq.ToString().Split('.');
+                            strFreq = dblFreq.ToString(CultureInfo.InvariantCulture).Split('.');
                             if (strFreq[1].Length > 2)
                             {
-                                tsFreq = TimeSpan.FromHours(Convert.ToDouble("0." + strFreq[1]));
+                                tsFreq = TimeSpan.FromHours(Convert.ToDouble("0." + strFreq[1], CultureInfo.InvariantCulture));
                             }
                             else
                             {
-                                tsFreq = TimeSpan.FromHours(Convert.ToDouble("0." + strFreq[1]));
+                                tsFreq = TimeSpan.FromHours(Convert.ToDouble("0." + strFreq[1], CultureInfo.InvariantCulture));
                             }
                             sb.AppendFormat(" {0, -6}", strFreq[0].ToString() + ":" + tsFreq.Minutes.ToString("00"));
                         }
