@@ -292,6 +292,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     commentline = commentline.PadRight(contentString.Length, '-');
                     contentString.Append(commentline);
                     contentString.AppendLine();
+                    if (curChildLinks != null)
                     foreach (Link xLink in curChildLinks)
                     {
                         nodeLabel = string.Empty;
@@ -317,6 +318,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                     }
 
+                    if (curControlNodes != null)
                     foreach (ControlNode curControlNode in curControlNodes)
                     {
                         if (curControlNode.ControlNodeType == CONTROL_NODE_TYPE.ORIFICE ||
