@@ -52,6 +52,7 @@ namespace Autodesk.SOLLETRO.Tests
                 HEC1 h = sb.HEC1; h.Clark.StorageCoefficient = 0.4; h.Clark.TimeAreaCurveHandle = -1; h.Clark.IsTimeAreaCurve = sb == s1;
                 h.SCSDimensionless.LagTime = 12; sb.HEC1 = h;
                 SUBAREA sa = sb.SubArea; sa.FlowLength = 250; sb.SubArea = sa;
+                SCSTR_55_TOC tr55 = sb.SCSTR55toc; tr55.PercentageAreaA = 20; tr55.PercentageAreaB = 30; tr55.PercentageAreaC = 50; sb.SCSTR55toc = tr55;
             }
             Inlet in1 = (Inlet)doc.GetNode(NODE_SEARCH_ON.ON_LABEL, "IN1");
             in1.PartNumber = "P-12\"A";

@@ -239,9 +239,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         if (currentsubbasin != null)
                         {
                             currentSCSTR_55 = currentsubbasin.SCSTR55toc;
-                            currentSCSTR_55.PercentageAreaA = lines[0].ToDoubleDef(0.0);
                             currentSCSTR_55.PercentageAreaA = lines[1].ToDoubleDef(0.0);
-                            currentSCSTR_55.PercentageAreaA = lines[2].ToDoubleDef(0.0);
+                            currentSCSTR_55.PercentageAreaB = lines[2].ToDoubleDef(0.0);
+                            currentSCSTR_55.PercentageAreaC = lines[3].ToDoubleDef(0.0);
                             currentsubbasin.SCSTR55toc = currentSCSTR_55;
                         }
                     }
@@ -317,6 +317,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         currentsubbasin = (Document.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, lines[0].Trim()) as Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin);
                         if (currentsubbasin != null)
                         {
+                            if (currentsubbasin.LstHec1Subarea.ContainsKey(SubAreaKey))
+                            {
+                                thisHec1Subarea = currentsubbasin.LstHec1Subarea[SubAreaKey];
+                            }
+                            else
+                            {
+                                thisHec1Subarea = new HEC1SUBAREA();
+                            }
                             thisHec1Subarea.FlowLength = lines[(int)AINP.AINP_KINEMATIC_SUBAREA.FLOW_LENGTH].ToDoubleDef(100);
                             thisHec1Subarea.AverageSlope = lines[(int)AINP.AINP_KINEMATIC_SUBAREA.SLOPE].ToDoubleDef(0.01);
                             thisHec1Subarea.ManningsRoughness = lines[(int)AINP.AINP_KINEMATIC_SUBAREA.MANNINGS_ROUGHNESS].ToDoubleDef(0.30);
