@@ -279,6 +279,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         if (CurrLineStringArray.Length == PropertiesCount)
                         {
                             CurrPatterns.Label = Convert.ToString(CurrLineStringArray[(int)PATTERN_PROPERTIES.PROPERTY_NAME]);
+                            PropertiesCount = 0;
 
                             switch (ptype)
                             {
@@ -400,10 +401,14 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             for (j = 5; j < CurrLineStringArray.Length; j++)
                             {
-                                if (CurrLineStringArray[j].ToString() == "*")
+                                if (j > 5)
+                                    CurrRainGages.ExternalFilePath += " ";
+                                CurrRainGages.ExternalFilePath += Convert.ToString(CurrLineStringArray[j]);
+                                if (!CurrLineStringArray[5].StartsWith("\"") || ((j > 5 || CurrLineStringArray[j].Length > 1) && CurrLineStringArray[j].EndsWith("\"")))
+                                {
+                                    j++;
                                     break;
-                                else
-                                    CurrRainGages.ExternalFilePath += Convert.ToString(CurrLineStringArray[j]);
+                                }
                             }
                             if (j < CurrLineStringArray.Length)
                                 CurrRainGages.StationId = Convert.ToString(CurrLineStringArray[j]);
