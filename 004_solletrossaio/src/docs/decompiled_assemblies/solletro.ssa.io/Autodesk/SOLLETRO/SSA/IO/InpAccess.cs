@@ -52,6 +52,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
 						}
 						monthIndex = 0;
 						paramCount = 0;
+						data = default(UNIT_HYDRO_GRAPH_DATA);
 						hydrographData = new UNIT_HYDRO_GRAPH_DATA[13];
 						hydrograph = new RDIIUnitHydroGraph();
 						hydrograph.Description = section.Description;
