@@ -275,7 +275,8 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         CurrTimeseries.SetUnitIntensity(CurrDoc, Convert.ToString(CurrTimeseries.RainfallData.UnitIntensity), ref OutLine);//ref is used as the result should be shown in the file.
                         OutLine.AppendFormat(" {0, -8}", Convert.ToString(CurrTimeseries.RainfallData.StormDays));
-                        OutLine.AppendFormat(" {0, -14}", Convert.ToString(CurrTimeseries.RainfallData.StormDuration.ToShortDateString()));
+                        OutLine.AppendFormat(" {0, -14}", CurrTimeseries.RainfallData.StormDuration.Hour.ToString("00") + ":"
+                                                        + CurrTimeseries.RainfallData.StormDuration.Minute.ToString("00"));
                         OutLine.AppendLine();
                       
                     }
