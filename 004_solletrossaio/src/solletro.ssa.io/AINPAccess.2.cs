@@ -418,6 +418,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             }
             catch
             {
+                throw;
             }
         }
 
