@@ -98,7 +98,7 @@ namespace Autodesk.SOLLETRO.Tests
             SSADocument doc = Skeleton();
             doc.ProjectOptions.HydrologyMethod = HYDROLOGY_METHOD.UK_MOD_RATIONAL;
             UKOptions o = doc.ProjectOptions.UKOptions;
-            o.SAAR = 650; o.IsSAAR = true; o.IsPickFromMap = true; o.IsARF = true; o.PostalCode = ""; o.Town = "";
+            o.SAAR = 650; o.IsSAAR = true; o.IsPickFromMap = true; o.IsARF = true; o.PostalCode = "SW1A 1AA"; o.Town = "Long Eaton";
             doc.ProjectOptions.LossMethod = HEC1_LOSS_METHOD.EXPONENTIAL; // [PRIMARY_LOSS_HEC1] from the Clark loss writer only (not HEC-1)
             HEC1SUBAREA sub = new HEC1SUBAREA(); HEC1LOSS loss = sub.HEC1LossMethod; loss.ExponentialLoss.RainLossRate = 1.5; loss.PercentImperviousArea = 40; sub.HEC1LossMethod = loss;
             ((Subbasin)doc.GetSubbasin(AREA_SEARCH_ON.ON_LABEL, "S1")).LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY] = sub;

@@ -42,11 +42,11 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.POSTAL_CODE:
-                                UKOptions.PostalCode = strValue.Trim();
+                                UKOptions.PostalCode = objParameters.Line.Trim().Substring(strToken.Length).Trim();
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.TOWNS:
-                                UKOptions.Town = strValue.Trim();
+                                UKOptions.Town = objParameters.Line.Trim().Substring(strToken.Length).Trim();
                                 break;
 
                             case AINP_UK_HYDROLOGY_OPTIONS_TAGS.SAAR:
