@@ -148,7 +148,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.REPORT_STEP.ToString(), 
-                        CurrDoc.AnalysisOption.ReportStep.Hours.ToString("00") + ":" 
+                        ((long)CurrDoc.AnalysisOption.ReportStep.TotalHours).ToString("00") + ":" 
                         + CurrDoc.AnalysisOption.ReportStep.Minutes.ToString("00") 
                         + ":" + CurrDoc.AnalysisOption.ReportStep.Seconds.ToString("00"));
                 }
@@ -176,7 +176,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.WET_STEP.ToString(), 
-                        CurrDoc.AnalysisOption.WetStep.Hours.ToString("00") + ":" 
+                        ((long)CurrDoc.AnalysisOption.WetStep.TotalHours).ToString("00") + ":" 
                         + CurrDoc.AnalysisOption.WetStep.Minutes.ToString("00") 
                         + ":" + CurrDoc.AnalysisOption.WetStep.Seconds.ToString("00"));
                 }
@@ -204,7 +204,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.DRY_STEP.ToString(), 
-                        CurrDoc.AnalysisOption.DryStep.Hours.ToString("00") + ":" 
+                        ((long)CurrDoc.AnalysisOption.DryStep.TotalHours).ToString("00") + ":" 
                         + CurrDoc.AnalysisOption.DryStep.Minutes.ToString("00") 
                         + ":" + CurrDoc.AnalysisOption.DryStep.Seconds.ToString("00"));
                 }
@@ -232,7 +232,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                 {
                     strReadLine.AppendFormat(strTagFormat, 
                         INP_OPTION_TAGS.ROUTING_STEP.ToString(), 
-                        CurrDoc.AnalysisOption.RoutingStep.Hours.ToString("00") + ":" 
+                        ((long)CurrDoc.AnalysisOption.RoutingStep.TotalHours).ToString("00") + ":" 
                         + CurrDoc.AnalysisOption.RoutingStep.Minutes.ToString("00") 
                         + ":" + CurrDoc.AnalysisOption.RoutingStep.Seconds.ToString("00"));
                 }
