@@ -296,7 +296,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 Evaporation.TimeSeriesHandle = (CurrDoc.TimeSeriesList.GetTimeSeries(TIMESERIES_SEARCH_ON.ON_LABEL, TSLabel)).EntityHandle;
                             }
                         }
-                        else if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.MONTHLY_AVERAGES.ToString() || Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.EXTERNAL_CLIMATE_FILE.ToString())
+                        else if (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.MONTHLY_AVERAGES.ToString() || (Evaporation.Type.ToString() == Autodesk.SOLLETRO.SSA.Data.EVAPORATION_TYPE.EXTERNAL_CLIMATE_FILE.ToString() && data.Length > INP_MONTH.DEC.GetHashCode()))
                         {
                             MONTHLY_DATA MonthlyData = CurrDoc.Climatology.MonthlyData;
                             MonthlyData.JanData = data[INP_MONTH.JAN.GetHashCode()].ToDoubleDef(0);
@@ -364,6 +364,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             if (WindSpeedData.WindSpeedType.ToString() == Autodesk.SOLLETRO.SSA.Data.WIND_SPEED_TYPE.EXTERNAL_CLIMATE_FILE.ToString())
                             {
                                 icount = 1;
+                                WindSpeedData.ExternalClimaticFile = string.Empty;
                                 while (icount < data.Length)
                                 {
                                     WindSpeedData.ExternalClimaticFile = WindSpeedData.ExternalClimaticFile + data[icount].ToString();
@@ -446,7 +447,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                                 icount = 1;
                                 while (icount < data.Length)
                                 {
-                                    Temperature.ExternalClimateFile = Temperature.ExternalClimateFile + data[icount].ToString();
+                                    Temperature.ExternalClimateFile = Temperature.ExternalClimateFile + (icount > 1 ? " " : "") + data[icount].ToString();
                                     icount++;
                                 }
 
