@@ -445,12 +445,12 @@ namespace Autodesk.SOLLETRO.SSA.IO
 
                 foreach (var inflow in CurrDoc.Inflows)
                 {
-                    if (inflow.DirectFlowData.BaselineInflow.IsEqual(double.MinValue))
+                    if (inflow.DirectFlowData.BaselineInflow.IsEqual(double.MinValue) && inflow.DirectFlowData.TimeSeriesHandle <= 0 && !inflow.LstDirectInflows.Any())
                     {
                         continue;
                     }
 
-                    if (inflow.NodeHandle > 0)
+                    if (inflow.NodeHandle > 0 && (inflow.DirectFlowData.BaselineInflow.IsNE(double.MinValue) || inflow.DirectFlowData.TimeSeriesHandle > 0))
                     {
                         sbDataLine.AppendFormat("{0, -16}", CurrDoc.Nodes.Cast<SOLLETROObject>().GetLabelDef(inflow.NodeHandle, string.Empty));
                         sbDataLine.AppendFormat(" {0, -16}", "FLOW");
