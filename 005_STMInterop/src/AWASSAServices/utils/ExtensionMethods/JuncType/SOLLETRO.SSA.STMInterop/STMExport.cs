@@ -553,7 +553,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             m_STMLogWriter.WriteLine("GetGrateWidth end");
                             return dRetVal;
                         }
-                        if (tInlet.Type == INLET_TYPE.GRATE_RECTANGULAR)
+                        if (tInlet.Type == INLET_TYPE.GRATE_CIRCULAR)
                         {
                             dRetVal = Math.Sqrt(Math.Pow((Math.PI * tFHWAGenInlet.GrateProps.GrateWidthDia) / 4, 2));
                         }
