@@ -442,6 +442,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
 				List<double> idfData = new List<double>() { 0, 0, 0, 0 };
 				UpdatedIDFData.Add(100, idfData);
 			}
+			UpdatedBDEData = UpdatedBDEData.OrderBy(p => p.Key).ToDictionary(p => p.Key, p => p.Value);
+			UpdatedPolyData = UpdatedPolyData.OrderBy(p => p.Key).ToDictionary(p => p.Key, p => p.Value);
+			UpdatedIDFData = UpdatedIDFData.OrderBy(p => p.Key).ToDictionary(p => p.Key, p => p.Value);
 			m_STMLogWriter.WriteLine("UpdateIDFData end");
 
 		}
