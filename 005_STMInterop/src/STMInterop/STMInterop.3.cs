@@ -17,7 +17,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
     {
         private void RemoveOrphanNodes(SSADocument Document)
         {
-            var nodes = Document.Nodes.Where(curNode => curNode.ConnectingLinks.Count == 0);
+            var nodes = Document.Nodes.Where(curNode => curNode.ConnectingLinks.Count == 0).ToList();
             if (nodes != null)
             {
                 foreach (var node in nodes)
@@ -431,7 +431,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             try
             {
                 sReader = new StreamReader(STMFilepath, System.Text.Encoding.Default );
-                Line = sReader.ReadLine().Trim();
+                Line = sReader.EndOfStream ? null : sReader.ReadLine().Trim();
 
                 while (Line != null)
                 {
