@@ -116,6 +116,7 @@ namespace Autodesk.SOLLETRO.Tests
             Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Inlet inlet = doc.Nodes.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Inlet>().Single();
             Assert.Equal(0.5 * m, ((Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet)inlet.InletSpecification).CurbProps.OpeningHeight, 6);
             Assert.Equal(2 * m, ((Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.FHWAGenericInlet)inlet.InletSpecification).GrateProps.GrateLength, 6);
+            Assert.Equal(2 * m, inlet.RoadwayGutterProps.GutterWidth, 6);
             Assert.Equal(20.3282 * 0.2 * m, ((Autodesk.SOLLETRO.SSA.Data.Hydrology.Subbasin)doc.Areas.Single()).SCSTR55toc.ShallowFlowpathA.Velocity, 6);
 
             // a lone node ahead of the outfall is an empty network: the network still takes the outfall's name
@@ -137,6 +138,7 @@ namespace Autodesk.SOLLETRO.Tests
                 .Select(l => string.Join("|", l.Label, l.FromNode.Label, l.ToNode.NodeType, l.PhysicalProps.Length, l.PhysicalProps.InletInvertElevation, l.PhysicalProps.OutletInvertElevation, l.PhysicalProps.ManningRoughness));
             Assert.Equal(lines(doc), lines(again));
             Assert.Equal(doc.IDFCurveData.IDFCurveData[100], again.IDFCurveData.IDFCurveData[100]);
+            Assert.Equal(2 * m, again.Nodes.OfType<Autodesk.SOLLETRO.SSA.Data.Hydraulics.Nodes.Inlet>().Single().RoadwayGutterProps.GutterWidth, 6);
         }
 
         // an .inp model: C2 and weir W1 both leave J2 for the outfall (each line was written twice), C1 is a mapped circular part (span 0 in the file)

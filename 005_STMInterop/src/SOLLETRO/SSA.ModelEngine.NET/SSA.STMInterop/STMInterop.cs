@@ -203,6 +203,10 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         }
 
                         dVal = Cutoffinlet.MaxCutoffFlow;
+                        if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
+                        {
+                            dVal = dVal * new UnitLookupClass().ConversionFactor[(short)UnitMapperLib.UNIT_TYPE.UNIT_FLOWS, (short)UNIT_SYSTEM_TYPE.METRIC, (short)UNIT_SYSTEM_TYPE.US];
+                        }
                         break;
 
                 }
@@ -363,6 +367,10 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             }
 
             dVal = inlet.RoadwayGutterProps.GutterWidth;
+            if (m_SSADoc.ProjectOptions.UnitSystem == UNIT_SYSTEM.METRIC)
+            {
+                dVal = dVal * new UnitLookupClass().ConversionFactor[(short)UnitMapperLib.UNIT_TYPE.UNIT_LENGTH, (short)UNIT_SYSTEM_TYPE.METRIC, (short)UNIT_SYSTEM_TYPE.US];
+            }
 
             m_STMLogWriter.WriteLine("GetGutterWidth end");
             return (dVal);

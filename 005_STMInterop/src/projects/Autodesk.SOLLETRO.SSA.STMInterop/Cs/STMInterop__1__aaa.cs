@@ -112,7 +112,7 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 }
                 if (((String)CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).ToDoubleDef(0) > 0.0)
                 {
-                    (_with2.InletSpecification as CutoffInlet).MaxCutoffFlow = Convert.ToString(CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).IfZeroDef(2.0);
+                    (_with2.InletSpecification as CutoffInlet).MaxCutoffFlow = Convert.ToString(CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).IfZeroDef(2.0) * ConvFactorCFSToCMS;
                 }
             }
             else
@@ -251,8 +251,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             //"{HEC-22 Chapter (5,6), 2009}"
             if (((String)CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).ToDoubleDef(0) > 0.0)
             {
-                CurrInletRoadwayGutterProp.GutterWidth = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).IfZeroDef(2);
-                CurrInletMedianDitchProp.ChannelBottomWidth = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).IfZeroDef(2);
+                CurrInletRoadwayGutterProp.GutterWidth = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                CurrInletMedianDitchProp.ChannelBottomWidth = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GUTTER_WIDTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
             }
             if (((String)CurrLine[LINE_FIELDS.GUTTER_SLOPE]).ToDoubleDef(0) > 0.0)
             {
