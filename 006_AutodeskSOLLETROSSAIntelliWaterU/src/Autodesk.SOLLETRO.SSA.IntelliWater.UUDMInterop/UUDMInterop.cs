@@ -204,6 +204,8 @@ namespace Autodesk.SOLLETRO.SSA.UUDMInterop
             catch (Exception ex)
             {
                 LogException(ex.Message + ex.StackTrace);
+                if (XMLMap == null)
+                    XMLMap = new XMLMapping.XMLMapping();
             }
         }
 
