@@ -77,7 +77,7 @@ namespace CalriDor
         }
         public CLines SortLines_StartToEndPoints(CLines lstLines)
         {
-            CLine clnInit = new CLine();
+            CLine clnInit = null;
             CLines clnRetVal = new CLines();
             CLine CurrentLine;
             Boolean blnStart = true;
