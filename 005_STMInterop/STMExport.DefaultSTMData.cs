@@ -17,7 +17,7 @@ using Point3d = Autodesk.SOLLETRO.Point3d;
 
 namespace Autodesk.SOLLETRO.SSA.STMInterop
 {
-    // attributes and fields are declared once, in STMExportReg.cs and GallaNo's STMExport.cs
+    // attributes and fields are declared once, in STMExport.Networks.cs and STMExport.cs
     public partial class STMExport
     {
 
