@@ -75,19 +75,18 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             double ConvFactorFeetToMeter = 1;
             double ConvFactorCFSToCMS = 1;
             UnitMapperLib.UnitLookupClass ObjectUnitLookup = new UnitMapperLib.UnitLookupClass();
-            var _with1 = CurrInlet;
             var GrateProps = new GRATEPROPERTIES();
             var CurbProps = new CURB_SLOTTED_DRAIN_PROERTIES();
-            var CurrInletPhysicalProp = _with1.PhysicalProps;
-            var CurrInletRoadwayGutterProp = _with1.RoadwayGutterProps;
-            var CurrInletMedianDitchProp = _with1.MedianDitchProps;
-            if (!(_with1.NumberOfInlets > 1))
+            var CurrInletPhysicalProp = CurrInlet.PhysicalProps;
+            var CurrInletRoadwayGutterProp = CurrInlet.RoadwayGutterProps;
+            var CurrInletMedianDitchProp = CurrInlet.MedianDitchProps;
+            if (!(CurrInlet.NumberOfInlets > 1))
             {
-                _with1.NumberOfInlets = 1;
+                CurrInlet.NumberOfInlets = 1;
             }
-            if (_with1.PondedArea <= 0)
+            if (CurrInlet.PondedArea <= 0)
             {
-                _with1.PondedArea = 10;
+                CurrInlet.PondedArea = 10;
             }
             if (Document.ProjectOptions.FlowUnit == FLOW_UNITS.CMS)
             {
@@ -103,29 +102,28 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 ConvFactorCFSToCMS = 1;
             }
 
-            var _with2 = CurrInlet;
-            if (_with2.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
+            if (CurrInlet.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
             {
                 if (IsGUID == false)
                 {
-                    _with2.InletSpecification = new CutoffInlet();
+                    CurrInlet.InletSpecification = new CutoffInlet();
                 }
                 if (((String)CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).ToDoubleDef(0) > 0.0)
                 {
-                    (_with2.InletSpecification as CutoffInlet).MaxCutoffFlow = Convert.ToString(CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).IfZeroDef(2.0) * ConvFactorCFSToCMS;
+                    (CurrInlet.InletSpecification as CutoffInlet).MaxCutoffFlow = Convert.ToString(CurrLine[LINE_FIELDS.KNOWN_CAPACITY]).IfZeroDef(2.0) * ConvFactorCFSToCMS;
                 }
             }
             else
             {
                 if (IsGUID == true)
                 {
-                    switch (_with2.Manufacturer)
+                    switch (CurrInlet.Manufacturer)
                     {
                         case INLET_MANUFACTURE.CALTRANS:
                             {
-                                var _with3 = CurrInlet.InletSpecification as CaltransInlet;
-                                GrateProps = _with3.GrateProps;
-                                CurbProps = _with3.CurbProps;
+                                var Caltrans = CurrInlet.InletSpecification as CaltransInlet;
+                                GrateProps = Caltrans.GrateProps;
+                                CurbProps = Caltrans.CurbProps;
                                 break;
                             }
                         case INLET_MANUFACTURE.NEENAH_FOUNDARY:
@@ -140,9 +138,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                             }
                         case INLET_MANUFACTURE.FHWA_HEC_22:
                             {
-                                var _with4 = CurrInlet.InletSpecification as FHWAGenericInlet;
-                                GrateProps = _with4.GrateProps;
-                                CurbProps = _with4.CurbProps;
+                                var FHWAGeneric = CurrInlet.InletSpecification as FHWAGenericInlet;
+                                GrateProps = FHWAGeneric.GrateProps;
+                                CurbProps = FHWAGeneric.CurbProps;
                                 break;
                             }
                         case INLET_MANUFACTURE.INAP:
@@ -159,9 +157,8 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 {
                     var GenericInlet = new FHWAGenericInlet();
                     CurrInlet.InletSpecification = GenericInlet;
-                    var _with6 = GenericInlet;
-                    GrateProps = _with6.GrateProps;
-                    CurbProps = _with6.CurbProps;
+                    GrateProps = GenericInlet.GrateProps;
+                    CurbProps = GenericInlet.CurbProps;
                 }
 
                 if (CurrInlet.Manufacturer != INLET_MANUFACTURE.NYSDOT_INLET)
@@ -199,20 +196,20 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 {
                     if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).ToDoubleDef(0) > 0.0)
                     {
-                        var _with3 = new GRATEPROPERTIES();
-                        _with3.GrateLength = GrateProps.GrateLength;
-                        _with3.GrateWidthDia = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
-                        _with3.GrateType = GrateProps.GrateType;
-                        GrateProps = _with3;
+                        var NewGrateProps = new GRATEPROPERTIES();
+                        NewGrateProps.GrateLength = GrateProps.GrateLength;
+                        NewGrateProps.GrateWidthDia = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_WIDTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                        NewGrateProps.GrateType = GrateProps.GrateType;
+                        GrateProps = NewGrateProps;
 
                     }
                     if (((String)CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).ToDoubleDef(0) > 0.0)
                     {
-                        var _with4 = new GRATEPROPERTIES();
-                        _with4.GrateLength = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
-                        _with4.GrateWidthDia = GrateProps.GrateWidthDia;
-                        _with4.GrateType = GrateProps.GrateType;
-                        GrateProps = _with4;
+                        var NewGrateProps = new GRATEPROPERTIES();
+                        NewGrateProps.GrateLength = Convert.ToString(CurrLine[LINE_FIELDS.HYF_GRATE_LENGTH]).IfZeroDef(2) * ConvFactorFeetToMeter;
+                        NewGrateProps.GrateWidthDia = GrateProps.GrateWidthDia;
+                        NewGrateProps.GrateType = GrateProps.GrateType;
+                        GrateProps = NewGrateProps;
                     }
                     if (((String)CurrLine[LINE_FIELDS.STRUCTURE_LENGTH]).ToDoubleDef(0) > 0.0)
                     {
@@ -240,11 +237,11 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 {
                     if (!(CurbProps.OpeningLength == GrateProps.GrateLength))
                     {
-                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.SWEEPER;
+                        CurrInlet.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.SWEEPER;
                     }
                     else
                     {
-                        _with2.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.EQUAL_LENGTH;
+                        CurrInlet.CurbOpeningAndGrateType = INLET_CURB_OPENING_AND_GRATE_TYPE.EQUAL_LENGTH;
                     }
                 }
             }
@@ -310,9 +307,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                     }
                 case INLET_MANUFACTURE.FHWA_HEC_22:
                     {
-                        var _with5 = CurrInlet.InletSpecification as FHWAGenericInlet;
-                        _with5.GrateProps = GrateProps;
-                        _with5.CurbProps = CurbProps;
+                        var FHWAGeneric = CurrInlet.InletSpecification as FHWAGenericInlet;
+                        FHWAGeneric.GrateProps = GrateProps;
+                        FHWAGeneric.CurbProps = CurbProps;
                         break;
                     }
                 case INLET_MANUFACTURE.NEENAH_FOUNDARY:
@@ -326,15 +323,15 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                         break;
                     }
             }
-            _with2.Location = Convert.ToString(CurrLine[LINE_FIELDS.INLET_SAG]).ToIntDef(1) == 1 ? INLET_LOCATION.ON_SAG : INLET_LOCATION.ON_GRADE;
-            if (_with2.Type == INLET_TYPE.MEDIAN_DITCH || _with2.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
+            CurrInlet.Location = Convert.ToString(CurrLine[LINE_FIELDS.INLET_SAG]).ToIntDef(1) == 1 ? INLET_LOCATION.ON_SAG : INLET_LOCATION.ON_GRADE;
+            if (CurrInlet.Type == INLET_TYPE.MEDIAN_DITCH || CurrInlet.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
             {
-                _with2.Location = INLET_LOCATION.ON_GRADE;
-                if (_with2.Type == INLET_TYPE.MEDIAN_DITCH)
+                CurrInlet.Location = INLET_LOCATION.ON_GRADE;
+                if (CurrInlet.Type == INLET_TYPE.MEDIAN_DITCH)
                 {
                     NewInletInfo.IsMedian_Sag = true;
                 }
-                if (_with2.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
+                if (CurrInlet.Manufacturer == INLET_MANUFACTURE.MAX_CAPTURE_CUTOFF)
                 {
                     NewInletInfo.IsCapture_Sag = true;
                 }
@@ -447,9 +444,9 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
                 BypassLink.EntityHandle = Document.GetNextHandle();
             }
             {
-                var _with6 = CurrInlet.PhysicalProps;
-                _with6.ByPassLinkHandle = BypassLink.EntityHandle;
-                CurrInlet.PhysicalProps = _with6;
+                var InletPhysicalProps = CurrInlet.PhysicalProps;
+                InletPhysicalProps.ByPassLinkHandle = BypassLink.EntityHandle;
+                CurrInlet.PhysicalProps = InletPhysicalProps;
             }
             {
                 //Outfall
@@ -474,12 +471,12 @@ namespace Autodesk.SOLLETRO.SSA.STMInterop
             //Link
             BypassLink.FromNode = ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE);
             {
-                var _with7 = BypassLink.PhysicalProps;
-                _with7.Length = MISSING;
-                _with7.ManningRoughness = 0.015;
-                _with7.InletInvertElevation = (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as SSANode).RimElevation;
-                _with7.OutletInvertElevation = BypassLink.ToNode.InvertElevation;
-                BypassLink.PhysicalProps = _with7;
+                var BypassPhysicalProps = BypassLink.PhysicalProps;
+                BypassPhysicalProps.Length = MISSING;
+                BypassPhysicalProps.ManningRoughness = 0.015;
+                BypassPhysicalProps.InletInvertElevation = (ElementUtils.ElementUtils.GetNodeByPosition(NewPipe, NODEPOSITION.UPSTREAM_NODE) as SSANode).RimElevation;
+                BypassPhysicalProps.OutletInvertElevation = BypassLink.ToNode.InvertElevation;
+                BypassLink.PhysicalProps = BypassPhysicalProps;
             }
             //'xsect
             CreateIrregularXSection(Document, BypassLink, NewPipe);
