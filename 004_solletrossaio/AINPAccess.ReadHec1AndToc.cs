@@ -42,6 +42,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         {
                             HEC1 oHec1 = oSubbasin.HEC1;
                             KINEMATICWAVE oKinematicWave = oHec1.KinematicWave;
+                            ChannelRunoff = new CChannelRunoff();
 
                             ChannelRunoff.ChannelLength = stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.CHANNEL_LENGTH].ToDoubleDef(1500);
                             ChannelRunoff.ChannelSlope = stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.CHANNEL_SLOPE].ToDoubleDef(0.001);
@@ -59,7 +60,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                             }
 
                             oKinematicWave.RoutingMethod = (HEC1_ROUTING_METHOD)Enum.Parse(typeof(HEC1_ROUTING_METHOD), stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.CHANNEL_ROUTING].ToUpper());
-                            ChannelRunoff.IsChannelInUse = stringSeparator[(int)AINP_HEC1_PHYSICAL_PROPS.IS_BASE_FLOW].ToDoubleDef(0) > 0 ? true : false;
+                            oHec1.KinematicWave = oKinematicWave;
+                            oSubbasin.HEC1 = oHec1;
+                            ChannelRunoff.IsChannelInUse = stringSeparator[(int)AINP_HEC1_CHANNEL_PROPS.IS_CHANNEL_INUSE].ToDoubleDef(0) > 0 ? true : false;
 
                             switch (ChannelRunoff.ChannelShapeType)
                             {

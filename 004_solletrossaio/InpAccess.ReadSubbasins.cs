@@ -150,9 +150,9 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         NewSubbasin.SubArea = SubArea;
                         NewSubbasin.Epaswmm = SubareaEPASWMM;
                         #endregion import records
-                    }
 
-                    NewSubbasins.Add(NewSubbasin);
+                        NewSubbasins.Add(NewSubbasin);
+                    }
                 }
 
                 //Update the subbasins collection

@@ -344,7 +344,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         sbToInp.AppendFormat(" {0,-16}", Convert.ToString(oInlet.RimElevation));
                         sbToInp.AppendFormat(" {0,-10}", Convert.ToString(oInlet.PondedArea));
                         sbToInp.AppendFormat(" {0,-16}", Convert.ToString(oInlet.IntialWSEL));
-                        sbToInp.AppendFormat(" {0,-19}", oInlet.IsSelected ? "YES" : "NO");
+                        sbToInp.AppendFormat(" {0,-19}", CurrDoc.Inflows.GetInflow(INFLOW_SEARCH_ON.ON_ENTITY_HANDLE, oInlet.ExternalInflowHandle) != null ? "YES" : "NO");
                         if (CurrDoc.GetLink(LINK_SEARCH_ON.ON_ENTITY_HANDLE, oInlet.PhysicalProps.ByPassLinkHandle) != null)
                         {
                             sbToInp.AppendFormat(" {0,-12}", CurrDoc.Links.Cast<SOLLETROObject>().GetLabelDef(oInlet.PhysicalProps.ByPassLinkHandle, "*"));

@@ -166,7 +166,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                         }
                         else if (pPollutant.MassUnit == MASS_UNITS.UserDefined)
                         {
-                            sbInfo.AppendFormat(" {0, -6}", pPollutant.MassUnit);
+                            sbInfo.AppendFormat(" {0, -6}", "#/L");
                         }
                         sbInfo.AppendFormat(" {0, -10}", Convert.ToString(pPollutant.RainConcentration));
                         sbInfo.AppendFormat(" {0, -10}", Convert.ToString(pPollutant.GWConcentration));

@@ -39,7 +39,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
                     ainpFile = new AINPAccess();
 
                     //Creating AINP File
-                    Comp_InputStatus = ainpFile.Write(UUDMImport.CurrentDocument, AINPPath, Path.GetDirectoryName(AINPPath) + "\\", AINP.SECTION_WRITING_MODE.INP);
+                    Comp_InputStatus = ainpFile.Write(UUDMImport.CurrentDocument, AINPPath, Path.GetDirectoryName(AINPPath) + "\\", AINP.SECTION_WRITING_MODE.AINP);
                     return ((Int32)Comp_InputStatus);
                 }
 

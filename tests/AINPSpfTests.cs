@@ -70,7 +70,10 @@ namespace Autodesk.SOLLETRO.Tests
             loss.GreenAmptLoss.InitialLoss = 0.2; loss.GreenAmptLoss.InitialDeficit = 0.3; loss.GreenAmptLoss.SuctionHead = 4.5; loss.GreenAmptLoss.Conductivity = 0.15; loss.PercentImperviousArea = 35;
             sub.HEC1LossMethod = loss; s1.LstHec1Subarea[HEC1_SUBAREA_KEY.PRIMARY] = sub;
             HEC1 h1 = s1.HEC1; h1.UserDefinedUH.IsMaricopaCounty = true; h1.UserDefinedUH.SGraphType = SCURVE_TYPE.DESERT_RANGELAND; h1.UserDefinedUH.LagTime = 1.5;
-            h1.InitialBaseFlow = 3; h1.RecessionConstant = 0.8; h1.IsBaseFlow = true; s1.HEC1 = h1;
+            h1.InitialBaseFlow = 3; h1.RecessionConstant = 0.8; h1.IsBaseFlow = true; h1.KinematicWave.RoutingMethod = HEC1_ROUTING_METHOD.MUSKINGUM; s1.HEC1 = h1;
+            s1.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ChannelLength = 800;
+            s1.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].ShapeProps = new Autodesk.SOLLETRO.SSA.Data.Shapes.Trapezodial { BottomWidth = 2, LeftSideSlope = 1.5, RightSideSlope = 1.5 };
+            s2.LstChannelRunoff[HEC1_CHANNEL_KEY.MAIN].IsChannelInUse = true;
             HEC1 h2 = s2.HEC1; h2.Snyder.StandardLag = 2.5; h2.Snyder.PeakingCoeff = 0.6; s2.HEC1 = h2;
             CCSCurve x = new CCSCurve { Label = "X1", EntityHandle = 11, CurveType = CURVE_TYPE.HEC1_XSECTION, CurveData = new VertexIterator(), Length = 500, Slope = 0.02, MaxElevation = 12, LeftManningRougness = 0.05, ChannelManningRougness = 0.03, RightManningRougness = 0.07 };
             CCSCurve uh = new CCSCurve { Label = "UH1", EntityHandle = 12, CurveType = CURVE_TYPE.HEC1_UNIT_HYDROGRAPH, CurveData = new VertexIterator() };

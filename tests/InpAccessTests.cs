@@ -190,7 +190,7 @@ NC 0.05 0.06 0.03
 X1 TR1 4 10 30 0 0 1.5 2
 GR 10 0 5 10 5 30 10 40
 [DIV_INL_PROPS]
-IN1 97 103 0 0 YES * IN1-BYPASS ON_GRADE
+IN1 97 103 0 0 NO * IN1-BYPASS ON_GRADE
 [PUMPS]
 P2 J3 J4 * OFF 2.5 0.5
 [LANDUSES]
@@ -206,6 +206,9 @@ S1 TSS 2.5
 [INFLOWS]
 J1 FLOW TS1 FLOW 1.0 2 0.5 DP1
 J1 TSS TS1 CONCEN 1.0 1 10
+IN1 FLOW TS1 FLOW 1.0 1 0.3
+[POLLUTANTS]
+FC #/L 0 0 0 0 NO
 [DWF]
 J2 FLOW 0.4 ""DP1""
 J2 TSS 12 ""DP1""
@@ -250,7 +253,7 @@ CONTROLS YES
                 $" melt={c.SnowMeltData.RainSnowTemp}/{c.SnowMeltData.ElevAboveMSL} adc={c.ImperviousADCData[9]}" +
                 $" snow={sp.Label}/{sp.PlowableParameters.Max_Melting_Coeff}/{sp.Impervious_Plowable_Area}/{sp.PerviousParameters.Base_Temp}/{sp.PerviousParameters.Full_Cover_Depth}/{sp.SnowRemovalDepth}/{sp.AnotherSubbasin}/{L(doc.Areas.Cast<SOLLETROObject>(), sp.SubbasinHandle)}" +
                 $" tr={tr.Label}/{tr.LeftRoughness}/{tr.RightRoughness}/{tr.ChannelRoughness}/{tr.LeftStation}/{tr.RightStation}/{tr.ElevationsModifier}/{tr.StationsModifier}/{tr.Data.Count()}" +
-                $" inlet={inlet.IsSelected}/{inlet.Location}/{inlet.RimElevation} pump={p2.StartupDepth}/{p2.ShutoffDepth}/{p2.IntialStatus}" +
+                $" inlet={inlet.ExternalInflowHandle > 0}/{inlet.Location}/{inlet.RimElevation} pump={p2.StartupDepth}/{p2.ShutoffDepth}/{p2.IntialStatus}" +
                 $" lu={string.Join(" ", lus)} load={string.Join(" ", loads)} in={string.Join(" ", inflows)}" +
                 $" uh={uh.Label}/{L(doc.RainGages, uh.RainGageHandle)}/{d0.RTKShortTermsParams.ResponseRatio}/{d0.IntialShortTermParams.MaxDepth}/{d0.RTKMediumTermsParams.TimeToPeak}/{d0.RTKLongTermsParams.RecessionLimbRatio}/{uh.Data.Count(x => x.IsEnabled)}" +
                 $" rules={doc.ControlRules.Replace("\n", "|")}" + (report ? $" rep={doc.ProjectOptions.IsIncInputInOutputInOutRep}/{doc.ProjectOptions.IsIncControlActionInOutRep}" : "");
@@ -270,12 +273,14 @@ CONTROLS YES
             Assert.Equal("evap=MONTHLY_AVERAGES/1/12 temp=TIME_SERIES/TS1 wind=MONTHLY_AVERAGES/2 melt=34/10 adc=0.5 snow=SP1/0.002/0.5/31/12/1/0.3/S2" +
                 " tr=TR1/0.05/0.06/0.03/10/30/1.5/2/4 inlet=True/ON_GRADE/103 pump=2.5/0.5/OFF" +
                 " lu=Residential:0:0:0:TSS/POWER/50/0.5/2/CURB_LENGTH/EXPONENTIAL/0.1/1.5/20/10 Commercial:7:0.5:3:TSS/EXPONENTIAL/40/0.3/0/LAND_AREA/EVENT_MEAN/5/0/0/0" +
-                $" load=S1/TSS/2.5 in=J1:True:0.5/2/TS1/DP1:TSS/CONCEN/1/10/1/TS1:{none}/::/0 J2:True:{none}/1//::0.4/DP1:TSS/12/DP1:/0 J3:True:{none}/1//::{none}/::UH1/40" +
+                $" load=S1/TSS/2.5 in=J1:True:0.5/2/TS1/DP1:TSS/CONCEN/1/10/1/TS1:{none}/::/0 IN1:True:0.3/1/TS1/::{none}/::/0 J2:True:{none}/1//::0.4/DP1:TSS/12/DP1:/0 J3:True:{none}/1//::{none}/::UH1/40" +
                 " uh=UH1/RG1/0.1/0.5/3/6/1 rules=RULE R1|IF NODE ST1 DEPTH > 5|THEN PUMP P1 STATUS = ON|" + (report ? " rep=False/True" : ""), values);
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".inp");
             Assert.Equal(WRITE_ERROR_CODES.SUCCESS, new InpAccess().Write(doc, path, mode, sectionMode));
             string written = File.ReadAllText(path);
             File.Delete(path);
+            Assert.Matches(@"IN1 +97 +103 +0 +0 +YES ", written);   // IN1 has an inflow
+            Assert.Matches(@"FC +#/L ", written);
             SSADocument back = Read(written, out code);
             Assert.Equal(READ_ERROR_CODES.SUCCESS, code);
             Assert.Equal(values, Values(back, report));
