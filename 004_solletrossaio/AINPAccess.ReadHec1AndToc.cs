@@ -29,7 +29,7 @@ namespace Autodesk.SOLLETRO.SSA.IO
             string[] SplitSeprator = { " " };
             string[] stringSeparator = null;
             Subbasin oSubbasin = null;
-            CChannelRunoff ChannelRunoff = new CChannelRunoff();
+            CChannelRunoff ChannelRunoff = null;
             try
             {
                 foreach (SECTION_PARAMETERS HEC1Data in ListData)
